@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+public class FarthestTarget : TargetAI
+{
+    private Layout_FarthestTarget _mLayout;
+
+    private Layout_FarthestTarget _layout
+    {
+        get
+        {
+            if (this._mLayout == null)
+            {
+                this._mLayout = base.layout as Layout_FarthestTarget;
+            }
+            return this._mLayout;
+        }
+    }
+
+    protected override Hero GetPreferredTarget(List<Hero> legalTargets)
+    {
+        Hero hero = null;
+        float num = 0f;
+        foreach (Hero target in legalTargets)
+        {
+            float num2 = Vector3.Distance(target.position, this.mHero.position);
+            if (num2 > num)
+            {
+                num = num2;
+                hero = target;
+            }
+        }
+        return hero;
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class NearestTarget : TargetAI
+{
+    private Layout_NearestTarget _mLayout;
+
+    private Layout_NearestTarget _layout
+    {
+        get
+        {
+            if (this._mLayout == null)
+            {
+                this._mLayout = base.layout as Layout_NearestTarget;
+            }
+            return this._mLayout;
+        }
+    }
+
+    protected override Hero GetPreferredTarget(List<Hero> legalTargets)
+    {
+        Hero result = null;
+        float num = float.PositiveInfinity;
+        List<Hero> list = new List<Hero>();
+        foreach (Hero hero in legalTargets)
+        {
+            if (hero == base.GetComponent<Hero>())
+            {
+                list.Add(hero);
+            }
+            else
+            {
+                float num2 = Vector3.Distance(hero.position, this.mHero.position);
+                if (num2 < num)
+                {
+                    num = num2;
+                    result = hero;
+                }
+            }
+        }
+        if (result == null && list.Count > 0)
+        {
+            result = list[this.mHero.Random(0, list.Count)];
+        }
+        return result;
+    }
+}

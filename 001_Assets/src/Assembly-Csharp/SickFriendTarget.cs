@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+public class SickFriendTarget : TargetAI
+{
+    private Layout_SickFriendTarget _mLayout;
+
+    private Layout_SickFriendTarget _layout
+    {
+        get
+        {
+            if (this._mLayout == null)
+            {
+                this._mLayout = base.layout as Layout_SickFriendTarget;
+            }
+            return this._mLayout;
+        }
+    }
+
+    protected override Hero GetPreferredTarget(List<Hero> legalTargets)
+    {
+        Hero mHero = this.mHeroAction.mHero;
+        Hero result = null;
+        float num = float.PositiveInfinity;
+        foreach (Hero hero in legalTargets)
+        {
+            if (mHero.teamID == hero.teamID && hero.health < num)
+            {
+                num = hero.health;
+                result = hero;
+            }
+        }
+        return result;
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class ForwardAndBack : MoveEffect
+{
+    public ForwardAndBack()
+        :base()
+	{}
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+using PureMVC.Patterns;
+
+public class GuildFightRewardCmd : SimpleCommand {
+}

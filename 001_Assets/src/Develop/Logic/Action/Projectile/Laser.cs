@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Laser : MoveEffect
+{
+    public Laser()
+        : base()
+    {}
+}

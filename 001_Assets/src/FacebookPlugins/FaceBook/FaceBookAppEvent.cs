@@ -1,0 +1,6 @@
+public class FaceBookAppEvent  {
+		
+	public FaceBookAppEvent () {
+		
+	}
+}

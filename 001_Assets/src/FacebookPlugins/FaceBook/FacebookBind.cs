@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class FacebookBind : MonoBehaviour {
+
+	public FacebookBind () {
+
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SpecialPhalanx : Phalanx {
+
+
+	void Start () {
+       
+	}
+	
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,4 @@
+public abstract class TargetEffect : HeroEffect
+{
+    public abstract bool IsLegalAttacker(Hero attacker);
+}

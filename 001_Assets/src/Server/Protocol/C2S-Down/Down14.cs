@@ -1,0 +1,10 @@
+namespace NetProtocol
+{
+/// <summary>
+/// 10006  Ping返回
+/// </summary>
+    public class PingResult
+    {
+        public int unixtime;
+    }
+}

@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+public class Layout_CameraControl : MonoBehaviour
+{
+	public List<GameObject> activeObjects;
+
+	public List<GameObject> inactiveObjects;
+
+	public List<CameraData> cameraData;
+
+	public Layout_CameraControl()
+	{
+	}
+}
+
+[Serializable]
+public class CameraData
+{
+	public Type type;
+
+	public float fieldOfView;
+
+	public float nearClipPlane;
+
+	public float farClipPlane;
+
+	public Vector3 position;
+
+	public Vector3 rotation;
+
+	public List<GameObject> activeObjects;
+
+	public List<GameObject> inactiveObjects;
+
+	public CameraData()
+	{
+	}
+
+	public enum Type
+	{
+		Town,
+		None,
+		Dota,
+		Login
+	}
+}

@@ -1,0 +1,6 @@
+public class Layout_ActivityLevelPanel : Layout_BaseBattleLevelPanel
+{
+	public Layout_ActivityLevelPanel()
+	{
+	}
+}

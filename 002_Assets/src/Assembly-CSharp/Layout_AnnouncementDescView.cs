@@ -1,0 +1,10 @@
+public class Layout_AnnouncementDescView : Layout_Panel
+{
+	public UIButton back;
+
+	public UIButton goAction;
+
+	public Layout_AnnouncementDescView()
+	{
+	}
+}

@@ -1,0 +1,8 @@
+public class Layout_AnnouncementIcon : UnityEngine.MonoBehaviour
+{
+	public UISprite icon;
+
+	public Layout_AnnouncementIcon()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_DistanceTarget : Layout_ActionTarget {
+	
+	public int distance;
+}

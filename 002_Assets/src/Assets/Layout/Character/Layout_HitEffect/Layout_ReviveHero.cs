@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_ReviveHero : Layout_HitEffect {
+	
+	public int baseHealth;
+	
+	public int healthByLv;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_SetChapterLabelState : MonoBehaviour {
+
+	public UILabel txtTitle;
+}

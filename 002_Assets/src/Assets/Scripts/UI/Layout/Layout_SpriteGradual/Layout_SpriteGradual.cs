@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_SpriteGradual : MonoBehaviour
+{
+	public UISprite			m_Sp;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class M_MoveEffect : MonoBehaviour
+{
+	public M_MoveEffect ()
+	{
+	}
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_DamageAoe : Layout_Damage {
+
+	public int radius = 200;
+}

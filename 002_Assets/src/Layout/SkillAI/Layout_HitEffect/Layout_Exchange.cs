@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_Exchange : Layout_HitEffect {
+	
+	public int baseProbability;
+	
+	public int probabilityByLv;
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Layout_LeechDamage : Layout_Damage {
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Layout_Lock : Layout_HitEffect {
+	
+	public EffectPos fxPos;
+	
+	public GameObject fx;
+	
+	public int baseLifeTime;
+	
+	public int deltaByLv;
+}

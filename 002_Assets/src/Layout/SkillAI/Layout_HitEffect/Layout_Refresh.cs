@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Layout_Refresh : Layout_HitEffect {
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class Layout_SpawnImunityArmor : Layout_SpawnPassiveAbility {
+	
+	public EffectPos fxPos;
+	
+	public GameObject fx;
+
+	public int baseLifeTime;
+	
+	public int lifeTimeByLv;
+
+	public bool isMagic;
+	
+	public bool isPhy;
+	
+	public bool isNoDuration;
+
+	public ImunityTypeExt[] extImunity;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_AOEAtkerCenterTarget : Layout_ActionTarget {
+	
+	public int radius;
+}

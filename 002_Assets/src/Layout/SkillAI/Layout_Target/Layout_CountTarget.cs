@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_CountTarget : Layout_ActionTarget {
+	
+	public int count;
+}

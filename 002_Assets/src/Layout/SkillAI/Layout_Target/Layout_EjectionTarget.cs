@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_EjectionTarget : Layout_ActionTarget {
+
+	public int ejectionTargetNumber;
+	
+	public float maxDistance;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_MultiCastTarget : Layout_ActionTarget {
+	
+	public int maxTimes;
+}

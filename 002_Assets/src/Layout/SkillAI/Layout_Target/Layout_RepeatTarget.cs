@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_RepeatTarget : Layout_ActionTarget {
+	
+	public int chainedNumber;
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Layout_HealthiestTarget : Layout_TargetAI {
+}

@@ -1,0 +1,4 @@
+using UnityEngine;
+
+public class Layout_NoTarget : Layout_TargetAI {
+}

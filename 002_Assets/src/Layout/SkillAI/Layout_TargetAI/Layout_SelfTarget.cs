@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class Layout_SelfTarget : Layout_TargetAI {
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_PVPFightRecordPanel : Layout_Panel
+{
+	public AsynPhalanx phalanx;
+	
+	public UIButton btnClose;
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Layout_PVPRankPanel : Layout_Panel
+{
+	
+	public UIButton btnClose;
+	
+	public AsynPhalanx phalanx;
+}

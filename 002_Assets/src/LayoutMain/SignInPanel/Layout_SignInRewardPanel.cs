@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_SignInRewardPanel : Layout_Panel
+{
+	public UILabel txtSignInReward;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_SuperLotteryHelpPanel : Layout_Panel
+{
+	public UIButton btnClose;
+	
+	public UITextList txtHelpContext;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_SuperLotteryIcon : MonoBehaviour
+{
+	public UISprite imgIcon;
+		
+	public UISprite imgFrame;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_SuperLotteryIconList : MonoBehaviour
+{
+	public Phalanx phalanx;
+}

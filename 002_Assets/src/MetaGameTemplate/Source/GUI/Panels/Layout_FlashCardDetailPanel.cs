@@ -1,0 +1,7 @@
+using Logic;
+using UnityEngine;
+
+public class Layout_FlashCardDetailPanel : Layout_Panel
+{
+    public UIButton btnCard;
+}

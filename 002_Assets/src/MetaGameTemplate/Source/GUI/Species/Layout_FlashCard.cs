@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_FlashCard : MonoBehaviour
+{
+    public GameObject flashCardFx;
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+using Logic;
+
+public class Layout_SelectHeroPanel : Layout_Panel
+{
+    public AsynPhalanx phalanx;
+}

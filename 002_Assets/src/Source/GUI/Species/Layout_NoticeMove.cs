@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class Layout_NoticeMove : MonoBehaviour
+{
+	public int speed;
+	public int height;
+	public int width;
+}

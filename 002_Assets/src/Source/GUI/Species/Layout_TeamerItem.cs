@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Layout_TeamerItem : MonoBehaviour
+{
+    public float moveTime;
+}
