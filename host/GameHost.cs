@@ -1,0 +1,151 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using System.Threading;
+using Basic.Net.Protocol;
+using UnityEngine;
+
+namespace Host
+{
+    /// <summary>
+    /// Does Unity's part and no more: the first scene's GameObject with Main, frames, touches, and the game server stand-in.
+    /// </summary>
+    public class GameHost : IDisposable
+    {
+        public readonly TextWriter output;
+        public GameServer server;
+
+        public GameHost(TextWriter output = null)
+        {
+            this.output = output ?? Console.Out;
+        }
+
+        public void Start()
+        {
+            EngineLoop.Reset();
+            server = new GameServer(GameConfig.PORT, ProtocolCodec.Describe, output);
+            new GameObject("Main").AddComponent<Main>();
+            EngineLoop.RunFrame();
+        }
+
+        public void Frames(int n)
+        {
+            for (int i = 0; i < n; ++i)
+            {
+                EngineLoop.RunFrame();
+            }
+        }
+
+        /// <summary>The GameObject at PATH: a full path from a root, or the end of one.</summary>
+        public GameObject Find(string path)
+        {
+            GameObject found = GameObject.Find(path);
+            if (found != null) return found;
+            foreach (GameObject go in EngineLoop.rootObjects)
+            {
+                Transform t = _FindTail(go.transform, path);
+                if (t != null) return t.gameObject;
+            }
+            return null;
+        }
+
+        private Transform _FindTail(Transform t, string path)
+        {
+            Transform hit = t.Find(path);
+            if (hit != null && hit.gameObject.activeInHierarchy) return hit;
+            for (int i = 0; i < t.childCount; ++i)
+            {
+                hit = _FindTail(t.GetChild(i), path);
+                if (hit != null) return hit;
+            }
+            return null;
+        }
+
+        private GameObject _Require(string path)
+        {
+            GameObject go = Find(path);
+            if (go == null) throw new ArgumentException("no GameObject at " + path);
+            return go;
+        }
+
+        /// <summary>Sends OnClick to the GameObject at PATH, as NGUI does on a touch.</summary>
+        public void Tap(string path)
+        {
+            UICamera.Notify(_Require(path), "OnClick", null);
+        }
+
+        /// <summary>Puts TEXT into the UIInput at PATH.</summary>
+        public void Type(string path, string text)
+        {
+            UIInput input = _Require(path).GetComponentInChildren<UIInput>(true);
+            if (input == null) throw new ArgumentException("no UIInput at " + path);
+            input.value = text;
+        }
+
+        /// <summary>The server stand-in sends that packet; the client has it by its next frame.</summary>
+        public void Server(string cmd, string json)
+        {
+            server.Send(ProtocolCodec.BuildReply(cmd, json));
+            SocketManager.instance.WaitForReceived(1, 2000);
+        }
+
+        /// <summary>The tree under PATH: names, active state, label texts, sprite names.</summary>
+        public string Show(string path)
+        {
+            StringBuilder sb = new StringBuilder();
+            _Show(_Require(path).transform, 0, sb);
+            return sb.ToString();
+        }
+
+        private void _Show(Transform t, int depth, StringBuilder sb)
+        {
+            sb.Append(' ', depth * 2).Append(t.name);
+            if (!t.gameObject.activeSelf) sb.Append(" (inactive)");
+            UILabel label = t.GetComponent<UILabel>();
+            if (label != null) sb.Append(" \"").Append(label.text).Append('"');
+            UISprite sprite = t.GetComponent<UISprite>();
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) sb.Append(" [").Append(sprite.spriteName).Append(']');
+            sb.Append('\n');
+            for (int i = 0; i < t.childCount; ++i)
+            {
+                _Show(t.GetChild(i), depth + 1, sb);
+            }
+        }
+
+        /// <summary>Runs one script line; false when the line is not understood.</summary>
+        public bool Run(string line)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) return true;
+            string[] parts = line.Split(new[] { ' ' }, 2);
+            string rest = parts.Length > 1 ? parts[1].Trim() : string.Empty;
+            switch (parts[0])
+            {
+                case "tap": Tap(rest); break;
+                case "frames": Frames(int.Parse(rest)); break;
+                case "show": output.Write(Show(rest)); break;
+                case "type":
+                    {
+                        string[] args = rest.Split(new[] { ' ' }, 2);
+                        Type(args[0], args.Length > 1 ? args[1] : string.Empty);
+                        break;
+                    }
+                case "server":
+                    {
+                        string[] args = rest.Split(new[] { ' ' }, 2);
+                        Server(args[0], args.Length > 1 ? args[1] : "{}");
+                        break;
+                    }
+                default: return false;
+            }
+            return true;
+        }
+
+        public void Dispose()
+        {
+            if (server != null) server.Stop();
+            EngineLoop.Reset();
+        }
+    }
+}
