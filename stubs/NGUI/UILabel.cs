@@ -1,0 +1,21 @@
+// Stand-in for NGUI 3.x (the UI kit, which can't be had here): a label keeps its text and text settings.
+public class UILabel : UIWidget
+{
+    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Overflow { ShrinkContent, ClampContent, ResizeHeight, ResizeFreely }
+
+    private string _text = "";
+
+    public int fontSize = 16;
+    public NGUIText.Alignment alignment;
+    public Overflow overflowMethod;
+    public Effect effectStyle;
+    public bool applyGradient;
+    public bool supportEncoding = true;
+
+    public string text
+    {
+        get { return _text; }
+        set { _text = value ?? ""; }
+    }
+}
