@@ -1,0 +1,307 @@
+// Stand-in for UnityEngine (Unity's engine, which can't be had here): GameObject, its components, activity and messages.
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
+
+    public sealed class GameObject : Object
+    {
+        internal readonly List<Component> _components = new List<Component>();
+        internal readonly Transform _transform;
+        internal bool _activeSelf = true;
+        internal bool _activeInHierarchy;
+        internal bool _inScene; // false for prefab templates and for clones still being built
+        string _tag = "Untagged";
+
+        public int layer { get; set; }
+
+        public GameObject() : this("New Game Object") { }
+
+        public GameObject(string name) : this(name, true) { Activate(); }
+
+        public GameObject(string name, params Type[] components) : this(name)
+        {
+            foreach (Type t in components) AddComponent(t);
+        }
+
+        // A GameObject outside the scene: no messages until Activate (prefab templates, clones being built).
+        internal GameObject(string name, bool dormant)
+        {
+            _name = name ?? "";
+            _transform = new Transform();
+            _transform.Attach(this);
+        }
+
+        public GameObject gameObject { get { return this; } }
+
+        public Transform transform { get { return _transform; } }
+
+        public string tag
+        {
+            get { return _tag; }
+            set { _tag = value; }
+        }
+
+        public bool CompareTag(string tag) { return _tag == tag; }
+
+        public bool activeSelf { get { return _activeSelf; } }
+
+        public bool activeInHierarchy { get { return _inScene ? _activeInHierarchy : ActiveChain; } }
+
+        internal bool ActiveChain { get { return _activeSelf && (_transform._parent == null || _transform._parent.gameObject.ActiveChain); } }
+
+        public void SetActive(bool value)
+        {
+            if (_activeSelf == value) return;
+            _activeSelf = value;
+            RefreshActive();
+        }
+
+        // Puts this tree into the scene: components get Awake/OnEnable where active.
+        internal void Activate()
+        {
+            if (_destroyed) return;
+            MarkInScene();
+            RefreshActive();
+        }
+
+        void MarkInScene()
+        {
+            if (!_inScene)
+            {
+                _inScene = true;
+                EngineLoop._objects.Add(this);
+            }
+            foreach (Transform child in _transform._children) child.gameObject.MarkInScene();
+        }
+
+        // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
+        internal void RefreshActive()
+        {
+            Transform p = _transform._parent;
+            bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
+            if (now == _activeInHierarchy) return;
+            _activeInHierarchy = now;
+            foreach (Component c in _components.ToArray())
+            {
+                if (c._destroyed) continue;
+                if (now != _activeInHierarchy) break;
+                if (now) c.OnBecameActive();
+                else c.OnBecameInactive();
+            }
+            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshActive();
+        }
+
+        public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
+
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T), 0); }
+
+        internal Component AddComponent(Type type, int depth)
+        {
+            if (type == typeof(Transform)) return _transform;
+            foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (Type t in new[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+                    if (t != null && GetComponent(t) == null) AddComponent(t, depth);
+            Component c = (Component)Activator.CreateInstance(type, true);
+            c.Attach(this);
+            Placeholders.Fill(c, depth);
+            if (_activeInHierarchy) c.OnBecameActive();
+            return c;
+        }
+
+        public Component GetComponent(Type type)
+        {
+            foreach (Component c in _components)
+                if (!c._destroyed && type.IsInstanceOfType(c)) return c;
+            return null;
+        }
+
+        public T GetComponent<T>()
+        {
+            foreach (Component c in _components)
+                if (!c._destroyed && c is T t) return t;
+            return default(T);
+        }
+
+        public Component GetComponent(string type)
+        {
+            foreach (Component c in _components)
+                if (!c._destroyed && c.GetType().Name == type) return c;
+            return null;
+        }
+
+        public Component[] GetComponents(Type type) { return Collect<Component>(type, 0, true).ToArray(); }
+
+        public T[] GetComponents<T>() { return Collect<T>(typeof(T), 0, true).ToArray(); }
+
+        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), 0, true)); }
+
+        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
+
+        public Component GetComponentInChildren(Type type, bool includeInactive)
+        {
+            List<Component> all = Collect<Component>(type, 1, includeInactive);
+            return all.Count > 0 ? all[0] : null;
+        }
+
+        public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
+
+        public T GetComponentInChildren<T>(bool includeInactive)
+        {
+            List<T> all = Collect<T>(typeof(T), 1, includeInactive);
+            return all.Count > 0 ? all[0] : default(T);
+        }
+
+        public Component[] GetComponentsInChildren(Type type) { return Collect<Component>(type, 1, false).ToArray(); }
+
+        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(type, 1, includeInactive).ToArray(); }
+
+        public T[] GetComponentsInChildren<T>() { return Collect<T>(typeof(T), 1, false).ToArray(); }
+
+        public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(typeof(T), 1, includeInactive).ToArray(); }
+
+        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), 1, includeInactive)); }
+
+        public T GetComponentInParent<T>()
+        {
+            List<T> all = Collect<T>(typeof(T), -1, false);
+            return all.Count > 0 ? all[0] : default(T);
+        }
+
+        public Component GetComponentInParent(Type type)
+        {
+            List<Component> all = Collect<Component>(type, -1, false);
+            return all.Count > 0 ? all[0] : null;
+        }
+
+        public T[] GetComponentsInParent<T>() { return Collect<T>(typeof(T), -1, false).ToArray(); }
+
+        public T[] GetComponentsInParent<T>(bool includeInactive) { return Collect<T>(typeof(T), -1, includeInactive).ToArray(); }
+
+        // direction: 0 = this object only, 1 = this and its children depth first, -1 = this and its parents.
+        internal List<T> Collect<T>(Type type, int direction, bool includeInactive)
+        {
+            List<T> found = new List<T>();
+            CollectInto(found, type, direction, includeInactive);
+            return found;
+        }
+
+        void CollectInto<T>(List<T> found, Type type, int direction, bool includeInactive)
+        {
+            if (direction != 0 && !includeInactive && !activeInHierarchy)
+            {
+                if (direction < 0 && _transform._parent != null) _transform._parent.gameObject.CollectInto(found, type, direction, false);
+                return;
+            }
+            foreach (Component c in _components)
+                if (!c._destroyed && type.IsInstanceOfType(c)) found.Add((T)(object)c);
+            if (direction > 0)
+                foreach (Transform child in _transform._children) child.gameObject.CollectInto(found, type, direction, includeInactive);
+            else if (direction < 0 && _transform._parent != null)
+                _transform._parent.gameObject.CollectInto(found, type, direction, includeInactive);
+        }
+
+        public static GameObject Find(string name)
+        {
+            bool rooted = name.StartsWith("/");
+            string[] parts = name.TrimStart('/').Split(new[] { '/' }, 2);
+            foreach (GameObject go in EngineLoop._objects)
+            {
+                if (!go._activeInHierarchy || go._destroyed || go.name != parts[0]) continue;
+                if (rooted && go._transform._parent != null) continue;
+                if (parts.Length == 1) return go;
+                Transform t = go._transform.Find(parts[1]);
+                if (t != null && t.gameObject._activeInHierarchy) return t.gameObject;
+            }
+            return null;
+        }
+
+        public static GameObject FindWithTag(string tag)
+        {
+            GameObject[] all = FindGameObjectsWithTag(tag);
+            return all.Length > 0 ? all[0] : null;
+        }
+
+        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return EngineLoop._objects.FindAll(go => go._activeInHierarchy && !go._destroyed && go._tag == tag).ToArray();
+        }
+
+        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+
+        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
+
+        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+
+        public void SendMessage(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = Messages.SendTo(this, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
+
+        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
+
+        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
+
+        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
+        {
+            bool received = Broadcast(methodName, parameter);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+        }
+
+        bool Broadcast(string methodName, object parameter)
+        {
+            if (!activeInHierarchy) return false;
+            bool received = Messages.SendTo(this, methodName, parameter);
+            foreach (Transform child in _transform._children.ToArray())
+                received |= child.gameObject.Broadcast(methodName, parameter);
+            return received;
+        }
+
+        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
+
+        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
+
+        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
+
+        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
+        {
+            bool received = false;
+            for (Transform t = _transform; t != null; t = t._parent)
+                received |= Messages.SendTo(t.gameObject, methodName, value);
+            if (!received && options == SendMessageOptions.RequireReceiver)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
+        internal override void DestroyNow()
+        {
+            if (_destroyed) return;
+            SendDestroyMessages();
+            _transform.SetParentRaw(null);
+            MarkDestroyed();
+        }
+
+        void SendDestroyMessages()
+        {
+            foreach (Component c in _components.ToArray()) c.SendDestroyMessages();
+            foreach (Transform child in _transform._children.ToArray()) child.gameObject.SendDestroyMessages();
+        }
+
+        void MarkDestroyed()
+        {
+            _destroyed = true;
+            _activeInHierarchy = false;
+            EngineLoop._objects.Remove(this);
+            foreach (Component c in _components) c._destroyed = true;
+            foreach (Transform child in _transform._children) child.gameObject.MarkDestroyed();
+        }
+    }
+}
