@@ -12,7 +12,7 @@ namespace Basic.Net.Protocol
 {
     // The byte format of the protocol, big-endian: bool/byte/sbyte 1 byte, short/ushort 2, int/uint/float 4,
     // long/ulong/double 8; enums as their underlying type; string = int byte count + UTF-8 (null is written empty);
-    // arrays and List<T> = int count + items (null is written empty); a class = its public instance fields, base
+    // arrays and List<T> = int count + items (null is -1); a class = its public instance fields, base
     // class first, in declaration order, preceded by a presence byte when it is a field or an item; a struct = its
     // fields.
     public static class PackageConverter
@@ -156,7 +156,7 @@ namespace Basic.Net.Protocol
             if (item != null)
             {
                 IList list = (IList)value;
-                _Write(typeof(int), list == null ? 0 : list.Count, buffer, true);
+                _Write(typeof(int), list == null ? -1 : list.Count, buffer, true);
                 if (value is byte[])
                 {
                     buffer.PushBytes((byte[])value);
@@ -210,6 +210,11 @@ namespace Basic.Net.Protocol
             Type item = _ItemType(type);
             if (item != null)
             {
+                if (BinaryPrimitives.ReadInt32BigEndian(buffer.ReadBytes(4)) == -1)
+                {
+                    return null;
+                }
+                buffer.position -= 4;
                 int count = _ReadCount(buffer);
                 if (type == typeof(byte[]))
                 {
