@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 using System.Threading;
+using Basic.Managers;
 using Basic.Net.Protocol;
 using UnityEngine;
 
@@ -86,8 +87,13 @@ namespace Host
         /// <summary>The server stand-in sends that packet; the client has it by its next frame.</summary>
         public void Server(string cmd, string json)
         {
+            int before = SocketManager.instance.pendingCount;
             server.Send(ProtocolCodec.BuildReply(cmd, json));
-            SocketManager.instance.WaitForReceived(1, 2000);
+            DateTime end = DateTime.Now.AddSeconds(2);
+            while (SocketManager.instance.pendingCount <= before && DateTime.Now < end)
+            {
+                Thread.Sleep(1);
+            }
         }
 
         /// <summary>The tree under PATH: names, active state, label texts, sprite names.</summary>

@@ -20,6 +20,12 @@ namespace Basic.Managers
             socket.onReceive = payload => _events.Enqueue(() => ProtocolManager.instance.Receive(payload));
         }
 
+        // What the socket has reported and Update has not run yet.
+        public int pendingCount
+        {
+            get { return _events.Count; }
+        }
+
         public void Init()
         {
             NetManager.sendFunction = po => socket.Send(po.ToByteArray());
