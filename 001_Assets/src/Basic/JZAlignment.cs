@@ -1,0 +1,7 @@
+// Alignment of a JZLocalize label.
+public enum JZAlignment
+{
+    Left,
+    center,
+    right,
+}
