@@ -1,0 +1,8 @@
+namespace Helper.Config
+{
+    public class KeyValue
+    {
+        public string key;
+        public string value;
+    }
+}
