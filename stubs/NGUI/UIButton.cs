@@ -12,7 +12,7 @@ public class UIButton : MonoBehaviour
 
     private GameObject _tweenTarget;
     private bool _inited;
-    private bool _enabled = true;
+    private bool _isEnabled = true;
     private Color _defaultColor = Color.white;
     private string _normalSprite;
 
@@ -26,11 +26,11 @@ public class UIButton : MonoBehaviour
     // A disabled button gets no touch (its collider is off in NGUI): UICamera.Notify skips it.
     public bool isEnabled
     {
-        get { return enabled && _enabled; }
+        get { return enabled && _isEnabled; }
         set
         {
             _Init();
-            _enabled = value;
+            _isEnabled = value;
             _Apply();
         }
     }

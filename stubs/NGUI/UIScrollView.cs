@@ -1,6 +1,7 @@
 // Stand-in for NGUI 3.x (the UI kit, which can't be had here): a scroll view moves its panel over its content.
 using UnityEngine;
 
+[RequireComponent(typeof(UIPanel))]
 public class UIScrollView : MonoBehaviour
 {
     public delegate void OnDragNotification();

@@ -11,7 +11,7 @@ public abstract class UITweener : MonoBehaviour
     public float duration = 1f;
     public float delay;
 
-    private bool _started;
+    private bool _begun;
     private float _startTime;
     private float _amountPerDelta = 1000f;
     private float _factor;
@@ -42,9 +42,9 @@ public abstract class UITweener : MonoBehaviour
 
     protected void Update()
     {
-        if (!_started)
+        if (!_begun)
         {
-            _started = true;
+            _begun = true;
             _startTime = Time.time + delay;
         }
         if (Time.time < _startTime)
@@ -109,7 +109,7 @@ public abstract class UITweener : MonoBehaviour
 
     public void ResetToBeginning()
     {
-        _started = false;
+        _begun = false;
         _factor = amountPerDelta < 0f ? 1f : 0f;
         OnUpdate(_factor, false);
     }
@@ -124,7 +124,7 @@ public abstract class UITweener : MonoBehaviour
         {
             comp = go.AddComponent<T>();
         }
-        comp._started = false;
+        comp._begun = false;
         comp.duration = duration;
         comp._factor = 0f;
         comp._amountPerDelta = Mathf.Abs(comp.amountPerDelta);
