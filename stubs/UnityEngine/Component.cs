@@ -56,6 +56,12 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return _gameObject.CompareTag(tag); }
 
+        // Unity 4's shortcuts.
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+        public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
+        public Renderer renderer { get { return GetComponent<Renderer>(); } }
+
         public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
         public T GetComponent<T>() { return _gameObject.GetComponent<T>(); }
         public Component GetComponent(string type) { return _gameObject.GetComponent(type); }

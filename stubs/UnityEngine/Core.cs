@@ -72,6 +72,19 @@ namespace UnityEngine
         // The URLs that OpenURL was asked to open (nothing is opened).
         public static readonly List<string> openedURLs = new List<string>();
 
+        public static string persistentDataPath { get { return Folder("persistent"); } }
+        public static string temporaryCachePath { get { return Folder("cache"); } }
+        public static string dataPath { get { return Folder("data"); } }
+        public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
+
+        // The application's folders: under a temporary folder of this process.
+        static string Folder(string name)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-" + Environment.ProcessId, name);
+            System.IO.Directory.CreateDirectory(path);
+            return path;
+        }
+
         public static void Quit() { EngineLoop.quitRequested = true; }
 
         public static void OpenURL(string url) { openedURLs.Add(url); }

@@ -155,7 +155,13 @@ namespace UnityEngine
             bool more;
             try { more = c._routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more || c._done) { c._done = true; return; }
+            if (!more || c._done)
+            {
+                c._done = true;
+                foreach (Coroutine waiter in _coroutines.ToArray())
+                    if (!waiter._done && waiter._wait == c && !waiter._owner._destroyed) Step(waiter);
+                return;
+            }
             object y = c._routine.Current;
             c._wait = y;
             if (y is WaitForSeconds w) c._resumeAt = Time.time + w._seconds;
@@ -271,7 +277,24 @@ namespace UnityEngine
         internal static bool IsSerialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsLiteral) return false;
+#pragma warning disable SYSLIB0050
             return (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true);
+#pragma warning restore SYSLIB0050
+        }
+
+        // The field types that Unity's serialization keeps (Dictionary, delegates and the like are not kept).
+        internal static bool IsSerializable(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableItem(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableItem(t.GetGenericArguments()[0]);
+            return IsSerializableItem(t);
+        }
+
+        static bool IsSerializableItem(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t)) return false;
+            return t.IsDefined(typeof(SerializableAttribute), false) || (t.Namespace == "UnityEngine" && t.IsValueType);
         }
 
         static bool IsSceneRef(Type t)

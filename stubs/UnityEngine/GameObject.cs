@@ -46,6 +46,10 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return _tag == tag; }
 
+        // Unity 4's shortcuts.
+        public Animation animation { get { return GetComponent<Animation>(); } }
+        public Collider collider { get { return GetComponent<Collider>(); } }
+
         public bool activeSelf { get { return _activeSelf; } }
 
         public bool activeInHierarchy { get { return _inScene ? _activeInHierarchy : ActiveChain; } }

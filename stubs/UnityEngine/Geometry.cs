@@ -14,6 +14,8 @@ namespace UnityEngine
         public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
         public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
 
+        public void Set(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+
         public float xMin { get { return Math.Min(x, x + width); } set { float m = xMax; x = value; width = m - x; } }
         public float yMin { get { return Math.Min(y, y + height); } set { float m = yMax; y = value; height = m - y; } }
         public float xMax { get { return Math.Max(x, x + width); } set { width = value - x; } }

@@ -172,7 +172,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (!Placeholders.IsSerialized(f)) continue;
+                    if (!Placeholders.IsSerialized(f) || !Placeholders.IsSerializable(f.FieldType)) continue;
                     f.SetValue(dst, Remap(f.GetValue(src), map));
                 }
             }
