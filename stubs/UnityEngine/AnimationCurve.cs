@@ -42,6 +42,5 @@ namespace UnityEngine
             }
             return keys[keys.Length - 1].value;
         }
-
     }
 }

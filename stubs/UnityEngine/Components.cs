@@ -315,8 +315,6 @@ namespace UnityEngine
         }
     }
 
-    public class MeshRenderer : Renderer { }
-
     public class LineRenderer : Renderer
     {
         readonly List<Vector3> _positions = new List<Vector3>();

@@ -69,6 +69,11 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
 
+        public static RuntimePlatform platform
+        {
+            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+        }
+
         // The URLs that OpenURL was asked to open (nothing is opened).
         public static readonly List<string> openedURLs = new List<string>();
 
@@ -96,6 +101,8 @@ namespace UnityEngine
             Input.multiTouchEnabled = true;
         }
     }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     // Kept in memory only; cleared by EngineLoop.Reset.
     public static class PlayerPrefs

@@ -59,7 +59,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) RunFrame();
         }
 
-        // One frame: pending Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
+        // One frame: pending Start, Update, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines, Destroy.
         public static void RunFrame()
         {
             Time.Advance();
@@ -72,8 +72,8 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in list)
                 if (b._started && Live(b)) Messages.Call(b, "Update");
-            RunInvokes();
             RunCoroutines(false);
+            RunInvokes();
             foreach (MonoBehaviour b in list)
                 if (b._started && Live(b)) Messages.Call(b, "LateUpdate");
             RunCoroutines(true);
@@ -175,7 +175,6 @@ namespace UnityEngine
             if (endOfFrame || c._frame == Time.frameCount) return false;
             if (w is WaitForSeconds) return Time.time + Epsilon >= c._resumeAt;
             if (w is Coroutine child) return child._done;
-            if (w is CustomYieldInstruction custom) return !custom.keepWaiting;
             if (w is WWW www) return www.isDone;
             if (w is AsyncOperation op) return op.isDone;
             return true;
@@ -253,10 +252,11 @@ namespace UnityEngine
             catch (Exception e) { EngineLoop.Report(e); return null; }
         }
 
-        // SendMessage to one GameObject: every MonoBehaviour on it that has the method.
+        // SendMessage to one active GameObject: every MonoBehaviour on it that has the method.
         internal static bool SendTo(GameObject go, string name, object arg)
         {
             bool received = false;
+            if (!go.activeInHierarchy) return false;
             foreach (Component c in go._components.ToArray())
             {
                 if (c._destroyed || !(c is MonoBehaviour)) continue;

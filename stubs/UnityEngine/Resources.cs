@@ -96,20 +96,22 @@ namespace UnityEngine
         {
             string full = Resolve(path);
             if (full == null) return null;
-            string name = Path.GetFileName(path);
             string file;
             if (type.IsAssignableFrom(typeof(GameObject)) && (file = FindFile(full, new[] { ".prefab.json" })) != null)
-                return LoadPrefab(file, name);
+                return LoadPrefab(file, AssetName(file, full));
             if (type.IsAssignableFrom(typeof(TextAsset)) && (file = FindFile(full, TextExts)) != null && !Directory.Exists(file))
-                return new TextAsset(name, File.ReadAllBytes(file));
-            if ((type == typeof(Object) || typeof(Texture).IsAssignableFrom(type) || type == typeof(Sprite)) && FindFile(full, ImageExts) != null)
-                return Named(type == typeof(Sprite) ? new Sprite() : type == typeof(Object) || type == typeof(Texture) ? new Texture2D(2, 2) : (Object)Activator.CreateInstance(type, true), name);
-            if (typeof(AudioClip).IsAssignableFrom(type) && FindFile(full, AudioExts) != null)
-                return Named(new AudioClip(), name);
-            if (typeof(Material).IsAssignableFrom(type) && FindFile(full, new[] { ".mat" }) != null)
-                return Named(new Material((Shader)null), name);
+                return new TextAsset(AssetName(file, full), File.ReadAllBytes(file));
+            if ((type == typeof(Object) || typeof(Texture).IsAssignableFrom(type) || type == typeof(Sprite)) && (file = FindFile(full, ImageExts)) != null)
+                return Named(type == typeof(Sprite) ? new Sprite() : type == typeof(Object) || type == typeof(Texture) ? new Texture2D(2, 2) : (Object)Activator.CreateInstance(type, true), AssetName(file, full));
+            if (typeof(AudioClip).IsAssignableFrom(type) && (file = FindFile(full, AudioExts)) != null)
+                return Named(new AudioClip(), AssetName(file, full));
+            if (typeof(Material).IsAssignableFrom(type) && (file = FindFile(full, new[] { ".mat" })) != null)
+                return Named(new Material((Shader)null), AssetName(file, full));
             return null;
         }
+
+        // The asset's name as the file spells it.
+        static string AssetName(string file, string full) { return Path.GetFileName(file).Substring(0, Path.GetFileName(full).Length); }
 
         static Object Named(Object o, string name)
         {
