@@ -294,7 +294,8 @@ namespace UnityEngine
         {
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t)) return false;
-            return t.IsDefined(typeof(SerializableAttribute), false) || (t.Namespace == "UnityEngine" && t.IsValueType);
+            if (t.Namespace == "UnityEngine") return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
+            return t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static bool IsSceneRef(Type t)
