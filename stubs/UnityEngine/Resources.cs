@@ -2,7 +2,10 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Text.Json;
+using System.Text.Json.Serialization;
 
 namespace UnityEngine
 {
@@ -119,10 +122,54 @@ namespace UnityEngine
             return o;
         }
 
-        // A prefab: a template GameObject outside the scene, named after the file. Its configuration is read by a later step.
+        // A prefab: a template GameObject outside the scene, built from its file:
+        // {"active": bool, "components": ["Type" or {"type": "Type", "fields": {"name": value}}], "children": [{"name": "x", ...}]}.
+        // The components' Component/GameObject fields left unset get blank placeholders, as for any component.
         static GameObject LoadPrefab(string file, string name)
         {
-            return new GameObject(name, true);
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                return BuildPrefab(doc.RootElement, name, null);
+        }
+
+        static readonly JsonSerializerOptions _fieldOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
+
+        static GameObject BuildPrefab(JsonElement e, string name, Transform parent)
+        {
+            GameObject go = new GameObject(name, true);
+            if (parent != null) go._transform.SetParentRaw(parent);
+            JsonElement v;
+            if (e.TryGetProperty("active", out v)) go._activeSelf = v.GetBoolean();
+            if (e.TryGetProperty("children", out v))
+                foreach (JsonElement child in v.EnumerateArray()) BuildPrefab(child, child.GetProperty("name").GetString(), go._transform);
+            if (e.TryGetProperty("components", out v))
+            {
+                foreach (JsonElement c in v.EnumerateArray())
+                {
+                    string typeName = c.ValueKind == JsonValueKind.String ? c.GetString() : c.GetProperty("type").GetString();
+                    Type type = FindType(typeName);
+                    Component component = go.GetComponent(type) ?? go.AddComponent(type, 0);
+                    JsonElement fields;
+                    if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("fields", out fields))
+                        foreach (JsonProperty f in fields.EnumerateObject())
+                        {
+                            FieldInfo field = type.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                            if (field == null) throw new FormatException(name + ".prefab.json: " + typeName + " has no field " + f.Name);
+                            field.SetValue(component, f.Value.Deserialize(field.FieldType, _fieldOptions));
+                        }
+                }
+            }
+            return go;
+        }
+
+        // A script type by name, from any loaded assembly, as a prefab names its scripts.
+        static Type FindType(string name)
+        {
+            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                Type t = assembly.GetType(name);
+                if (t != null && typeof(Component).IsAssignableFrom(t)) return t;
+            }
+            throw new TypeLoadException("prefab component type not found: " + name);
         }
     }
 
