@@ -1,0 +1,21 @@
+using UnityEngine;
+
+// Sits on the SCENE_Game object and holds the game's scene parts.
+public class GameScene : MonoBehaviour
+{
+    private static GameScene _instance;
+    public static GameScene instance
+    {
+        get
+        {
+            return _instance;
+        }
+    }
+
+    public GameObject dotaScene;
+
+    void Awake()
+    {
+        _instance = this;
+    }
+}
