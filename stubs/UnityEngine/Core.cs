@@ -80,7 +80,8 @@ namespace UnityEngine
         public static string persistentDataPath { get { return Folder("persistent"); } }
         public static string temporaryCachePath { get { return Folder("cache"); } }
         public static string dataPath { get { return Folder("data"); } }
-        public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
+        // The game's StreamingAssets folder beside its Resources folder, as in a Unity project.
+        public static string streamingAssetsPath { get { return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(EngineLoop.resourcesPath.TrimEnd('/', '\\')), "StreamingAssets"); } }
 
         // The application's folders: under a temporary folder of this process.
         static string Folder(string name)

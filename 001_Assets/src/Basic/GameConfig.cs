@@ -79,7 +79,7 @@ public class GameConfig
         USE_RESOURCES = bool.Parse(_Get("USE_RESOURCES", "true"));
         ISSIMULATOR = bool.Parse(_Get("ISSIMULATOR", "false"));
         FRAME_RATE = int.Parse(_Get("FRAME_RATE", "30"));
-        DATA_PATH = _Get("DATA_PATH", dataPath);
+        DATA_PATH = _Get("DATA_PATH", Application.streamingAssetsPath + "/");
         CACHE_ASSETS_PATH = _Get("CACHE_ASSETS_PATH", dataPath);
 
         instance = new GameConfig();
