@@ -69,8 +69,26 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
 
+        public static RuntimePlatform platform
+        {
+            get { return OperatingSystem.IsWindows() ? RuntimePlatform.WindowsPlayer : OperatingSystem.IsMacOS() ? RuntimePlatform.OSXPlayer : RuntimePlatform.LinuxPlayer; }
+        }
+
         // The URLs that OpenURL was asked to open (nothing is opened).
         public static readonly List<string> openedURLs = new List<string>();
+
+        public static string persistentDataPath { get { return Folder("persistent"); } }
+        public static string temporaryCachePath { get { return Folder("cache"); } }
+        public static string dataPath { get { return Folder("data"); } }
+        public static string streamingAssetsPath { get { return Folder("data/StreamingAssets"); } }
+
+        // The application's folders: under a temporary folder of this process.
+        static string Folder(string name)
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "unity-standin-" + Environment.ProcessId, name);
+            System.IO.Directory.CreateDirectory(path);
+            return path;
+        }
 
         public static void Quit() { EngineLoop.quitRequested = true; }
 
@@ -83,6 +101,8 @@ namespace UnityEngine
             Input.multiTouchEnabled = true;
         }
     }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
 
     // Kept in memory only; cleared by EngineLoop.Reset.
     public static class PlayerPrefs

@@ -59,7 +59,7 @@ namespace UnityEngine
             for (int i = 0; i < n; i++) RunFrame();
         }
 
-        // One frame: pending Start, Update, Invoke timers, coroutines, LateUpdate, end-of-frame coroutines, Destroy.
+        // One frame: pending Start, Update, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines, Destroy.
         public static void RunFrame()
         {
             Time.Advance();
@@ -72,8 +72,8 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour b in list)
                 if (b._started && Live(b)) Messages.Call(b, "Update");
-            RunInvokes();
             RunCoroutines(false);
+            RunInvokes();
             foreach (MonoBehaviour b in list)
                 if (b._started && Live(b)) Messages.Call(b, "LateUpdate");
             RunCoroutines(true);
@@ -155,7 +155,13 @@ namespace UnityEngine
             bool more;
             try { more = c._routine.MoveNext(); }
             catch (Exception e) { Report(e); more = false; }
-            if (!more || c._done) { c._done = true; return; }
+            if (!more || c._done)
+            {
+                c._done = true;
+                foreach (Coroutine waiter in _coroutines.ToArray())
+                    if (!waiter._done && waiter._wait == c && !waiter._owner._destroyed) Step(waiter);
+                return;
+            }
             object y = c._routine.Current;
             c._wait = y;
             if (y is WaitForSeconds w) c._resumeAt = Time.time + w._seconds;
@@ -169,7 +175,6 @@ namespace UnityEngine
             if (endOfFrame || c._frame == Time.frameCount) return false;
             if (w is WaitForSeconds) return Time.time + Epsilon >= c._resumeAt;
             if (w is Coroutine child) return child._done;
-            if (w is CustomYieldInstruction custom) return !custom.keepWaiting;
             if (w is WWW www) return www.isDone;
             if (w is AsyncOperation op) return op.isDone;
             return true;
@@ -247,10 +252,11 @@ namespace UnityEngine
             catch (Exception e) { EngineLoop.Report(e); return null; }
         }
 
-        // SendMessage to one GameObject: every MonoBehaviour on it that has the method.
+        // SendMessage to one active GameObject: every MonoBehaviour on it that has the method.
         internal static bool SendTo(GameObject go, string name, object arg)
         {
             bool received = false;
+            if (!go.activeInHierarchy) return false;
             foreach (Component c in go._components.ToArray())
             {
                 if (c._destroyed || !(c is MonoBehaviour)) continue;
@@ -271,7 +277,25 @@ namespace UnityEngine
         internal static bool IsSerialized(FieldInfo f)
         {
             if (f.IsStatic || f.IsInitOnly || f.IsLiteral) return false;
+#pragma warning disable SYSLIB0050
             return (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), true);
+#pragma warning restore SYSLIB0050
+        }
+
+        // The field types that Unity's serialization keeps (Dictionary, delegates and the like are not kept).
+        internal static bool IsSerializable(Type t)
+        {
+            if (t.IsArray) return t.GetArrayRank() == 1 && IsSerializableItem(t.GetElementType());
+            if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableItem(t.GetGenericArguments()[0]);
+            return IsSerializableItem(t);
+        }
+
+        static bool IsSerializableItem(Type t)
+        {
+            if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
+            if (t.IsArray || t.IsGenericType || typeof(Delegate).IsAssignableFrom(t)) return false;
+            if (t.Namespace == "UnityEngine") return t.IsValueType || t.IsDefined(typeof(SerializableAttribute), false);
+            return t.Assembly != typeof(object).Assembly && t.IsDefined(typeof(SerializableAttribute), false);
         }
 
         static bool IsSceneRef(Type t)
