@@ -14,10 +14,15 @@ public class UICamera : MonoBehaviour
     }
 
     // Sends an event (OnClick, OnPress, ...) to every component of the object, as a touch on it does.
-    // Nothing arrives while touches are locked, on an inactive object or on a disabled button.
+    // Nothing arrives while touches are locked, on an inactive object, or where the collider or the button is disabled.
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (disableTouch || go == null || !go.activeInHierarchy)
+        {
+            return;
+        }
+        Collider col = go.GetComponent<Collider>();
+        if (col != null && !col.enabled)
         {
             return;
         }
