@@ -38,34 +38,9 @@ namespace Host
             }
         }
 
-        /// <summary>The GameObject at PATH: a full path from a root, or the end of one.</summary>
-        public GameObject Find(string path)
-        {
-            GameObject found = GameObject.Find(path);
-            if (found != null) return found;
-            foreach (GameObject go in EngineLoop.rootObjects)
-            {
-                Transform t = _FindTail(go.transform, path);
-                if (t != null) return t.gameObject;
-            }
-            return null;
-        }
-
-        private Transform _FindTail(Transform t, string path)
-        {
-            Transform hit = t.Find(path);
-            if (hit != null && hit.gameObject.activeInHierarchy) return hit;
-            for (int i = 0; i < t.childCount; ++i)
-            {
-                hit = _FindTail(t.GetChild(i), path);
-                if (hit != null) return hit;
-            }
-            return null;
-        }
-
         private GameObject _Require(string path)
         {
-            GameObject go = Find(path);
+            GameObject go = GameObject.Find(path);
             if (go == null) throw new ArgumentException("no GameObject at " + path);
             return go;
         }
