@@ -3,7 +3,6 @@ using UnityEngine;
 using Helper;
 using Helper.Components;
 using Basic.Socials;
-using Engine.Utility;
 using Basic.Managers;
 
 public class LoadPanel : Panel
