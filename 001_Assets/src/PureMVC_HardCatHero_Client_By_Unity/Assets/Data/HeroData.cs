@@ -7,6 +7,7 @@ public enum HeroType
 	Srength = 1,
 	Intelligence = 2,
 	Agility = 3,
+	Strength = Srength, StrengthType = Srength, IntelligenceType = Intelligence, AgilityType = Agility,
 }
 
 //动态数据
