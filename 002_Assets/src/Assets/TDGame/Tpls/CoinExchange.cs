@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CoinExchange : ScriptableObject
+{
+    public CoinExchangeItem[] tpls;
+}

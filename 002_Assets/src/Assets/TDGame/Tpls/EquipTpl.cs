@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class EquipTpl : ScriptableObject
+{
+    public EquipTplItem[] tpls;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class OpenLimitTpl : ScriptableObject
+{
+    public OpenLimitTplItem[] tpls;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class QteTpl : ScriptableObject
+{
+    public QteTplItem[] tpls;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class SevenDaysTpl : ScriptableObject
+{
+    public SevenDaysTplItem[] tpls;
+}

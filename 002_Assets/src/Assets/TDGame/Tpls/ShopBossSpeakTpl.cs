@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopBossSpeakTpl : ScriptableObject
+{
+    public ShopBossSpeakTplItem[] tpls;
+}

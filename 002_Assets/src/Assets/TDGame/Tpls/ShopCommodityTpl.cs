@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ShopCommodityTpl : ScriptableObject
+{
+    public ShopCommodity[] tpls;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class VipTpl : ScriptableObject
+{
+    public VipTplItem[] tpls;
+}
