@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using NetProtocol;
@@ -165,12 +167,73 @@ public class HeroManager : IManager
         return new HeroData(tplID);
     }
 
+    // position 为装备位置 0..5
     public EquipData GetEquipData(int heroID, int position)
     {
         HeroData hero = GetHeroByPetid(heroID);
-        return hero == null ? null : hero.equips[position - 1];
+        return hero == null ? null : hero.equips[position];
     }
 
+    // 有英雄可以召唤, 或有英雄的装备可以穿或锻造
+    public bool CanOperate()
+    {
+        if (_unmercenaries.Exists(h => ItemManager.instance.GetGoodsNum(h.soulStoneTplID) >= h.birthSoulStone))
+        {
+            return true;
+        }
+        foreach (HeroData hero in _mercenaries)
+        {
+            for (int i = 0; i < hero.equips.Count; i++)
+            {
+                if (hero.equips[i].dynamicData != null && hero.equips[i].dynamicData.isEnabled)
+                {
+                    continue;
+                }
+                if ((ItemManager.instance.IfHasEquipment(hero.tplID, i) && ItemManager.instance.IsForgingLevelEnough(hero.tplID, i))
+                    || ItemManager.instance.IsForgingMaterialsEnough(hero.tplID, i))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    // 每项属性 (键为 OtherAddProperty 的值)
+    public Dictionary<int, AllProperty> GetHeroAllPropertyData(HeroData hero)
+    {
+        Dictionary<int, AllProperty> all = new Dictionary<int, AllProperty>();
+        foreach (OtherAddProperty p in Enum.GetValues(typeof(OtherAddProperty)))
+        {
+            AllProperty item = new AllProperty();
+            item.heroPropertyName = OTManager.Get("Hero_" + p);
+            item.heroProperty = _PropertyValue(hero, p);
+            item.equipsProperty = hero.equips.FindAll(e => e.dynamicData != null && e.dynamicData.isEnabled).ConvertAll(e => _PropertyValue(e, p)).Sum();
+            item.skillProperty = hero.skills.FindAll(sk => sk.dynamicData != null).ConvertAll(sk => _PropertyValue(sk, p)).Sum();
+            all[(int)p] = item;
+        }
+        return all;
+    }
+
+    // HeroData, EquipData 和 SkillData 中与该属性同名的值 (不计大小写和下划线)
+    private static int _PropertyValue(object data, OtherAddProperty p)
+    {
+        string name = p.ToString().Replace("_", "");
+        foreach (PropertyInfo info in data.GetType().GetProperties())
+        {
+            if (info.PropertyType == typeof(int) && string.Equals(info.Name.Replace("_", ""), name, StringComparison.OrdinalIgnoreCase))
+            {
+                return (int)info.GetValue(data);
+            }
+        }
+        return 0;
+    }
+
+    // 有英雄穿着装备
+    public bool HasEquip()
+    {
+        return _mercenaries.Exists(h => h.equips.Exists(e => e.dynamicData != null && e.dynamicData.isEnabled));
+    }
     public int GetHeroGradeColor(int grade)
     {
         return _GRADE_COLOR[Mathf.Clamp(grade - 1, 0, _GRADE_COLOR.Length - 1)];
@@ -192,6 +255,41 @@ public class HeroManager : IManager
         }
         Color color = ItemManager.instance.GetGradeColor(GetHeroGradeColor(grade));
         return string.Format("[{0:X2}{1:X2}{2:X2}]{3}[-]", (int)(color.r * 255), (int)(color.g * 255), (int)(color.b * 255), plus);
+    }
+    #endregion
+
+    #region 阵容 (存在本机, 按玩家、阵容类型和编号)
+    public List<int> GetTeamIDsFromPlayerPrefs(byte type, int id)
+    {
+        string ids = PlayerPrefs.GetString(_TeamKey(type, id), "");
+        List<int> team = new List<int>();
+        foreach (string s in ids.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            team.Add(int.Parse(s));
+        }
+        return team;
+    }
+
+    public void SaveTeamIDsFromPlayerPrefs(byte type, List<int> ids, int id)
+    {
+        PlayerPrefs.SetString(_TeamKey(type, id), string.Join(",", ids));
+        PlayerPrefs.Save();
+    }
+
+    // 阵容中拥有的英雄
+    public List<int> GetTeamHeroIDs(int type)
+    {
+        return GetTeamIDsFromPlayerPrefs((byte)type, 0).FindAll(id => GetHeroByPetid(id) != null);
+    }
+
+    public List<HeroData> GetTeamHeroData(int type)
+    {
+        return GetTeamHeroIDs(type).ConvertAll(id => GetHeroByPetid(id));
+    }
+
+    private string _TeamKey(byte type, int id)
+    {
+        return "team_" + PlayerManager.instance.playerId + "_" + type + "_" + id;
     }
     #endregion
 

@@ -68,6 +68,81 @@ public class ItemManager : IManager
         return _goods.FindAll(it => it.goodsType == type);
     }
 
+    #region 锻造 (pos 为装备位置 0..5)
+    // 英雄在当前品阶该位置要穿的装备, 没有时为 0
+    public int GetEquipmentGoodsId(int heroTplId, int pos)
+    {
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroTplId);
+        if (hero == null)
+        {
+            return 0;
+        }
+        List<int> ids = hero.equips[pos].baseEquipID;
+        int index = hero.dynamicData.gradeIndex;
+        return index < ids.Count ? ids[index] : 0;
+    }
+
+    public bool IfHasEquipment(int heroTplId, int pos)
+    {
+        int goodsId = GetEquipmentGoodsId(heroTplId, pos);
+        return goodsId != 0 && GetGoodsNum(goodsId) > 0;
+    }
+
+    public bool IsForgingLevelEnough(int heroTplId, int pos)
+    {
+        EquipTplItem tpl = HeroManager.instance.GetEquipTpl(GetEquipmentGoodsId(heroTplId, pos));
+        return tpl != null && HeroManager.instance.GetHeroByPetid(heroTplId).dynamicData.level >= tpl.forginglevel;
+    }
+
+    // 装备所属的品阶不高于英雄的品阶
+    public bool IsForgingGradeEnough(int heroTplId, int pos)
+    {
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroTplId);
+        int goodsId = GetEquipmentGoodsId(heroTplId, pos);
+        return goodsId != 0 && hero.equips[pos].baseEquipID.IndexOf(goodsId) + 1 <= hero.dynamicData.grade;
+    }
+
+    public bool IsForgingMaterialsEnough(int heroTplId, int pos)
+    {
+        return IsForgingMaterialsEnough(GetGoodsEntity(GetEquipmentGoodsId(heroTplId, pos)));
+    }
+
+    public bool IsForgingMaterialsEnough(GoodsEntity equipment)
+    {
+        return IsForgingAble(equipment) && Array.TrueForAll(equipment.forgingMaterials, m => GetGoodsNum(m.goodsId) >= m.num);
+    }
+
+    // 能用材料锻造出来
+    public bool IsForgingAble(GoodsEntity equipment)
+    {
+        return equipment != null && equipment.forgingMaterials != null && equipment.forgingMaterials.Length > 0;
+    }
+
+    public int GetForgingCost(GoodsEntity equipment)
+    {
+        return equipment == null ? 0 : equipment.forgingCost;
+    }
+
+    public bool IsForgingCostEnough(GoodsEntity equipment)
+    {
+        return PlayerManager.me != null && PlayerManager.me.playerCoin >= GetForgingCost(equipment);
+    }
+
+    // 用到该物品做材料的装备
+    public List<int> GetCanForingEquipIds(int goodsId)
+    {
+        List<int> ids = new List<int>();
+        foreach (GoodsEntity entity in TPLManager.instance.goodstplItems)
+        {
+            if (entity.forgingMaterials != null && Array.Exists(entity.forgingMaterials, m => m.goodsId == goodsId))
+            {
+                ids.Add(entity.id);
+            }
+        }
+        return ids;
+    }
+    #endregion
+
     private void _OnGetItemInfo(int errCode, GoodsArray[] down)
     {
         if (errCode != 0)
