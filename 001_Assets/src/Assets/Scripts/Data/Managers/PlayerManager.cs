@@ -8,6 +8,7 @@ using NetProtocol;
 public class PlayerManager : IManager
 {
     public const string UPDATE_PLAYER = "UPDATE_PLAYER";
+    public const string SHOW_HIDE_MODULE = "SHOW_HIDE_MODULE";
 
     private static PlayerManager _instance = new PlayerManager();
     public static PlayerManager instance { get { return _instance; } }
@@ -20,7 +21,7 @@ public class PlayerManager : IManager
     public long playerId;
     public bool isEnter;        //角色已进入游戏
     public bool isRegister;     //本次登录新建了角色
-    public int[] updateModuleArray = new int[0];    //各功能是否开启 (1 开启)
+    public byte[] updateModuleArray = new byte[0];  //各功能是否开启 (1 开启): 0 闪卡, 1 内部公告 ...
 
     public PlayerData player
     {
@@ -31,12 +32,14 @@ public class PlayerManager : IManager
     {
         ProtocolManager.AddListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.AddListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
+        ProtocolManager.AddListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.RemoveListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
+        ProtocolManager.RemoveListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
         _player = null;
         isEnter = false;
     }
@@ -101,5 +104,14 @@ public class PlayerManager : IManager
         }
         field.SetValue(_player, Convert.ChangeType(down.value, field.FieldType));
         EventManager.Dispatch(this, UPDATE_PLAYER);
+    }
+
+    private void _OnHideModule(int errCode, HideModuleDown down)
+    {
+        if (errCode == 0 && down != null)
+        {
+            updateModuleArray = down.updateModuleArray ?? new byte[0];
+            EventManager.Dispatch(this, SHOW_HIDE_MODULE);
+        }
     }
 }
