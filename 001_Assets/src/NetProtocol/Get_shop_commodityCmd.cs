@@ -16,6 +16,8 @@ namespace NetProtocol
     public class Get_shop_commodityDown
     {
         public byte shopType;
+        public int refreshNum;      //今天已刷新的次数
+        public int updateTime;      //每天自动刷新的钟点
         public ShopCommodityItem[] commodities;
     }
 
