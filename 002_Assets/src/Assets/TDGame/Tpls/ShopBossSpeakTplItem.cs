@@ -1,5 +1,8 @@
-// Rows of a table that the client loads and keeps; no file reads their columns.
+// 商店老板说的话: 哪个商店, 什么时候说 (ShopBossSpeakManager.SpeakType)
 [System.Serializable]
 public class ShopBossSpeakTplItem
 {
+    public int shop_type;
+    public int speak_type;
+    public string content;
 }
