@@ -935,7 +935,7 @@ public class Hero : MatchBehavior
         _dotaProxy = null;
     }
 
-    public void SetHealth(int h, bool force)
+    public void SetHealth(int h, bool force = true)
     {
         _SetHealth(h, force);
     }
@@ -1336,7 +1336,7 @@ public class Hero : MatchBehavior
         SetAnimationTimeScale(timeScale);
     }
 
-    public float SetAnimation(HeroAnimation heroAnimation, bool loop)
+    public float SetAnimation(HeroAnimation heroAnimation, bool loop = false)
     {
         if (!MatchManager.instance.isQuickly)
         {
