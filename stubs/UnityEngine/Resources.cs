@@ -124,23 +124,79 @@ namespace UnityEngine
 
         // A prefab: a template GameObject outside the scene, built from its file:
         // {"active": bool, "components": ["Type" or {"type": "Type", "fields": {"name": value}}], "children": [{"name": "x", ...}]}.
+        // A Component/GameObject field (or a list or array of them) given as a path string ("" the root, "A/B" a child)
+        // refers to that object of the prefab, or to its component of the field's type.
         // The components' Component/GameObject fields left unset get blank placeholders, as for any component.
         static GameObject LoadPrefab(string file, string name)
         {
+            List<Action<GameObject>> references = new List<Action<GameObject>>();
+            GameObject root;
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
-                return BuildPrefab(doc.RootElement, name, null);
+                root = BuildPrefab(doc.RootElement, name, null, references);
+            foreach (Action<GameObject> resolve in references) resolve(root);
+            return root;
+        }
+
+        static bool IsReference(Type t) { return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject); }
+
+        // The element type of a T[] or List<T> of references, else null.
+        static Type ReferenceItemType(Type t)
+        {
+            Type item = t.IsArray ? t.GetElementType() : t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>) ? t.GetGenericArguments()[0] : null;
+            return item != null && IsReference(item) ? item : null;
+        }
+
+        static object ResolveReference(GameObject root, string path, Type type, string prefab)
+        {
+            Transform t = root.transform.Find(path);
+            if (t == null) throw new FormatException(prefab + ".prefab.json: no object at " + path);
+            if (type == typeof(GameObject)) return t.gameObject;
+            Component c = t.gameObject.GetComponent(type);
+            if (c == null) throw new FormatException(prefab + ".prefab.json: no " + type.Name + " at " + path);
+            return c;
+        }
+
+        // Sets a field given as path(s) once the whole prefab is built.
+        static bool DeferReference(Component component, FieldInfo field, JsonElement value, string prefab, List<Action<GameObject>> references)
+        {
+            Type item = ReferenceItemType(field.FieldType);
+            if (IsReference(field.FieldType) && value.ValueKind == JsonValueKind.String)
+            {
+                string path = value.GetString();
+                references.Add(root => field.SetValue(component, ResolveReference(root, path, field.FieldType, prefab)));
+                return true;
+            }
+            if (item != null && value.ValueKind == JsonValueKind.Array)
+            {
+                List<string> paths = new List<string>();
+                foreach (JsonElement p in value.EnumerateArray()) paths.Add(p.GetString());
+                references.Add(root =>
+                {
+                    System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
+                    foreach (string p in paths) list.Add(ResolveReference(root, p, item, prefab));
+                    if (field.FieldType.IsArray)
+                    {
+                        Array array = Array.CreateInstance(item, list.Count);
+                        list.CopyTo(array, 0);
+                        field.SetValue(component, array);
+                    }
+                    else field.SetValue(component, list);
+                });
+                return true;
+            }
+            return false;
         }
 
         static readonly JsonSerializerOptions _fieldOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
-        static GameObject BuildPrefab(JsonElement e, string name, Transform parent)
+        static GameObject BuildPrefab(JsonElement e, string name, Transform parent, List<Action<GameObject>> references)
         {
             GameObject go = new GameObject(name, true);
             if (parent != null) go._transform.SetParentRaw(parent);
             JsonElement v;
             if (e.TryGetProperty("active", out v)) go._activeSelf = v.GetBoolean();
             if (e.TryGetProperty("children", out v))
-                foreach (JsonElement child in v.EnumerateArray()) BuildPrefab(child, child.GetProperty("name").GetString(), go._transform);
+                foreach (JsonElement child in v.EnumerateArray()) BuildPrefab(child, child.GetProperty("name").GetString(), go._transform, references);
             if (e.TryGetProperty("components", out v))
             {
                 foreach (JsonElement c in v.EnumerateArray())
@@ -154,7 +210,8 @@ namespace UnityEngine
                         {
                             FieldInfo field = type.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
                             if (field == null) throw new FormatException(name + ".prefab.json: " + typeName + " has no field " + f.Name);
-                            field.SetValue(component, f.Value.Deserialize(field.FieldType, _fieldOptions));
+                            if (!DeferReference(component, field, f.Value, name, references))
+                                field.SetValue(component, f.Value.Deserialize(field.FieldType, _fieldOptions));
                         }
                 }
             }

@@ -4,6 +4,7 @@ using UnityEngine;
 
 // Builds a hero's logic from its prefab: for each Layout_X configuration component the logic class X
 // is added, on the hero's object for the hero's own layouts and on one child object per skill.
+// The components wake once all are there (HeroAI and SimpleAI each look for the other).
 public static class HeroUtil
 {
     private const string LAYOUT_PREFIX = "Layout_";
@@ -11,6 +12,7 @@ public static class HeroUtil
     public static Hero BulidHero(MatchObject mo, HeroData data)
     {
         GameObject go = mo.gameObject;
+        MatchBehavior.BeginBuild();
         // the skills first: Hero's Awake collects their actions
         foreach (Transform child in go.transform)
         {
@@ -30,6 +32,7 @@ public static class HeroUtil
             mo.AddComponent<SimpleAI>();
         }
         _AddLogic(mo, go);
+        MatchBehavior.EndBuild();
         return hero;
     }
 

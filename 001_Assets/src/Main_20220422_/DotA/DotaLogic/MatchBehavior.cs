@@ -27,6 +27,9 @@ public abstract class MatchBehavior
     // The match's tick, advanced by Match each update; a routine steps at most once a tick.
     protected static int _tick;
 
+    // While an object's logic is being built, its components wake only once all of them are there, as in Unity.
+    private static List<MatchBehavior> _sleeping;
+
     public MatchObject matchObject
     {
         get { return _matchObject; }
@@ -56,7 +59,27 @@ public abstract class MatchBehavior
     public void Init(MatchObject mo)
     {
         _matchObject = mo;
-        _Awake();
+        if (_sleeping != null)
+        {
+            _sleeping.Add(this);
+        }
+        else
+        {
+            _Awake();
+        }
+    }
+
+    public static void BeginBuild()
+    {
+        _sleeping = new List<MatchBehavior>();
+    }
+
+    // Wakes the components added since BeginBuild, in the order they were added.
+    public static void EndBuild()
+    {
+        List<MatchBehavior> sleeping = _sleeping;
+        _sleeping = null;
+        sleeping.ForEach(b => b._Awake());
     }
 
     // One tick: Start before the first update while enabled, then the update, then the coroutines.

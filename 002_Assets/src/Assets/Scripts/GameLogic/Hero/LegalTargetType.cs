@@ -9,7 +9,7 @@ public class LegalTargetType
 		Team,
 		Opp,
 		All,
-		Partner = Team, Enemy = Opp, Both = All,
+		Enemy = Team, Partner = Opp, Both = All,
 	}
 
 	public Side side = Side.Opp;
