@@ -126,7 +126,8 @@ namespace UnityEngine
         // {"active": bool, "components": ["Type" or {"type": "Type", "fields": {"name": value}}], "children": [{"name": "x", ...}]}.
         // A Component/GameObject field (or a list or array of them) given as a path string ("" the root, "A/B" a child)
         // refers to that object of the prefab, or to its component of the field's type.
-        // The components' Component/GameObject fields left unset get blank placeholders, as for any component.
+        // The components' Component/GameObject fields left unset get blank placeholders, as for any component;
+        // their lists, arrays and [Serializable] class fields left unset are empty or new, as Unity gives them.
         static GameObject LoadPrefab(string file, string name)
         {
             List<Action<GameObject>> references = new List<Action<GameObject>>();
@@ -135,6 +136,25 @@ namespace UnityEngine
                 root = BuildPrefab(doc.RootElement, name, null, references);
             foreach (Action<GameObject> resolve in references) resolve(root);
             return root;
+        }
+
+        // Unity's serialization leaves no serialized list, array or [Serializable] class of a prefab null.
+        static void FillSerializable(object o, int depth)
+        {
+            for (Type type = o.GetType(); type != null && type != typeof(Object); type = type.BaseType)
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type t = f.FieldType;
+                    if (!Placeholders.IsSerialized(f) || !Placeholders.IsSerializable(t) || f.GetValue(o) != null) continue;
+                    if (t.IsArray) f.SetValue(o, Array.CreateInstance(t.GetElementType(), 0));
+                    else if (t.IsGenericType) f.SetValue(o, Activator.CreateInstance(t));
+                    else if (depth < 3 && t.IsClass && t != typeof(string) && !typeof(Object).IsAssignableFrom(t) && t.GetConstructor(Type.EmptyTypes) != null)
+                    {
+                        object value = Activator.CreateInstance(t);
+                        FillSerializable(value, depth + 1);
+                        f.SetValue(o, value);
+                    }
+                }
         }
 
         static bool IsReference(Type t) { return typeof(Component).IsAssignableFrom(t) || t == typeof(GameObject); }
@@ -213,6 +233,7 @@ namespace UnityEngine
                             if (!DeferReference(component, field, f.Value, name, references))
                                 field.SetValue(component, f.Value.Deserialize(field.FieldType, _fieldOptions));
                         }
+                    FillSerializable(component, 0);
                 }
             }
             return go;
