@@ -9,6 +9,7 @@ public class LegalTargetType
 		Team,
 		Opp,
 		All,
+		Enemy = Team, Partner = Opp, Both = All,
 	}
 
 	public Side side = Side.Opp;
