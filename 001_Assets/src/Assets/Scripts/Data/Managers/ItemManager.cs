@@ -9,6 +9,8 @@ using UnityEngine;
 public class ItemManager : IManager
 {
     public const string UPDATE_BACKPACK = "UPDATE_BACKPACK";
+    public const string STRENGTHEN_EQUIPMENT_FORGING_SUCCESS = "STRENGTHEN_EQUIPMENT_FORGING_SUCCESS";
+    public const string STRENGTHEN_EQUIPMENT_FORGING_FAILED = "STRENGTHEN_EQUIPMENT_FORGING_FAILED";
 
     private static ItemManager _instance = new ItemManager();
     public static ItemManager instance { get { return _instance; } }
@@ -27,12 +29,14 @@ public class ItemManager : IManager
         _goods = new List<ItemGoods>();
         ProtocolManager.AddListener<PtAction<GoodsArray[]>>(PackageType.GET_ITEM_INFO, _OnGetItemInfo);
         ProtocolManager.AddListener<PtAction<GoodsArray[]>>(PackageType.BACKPACK_CHANGE, _OnBackpackChange);
+        ProtocolManager.AddListener(PackageType.FORGING_EQUIPMENT, _OnForgingEquipment);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<GoodsArray[]>>(PackageType.GET_ITEM_INFO, _OnGetItemInfo);
         ProtocolManager.RemoveListener<PtAction<GoodsArray[]>>(PackageType.BACKPACK_CHANGE, _OnBackpackChange);
+        ProtocolManager.RemoveListener(PackageType.FORGING_EQUIPMENT, _OnForgingEquipment);
         _goods.Clear();
     }
 
@@ -67,6 +71,83 @@ public class ItemManager : IManager
     {
         return _goods.FindAll(it => it.goodsType == type);
     }
+
+    #region 装备与锻造
+    // 英雄在该位置 (0 起) 当前品阶需要的装备id
+    public int GetEquipmentGoodsId(int heroId, int pos)
+    {
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
+        return hero == null ? 0 : hero.equips[pos].baseEquipID[hero.dynamicData.gradeIndex];
+    }
+
+    public bool IfHasEquipment(int heroId, int pos)
+    {
+        return GetGoodsNum(GetEquipmentGoodsId(heroId, pos)) > 0;
+    }
+
+    public bool IsForgingLevelEnough(int heroId, int pos)
+    {
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
+        EquipTplItem tpl = HeroManager.instance.GetEquipTpl(GetEquipmentGoodsId(heroId, pos));
+        return hero != null && tpl != null && hero.dynamicData.level >= tpl.forginglevel;
+    }
+
+    // 该位置的装备还没跟上英雄的品阶
+    public bool IsForgingGradeEnough(int heroId, int pos)
+    {
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
+        return hero != null && hero.equips[pos].dynamicData != null && hero.dynamicData.grade > hero.equips[pos].dynamicData.grade;
+    }
+
+    public bool IsForgingMaterialsEnough(int heroId, int pos)
+    {
+        return IsForgingMaterialsEnough(GetGoodsEntity(GetEquipmentGoodsId(heroId, pos)));
+    }
+
+    public bool IsForgingMaterialsEnough(GoodsEntity entity)
+    {
+        if (!IsForgingAble(entity))
+        {
+            return false;
+        }
+        return Array.TrueForAll(entity.forgingMaterials, m => GetGoodsNum(m.goodsId) >= m.num);
+    }
+
+    // 有锻造材料的物品才能锻造
+    public bool IsForgingAble(GoodsEntity entity)
+    {
+        return entity != null && entity.forgingMaterials != null && entity.forgingMaterials.Length > 0;
+    }
+
+    public int GetForgingCost(GoodsEntity entity)
+    {
+        return entity == null ? 0 : entity.forgingCost;
+    }
+
+    public bool IsForgingCostEnough(GoodsEntity entity)
+    {
+        return PlayerManager.me != null && PlayerManager.me.playerCoin >= GetForgingCost(entity);
+    }
+
+    // 以该物品为锻造材料的装备
+    public List<int> GetCanForingEquipIds(int goodsId)
+    {
+        List<int> ids = new List<int>();
+        foreach (GoodsEntity entity in TPLManager.instance.goodstplItems)
+        {
+            if (IsForgingAble(entity) && Array.Exists(entity.forgingMaterials, m => m.goodsId == goodsId))
+            {
+                ids.Add(entity.id);
+            }
+        }
+        return ids;
+    }
+
+    private void _OnForgingEquipment(int errCode)
+    {
+        EventManager.Dispatch(this, errCode == 0 ? STRENGTHEN_EQUIPMENT_FORGING_SUCCESS : STRENGTHEN_EQUIPMENT_FORGING_FAILED);
+    }
+    #endregion
 
     private void _OnGetItemInfo(int errCode, GoodsArray[] down)
     {

@@ -8,6 +8,8 @@ using NetProtocol;
 public class PlayerManager : IManager
 {
     public const string UPDATE_PLAYER = "UPDATE_PLAYER";
+    public const string SHOW_HIDE_MODULE = "SHOW_HIDE_MODULE";
+    public const string UPDATE_SUPER_LOTTERY_RED_POINT = "UPDATE_SUPER_LOTTERY_RED_POINT";
 
     private static PlayerManager _instance = new PlayerManager();
     public static PlayerManager instance { get { return _instance; } }
@@ -20,7 +22,7 @@ public class PlayerManager : IManager
     public long playerId;
     public bool isEnter;        //角色已进入游戏
     public bool isRegister;     //本次登录新建了角色
-    public int[] updateModuleArray = new int[0];    //各功能是否开启 (1 开启)
+    public byte[] updateModuleArray = new byte[0];    //服务器开关的功能, 1 开启 (0 闪卡, 1 内部公告, ...)
 
     public PlayerData player
     {
@@ -31,14 +33,20 @@ public class PlayerManager : IManager
     {
         ProtocolManager.AddListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.AddListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
+        ProtocolManager.AddListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
+        ProtocolManager.AddListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnSuperLotteryState);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.RemoveListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
+        ProtocolManager.RemoveListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
+        ProtocolManager.RemoveListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnSuperLotteryState);
         _player = null;
         isEnter = false;
+        isRegister = false;
+        updateModuleArray = new byte[0];
     }
 
     public void BeginEnterGame(long id)
@@ -50,6 +58,12 @@ public class PlayerManager : IManager
     public void EndEnterGame()
     {
         isEnter = true;
+    }
+
+    // 玩家当前等级的一行
+    public PlayerLevelUpTplItem GetPlayerLevelUpData()
+    {
+        return GetPlayerLevelUpData(_player.playerLevel);
     }
 
     public PlayerLevelUpTplItem GetPlayerLevelUpData(int level)
@@ -101,5 +115,23 @@ public class PlayerManager : IManager
         }
         field.SetValue(_player, Convert.ChangeType(down.value, field.FieldType));
         EventManager.Dispatch(this, UPDATE_PLAYER);
+    }
+
+    private void _OnHideModule(int errCode, HideModuleDown down)
+    {
+        if (errCode == 0 && down != null)
+        {
+            updateModuleArray = down.updateModuleArray ?? new byte[0];
+            EventManager.Dispatch(this, SHOW_HIDE_MODULE);
+        }
+    }
+
+    // 大乐透开没开的状态到了, 城镇按钮跟着变
+    private void _OnSuperLotteryState(int errCode, Send_superlottery_is_closeDown down)
+    {
+        if (errCode == 0)
+        {
+            EventManager.Dispatch(this, UPDATE_SUPER_LOTTERY_RED_POINT);
+        }
     }
 }
