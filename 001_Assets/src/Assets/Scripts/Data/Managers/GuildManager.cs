@@ -11,6 +11,7 @@ using NetProtocol;
 using Basic;
 
 public class GuildManager : IManager {
+    private static class Config { public const int GUILD_FIGHT_TEAM_NUM = 4; } // 公会战的队伍数 (the namespace Config holds no constants)
     public enum GuildMemberInfoType : byte {
 		GUILD_APPLIER = 1,
 		GUILD_MEMBER = 2
