@@ -165,10 +165,11 @@ public class HeroManager : IManager
         return new HeroData(tplID);
     }
 
+    // position: 装备位置, 0 起 (界面按钮的序号)
     public EquipData GetEquipData(int heroID, int position)
     {
         HeroData hero = GetHeroByPetid(heroID);
-        return hero == null ? null : hero.equips[position - 1];
+        return hero == null ? null : hero.equips[position];
     }
 
     public int GetHeroGradeColor(int grade)
@@ -192,6 +193,194 @@ public class HeroManager : IManager
         }
         Color color = ItemManager.instance.GetGradeColor(GetHeroGradeColor(grade));
         return string.Format("[{0:X2}{1:X2}{2:X2}]{3}[-]", (int)(color.r * 255), (int)(color.g * 255), (int)(color.b * 255), plus);
+    }
+    #endregion
+
+    #region 阵容
+    // 阵容存在本机: 每个玩家、每种阵容 (type, 如 1 副本 2 竞技场) 的第 index 队
+    private string _TeamKey(int type, int index)
+    {
+        return "TEAM_" + PlayerManager.instance.playerId + "_" + type + "_" + index;
+    }
+
+    public void SaveTeamIDsFromPlayerPrefs(int type, List<int> ids, int index)
+    {
+        PlayerPrefs.SetString(_TeamKey(type, index), string.Join(",", ids.ConvertAll(id => id.ToString()).ToArray()));
+    }
+
+    // 存下的阵容里还拥有的英雄
+    public List<int> GetTeamIDsFromPlayerPrefs(int type, int index)
+    {
+        List<int> ids = new List<int>();
+        string saved = PlayerPrefs.GetString(_TeamKey(type, index), "");
+        foreach (string s in saved.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+        {
+            int id;
+            if (int.TryParse(s, out id) && GetHeroByPetid(id) != null)
+            {
+                ids.Add(id);
+            }
+        }
+        return ids;
+    }
+
+    public List<int> GetTeamHeroIDs(int type)
+    {
+        return GetTeamIDsFromPlayerPrefs(type, 0);
+    }
+
+    public List<HeroData> GetTeamHeroData(int type)
+    {
+        return GetTeamHeroIDs(type).ConvertAll(id => GetHeroByPetid(id));
+    }
+    #endregion
+
+    #region 可操作提示
+    // 有英雄现在就能穿上背包里的装备
+    public bool HasEquip()
+    {
+        foreach (HeroData hero in _mercenaries)
+        {
+            for (int i = 0; i < hero.equips.Count; i++)
+            {
+                if (ItemManager.instance.IfHasEquipment(hero.tplID, i) && ItemManager.instance.IsForgingLevelEnough(hero.tplID, i)
+                    && ItemManager.instance.IsForgingGradeEnough(hero.tplID, i))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    // 英雄按钮的红点: 能穿装备, 能召唤新英雄, 或能升星
+    public bool CanOperate()
+    {
+        if (HasEquip())
+        {
+            return true;
+        }
+        foreach (HeroData hero in _unmercenaries)
+        {
+            if (ItemManager.instance.GetGoodsNum(hero.soulStoneTplID) >= hero.birthSoulStone)
+            {
+                return true;
+            }
+        }
+        foreach (HeroData hero in _mercenaries)
+        {
+            int star = hero.dynamicData.star;
+            if (star < hero.needSoulStone.Count && ItemManager.instance.GetGoodsNum(hero.soulStoneTplID) >= hero.needSoulStone[star])
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+    #endregion
+
+    #region 属性
+    // 每项属性 (键为 OtherAddProperty): 英雄本身, 穿着的装备和技能各加多少
+    public Dictionary<int, AllProperty> GetHeroAllPropertyData(HeroData hero)
+    {
+        Dictionary<int, AllProperty> all = new Dictionary<int, AllProperty>();
+        foreach (OtherAddProperty p in Enum.GetValues(typeof(OtherAddProperty)))
+        {
+            AllProperty item = new AllProperty();
+            item.heroPropertyName = OTManager.Get("Hero_" + p.ToString());
+            item.heroProperty = _HeroProperty(hero, p);
+            foreach (EquipData equip in hero.equips)
+            {
+                if (equip.dynamicData != null && equip.dynamicData.isEnabled)
+                {
+                    item.equipsProperty += _EquipProperty(equip, p);
+                }
+            }
+            foreach (SkillData skill in hero.skills)
+            {
+                if (skill.dynamicData != null && skill.dynamicData.level > 0)
+                {
+                    item.skillProperty += _SkillProperty(skill, p);
+                }
+            }
+            all.Add((int)p, item);
+        }
+        return all;
+    }
+
+    private int _HeroProperty(HeroData h, OtherAddProperty p)
+    {
+        switch (p)
+        {
+            case OtherAddProperty.strength: return h.strength;
+            case OtherAddProperty.intelligence: return h.intelligence;
+            case OtherAddProperty.agility: return h.agility;
+            case OtherAddProperty.maxhealth: return h.maxHealth;
+            case OtherAddProperty.attack: return h.attack;
+            case OtherAddProperty.magic: return h.magic;
+            case OtherAddProperty.defense: return h.defense;
+            case OtherAddProperty.anti_magic: return h.antiMagic;
+            case OtherAddProperty.phy_crit: return h.phyCrit;
+            case OtherAddProperty.magic_crit: return h.magicCrit;
+            case OtherAddProperty.hpspeed: return h.hpSpeed;
+            case OtherAddProperty.mpspeed: return h.mpSpeed;
+            case OtherAddProperty.phy_pen: return h.phyPen;
+            case OtherAddProperty.magic_pen: return h.magicPen;
+            case OtherAddProperty.vampire: return h.vampire;
+            case OtherAddProperty.cure: return h.cure;
+            case OtherAddProperty.dodge: return h.dodge;
+            default: return h.energyCostDec;
+        }
+    }
+
+    private int _EquipProperty(EquipData e, OtherAddProperty p)
+    {
+        switch (p)
+        {
+            case OtherAddProperty.strength: return e.strength;
+            case OtherAddProperty.intelligence: return e.intelligence;
+            case OtherAddProperty.agility: return e.agility;
+            case OtherAddProperty.maxhealth: return e.maxHealth;
+            case OtherAddProperty.attack: return e.attack;
+            case OtherAddProperty.magic: return e.magic;
+            case OtherAddProperty.defense: return e.defense;
+            case OtherAddProperty.anti_magic: return e.antiMagic;
+            case OtherAddProperty.phy_crit: return e.phyCrit;
+            case OtherAddProperty.magic_crit: return e.magicCrit;
+            case OtherAddProperty.hpspeed: return e.hpSpeed;
+            case OtherAddProperty.mpspeed: return e.mpSpeed;
+            case OtherAddProperty.phy_pen: return e.phyPen;
+            case OtherAddProperty.magic_pen: return e.magicPen;
+            case OtherAddProperty.vampire: return e.vampire;
+            case OtherAddProperty.cure: return e.cure;
+            case OtherAddProperty.dodge: return e.dodge;
+            default: return e.energyCostDec;
+        }
+    }
+
+    private int _SkillProperty(SkillData s, OtherAddProperty p)
+    {
+        switch (p)
+        {
+            case OtherAddProperty.strength: return s.strength;
+            case OtherAddProperty.intelligence: return s.intelligence;
+            case OtherAddProperty.agility: return s.agility;
+            case OtherAddProperty.maxhealth: return s.maxhealth;
+            case OtherAddProperty.attack: return s.attack;
+            case OtherAddProperty.magic: return s.magic;
+            case OtherAddProperty.defense: return s.defense;
+            case OtherAddProperty.anti_magic: return s.anti_magic;
+            case OtherAddProperty.phy_crit: return s.phy_crit;
+            case OtherAddProperty.magic_crit: return s.magic_crit;
+            case OtherAddProperty.hpspeed: return s.hpspeed;
+            case OtherAddProperty.mpspeed: return s.mpspeed;
+            case OtherAddProperty.phy_pen: return s.phy_pen;
+            case OtherAddProperty.magic_pen: return s.magic_pen;
+            case OtherAddProperty.vampire: return s.vampire;
+            case OtherAddProperty.cure: return s.cure;
+            case OtherAddProperty.dodge: return s.dodge;
+            default: return s.energy_cost_dec;
+        }
     }
     #endregion
 
