@@ -17,6 +17,8 @@ namespace NetProtocol
     {
         public byte shopType;
         public ShopCommodityItem[] commodities;
+        public short refreshNum;    //今天刷新过的次数
+        public byte updateTime;     //每天自动刷新的钟点
     }
 
     // 商店里的一件商品
