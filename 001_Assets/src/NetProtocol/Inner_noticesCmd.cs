@@ -7,11 +7,4 @@ namespace NetProtocol
     public class Inner_noticesCmd : Command
     {
     }
-
-    // 一张公告图: 图片地址 (相对 GameConfig.HOST) 和排序位置
-    public class AnouncementDown
-    {
-        public string pic_url;
-        public int pic_position;
-    }
 }

@@ -2,20 +2,29 @@
 [System.Serializable]
 public class ShopCommodity
 {
-    // 商店 (shoptype 列); 同一个商店有几种叫法
+    // 商店 (shoptype 列); 同一商店的几种叫法取同一个值
     public enum ShopType
     {
         NORMAL = 1,
-        MYSTERY = 2, MYSTERYSHOP = 2, Mystery = 2, MAGIC = 2,
-        BLACK = 3, BLACKMARKET = 3, BlackMarket = 3,
-        INTERSTELLAR = 4, POINTS = 4,
-        PVP = 5, JJC_TICKET = 5,
-        EXPEDITION = 6, Expedition = 6,
-        GUILD = 7, GuildStore = 7,
-        DIAMOND = 8,
+        MYSTERY = 2,
+        MAGIC = MYSTERY,
+        MYSTERYSHOP = MYSTERY,
+        Mystery = MYSTERY,
+        BLACK = 3,
+        BLACKMARKET = BLACK,
+        BlackMarket = BLACK,
+        PVP = 4,
+        JJC_TICKET = PVP,
+        EXPEDITION = 5,
+        Expedition = EXPEDITION,
+        GUILD = 6,
+        GuildStore = GUILD,
+        POINTS = 7,
+        INTERSTELLAR = 8,
+        DIAMOND = 9,        //钻石充值
     }
 
-    // 付款的货币 (currency_type 列)
+    // 货币 (currency_type 列)
     public enum CurrencyType
     {
         COIN = 1,

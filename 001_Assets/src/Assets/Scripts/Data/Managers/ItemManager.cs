@@ -72,80 +72,78 @@ public class ItemManager : IManager
         return _goods.FindAll(it => it.goodsType == type);
     }
 
-    #region 装备与锻造
-    // 英雄在该位置 (0 起) 当前品阶需要的装备id
-    public int GetEquipmentGoodsId(int heroId, int pos)
+    #region 锻造 (pos 为装备位置 0..5)
+    // 英雄在当前品阶该位置要穿的装备, 没有时为 0
+    public int GetEquipmentGoodsId(int heroTplId, int pos)
     {
-        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
-        return hero == null ? 0 : hero.equips[pos].baseEquipID[hero.dynamicData.gradeIndex];
-    }
-
-    public bool IfHasEquipment(int heroId, int pos)
-    {
-        return GetGoodsNum(GetEquipmentGoodsId(heroId, pos)) > 0;
-    }
-
-    public bool IsForgingLevelEnough(int heroId, int pos)
-    {
-        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
-        EquipTplItem tpl = HeroManager.instance.GetEquipTpl(GetEquipmentGoodsId(heroId, pos));
-        return hero != null && tpl != null && hero.dynamicData.level >= tpl.forginglevel;
-    }
-
-    // 该位置的装备还没跟上英雄的品阶
-    public bool IsForgingGradeEnough(int heroId, int pos)
-    {
-        HeroData hero = HeroManager.instance.GetHeroByPetid(heroId);
-        return hero != null && hero.equips[pos].dynamicData != null && hero.dynamicData.grade > hero.equips[pos].dynamicData.grade;
-    }
-
-    public bool IsForgingMaterialsEnough(int heroId, int pos)
-    {
-        return IsForgingMaterialsEnough(GetGoodsEntity(GetEquipmentGoodsId(heroId, pos)));
-    }
-
-    public bool IsForgingMaterialsEnough(GoodsEntity entity)
-    {
-        if (!IsForgingAble(entity))
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroTplId);
+        if (hero == null)
         {
-            return false;
+            return 0;
         }
-        return Array.TrueForAll(entity.forgingMaterials, m => GetGoodsNum(m.goodsId) >= m.num);
+        List<int> ids = hero.equips[pos].baseEquipID;
+        int index = hero.dynamicData.gradeIndex;
+        return index < ids.Count ? ids[index] : 0;
     }
 
-    // 有锻造材料的物品才能锻造
-    public bool IsForgingAble(GoodsEntity entity)
+    public bool IfHasEquipment(int heroTplId, int pos)
     {
-        return entity != null && entity.forgingMaterials != null && entity.forgingMaterials.Length > 0;
+        int goodsId = GetEquipmentGoodsId(heroTplId, pos);
+        return goodsId != 0 && GetGoodsNum(goodsId) > 0;
     }
 
-    public int GetForgingCost(GoodsEntity entity)
+    public bool IsForgingLevelEnough(int heroTplId, int pos)
     {
-        return entity == null ? 0 : entity.forgingCost;
+        EquipTplItem tpl = HeroManager.instance.GetEquipTpl(GetEquipmentGoodsId(heroTplId, pos));
+        return tpl != null && HeroManager.instance.GetHeroByPetid(heroTplId).dynamicData.level >= tpl.forginglevel;
     }
 
-    public bool IsForgingCostEnough(GoodsEntity entity)
+    // 装备所属的品阶不高于英雄的品阶
+    public bool IsForgingGradeEnough(int heroTplId, int pos)
     {
-        return PlayerManager.me != null && PlayerManager.me.playerCoin >= GetForgingCost(entity);
+        HeroData hero = HeroManager.instance.GetHeroByPetid(heroTplId);
+        int goodsId = GetEquipmentGoodsId(heroTplId, pos);
+        return goodsId != 0 && hero.equips[pos].baseEquipID.IndexOf(goodsId) + 1 <= hero.dynamicData.grade;
     }
 
-    // 以该物品为锻造材料的装备
+    public bool IsForgingMaterialsEnough(int heroTplId, int pos)
+    {
+        return IsForgingMaterialsEnough(GetGoodsEntity(GetEquipmentGoodsId(heroTplId, pos)));
+    }
+
+    public bool IsForgingMaterialsEnough(GoodsEntity equipment)
+    {
+        return IsForgingAble(equipment) && Array.TrueForAll(equipment.forgingMaterials, m => GetGoodsNum(m.goodsId) >= m.num);
+    }
+
+    // 能用材料锻造出来
+    public bool IsForgingAble(GoodsEntity equipment)
+    {
+        return equipment != null && equipment.forgingMaterials != null && equipment.forgingMaterials.Length > 0;
+    }
+
+    public int GetForgingCost(GoodsEntity equipment)
+    {
+        return equipment == null ? 0 : equipment.forgingCost;
+    }
+
+    public bool IsForgingCostEnough(GoodsEntity equipment)
+    {
+        return PlayerManager.me != null && PlayerManager.me.playerCoin >= GetForgingCost(equipment);
+    }
+
+    // 用到该物品做材料的装备
     public List<int> GetCanForingEquipIds(int goodsId)
     {
         List<int> ids = new List<int>();
         foreach (GoodsEntity entity in TPLManager.instance.goodstplItems)
         {
-            if (IsForgingAble(entity) && Array.Exists(entity.forgingMaterials, m => m.goodsId == goodsId))
+            if (entity.forgingMaterials != null && Array.Exists(entity.forgingMaterials, m => m.goodsId == goodsId))
             {
                 ids.Add(entity.id);
             }
         }
         return ids;
-    }
-
-    private void _OnForgingEquipment(int errCode)
-    {
-        EventManager.Dispatch(this, errCode == 0 ? STRENGTHEN_EQUIPMENT_FORGING_SUCCESS : STRENGTHEN_EQUIPMENT_FORGING_FAILED);
     }
     #endregion
 
@@ -186,5 +184,11 @@ public class ItemManager : IManager
             item.PackagingGoods(g);
         }
         EventManager.Dispatch(this, UPDATE_BACKPACK);
+    }
+
+    // 锻造的结果 (15534), 锻造界面等着
+    private void _OnForgingEquipment(int errCode)
+    {
+        EventManager.Dispatch(this, errCode == 0 ? STRENGTHEN_EQUIPMENT_FORGING_SUCCESS : STRENGTHEN_EQUIPMENT_FORGING_FAILED);
     }
 }

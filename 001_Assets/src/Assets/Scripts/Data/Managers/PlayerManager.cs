@@ -22,7 +22,7 @@ public class PlayerManager : IManager
     public long playerId;
     public bool isEnter;        //角色已进入游戏
     public bool isRegister;     //本次登录新建了角色
-    public byte[] updateModuleArray = new byte[0];    //服务器开关的功能, 1 开启 (0 闪卡, 1 内部公告, ...)
+    public byte[] updateModuleArray = new byte[0];  //各功能是否开启 (1 开启): 0 闪卡, 1 内部公告 ...
 
     public PlayerData player
     {
@@ -45,8 +45,6 @@ public class PlayerManager : IManager
         ProtocolManager.RemoveListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnSuperLotteryState);
         _player = null;
         isEnter = false;
-        isRegister = false;
-        updateModuleArray = new byte[0];
     }
 
     public void BeginEnterGame(long id)
@@ -126,7 +124,7 @@ public class PlayerManager : IManager
         }
     }
 
-    // 大乐透开没开的状态到了, 城镇按钮跟着变
+    // 大乐透开没开的状态到了, 城镇的按钮跟着变
     private void _OnSuperLotteryState(int errCode, Send_superlottery_is_closeDown down)
     {
         if (errCode == 0)

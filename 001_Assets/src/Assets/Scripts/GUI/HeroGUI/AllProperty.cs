@@ -1,4 +1,4 @@
-// One property of a hero (named by OT "Hero_<property>"): the hero's own value and what his worn equipment and skills add.
+// 英雄的一项属性: 自身的, 装备加的, 技能加的
 public class AllProperty
 {
     public string heroPropertyName;

@@ -3,33 +3,23 @@ using Basic.Managers;
 using Basic.Net.Protocol;
 using NetProtocol;
 
-// The system horn: the last notice the server pushed (32001) and the notice texts of the horn table.
+// The system notices cried on the horn (32001): the last one, and the horn texts of the table data_notice.
 public class HornManager : IManager
 {
     private static HornManager _instance = new HornManager();
-    public static HornManager instance
-    {
-        get { return _instance; }
-    }
+    public static HornManager instance { get { return _instance; } }
 
-    private System_noticeDown _horn;
-
-    // 最近一条系统公告
-    public System_noticeDown horn
-    {
-        get { return _horn; }
-    }
+    public System_noticeDown horn;
 
     public void Init()
     {
-        _horn = null;
         ProtocolManager.AddListener<PtAction<System_noticeDown>>(PackageType.SYSTEM_NOTICE, _OnSystemNotice);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<System_noticeDown>>(PackageType.SYSTEM_NOTICE, _OnSystemNotice);
-        _horn = null;
+        horn = null;
     }
 
     public HornList GetHorn(int id)
@@ -37,13 +27,12 @@ public class HornManager : IManager
         return Array.Find(TPLManager.instance.horntplItems, it => it.id == id);
     }
 
-    private void _OnSystemNotice(int errCode, System_noticeDown down = null)
+    private void _OnSystemNotice(int errCode, System_noticeDown down)
     {
-        if (errCode != 0 || down == null || GetHorn(down.notice_id) == null)
+        if (errCode == 0 && down != null)
         {
-            return;
+            horn = down;
+            EventManager.Dispatch(this, HornNotes.SYSTEM_NOTICE);
         }
-        _horn = down;
-        EventManager.Dispatch(this, HornNotes.SYSTEM_NOTICE);
     }
 }

@@ -1,14 +1,11 @@
 using System.Collections.Generic;
 using Basic.Managers;
 
-// The VIP privileges' descriptions, one page for each VIP level, from the VIP introduction table.
+// The VIP introduction pages, from the table client_data_vip_hint.
 public class VipIntroductionManager : IManager
 {
     private static VipIntroductionManager _instance = new VipIntroductionManager();
-    public static VipIntroductionManager Instance
-    {
-        get { return _instance; }
-    }
+    public static VipIntroductionManager Instance { get { return _instance; } }
 
     private List<VIPIntroduction> _vipIntroductionList = new List<VIPIntroduction>();
 
@@ -19,8 +16,7 @@ public class VipIntroductionManager : IManager
 
     public void Init()
     {
-        VIPIntroduction[] items = TPLManager.instance.vipIntroductionTplItems;
-        _vipIntroductionList = items == null ? new List<VIPIntroduction>() : new List<VIPIntroduction>(items);
+        _vipIntroductionList = new List<VIPIntroduction>(TPLManager.instance.vipIntroductionTplItems ?? new VIPIntroduction[0]);
     }
 
     public void Clear()
