@@ -16,9 +16,9 @@ namespace NetProtocol
     public class Get_shop_commodityDown
     {
         public byte shopType;
+        public int refreshNum;      //今天已刷新的次数
+        public int updateTime;      //每天自动刷新的钟点
         public ShopCommodityItem[] commodities;
-        public short refreshNum;    //今天刷新过的次数
-        public byte updateTime;     //每天自动刷新的钟点
     }
 
     // 商店里的一件商品
