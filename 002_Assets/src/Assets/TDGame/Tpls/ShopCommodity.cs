@@ -21,6 +21,7 @@ public class ShopCommodity
         GuildStore = GUILD,
         POINTS = 7,
         INTERSTELLAR = 8,
+        DIAMOND = 9,        //钻石充值
     }
 
     // 货币 (currency_type 列)

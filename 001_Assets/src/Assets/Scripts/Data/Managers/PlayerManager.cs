@@ -9,6 +9,7 @@ public class PlayerManager : IManager
 {
     public const string UPDATE_PLAYER = "UPDATE_PLAYER";
     public const string SHOW_HIDE_MODULE = "SHOW_HIDE_MODULE";
+    public const string UPDATE_SUPER_LOTTERY_RED_POINT = "UPDATE_SUPER_LOTTERY_RED_POINT";
 
     private static PlayerManager _instance = new PlayerManager();
     public static PlayerManager instance { get { return _instance; } }
@@ -33,6 +34,7 @@ public class PlayerManager : IManager
         ProtocolManager.AddListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.AddListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
         ProtocolManager.AddListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
+        ProtocolManager.AddListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnSuperLotteryState);
     }
 
     public void Clear()
@@ -40,6 +42,7 @@ public class PlayerManager : IManager
         ProtocolManager.RemoveListener<PtAction<PlayerData>>(PackageType.GET_PLAYER_INFO, _OnGetPlayerInfo);
         ProtocolManager.RemoveListener<PtAction<UpdatePlayerDate_L>>(PackageType.UPDATE_PLAYER_INFO_LONG, _OnUpdatePlayerLong);
         ProtocolManager.RemoveListener<PtAction<HideModuleDown>>(PackageType.HIDE_MODULE, _OnHideModule);
+        ProtocolManager.RemoveListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnSuperLotteryState);
         _player = null;
         isEnter = false;
     }
@@ -53,6 +56,12 @@ public class PlayerManager : IManager
     public void EndEnterGame()
     {
         isEnter = true;
+    }
+
+    // 玩家当前等级的一行
+    public PlayerLevelUpTplItem GetPlayerLevelUpData()
+    {
+        return GetPlayerLevelUpData(_player.playerLevel);
     }
 
     public PlayerLevelUpTplItem GetPlayerLevelUpData(int level)
@@ -112,6 +121,15 @@ public class PlayerManager : IManager
         {
             updateModuleArray = down.updateModuleArray ?? new byte[0];
             EventManager.Dispatch(this, SHOW_HIDE_MODULE);
+        }
+    }
+
+    // 大乐透开没开的状态到了, 城镇的按钮跟着变
+    private void _OnSuperLotteryState(int errCode, Send_superlottery_is_closeDown down)
+    {
+        if (errCode == 0)
+        {
+            EventManager.Dispatch(this, UPDATE_SUPER_LOTTERY_RED_POINT);
         }
     }
 }
