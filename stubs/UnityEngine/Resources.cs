@@ -110,6 +110,8 @@ namespace UnityEngine
                 return Named(new AudioClip(), AssetName(file, full));
             if (typeof(Material).IsAssignableFrom(type) && (file = FindFile(full, new[] { ".mat" })) != null)
                 return Named(new Material((Shader)null), AssetName(file, full));
+            if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && (file = FindFile(full, new[] { ".asset.json" })) != null)
+                return Named(LoadAsset(file, type), AssetName(file, full));
             return null;
         }
 
@@ -237,6 +239,21 @@ namespace UnityEngine
                 }
             }
             return go;
+        }
+
+        // A ScriptableObject asset: its serialized fields from {"field": value, ...}.
+        static ScriptableObject LoadAsset(string file, Type type)
+        {
+            ScriptableObject so = ScriptableObject.CreateInstance(type);
+            using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
+                foreach (JsonProperty f in doc.RootElement.EnumerateObject())
+                {
+                    FieldInfo field = type.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                    if (field == null) throw new FormatException(file + ": " + type.Name + " has no field " + f.Name);
+                    field.SetValue(so, f.Value.Deserialize(field.FieldType, _fieldOptions));
+                }
+            FillSerializable(so, 0);
+            return so;
         }
 
         // A script type by name, from any loaded assembly, as a prefab names its scripts.

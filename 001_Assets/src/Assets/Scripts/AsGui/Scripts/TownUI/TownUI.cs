@@ -6,6 +6,7 @@ using PureMVC.Interfaces;
 using myAccountNameSpace;
 using PureMVC.Patterns;
 using UnitySDK;
+using com.BelleNix.Chat;
 using System;
 using System.Collections;
 using System.Collections.Generic;
