@@ -84,18 +84,30 @@ namespace UnityEngine
         // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
         internal void RefreshActive()
         {
+            // As Unity does: the whole tree's state first, so that an Awake finds its active children, then the messages.
+            List<GameObject> changed = new List<GameObject>();
+            MarkActive(changed);
+            foreach (GameObject go in changed)
+            {
+                bool now = go._activeInHierarchy;
+                foreach (Component c in go._components.ToArray())
+                {
+                    if (c._destroyed) continue;
+                    if (now != go._activeInHierarchy) break;
+                    if (now) c.OnBecameActive();
+                    else c.OnBecameInactive();
+                }
+            }
+        }
+
+        void MarkActive(List<GameObject> changed)
+        {
             Transform p = _transform._parent;
             bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
             if (now == _activeInHierarchy) return;
             _activeInHierarchy = now;
-            foreach (Component c in _components.ToArray())
-            {
-                if (c._destroyed) continue;
-                if (now != _activeInHierarchy) break;
-                if (now) c.OnBecameActive();
-                else c.OnBecameInactive();
-            }
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshActive();
+            changed.Add(this);
+            foreach (Transform child in _transform._children.ToArray()) child.gameObject.MarkActive(changed);
         }
 
         public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
