@@ -85,5 +85,21 @@ namespace Tests
             Assert.Equal(2, (int)got[0]);
             Assert.Equal(1000, ((EnterGameDown)got[1]).curTime);
         }
+    
+        [Fact]
+        public void The_offline_sender_watches_a_request_until_its_reply_and_skips_ignored_codes()
+        {
+            ProtocolManager.instance.offlineSender = new SimpleSender();
+            int before = SenderWatcher.instance.sendCount;
+            ProtocolManager.instance.SendMessage(10006);
+            ProtocolManager.instance.SendMessage(13001);
+            Assert.True(_server.WaitForLines(2));
+            Assert.Equal(before + 1, SenderWatcher.instance.sendCount);
+
+            _server.Send(ProtocolCodec.BuildReply("13001", "{}"));
+            _Pump(() => SenderWatcher.instance.sendCount == before);
+            ProtocolManager.instance.offlineSender = null;
+            Assert.Equal(before, SenderWatcher.instance.sendCount);
+        }
     }
 }
