@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using NetProtocol;
+using PureMVC.Patterns;
 
-// The game's own notices (17003), asked for when the server opens them (PlayerManager.updateModuleArray[1]).
+// The game's own notices (17004), asked for when the server opens them (PlayerManager.updateModuleArray[1]).
 public class InnerNoticesManager : IManager
 {
     public const string UPDATE_NOTICES = "UPDATE_NOTICES";
@@ -15,14 +16,14 @@ public class InnerNoticesManager : IManager
 
     public void Init()
     {
-        ProtocolManager.RemoveListener<PtAction<AnouncementDown[]>>(17003, _OnNotices);
-        ProtocolManager.AddListener<PtAction<AnouncementDown[]>>(17003, _OnNotices);
-        ProtocolManager.instance.SendMessage(17003, null);
+        ProtocolManager.RemoveListener<PtAction<AnouncementDown[]>>(PackageType.INNER_NOTICES, _OnNotices);
+        ProtocolManager.AddListener<PtAction<AnouncementDown[]>>(PackageType.INNER_NOTICES, _OnNotices);
+        ProtocolManager.instance.SendMessage(PackageType.INNER_NOTICES, null);
     }
 
     public void Clear()
     {
-        ProtocolManager.RemoveListener<PtAction<AnouncementDown[]>>(17003, _OnNotices);
+        ProtocolManager.RemoveListener<PtAction<AnouncementDown[]>>(PackageType.INNER_NOTICES, _OnNotices);
         updateNotices.Clear();
     }
 
@@ -32,6 +33,7 @@ public class InnerNoticesManager : IManager
         {
             updateNotices = new List<AnouncementDown>(down);
             EventManager.Dispatch(this, UPDATE_NOTICES);
+            Facade.Instance.SendNotification(NoticesNotes.PRE_NOTICES);
         }
     }
 }
