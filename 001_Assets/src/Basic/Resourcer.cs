@@ -16,9 +16,15 @@ public static class Resourcer
         return Resources.Load<T>(bundle + "/" + name);
     }
 
-    // A table: a JSON array of T in the text asset tplName (empty when there is none).
+    // A table: the copy the server last updated (kept by EasySerializer), else the JSON array of T in the text
+    // asset tplName (empty when there is none).
     public static T[] GetTPL<T>(string tplName)
     {
+        T[] saved = EasySerializer.DeserializeObjectFromFile<T>(tplName);
+        if (saved != null)
+        {
+            return saved;
+        }
         TextAsset text = Resources.Load<TextAsset>(tplName);
         if (text == null || string.IsNullOrEmpty(text.text))
         {
