@@ -1,9 +1,12 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using Host;
+using PureMVC.Patterns;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -98,6 +101,84 @@ namespace Tests
                 host.Frames(20);
                 Assert.Equal("TownModule", ModuleManager.instance.currentModule.GetType().Name);
                 Assert.Equal("Ann", PlayerManager.me.playerName);
+            }
+        }
+            // What the login does before the town: the texts as InitializeModule loads them, the game server's
+        // connection, the tables once 16000 answers.
+        private static GameHost _LoggedIn()
+        {
+            GameHost host = new GameHost(TextWriter.Null);
+            host.Start();
+            host.Frames(3);
+            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_" + GameConfig.LANGUAGE).text);
+            ProtocolManager.instance.offlineSender = null;
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            TPLManager.instance.Init();
+            Assert.True(_Sent(host, "16000"));
+            host.Server("16000", "[]");
+            host.Frames(2);
+            return host;
+        }
+
+        // The settings that the loading panel's SetupModule joins.
+        private static GameHost _Setup()
+        {
+            GameHost host = _LoggedIn();
+            ModuleManager.instance.AddAdditionalModule(typeof(SetupModule));
+            Facade.Instance.SendNotification(SetupNotes.SHOW_SYSTEM_SETING);
+            host.Frames(1);
+            return host;
+        }
+
+        [Fact]
+        public void A_gift_code_from_the_settings_is_sent_and_its_success_hides_the_panel_with_a_hint()
+        {
+            using (GameHost host = _Setup())
+            {
+                host.Tap("GUI_SystemSetingPanel/m_btnExchange");
+                host.Frames(1);
+                Assert.Contains("LabTitle \"兑换礼包\"", host.Show("GUI_ExchangeCodeInputPanel"));
+                host.Type("GUI_ExchangeCodeInputPanel/Input", " GIFT-7 ");
+                host.Tap("GUI_ExchangeCodeInputPanel/Enter");
+                Assert.True(_Sent(host, "Send_reward_codeCmd {\"rewardCode\":\"GIFT-7\"}"));
+                host.Server("Send_reward_codeCmd", "");
+                host.Frames(2);
+                Assert.Null(GameObject.Find("GUI_ExchangeCodeInputPanel"));
+                Assert.Contains("兑换成功", host.Show("GUI_Hint"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(SetupModule));
+            }
+        }
+
+        [Fact]
+        public void An_invitation_code_from_the_settings_is_sent_as_25000()
+        {
+            using (GameHost host = _Setup())
+            {
+                host.Tap("GUI_SystemSetingPanel/m_btnInvitation");
+                host.Frames(1);
+                host.Type("GUI_ExchangeCodeInputPanel/Input", "FRIEND");
+                host.Tap("GUI_ExchangeCodeInputPanel/Enter");
+                Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(SetupModule));
+            }
+        }
+
+        [Fact]
+        public void The_reward_alert_lists_each_reward_with_its_number_and_closes_on_OK()
+        {
+            using (GameHost host = _LoggedIn())
+            {
+                AlertPanel alert = Pool.GetUI("GUI_AlertPanel").GetComponent<AlertPanel>();
+                bool ok = false;
+                alert.SetAlertInfo("got", new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(1, 3), new KeyValuePair<int, int>(2, 5) }, () => ok = true);
+                string shown = host.Show("GUI_AlertPanel");
+                Assert.Contains("\"got\"", shown);
+                Assert.Contains("num \"x3\"", shown);
+                Assert.Contains("num \"x5\"", shown);
+                host.Tap("GUI_AlertPanel/OkBtn");
+                host.Frames(1);
+                Assert.True(ok);
             }
         }
     }

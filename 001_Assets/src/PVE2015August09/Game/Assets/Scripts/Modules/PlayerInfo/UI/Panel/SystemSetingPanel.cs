@@ -64,6 +64,6 @@ public class SystemSetingPanel : Panel
 
     void _UpdateSound()
     {
-        _layout.m_labSound.text = OTManager.Get(Audio.musicActive ? "setup_sound_on" : "setup_sound_off");
+        _layout.m_labSound.text = OTManager.Get(Audio.musicActive ? "sound_open" : "sound_close");
     }
 }
