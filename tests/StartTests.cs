@@ -30,6 +30,17 @@ namespace Tests
             return false;
         }
 
+        private static bool _Shown(GameHost host, string path)
+        {
+            DateTime end = DateTime.Now.AddSeconds(2);
+            do
+            {
+                if (GameObject.Find(path) != null) return true;
+                host.Frames(1);
+            } while (DateTime.Now < end);
+            return false;
+        }
+
         // Main up to the reply to 10004: the guest login, the server list, Enter, no role yet so one is created.
         private static void _EnterGame(GameHost host)
         {
@@ -72,8 +83,24 @@ namespace Tests
                 host.Frames(10);
                 Assert.True(_Sent(host, "Get_server_listCmd"));
                 host.server.Send(ProtocolCodec.BuildReply("Get_server_listCmd", "", 2));
-                host.Frames(3);
+                Assert.True(_Shown(host, "GUI_Alert_BtnOK"));
                 Assert.Contains(OTManager.Get("2"), host.Show("GUI_Alert_BtnOK"));
+            }
+        }
+
+        [Fact(Skip = WAITS)]
+        public void A_tapped_star_of_the_login_screen_game_counts_a_hit_and_a_combo()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(10);
+                host.Tap("GUI_Entry/StarGame/star_0");
+                host.Frames(1);
+                string shown = host.Show("GUI_Entry/StarGame");
+                Assert.DoesNotContain("txtHitNum \"\"", shown);
+                Assert.DoesNotContain("txtHitNum \"0\"", shown);
+                Assert.Contains("txtComboHit \"Combo +", shown);
             }
         }
 
