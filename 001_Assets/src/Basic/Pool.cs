@@ -46,6 +46,11 @@ public static class Pool
         return _Place(_Take(name, null), parent, position, rotation, scale);
     }
 
+    public static GameObject Get(GameObject original)
+    {
+        return Get(original, original.transform.position, original.transform.rotation);
+    }
+
     public static GameObject Get(GameObject original, Vector3 position, Quaternion rotation)
     {
         GameObject go = Object.Instantiate<GameObject>(original, _Root());

@@ -43,6 +43,7 @@ public class CameraData
 		Town,
 		None,
 		Dota,
+		DotaPos = Dota,
 		Login
 	}
 }

@@ -37,7 +37,11 @@ public class HeroManager : IManager
     {
         public int heroHp;
         public int heroMp;
+        public int maxHp;
     }
+
+    // 战斗背景: 战斗没给背景时从中随机
+    public string[] dotaBg = { "3005" };
 
     public const string UPDATE_HERO = "UPDATE_HERO";
     public static readonly int[] MAX_SKILL_LEVEL = { 90, 90, 90, 90 };

@@ -5,6 +5,7 @@
 using System;
 using UnityEngine;
 using PureMVC.Patterns;
+using com.BelleNix.Chat;
 
 public class AgainPanel : Panel 
 {

@@ -1,0 +1,7 @@
+// The screen shakes.
+public class FShake : FDataItem
+{
+    public FShake() : base(Type.FShake)
+    {
+    }
+}
