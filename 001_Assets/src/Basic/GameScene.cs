@@ -8,6 +8,11 @@ public class GameScene : MonoBehaviour
     {
         get
         {
+            // the Game scene's root, loaded with the first module that needs it
+            if (_instance == null)
+            {
+                Object.Instantiate(Resources.Load<GameObject>("SCENE_Game")).name = "SCENE_Game";
+            }
             return _instance;
         }
     }
