@@ -81,21 +81,33 @@ namespace UnityEngine
             foreach (Transform child in _transform._children) child.gameObject.MarkInScene();
         }
 
-        // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
+        // Recomputes activeInHierarchy over the subtree first, then sends OnEnable/OnDisable (and a first Awake)
+        // where it changed, parents first: as in Unity, a parent's OnEnable already sees its children active.
         internal void RefreshActive()
+        {
+            List<GameObject> changed = new List<GameObject>();
+            RefreshState(changed);
+            foreach (GameObject go in changed)
+            {
+                bool now = go._activeInHierarchy;
+                foreach (Component c in go._components.ToArray())
+                {
+                    if (c._destroyed) continue;
+                    if (now != go._activeInHierarchy) break;
+                    if (now) c.OnBecameActive();
+                    else c.OnBecameInactive();
+                }
+            }
+        }
+
+        void RefreshState(List<GameObject> changed)
         {
             Transform p = _transform._parent;
             bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
             if (now == _activeInHierarchy) return;
             _activeInHierarchy = now;
-            foreach (Component c in _components.ToArray())
-            {
-                if (c._destroyed) continue;
-                if (now != _activeInHierarchy) break;
-                if (now) c.OnBecameActive();
-                else c.OnBecameInactive();
-            }
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshActive();
+            changed.Add(this);
+            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshState(changed);
         }
 
         public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
