@@ -81,12 +81,12 @@ namespace UnityEngine
             foreach (Transform child in _transform._children) child.gameObject.MarkInScene();
         }
 
-        // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
+        // Recomputes activeInHierarchy over the subtree first, then sends OnEnable/OnDisable (and a first Awake)
+        // where it changed, parents first: as in Unity, a parent's OnEnable already sees its children active.
         internal void RefreshActive()
         {
-            // As Unity does: the whole tree's state first, so that an Awake finds its active children, then the messages.
             List<GameObject> changed = new List<GameObject>();
-            MarkActive(changed);
+            RefreshState(changed);
             foreach (GameObject go in changed)
             {
                 bool now = go._activeInHierarchy;
@@ -100,14 +100,14 @@ namespace UnityEngine
             }
         }
 
-        void MarkActive(List<GameObject> changed)
+        void RefreshState(List<GameObject> changed)
         {
             Transform p = _transform._parent;
             bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
             if (now == _activeInHierarchy) return;
             _activeInHierarchy = now;
             changed.Add(this);
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.MarkActive(changed);
+            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshState(changed);
         }
 
         public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
