@@ -27,7 +27,7 @@ public class BookManager : IManager
     /// <summary>
     /// 单个章节数据更新
     /// </summary>
-    public const string UPDATE_CHAPTER = "UPDATE_CHAPTER";
+    public const string UPDATE_CHAPTER = "UPDATE_CHAPTER"; public const string BOOK_ACTIVITY_UPDATE = "BOOK_ACTIVITY_UPDATE";
 	public const string RAGNAROK_ICON = "gods dusk";
 	public const string CURSE_ICON = "cursed town";
 	public const string CAVERNS_ICON = "caverns of time";

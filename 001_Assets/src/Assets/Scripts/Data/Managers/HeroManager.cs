@@ -37,6 +37,7 @@ public class HeroManager : IManager
     {
         public int heroHp;
         public int heroMp;
+        public int maxHp;
     }
 
     public const string UPDATE_HERO = "UPDATE_HERO";

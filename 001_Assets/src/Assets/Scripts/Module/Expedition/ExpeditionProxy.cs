@@ -30,7 +30,7 @@ public class ExpeditionProxy : Proxy {
     /// <summary>
     /// 最大等级；
     /// </summary>
-    public const int MAX_LEVEL = 15;
+    public const int MAX_LEVEL = 15; public const int MaxStageLevel = MAX_LEVEL;
 
     /// <summary>
     /// 远征数据；

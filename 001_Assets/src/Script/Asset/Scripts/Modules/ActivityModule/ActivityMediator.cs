@@ -1,0 +1,78 @@
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+
+// Opens and closes the activity copies' panels: the list, a copy's details and a turn.
+public class ActivityMediator : Mediator
+{
+    public new static string NAME = "ActivityMediator";
+
+    private ActivityBattlePanel _battlePanel;
+    private ActivityDetailsPanel _detailsPanel;
+    private ActivityLevelPanel _levelPanel;
+
+    public ActivityMediator() : base(NAME)
+    {
+    }
+
+    public override IList<string> ListNotificationInterests()
+    {
+        return new List<string>
+        {
+            NotificationName.SHOW_ACTIVITY_BATTLE_PANEL,
+            NotificationName.HIDE_ACTIVITY_BATTLE_PANEL,
+            NotificationName.SHOW_ACTIVITY_DETAILS_PANEL,
+            NotificationName.HIDE_ACTIVITY_DETAILS_PANEL,
+            NotificationName.SHOW_ACTIVITY_LEVEL_PANEL,
+            NotificationName.HIDE_ACTIVITY_LEVEL_PANEL,
+        };
+    }
+
+    public override void HandleNotification(INotification notification)
+    {
+        switch (notification.Name)
+        {
+            case NotificationName.SHOW_ACTIVITY_BATTLE_PANEL:
+                if (_battlePanel == null)
+                {
+                    _battlePanel = Pool.GetUI<ActivityBattlePanel>("GUI_ActivityBattlePanel");
+                }
+                break;
+            case NotificationName.HIDE_ACTIVITY_BATTLE_PANEL:
+                if (_battlePanel != null)
+                {
+                    _battlePanel.ToClosePanel();
+                    _battlePanel = null;
+                }
+                break;
+            case NotificationName.SHOW_ACTIVITY_DETAILS_PANEL:
+                if (_detailsPanel == null)
+                {
+                    _detailsPanel = Pool.GetUI<ActivityDetailsPanel>("GUI_ActivityDetailsPanel");
+                }
+                _detailsPanel.InitContent(notification.Body as Config.BookChapter);
+                break;
+            case NotificationName.HIDE_ACTIVITY_DETAILS_PANEL:
+                if (_detailsPanel != null)
+                {
+                    _detailsPanel.ToClosePanel();
+                    _detailsPanel = null;
+                }
+                break;
+            case NotificationName.SHOW_ACTIVITY_LEVEL_PANEL:
+                if (_levelPanel == null)
+                {
+                    _levelPanel = Pool.GetUI<ActivityLevelPanel>("GUI_ActivityLevelPanel");
+                }
+                _levelPanel.UpdateLevelPanel(notification.Body as Config.BookTurn);
+                break;
+            case NotificationName.HIDE_ACTIVITY_LEVEL_PANEL:
+                if (_levelPanel != null)
+                {
+                    _levelPanel.ToClosePanel();
+                    _levelPanel = null;
+                }
+                break;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TurnEnemyTpl : ScriptableObject
+{
+    public TurnEnemyTplItem[] tpls;
+}
