@@ -33,12 +33,14 @@ public class LotteryGoodsManager : IManager
         _others.Clear();
         ProtocolManager.AddListener<PtAction<RequestLotteryData>>(PackageType.GET_LOTTERY_DATA, _OnLotteryData);
         ProtocolManager.AddListener<PtAction<InterstellarLotteryDownList>>(PackageType.GET_INTERSTELLAR_LOTTERY, _OnInterstellar);
+        ProtocolManager.AddListener<PtAction<BuyLotteryGoodsResult>>(PackageType.BUY_LOTTERY_GOODS, _OnBuyLotteryGoods);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<RequestLotteryData>>(PackageType.GET_LOTTERY_DATA, _OnLotteryData);
         ProtocolManager.RemoveListener<PtAction<InterstellarLotteryDownList>>(PackageType.GET_INTERSTELLAR_LOTTERY, _OnInterstellar);
+        ProtocolManager.RemoveListener<PtAction<BuyLotteryGoodsResult>>(PackageType.BUY_LOTTERY_GOODS, _OnBuyLotteryGoods);
         _others.Clear();
     }
 
@@ -86,6 +88,15 @@ public class LotteryGoodsManager : IManager
         {
             _interstellar = down.InterstellarLotteryList ?? new InterstellarLotteryDown[0];
             EventManager.Dispatch(this, UPDATE_LOTTERY);
+        }
+    }
+
+    // 抽过之后免费次数和倒计时变了, 重新拉取
+    private void _OnBuyLotteryGoods(int errCode, BuyLotteryGoodsResult down)
+    {
+        if (errCode == 0)
+        {
+            ProtocolManager.Send(PackageType.GET_LOTTERY_DATA, null);
         }
     }
 }
