@@ -7,7 +7,7 @@ public enum HeroType
 	Srength = 1,
 	Intelligence = 2,
 	Agility = 3,
-	Strength = Srength, StrengthType = Srength, IntelligenceType = Intelligence, AgilityType = Agility,
+	Strength = Srength, StrengthType = Srength, IntelligenceType = Intelligence, AgilityType = Agility, Power = Srength, HERO_TYPE_STR = Srength, HERO_TYPE_INT = Intelligence, HERO_TYPE_AGILE = Agility, Common = Srength, Supreme = Intelligence, Major = Agility,
 }
 
 //动态数据

@@ -129,7 +129,7 @@ public class GetNewHeroPanel : Panel
         }
 
         heroRotation.enabled = true;
-        heroRotation.Init(_vec3StartPosition);
+        heroRotation.Init(_vec3StartPosition, 0f);
         if(action != null)
         {
             _okAction = action;
