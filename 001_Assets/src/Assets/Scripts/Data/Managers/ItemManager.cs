@@ -9,6 +9,8 @@ using UnityEngine;
 public class ItemManager : IManager
 {
     public const string UPDATE_BACKPACK = "UPDATE_BACKPACK";
+    public const string STRENGTHEN_EQUIPMENT_FORGING_SUCCESS = "STRENGTHEN_EQUIPMENT_FORGING_SUCCESS";
+    public const string STRENGTHEN_EQUIPMENT_FORGING_FAILED = "STRENGTHEN_EQUIPMENT_FORGING_FAILED";
 
     private static ItemManager _instance = new ItemManager();
     public static ItemManager instance { get { return _instance; } }
@@ -27,12 +29,14 @@ public class ItemManager : IManager
         _goods = new List<ItemGoods>();
         ProtocolManager.AddListener<PtAction<GoodsArray[]>>(PackageType.GET_ITEM_INFO, _OnGetItemInfo);
         ProtocolManager.AddListener<PtAction<GoodsArray[]>>(PackageType.BACKPACK_CHANGE, _OnBackpackChange);
+        ProtocolManager.AddListener(PackageType.FORGING_EQUIPMENT, _OnForgingEquipment);
     }
 
     public void Clear()
     {
         ProtocolManager.RemoveListener<PtAction<GoodsArray[]>>(PackageType.GET_ITEM_INFO, _OnGetItemInfo);
         ProtocolManager.RemoveListener<PtAction<GoodsArray[]>>(PackageType.BACKPACK_CHANGE, _OnBackpackChange);
+        ProtocolManager.RemoveListener(PackageType.FORGING_EQUIPMENT, _OnForgingEquipment);
         _goods.Clear();
     }
 
@@ -180,5 +184,11 @@ public class ItemManager : IManager
             item.PackagingGoods(g);
         }
         EventManager.Dispatch(this, UPDATE_BACKPACK);
+    }
+
+    // 锻造的结果 (15534), 锻造界面等着
+    private void _OnForgingEquipment(int errCode)
+    {
+        EventManager.Dispatch(this, errCode == 0 ? STRENGTHEN_EQUIPMENT_FORGING_SUCCESS : STRENGTHEN_EQUIPMENT_FORGING_FAILED);
     }
 }

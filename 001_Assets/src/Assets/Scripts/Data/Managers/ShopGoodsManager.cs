@@ -8,6 +8,7 @@ using NetProtocol;
 public class ShopGoodsManager : IManager
 {
     public const string UPDATE_SHOP = "UPDATE_SHOP";
+    public const string UPDATE_DIAMONDSHOP = "UPDATE_DIAMONDSHOP";
 
     private static ShopGoodsManager _instance = new ShopGoodsManager();
     public static ShopGoodsManager instance { get { return _instance; } }
@@ -34,11 +35,11 @@ public class ShopGoodsManager : IManager
         return Array.Find(TPLManager.instance.shopCommodityTplItems ?? new ShopCommodity[0], it => it.commodity_id == commodityId);
     }
 
-    // null 表示还没拿到该商店的商品
+    // 还没拿到该商店的商品时为空
     public List<ShopCommodityItem> GetShopGoodsList(ShopCommodity.ShopType shopType)
     {
         List<ShopCommodityItem> list;
-        return _shops.TryGetValue(shopType, out list) ? list : null;
+        return _shops.TryGetValue(shopType, out list) ? list : new List<ShopCommodityItem>();
     }
 
     private void _OnShopCommodity(int errCode, Get_shop_commodityDown down)
@@ -47,9 +48,10 @@ public class ShopGoodsManager : IManager
         {
             return;
         }
-        _shops[(ShopCommodity.ShopType)down.shopType] = new List<ShopCommodityItem>(down.commodities ?? new ShopCommodityItem[0]);
+        ShopCommodity.ShopType type = (ShopCommodity.ShopType)down.shopType;
+        _shops[type] = new List<ShopCommodityItem>(down.commodities ?? new ShopCommodityItem[0]);
         RefreshNum = down.refreshNum;
         UpdateTime = down.updateTime;
-        EventManager.Dispatch(this, UPDATE_SHOP);
+        EventManager.Dispatch(this, type == ShopCommodity.ShopType.DIAMOND ? UPDATE_DIAMONDSHOP : UPDATE_SHOP);
     }
 }
