@@ -1,24 +1,21 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A grid of template copies, `spacing` apart, that ResetPosition lays out again.
+// A grid of copies of a (hidden) template: Reset(rows, cols, count) keeps count items; ResetPosition lays them
+// out row by row, cols to a row, spacing apart.
 public class PhalanxTeam : MonoBehaviour
 {
     public GameObject template;
     public Vector2 spacing = new Vector2(100f, 100f);
 
-    private List<GameObject> _items = new List<GameObject>();
-    private int _cols = 1;
-
-    public List<GameObject> items
-    {
-        get { return _items; }
-    }
+    private int _columns = 1;
+    private readonly List<GameObject> _items = new List<GameObject>();
+    public List<GameObject> items { get { return _items; } }
 
     public void Reset(int rows, int cols, int count)
     {
+        _columns = cols > 0 ? cols : 1;
         PhalanxGrid.Fill(_items, template, transform, count);
-        _cols = Mathf.Max(1, cols);
         ResetPosition();
     }
 
@@ -26,7 +23,7 @@ public class PhalanxTeam : MonoBehaviour
     {
         for (int i = 0; i < _items.Count; i++)
         {
-            _items[i].transform.localPosition = new Vector3(i % _cols * spacing.x, -(i / _cols) * spacing.y, 0f);
+            _items[i].transform.localPosition = new Vector3((i % _columns) * spacing.x, -(i / _columns) * spacing.y, 0f);
         }
     }
 }
