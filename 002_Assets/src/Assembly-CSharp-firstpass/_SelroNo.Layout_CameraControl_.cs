@@ -44,6 +44,7 @@ public class CameraData
 		None,
 		Dota,
 		DotaPos = Dota,
+		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
 		Login
 	}
 }

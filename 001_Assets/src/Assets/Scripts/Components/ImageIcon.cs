@@ -23,7 +23,7 @@ public class ImageIcon : MonoBehaviour {
 
     public UISprite imgPart { get { return _layout.imgPart; } }
 
-    public void UpdateContent(int itemId, int count) {
+    public void UpdateContent(int itemId, int count = 1) {
 
         itemInfo = ItemManager.instance.GetGoodsEntity(itemId);
         if (itemInfo != null) {
