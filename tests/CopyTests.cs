@@ -1,0 +1,97 @@
+using System.Collections.Generic;
+using Basic.Managers;
+using Basic.Net.Protocol;
+using Config;
+using Xunit;
+
+namespace Tests
+{
+    // The copy book as the loading panel starts it (BookManager.Init): the shipped chapter, turn and
+    // enemy tables, and what the server's copy replies (12900, 12901, 27000, 27004) make of them.
+    public class CopyTests
+    {
+        private static void _Reply(string code, string json)
+        {
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply(code, json));
+        }
+
+        private static T _WithBook<T>(System.Func<BookManager, T> run)
+        {
+            BookManager.instance.Init();
+            try
+            {
+                return run(BookManager.instance);
+            }
+            finally
+            {
+                BookManager.instance.Clear();
+            }
+        }
+
+        [Fact]
+        public void The_book_is_built_from_the_tables_with_each_turns_enemy_waves_and_rewards()
+        {
+            _WithBook(book =>
+            {
+                BookChapter first = book.GetChapter(DotaType.Normal, 0);
+                Assert.Equal(new[] { 10101, 10102, 10103 }, first.turns.ConvertAll(t => t.id));
+                Assert.Same(first, first.turns[1].chapter);
+                Assert.Equal(DotaType.Elite, book.GetChapter(DotaType.Elite, 0).type);
+                Assert.Same(book.GetChapter(DotaType.Normal, 1), book.GetNextPage(first));
+                Assert.Null(book.GetPrePage(first));
+
+                Turn turn = book.GetBookTurn(10101).turn;
+                Assert.Equal(3, turn.orders.Count);
+                Assert.Equal(new[] { 2001, 2002 }, turn.order2.ConvertAll(h => h.tplID));
+                HeroDynamicData boss = turn.order2.Find(h => h.isBoss);
+                Assert.Equal(20, boss.addData.addAttack);
+                Assert.Equal(5, boss.level);
+                Assert.Equal(TurnReward.Type.Item, turn.itemRewards[1].itemType);
+                Assert.Equal(4001, turn.itemRewards[1].itemId);
+                Assert.IsType<ActivityTurn>(book.GetBookTurn(30101).turn);
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void The_copy_data_marks_turns_passed_and_an_update_passes_the_next()
+        {
+            _WithBook(book =>
+            {
+                _Reply("12900", "{\"type\":1,\"left_wipe_times\":5,\"turn_data\":[{\"turn_id\":10101,\"star\":3}]}");
+                BookTurn second = book.GetBookTurn(10102);
+                Assert.True(book.IsTurnPassed(book.GetBookTurn(10101)));
+                Assert.False(book.IsTurnPassed(second));
+                Assert.True(book.IsPreTurnPassed(second));
+                Assert.Same(second, book.GetChapterCurrentTurn(second.chapter));
+                Assert.Equal(5, book.GetSeriesData(DotaType.Normal).left_wipe_times);
+
+                _Reply("12901", "{\"turn_id\":10102,\"star\":2,\"wipe_times_today\":1,\"type\":1}");
+                Assert.True(book.IsTurnPassed(second));
+                Assert.Equal(1, book.GetTurnData(second).wipe_times_today);
+                Assert.Equal(10102, book.IsPassNormalId);
+                Assert.False(book.IsChapterPassed(second.chapter));
+                return 0;
+            });
+        }
+
+        [Fact]
+        public void The_activity_copies_open_today_come_first_and_their_times_are_kept()
+        {
+            _WithBook(book =>
+            {
+                _Reply("27004", "{\"day\":3}");
+                List<BookChapter> activities = book.chapters.Find(c => c.type == DotaType.Activity).chapters;
+                Assert.Equal(3, book.today);
+                Assert.Equal("Cursed Town", activities[0].chapter.name);
+                Assert.Equal(ActivityType.Curse, activities[0].chapter.activityType);
+
+                _Reply("27000", "{\"type_id\":2,\"remain_time\":60,\"times\":1}");
+                _Reply("27001", "{\"type_id\":2,\"remain_time\":30,\"times\":2}");
+                Assert.Equal(2, book.activityLevelData[2].times);
+                Assert.Equal(30, book.activityLevelData[2].remain_time);
+                return 0;
+            });
+        }
+    }
+}
