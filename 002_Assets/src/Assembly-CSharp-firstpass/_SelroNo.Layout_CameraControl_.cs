@@ -43,7 +43,7 @@ public class CameraData
 		Town,
 		None,
 		Dota,
-		DotaPos = Dota,
+		DotaPos = Dota, Normal = Town,
 		Login
 	}
 }

@@ -49,7 +49,7 @@ public class GetSoulStoneItem : MonoBehaviour
             }
             else
             {
-                BookModule.EnterIn();
+                BookModule.EnterIn(false);
                 Facade.Instance.SendNotification("GOTO_TURN_CONTENT", new object[] { bt.id, null });
                 Audio.PlayClickOk();
             }

@@ -13,6 +13,8 @@ public class TurnTplItem
     public int max_times;
     public int can_repeate;
     public int hero_level_limit;
+    public int[] hero_type_limit;
+    public int[] hero_limit;
     public string[] bgs;
     public string[] musics;
     public int[] order0;

@@ -262,6 +262,35 @@ public class HeroManager : IManager
     }
     #endregion
 
+    #region 新手引导送的英雄
+    // 引导放完送英雄的过场 (CopyDotaAnimation) 以前, 他不算拥有的. 引导的进度是引导记在本机的那份
+    // (GuideMediator 的 key: ZSZB_TOTURIAL_服务器_玩家), 15 级以上的玩家都算放完了
+    public List<HeroData> SubHeroByToturial(List<HeroData> heroes)
+    {
+        return _IsGuideHeroShown() ? heroes : heroes.FindAll(h => !LotteryGoodsDownManager.Instance.IsGuideHero(h.tplID));
+    }
+
+    public List<HeroData> AddHeroByToturial(List<HeroData> heroes)
+    {
+        if (!_IsGuideHeroShown())
+        {
+            heroes.AddRange(_mercenaries.FindAll(h => LotteryGoodsDownManager.Instance.IsGuideHero(h.tplID) && !heroes.Contains(h)));
+        }
+        return heroes;
+    }
+
+    private bool _IsGuideHeroShown()
+    {
+        if (PlayerManager.me == null || PlayerManager.me.playerLevel > 15 || AccountManager.instance.gameServer == null)
+        {
+            return true;
+        }
+        string key = "ZSZB_TOTURIAL_" + AccountManager.instance.gameServer.serverNo + "_" + PlayerManager.me.playerId;
+        string[] over = PlayerPrefs.GetString(key, "").Split(',');
+        return Array.IndexOf(over, ((int)ToturialType.CopyDotaAnimation).ToString()) >= 0;
+    }
+    #endregion
+
     #region 阵容 (存在本机, 按玩家、阵容类型和编号)
     public List<int> GetTeamIDsFromPlayerPrefs(byte type, int id)
     {
