@@ -82,20 +82,37 @@ namespace UnityEngine
         }
 
         // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
+        // As in Unity, the whole subtree has its new state before the first message: a parent's OnEnable sees its
+        // children active.
         internal void RefreshActive()
+        {
+            List<GameObject> changed = new List<GameObject>();
+            MarkActive(changed);
+            foreach (GameObject go in changed)
+            {
+                bool now = go._activeInHierarchy;
+                if (go._activeMarked != now) continue; // changed again by an earlier message
+                foreach (Component c in go._components.ToArray())
+                {
+                    if (c._destroyed) continue;
+                    if (now != go._activeInHierarchy) break;
+                    if (now) c.OnBecameActive();
+                    else c.OnBecameInactive();
+                }
+            }
+        }
+
+        bool _activeMarked;
+
+        void MarkActive(List<GameObject> changed)
         {
             Transform p = _transform._parent;
             bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
             if (now == _activeInHierarchy) return;
             _activeInHierarchy = now;
-            foreach (Component c in _components.ToArray())
-            {
-                if (c._destroyed) continue;
-                if (now != _activeInHierarchy) break;
-                if (now) c.OnBecameActive();
-                else c.OnBecameInactive();
-            }
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshActive();
+            _activeMarked = now;
+            changed.Add(this);
+            foreach (Transform child in _transform._children) child.gameObject.MarkActive(changed);
         }
 
         public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
