@@ -43,7 +43,8 @@ public class CameraData
 		Town,
 		None,
 		Dota,
-		DotaPos = Dota, Normal = Town,
+		DotaPos = Dota,
+		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
 		Login
 	}
 }
