@@ -81,15 +81,17 @@ namespace UnityEngine
             foreach (Transform child in _transform._children) child.gameObject.MarkInScene();
         }
 
-        // Recomputes activeInHierarchy over the subtree first, then sends OnEnable/OnDisable (and a first Awake)
-        // where it changed, parents first: as in Unity, a parent's OnEnable already sees its children active.
+        // Recomputes activeInHierarchy and sends OnEnable/OnDisable (and a first Awake) where it changed.
+        // As in Unity, the whole subtree has its new state before the first message: a parent's OnEnable sees its
+        // children active.
         internal void RefreshActive()
         {
             List<GameObject> changed = new List<GameObject>();
-            RefreshState(changed);
+            MarkActive(changed);
             foreach (GameObject go in changed)
             {
                 bool now = go._activeInHierarchy;
+                if (go._activeMarked != now) continue; // changed again by an earlier message
                 foreach (Component c in go._components.ToArray())
                 {
                     if (c._destroyed) continue;
@@ -100,14 +102,17 @@ namespace UnityEngine
             }
         }
 
-        void RefreshState(List<GameObject> changed)
+        bool _activeMarked;
+
+        void MarkActive(List<GameObject> changed)
         {
             Transform p = _transform._parent;
             bool now = _inScene && !_destroyed && _activeSelf && (p == null || p.gameObject._activeInHierarchy);
             if (now == _activeInHierarchy) return;
             _activeInHierarchy = now;
+            _activeMarked = now;
             changed.Add(this);
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.RefreshState(changed);
+            foreach (Transform child in _transform._children) child.gameObject.MarkActive(changed);
         }
 
         public Component AddComponent(Type componentType) { return AddComponent(componentType, 0); }
