@@ -1,4 +1,4 @@
-// An item of an AsynPhalanx: the datum it shows.
+// An item of an AsynPhalanx: Build hands each item its data.
 public interface IAsynPhalanxItem<T>
 {
     T data { get; set; }

@@ -1,30 +1,33 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A box of copies of a template, row by row, m_Spacing apart (x to the right, y downwards when negative).
+// A grid of template copies laid out from a start position with a two-way spacing.
 public class PhalanxBox : MonoBehaviour
 {
-    public GameObject m_Template;
+    public GameObject template;
     public Vector2 m_Spacing = new Vector2(100f, -100f);
 
-    private readonly List<GameObject> _items = new List<GameObject>();
-    private int _column = 1;
-    public List<GameObject> items { get { return _items; } }
+    private List<GameObject> _items = new List<GameObject>();
+    private int _cols = 1;
 
-    public void Reset(int row, int column, int count)
+    public List<GameObject> items
     {
-        PhalanxGrid.Fill(_items, m_Template, transform, count);
-        _column = column > 0 ? column : 1;
+        get { return _items; }
+    }
+
+    public void Reset(int rows, int cols, int count)
+    {
+        PhalanxGrid.Fill(_items, template, transform, count);
+        _cols = Mathf.Max(1, cols);
         ResetPosition(Vector2.zero, m_Spacing);
     }
 
-    public void ResetPosition(Vector2 beginPosition, Vector2 spacing)
+    public void ResetPosition(Vector2 begin, Vector2 spacing)
     {
         m_Spacing = spacing;
         for (int i = 0; i < _items.Count; i++)
         {
-            _items[i].transform.localPosition = new Vector3(beginPosition.x + (i % _column) * spacing.x,
-                beginPosition.y + (i / _column) * spacing.y, 0f);
+            _items[i].transform.localPosition = new Vector3(begin.x + i % _cols * spacing.x, begin.y + i / _cols * spacing.y, 0f);
         }
     }
 }

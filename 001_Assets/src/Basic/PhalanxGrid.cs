@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Shared by the Phalanx widgets: keeps exactly count active copies of the (hidden) template under parent.
+// Shared by the Phalanx widgets: keeps `count` active copies of the template under the parent.
 public static class PhalanxGrid
 {
     public static void Fill(List<GameObject> items, GameObject template, Transform parent, int count)
@@ -12,16 +12,14 @@ public static class PhalanxGrid
         }
         while (items.Count > count)
         {
-            GameObject last = items[items.Count - 1];
+            Object.Destroy(items[items.Count - 1]);
             items.RemoveAt(items.Count - 1);
-            last.SetActive(false);
-            Object.Destroy(last);
         }
         while (items.Count < count)
         {
-            GameObject go = template != null ? Object.Instantiate<GameObject>(template, parent) : new GameObject();
+            GameObject go = template != null ? Object.Instantiate<GameObject>(template, parent) : new GameObject("item");
             go.transform.parent = parent;
-            go.name = "item" + items.Count;
+            go.name = (template != null ? template.name : "item") + items.Count;
             go.SetActive(true);
             items.Add(go);
         }
