@@ -44,7 +44,7 @@ public static class UIUtil
         return list;
     }
 
-    public static T GetComponentByName<T>(T[] components, string name) where T : Component
+    public static T GetComponentByName<T>(this T[] components, string name) where T : Component
     {
         foreach (T component in components)
         {

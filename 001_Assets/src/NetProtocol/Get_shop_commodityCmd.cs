@@ -24,7 +24,7 @@ namespace NetProtocol
     // 商店里的一件商品
     public class ShopCommodityItem
     {
-        public long commodityId;
+        public int commodityId;
         public int count;
         public int cost;
         public int buyTimes;    //已购买次数

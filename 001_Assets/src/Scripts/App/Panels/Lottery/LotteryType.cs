@@ -5,4 +5,5 @@ public enum LotteryType
     PRIMARY = 2,        //钻石抽
     MONEY_10 = 3,       //钻石十连抽
     EQUIP = 4,
+    LotteryWeekly = 5,  //每周英雄抽 (the draw item layout's default kind)
 }
