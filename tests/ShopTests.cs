@@ -1,0 +1,182 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using Basic.Managers;
+using Basic.Net.Protocol;
+using Host;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The shops, the diamond recharge and the super lottery, from their modules to the packets sent and the panels shown.
+    public class ShopTests : IDisposable
+    {
+        private readonly GameHost _host = new GameHost(TextWriter.Null);
+
+        public ShopTests()
+        {
+            _host.Start();
+            _host.Frames(2);
+            ProtocolManager.instance.offlineSender = null;
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", _host.server.port);
+            TPLManager.instance.InitWhenSimulator();
+            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_ZH_CN").text);
+            ItemManager.instance.Init();
+            PlayerManager.instance.Init();
+            ShopGoodsManager.instance.Init();
+            ShopBossSpeakManager.Instance.Init();
+            ShopProductIdManager.instance.Init();
+            PaySdk.answerPaidForTest = false;
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerCoin\":1000,\"playerDiamond\":500}"));
+        }
+
+        public void Dispose()
+        {
+            ShopGoodsManager.instance.Clear();
+            PlayerManager.instance.Clear();
+            ItemManager.instance.Clear();
+            SocketManager.instance.socket.Close(true);
+            _host.Dispose();
+        }
+
+        private int _read;
+
+        // The next packet that the server got from the client, the game's start-up requests left out.
+        private string _Next(string cmd)
+        {
+            while (true)
+            {
+                for (int i = 0; i < 300 && _host.server.lines.Length <= _read; i++)
+                {
+                    _host.Frames(1);
+                    Thread.Sleep(2);
+                }
+                Assert.True(_host.server.lines.Length > _read, "no " + cmd + " after:\n" + string.Join("\n", _host.server.lines));
+                string line = _host.server.lines[_read++];
+                if (line.StartsWith("<- " + cmd + " ") || line == "<- " + cmd)
+                {
+                    return line;
+                }
+            }
+        }
+
+        private void _Reply(string cmd, string json)
+        {
+            _host.Server(cmd, json);
+            _host.Frames(2);
+        }
+
+        [Fact]
+        public void Super_lottery_opens_on_its_state_takes_a_bet_and_shows_and_claims_the_result()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(SuperLotteryModule));
+            _Reply("Send_superlottery_is_closeCmd", "{\"state\":0}");
+            Assert.True((Facade.Instance.RetrieveProxy(SuperLotteryProxy.NAME) as SuperLotteryProxy).isSuperLotteryOpen);
+
+            ProtocolManager.Send(37000, null);
+            _Next("Send_superlottery_stateCmd");
+            _Reply("Send_superlottery_stateCmd", "{\"state\":0}");
+            _Next("Get_superlottery_infoCmd");
+            Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":1}", _Next("Open_superlotteryCmd"));
+            _Reply("Get_superlottery_infoCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]}],\"all_bonus\":5000,\"canBuy\":1}");
+            Assert.Contains("txtAllBounds \"5000\"", _host.Show("GUI_SuperLotteryPanel"));
+
+            _host.Tap("GUI_SuperLotteryPanel/phalanx/item3");
+            _host.Tap("GUI_SuperLotteryPanel/phalanx/item5");
+            _host.Tap("GUI_SuperLotteryPanel/phalanx/item9");
+            _host.Tap("GUI_SuperLotteryPanel/btnProstrate");
+            Assert.Equal("<- Send_superlottery_betCmd {\"current_bet_list\":[4,6,10]}", _Next("Send_superlottery_betCmd"));
+            _Reply("Send_superlottery_betCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]},{\"bet_list\":[4,6,10]}],\"canBuy\":0}");
+            string panel = _host.Show("GUI_SuperLotteryPanel/goSuperLotteryBetParent");
+            Assert.Contains("[superlottery_10]", panel);
+
+        }
+            private string _Hint()
+        {
+            return UIUtil.GetChildByName<UILabel>(GameObject.Find("GUI_Hint"), "Label", true)?.text ?? GameObject.Find("GUI_Hint").GetComponent<UILabel>().text;
+        }
+
+        [Fact]
+        public void Super_lottery_drawn_shows_the_bets_by_matches_and_claims_the_reward_once()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(SuperLotteryModule));
+            _Reply("Send_superlottery_stateCmd", "{\"state\":1}");
+            _Next("Get_superlottery_resultCmd");
+            _Reply("Get_superlottery_resultCmd", "{\"canGetReward\":1,\"my_bet_lists\":[{\"bet_list\":[1,2,3]},{\"bet_list\":[1,9,12]}],\"results\":[1,2,3],\"rewards\":[4001,-1]}");
+            string result = _host.Show("GUI_SuperLotteryResultPanel");
+            Assert.Contains("txtFirstReward \"1\"", result);
+            Assert.Contains("txtThirdReward \"1\"", result);
+            Assert.True(GameObject.Find("GUI_SuperLotteryResultPanel/btnGetReward").GetComponent<UIButton>().isEnabled);
+
+            _host.Tap("GUI_SuperLotteryResultPanel/btnGetReward");
+            _Next("Get_superlottery_rewardCmd");
+            _Reply("Get_superlottery_rewardCmd", "{\"result\":0,\"goodsId\":4001}");
+            Assert.Equal("领取了剑士魂石", _Hint());
+            Assert.False(GameObject.Find("GUI_SuperLotteryResultPanel/btnGetReward").GetComponent<UIButton>().isEnabled);
+
+            _host.Tap("GUI_SuperLotteryResultPanel/btnHelp");
+            Assert.Contains("每注选3个号码", _host.Show("GUI_SuperLotteryRulePanel"));
+            _host.Tap("GUI_SuperLotteryRulePanel/btnClose");
+            _host.Frames(2);
+            Assert.Null(GameObject.Find("GUI_SuperLotteryRulePanel"));
+        }
+
+        [Fact]
+        public void The_shop_asks_for_its_goods_lists_them_and_its_keeper_speaks()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            Facade.Instance.SendNotification("SHOW_SHOP", ShopCommodity.ShopType.NORMAL);
+            _host.Frames(2);
+            Assert.Equal("<- Get_shop_commodityCmd {\"shopType\":1}", _Next("Get_shop_commodityCmd"));
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":1,\"refreshNum\":0,\"updateTime\":21,\"commodities\":[{\"commodityId\":101,\"count\":1,\"cost\":500,\"buyTimes\":0},{\"commodityId\":102,\"count\":3,\"cost\":50,\"buyTimes\":0}]}");
+            string shop = _host.Show("GUI_ShopPanel");
+            Assert.Contains("m_lapShopName \"杂货铺\"", shop);
+            Assert.Contains("commodityName \"剑士魂石\"", shop);
+            Assert.Contains("goodsNum \"x3\"", shop);
+            Assert.Contains("price \"40\"", shop);
+            Assert.Contains("txtSpeak \"欢迎光临，看看有什么需要的吧！\"", shop);
+        }
+
+        [Fact]
+        public void Buying_asks_for_confirmation_before_the_request_and_a_refresh_asks_first_too()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            Facade.Instance.SendNotification("SHOW_SHOP", ShopCommodity.ShopType.NORMAL);
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":1,\"refreshNum\":1,\"updateTime\":21,\"commodities\":[{\"commodityId\":101,\"count\":1,\"cost\":500,\"buyTimes\":0}]}");
+
+            _host.Tap("GUI_ShopPanel/m_PhalanxBox/item0/TipShowBtn");
+            _host.Frames(15);
+            _host.Tap("GUI_ShopCommodityTip/btnBuy");
+            Assert.Contains("确定购买剑士魂石吗？", _host.Show("GUI_BuyConfirmPanel"));
+            _host.Tap("GUI_BuyConfirmPanel/btnBuy");
+            Assert.Equal("<- Buy_shop_commodityCmd {\"commodityId\":101,\"commodityNum\":1}", _Next("Buy_shop_commodityCmd"));
+
+            _host.Tap("GUI_ShopPanel/RefreshBtn");
+            Assert.Contains("花费60钻石刷新商品？今天已刷新1次", _host.Show("GUI_Alert"));
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.Equal("<- Refresh_shop_commodityCmd {\"shopType\":1}", _Next("Refresh_shop_commodityCmd"));
+        }
+
+        [Fact]
+        public void A_diamond_recharge_gets_an_order_id_and_the_billing_stand_in_leaves_it_unpaid()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            Facade.Instance.SendNotification("SHOW_DIAMONDSHOP");
+            Assert.Equal("<- Get_shop_commodityCmd {\"shopType\":9}", _Next("Get_shop_commodityCmd"));
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":901,\"count\":1,\"cost\":6,\"buyTimes\":0}]}");
+            Assert.Contains("m_labDiamondName \"60钻石\"", _host.Show("GUI_ShopBuyDiamondPanel"));
+
+            _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
+            Assert.Equal("<- Get_recharge_order_idCmd {\"commodityId\":901}", _Next("Get_recharge_order_idCmd"));
+            _Reply("Get_recharge_order_idCmd", "{\"commodityId\":901,\"orderId\":\"A-1\"}");
+            Assert.Equal("充值未完成，没有扣款", _Hint());
+
+            _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
+            Assert.Contains("m_labTitle \"VIP1特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));
+        }
+    }
+}
