@@ -7,6 +7,12 @@ public class SkeletonAnimation : UnityEngine.MonoBehaviour
     public SkeletonDataAsset skeletonDataAsset;
     public Spine.AnimationState state = new Spine.AnimationState();
     public Spine.Skeleton skeleton = new Spine.Skeleton();
+
+    // Rebuilds the skeleton from its asset: nothing plays until an animation is set again.
+    public void Reset()
+    {
+        state = new Spine.AnimationState();
+    }
 }
 
 namespace Spine

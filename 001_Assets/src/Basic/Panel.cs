@@ -172,6 +172,9 @@ public class Panel : MonoBehaviour
         return highest;
     }
 
+    // How far a panel's full-screen background reaches past the screen's edges.
+    protected Vector2 _maskOffset = new Vector2(4f, 4f);
+
     // A full-screen blocker behind the panel's widgets.
     protected void MaskShow()
     {

@@ -19,6 +19,15 @@ public class VersionHelper
         }
     }
 
+    // 英雄的资源 (立绘, 动画)
+    public void LoadHero(int heroTplId, Action callback)
+    {
+        if (callback != null)
+        {
+            callback();
+        }
+    }
+
     public void AsyncLoad(string[] names, Action callback, bool showProgress)
     {
         if (callback != null)
