@@ -95,9 +95,19 @@ namespace Tests
             Assert.Contains("[superlottery_10]", panel);
 
         }
-            private string _Hint()
+            // The text of the latest hint shown.
+        private string _Hint()
         {
-            return UIUtil.GetChildByName<UILabel>(GameObject.Find("GUI_Hint"), "Label", true)?.text ?? GameObject.Find("GUI_Hint").GetComponent<UILabel>().text;
+            Transform layer = Scene.Instance.uiLayer2D;
+            for (int i = layer.childCount - 1; i >= 0; i--)
+            {
+                GameObject go = layer.GetChild(i).gameObject;
+                if (go.name == "GUI_Hint" && go.activeSelf)
+                {
+                    return (UIUtil.GetChildByName<UILabel>(go, "Label", true) ?? go.GetComponent<UILabel>()).text;
+                }
+            }
+            return null;
         }
 
         [Fact]
@@ -177,6 +187,25 @@ namespace Tests
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
             Assert.Contains("m_labTitle \"VIP1特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));
+        }
+            [Fact]
+        public void Diamonds_buy_stamina_from_its_panel_and_coins_from_the_exchange_request()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            Pool.GetUI("GUI_ExchangePhyStrength");
+            _host.Frames(2);
+            Assert.Contains("txtContent \"今日已兑换0/2次\"", _host.Show("GUI_ExchangePhyStrength"));
+            Assert.Contains("txtDiamiond \"50\"", _host.Show("GUI_ExchangePhyStrength"));
+            _host.Tap("GUI_ExchangePhyStrength/btnOK");
+            Assert.Equal("<- Phy_strength_exchangeCmd {}", _Next("Phy_strength_exchangeCmd"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangePs\",\"value\":1}"));
+            _Reply("Phy_strength_exchangeCmd", "{}");
+            Assert.Equal("获得120体力", _Hint());
+
+            Facade.Instance.SendNotification("COIN_EXCHANGE");
+            _Next("Coin_exchangeCmd");
+            _Reply("Coin_exchangeCmd", "{\"lastTimes\":1,\"is_crit\":2}");
+            Assert.Equal("2倍暴击！获得22000铜钱", _Hint());
         }
     }
 }

@@ -4,4 +4,5 @@ public class PhyStrengthExchangeItem
 {
     public int vip;
     public int phy_strength;
+    public int diamond;
 }
