@@ -207,5 +207,20 @@ namespace Tests
             _Reply("Coin_exchangeCmd", "{\"lastTimes\":1,\"is_crit\":2}");
             Assert.Equal("2倍暴击！获得22000铜钱", _Hint());
         }
+            [Fact]
+        public void The_mystery_shop_counts_down_the_hour_it_stays_and_its_keeper_speaks_of_sold_out_goods()
+        {
+            MysteryShopTimeManager.Instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            long now = TimeManager.instance.GetTimeInterval(0);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15514", "{\"shops\":[{\"shopType\":2,\"time\":" + (now - 600) + "}]}"));
+            Facade.Instance.SendNotification("SHOW_SHOP", ShopCommodity.ShopType.MYSTERY);
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":2,\"refreshNum\":0,\"updateTime\":21,\"commodities\":[{\"commodityId\":101,\"count\":0,\"cost\":500,\"buyTimes\":1}]}");
+            Assert.Matches("txtUpdateTime \"剩余00:(49|50):[0-9]{2}\"", _host.Show("GUI_ShopPanel"));
+
+            _host.Tap("GUI_ShopPanel/m_PhalanxBox/item0/TipShowBtn");
+            Assert.Contains("txtSpeak \"好东西总是卖得很快。\"", _host.Show("GUI_ShopPanel"));
+            MysteryShopTimeManager.Instance.Clear();
+        }
     }
 }
