@@ -11,5 +11,6 @@ namespace NetProtocol
     public class AnouncementDown
     {
         public string pic_url;
+        public int pic_position;    //排序位置
     }
 }
