@@ -15,10 +15,10 @@ public class PhalanxBox : MonoBehaviour
         get { return _items; }
     }
 
-    public void Reset(int rows, int cols, int count)
+    public void Reset(int row, int column, int count)
     {
         PhalanxGrid.Fill(_items, template, transform, count);
-        _cols = Mathf.Max(1, cols);
+        _cols = Mathf.Max(1, column);
         ResetPosition(Vector2.zero, m_Spacing);
     }
 

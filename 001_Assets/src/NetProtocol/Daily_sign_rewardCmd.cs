@@ -13,5 +13,7 @@ namespace NetProtocol
         public int month;
         public int today_get_reward_count;
         public int get_times;
+        public int good_id;
+        public int count;
     }
 }

@@ -15,6 +15,7 @@ namespace NetProtocol
 
     public class GetChatPlayerInfoDown
     {
+        public long playerId;
         public string playerName;
         public string icon;
         public int level;

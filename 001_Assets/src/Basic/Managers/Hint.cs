@@ -14,6 +14,14 @@ namespace Basic.Managers
             _Show(text);
         }
 
+        public static void Show(string text, int fontSize)
+        {
+            UILabel label = _Show(text);
+            int oldFontSize = label.fontSize;
+            label.fontSize = fontSize;
+            Engine.Instance.DoAfter(_SHOW_TIME, () => label.fontSize = oldFontSize);
+        }
+
         public static void Show(string text, int fontSize, Color color)
         {
             UILabel label = _Show(text);

@@ -21,6 +21,7 @@ public class SignInNote
     public const string GET_SIGNIN_REWARD = "GET_SIGNIN_REWARD";
     public const string SHOW_GET_SIGNIN_REWARD_PANEL = "SHOW_GET_SIGNIN_REWARD_PANEL";
     public const string HIDE_GET_SIGNIN_REWARD_PANEL = "HIDE_GET_SIGNIN_REWARD_PANEL";
+    public const string SHOW_DIAMONDSHOP = "SHOW_DIAMONDSHOP";
 
     #endregion
 }

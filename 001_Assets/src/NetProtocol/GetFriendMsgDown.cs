@@ -1,0 +1,7 @@
+namespace NetProtocol
+{
+    // A friend of the invite list.
+    public class GetFriendMsgDown
+    {
+    }
+}
