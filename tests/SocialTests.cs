@@ -11,22 +11,29 @@ namespace Tests
     // from the reply to what the panel shows.
     public class SocialTests
     {
-        // The game started and connected, the shipped tables read, as the loading panel leaves it.
+        // The game started, connected, its texts and shipped tables read, as InitializeModule and the loading
+        // panel (not built yet) leave it.
         private static GameHost _Start()
         {
             GameHost host = new GameHost(TextWriter.Null);
             host.Start();
             host.Frames(2);
+            OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
+            SocketManager.instance.Init();
             SocketWacher.instance.Connect("127.0.0.1", host.server.port);
             TPLManager.instance.InitWhenSimulator();
             host.Frames(2);
             return host;
         }
 
+        // The last packet of that command that the server stand-in got (waits for it a moment).
         private static string _Sent(GameHost host, string cmd)
         {
-            host.server.WaitForLines(1);
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd));
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
         }
 
         [Fact]
@@ -40,19 +47,24 @@ namespace Tests
                 host.Frames(1);
                 Facade.Instance.SendNotification(MailNotes.SHOW_MAIL_PANEL);
                 host.Frames(2);
-                System.Console.Error.WriteLine(host.Show("GUI_MailBox"));
+                Assert.Contains("labelTitle \"Hello\"", host.Show("GUI_MailBox/phalanx/item0"));
+
                 host.Tap("GUI_MailBox/phalanx/item0");
-                host.Frames(1);
-                System.Console.Error.WriteLine(string.Join("\n", host.server.lines));
+                Assert.Equal("<- Get_mail_contentCmd {\"mail_id\":5}", _Sent(host, "Get_mail_contentCmd"));
                 host.Server("Get_mail_contentCmd", "{\"mail_id\":5,\"content\":\"A gift\"}");
                 host.Frames(2);
-                System.Console.Error.WriteLine(host.Show("GUI_MailDetails"));
+                string details = host.Show("GUI_MailDetails");
+                Assert.Contains("labelContent \"A gift\"", details);
+                Assert.Contains("labelRead \"领取\"", details);
+                Assert.Contains("numLabel \"X300\"", details);
+
                 host.Tap("GUI_MailDetails/buttonRead");
-                host.Frames(1);
+                Assert.Equal("<- Read_mailCmd {\"mails\":[5]}", _Sent(host, "Read_mailCmd"));
                 host.Server("Read_mailCmd", "{}");
                 host.Frames(2);
-                System.Console.Error.WriteLine(string.Join("\n", host.server.lines));
-                System.Console.Error.WriteLine(host.Show("GUI_AlertPanel"));
+                string alert = host.Show("GUI_AlertPanel");
+                Assert.Contains("\"已领取邮件附件\"", alert);
+                Assert.Contains("num \"x300\"", alert);
                 ModuleManager.instance.RemoveAdditionalModule(typeof(MailModule));
                 MailManager.instance.Clear();
             }

@@ -1,16 +1,17 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-// A reward of an alert: the goods' icon and "x" its number.
+// A reward in an alert: the goods' icon and "x" its number.
 public class ItemAndNum : MonoBehaviour
 {
     public UISprite icon;
     public UILabel num;
 
-    public void UpdateContent(KeyValuePair<int, int> goods)
+    public void UpdateContent(KeyValuePair<int, int> item)
     {
-        GoodsEntity entity = ItemManager.instance.GetGoodsEntity(goods.Key);
-        icon.spriteName = entity != null ? entity.icon : string.Empty;
-        num.text = "x" + goods.Value;
+        GoodsEntity goods = Array.Find(TPLManager.instance.goodstplItems, e => e.id == item.Key);
+        icon.spriteName = goods != null ? goods.icon : string.Empty;
+        num.text = "x" + item.Value;
     }
 }
