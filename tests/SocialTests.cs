@@ -69,5 +69,36 @@ namespace Tests
                 MailManager.instance.Clear();
             }
         }
+
+        [Fact]
+        public void Sign_in_shows_the_month_and_signs_today_for_its_reward()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(SignInModule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
+                host.Server("Daily_sign_tplCmd", "{\"month\":6,\"today_get_reward_count\":0,\"get_times\":1,\"daily_sign_tpl_list\":["
+                    + "{\"id\":2,\"type\":0,\"good_id\":77,\"num\":500},{\"id\":1,\"type\":0,\"good_id\":78,\"num\":20}]}");
+                host.Frames(1);
+                Facade.Instance.SendNotification(SignInNote.SHOW_SIGNIN_PANEL);
+                host.Frames(3);
+                Assert.Contains("txtCurrentMounth \"6\"", host.Show("GUI_SignInPanel"));
+                Assert.Contains("txtItemCount \"x500\"", host.Show("GUI_SignInPanel/phalanx/item1"));
+                Assert.Contains("goCanReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
+
+                host.Tap("GUI_SignInPanel/phalanx/item1");
+                Assert.NotNull(_Sent(host, "Daily_sign_rewardCmd"));
+                host.Server("Daily_sign_rewardCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2,\"good_id\":77,\"count\":500}");
+                host.Frames(2);
+                Assert.Contains("m_labGoodsInfor \"铜钱x500\"", host.Show("GUI_GetSignInRewardPanel"));
+
+                host.Server("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2}");
+                host.Frames(1);
+                Assert.Contains("goIsReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(SignInModule));
+                PlayerManager.instance.Clear();
+            }
+        }
     }
 }
