@@ -100,5 +100,35 @@ namespace Tests
                 PlayerManager.instance.Clear();
             }
         }
+
+        [Fact]
+        public void Events_list_their_rewards_and_claim_one()
+        {
+            using (GameHost host = _Start())
+            {
+                NewActivityManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(NewActivityModule));
+                host.Server("UpdateActivityCmd", "[{\"id\":1,\"status\":0,\"progress\":2,\"leftSeconds\":3600,\"pickedRewards\":[]}]");
+                host.Frames(1);
+                Facade.Instance.SendNotification(NewActivityNotes.SHOW_NEW_ACTIVITY_PANEL);
+                host.Frames(2);
+                Assert.NotNull(_Sent(host, "UpdateActivityCmd"));
+                string panel = host.Show("GUI_SpecialActivity");
+                Assert.Contains("activityNameLabel \"登录有礼\"", panel);
+                Assert.Contains("activityProgressDesc \"已登录2天\"", panel);
+                Assert.Contains("descLabel \"登录3天\"", host.Show("GUI_SpecialActivity/details/rewards/item1"));
+
+                host.Tap("GUI_SpecialActivity/details/rewards/item0/claimBtn");
+                Assert.Equal("<- ClaimActivityRewardsCmd {\"id\":1,\"progress\":1}", _Sent(host, "ClaimActivityRewardsCmd"));
+                host.Server("ClaimActivityRewardsCmd", "{\"result\":1,\"activityId\":1,\"proccess\":1}");
+                host.Frames(2);
+                string alert = host.Show("GUI_AlertPanel");
+                Assert.Contains("\"已领取活动奖励\"", alert);
+                Assert.Contains("num \"x50\"", alert);
+                Assert.Contains("claimedFlag\n", host.Show("GUI_SpecialActivity/details/rewards/item0"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(NewActivityModule));
+                NewActivityManager.instance.Clear();
+            }
+        }
     }
 }
