@@ -130,5 +130,34 @@ namespace Tests
                 NewActivityManager.instance.Clear();
             }
         }
+
+        [Fact]
+        public void The_notice_carousel_shows_the_notices_pictures_and_moves_to_a_point()
+        {
+            string host_ = GameConfig.HOST;
+            string dir = Path.Combine(Path.GetTempPath(), "notices" + System.Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(dir + "a.png", new byte[] { 1 });
+            File.WriteAllBytes(dir + "b.png", new byte[] { 2 });
+            using (GameHost host = _Start())
+            {
+                GameConfig.HOST = dir;
+                ModuleManager.instance.AddAdditionalModule(typeof(NoticesModule));
+                InnerNoticesManager.instance.Init();
+                Assert.NotNull(_Sent(host, "Inner_noticesCmd"));
+                host.Server("Inner_noticesCmd", "[{\"pic_url\":\"a.png\",\"pic_position\":2},{\"pic_url\":\"b.png\",\"pic_position\":1}]");
+                host.Frames(3);
+                Assert.StartsWith("GUI_Notices\n", host.Show("GUI_Notices"));
+                Assert.Equal("a", UnityEngine.GameObject.Find("GUI_Notices/phalanx/item0/img").GetComponent<UITexture>().mainTexture.name);
+                Assert.Equal("b", UnityEngine.GameObject.Find("GUI_Notices/phalanx/item1/img").GetComponent<UITexture>().mainTexture.name);
+
+                host.Tap("GUI_Notices/points/item1");
+                host.Frames(1);
+                Assert.Equal("item1", UnityEngine.GameObject.Find("GUI_Notices").GetComponent<Layout_NoticesPanel>().imgCenterOnChild.centeredObject.name);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(NoticesModule));
+                InnerNoticesManager.instance.Clear();
+                GameConfig.HOST = host_;
+            }
+        }
     }
 }
