@@ -159,5 +159,28 @@ namespace Tests
                 GameConfig.HOST = host_;
             }
         }
+
+        // The horn sits on the town screen (not built yet): here it is the town's horn object alone.
+        [Fact]
+        public void The_horn_cries_a_system_notice_with_its_parameters_and_scrolls_it()
+        {
+            using (GameHost host = _Start())
+            {
+                HornManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(HornMoudule));
+                UnityEngine.GameObject horn = new UnityEngine.GameObject("horn");
+                horn.AddComponent<Layout_HornPanel>().Speed = 5;
+                horn.AddComponent<HornPanel>();
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Ann\",\"Zed\"]}");
+                host.Frames(200);
+                UILabel label = horn.GetComponent<Layout_HornPanel>().Labtxt;
+                Assert.Equal("恭喜Ann获得英雄Zed", label.text);
+                float x = label.transform.localPosition.x;
+                host.Frames(1);
+                Assert.Equal(x - 5, label.transform.localPosition.x);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(HornMoudule));
+                HornManager.instance.Clear();
+            }
+        }
     }
 }
