@@ -593,6 +593,7 @@ public class HollUI : MonoBehaviour
     {
         Audio.PlayClickOk();
         Facade.Instance.SendNotification("HIDE_TOWNUI_RIGHT_BAR");
+        ModuleManager.instance.AddAdditionalModule(typeof(AnnouncementModule));
         Facade.Instance.SendNotification("SHOW_ANNOUNCEMENT_PANEL");
     }
 
