@@ -9,6 +9,9 @@ public class PlayerProxy : Proxy
 {
     public new const string NAME = "PlayerProxy";
 
+    // 服务器模式 (13107): 0 is a test server, where chat passes gm lines from anyone
+    public int serverMode;
+
     public PlayerProxy()
         : base(NAME)
     {
