@@ -96,6 +96,13 @@ namespace Tests
                 host.Server("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2}");
                 host.Frames(1);
                 Assert.Contains("goIsReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
+
+                host.Tap("GUI_SignInPanel/phalanx/item0");
+                host.Frames(1);
+                Assert.Contains("txtItemName \"钻石\"", host.Show("GUI_SignInRewardItemInfoPanel"));
+                host.Tap("GUI_SignInPanel/btnSignRewardInfo");
+                host.Frames(1);
+                Assert.Contains("\"每月签到满一定天数可领取奖励\"", host.Show("GUI_SignInRewardPanel"));
                 ModuleManager.instance.RemoveAdditionalModule(typeof(SignInModule));
                 PlayerManager.instance.Clear();
             }
