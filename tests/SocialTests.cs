@@ -26,14 +26,14 @@ namespace Tests
             return host;
         }
 
-        // The last packet of that command that the server stand-in got (waits for it a moment).
-        private static string _Sent(GameHost host, string cmd)
+        // The last packet that the server stand-in got starting "<- " + start (waits for it a moment).
+        private static string _Sent(GameHost host, string start)
         {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + start)); i++)
             {
                 System.Threading.Thread.Sleep(10);
             }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + start));
         }
 
         [Fact]
@@ -50,7 +50,7 @@ namespace Tests
                 Assert.Contains("labelTitle \"Hello\"", host.Show("GUI_MailBox/phalanx/item0"));
 
                 host.Tap("GUI_MailBox/phalanx/item0");
-                Assert.Equal("<- Get_mail_contentCmd {\"mail_id\":5}", _Sent(host, "Get_mail_contentCmd"));
+                Assert.Equal("<- Get_mail_contentCmd {\"mail_id\":5}", _Sent(host, "Get_mail_contentCmd "));
                 host.Server("Get_mail_contentCmd", "{\"mail_id\":5,\"content\":\"A gift\"}");
                 host.Frames(2);
                 string details = host.Show("GUI_MailDetails");
@@ -59,12 +59,22 @@ namespace Tests
                 Assert.Contains("numLabel \"X300\"", details);
 
                 host.Tap("GUI_MailDetails/buttonRead");
-                Assert.Equal("<- Read_mailCmd {\"mails\":[5]}", _Sent(host, "Read_mailCmd"));
+                Assert.Equal("<- Read_mailCmd {\"mails\":[5]}", _Sent(host, "Read_mailCmd "));
                 host.Server("Read_mailCmd", "{}");
                 host.Frames(2);
                 string alert = host.Show("GUI_AlertPanel");
                 Assert.Contains("\"已领取邮件附件\"", alert);
                 Assert.Contains("num \"x300\"", alert);
+
+                host.Server("Update_mailsCmd", "[{\"mail_id\":6,\"title\":\"Six\",\"status\":0,\"mail_attach_items\":[{\"tplId\":78,\"count\":1}]},"
+                    + "{\"mail_id\":7,\"title\":\"Seven\",\"status\":0,\"mail_attach_items\":[]}]");
+                host.Frames(1);
+                Assert.Contains("labelTitle \"Seven\"", host.Show("GUI_MailBox/phalanx/item1"));
+                host.Tap("GUI_MailBox/btnReadAll");
+                host.Frames(1);
+                Assert.Contains("\"确定领取全部邮件吗？\"", host.Show("GUI_Alert"));
+                host.Tap("GUI_Alert/btnOK");
+                Assert.Equal("<- Read_mailCmd {\"mails\":[6,7]}", _Sent(host, "Read_mailCmd {\"mails\":[6"));
                 ModuleManager.instance.RemoveAdditionalModule(typeof(MailModule));
                 MailManager.instance.Clear();
             }
@@ -88,7 +98,7 @@ namespace Tests
                 Assert.Contains("goCanReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
 
                 host.Tap("GUI_SignInPanel/phalanx/item1");
-                Assert.NotNull(_Sent(host, "Daily_sign_rewardCmd"));
+                Assert.NotNull(_Sent(host, "Daily_sign_rewardCmd "));
                 host.Server("Daily_sign_rewardCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2,\"good_id\":77,\"count\":500}");
                 host.Frames(2);
                 Assert.Contains("m_labGoodsInfor \"铜钱x500\"", host.Show("GUI_GetSignInRewardPanel"));
@@ -119,14 +129,14 @@ namespace Tests
                 host.Frames(1);
                 Facade.Instance.SendNotification(NewActivityNotes.SHOW_NEW_ACTIVITY_PANEL);
                 host.Frames(2);
-                Assert.NotNull(_Sent(host, "UpdateActivityCmd"));
+                Assert.NotNull(_Sent(host, "UpdateActivityCmd "));
                 string panel = host.Show("GUI_SpecialActivity");
                 Assert.Contains("activityNameLabel \"登录有礼\"", panel);
                 Assert.Contains("activityProgressDesc \"已登录2天\"", panel);
                 Assert.Contains("descLabel \"登录3天\"", host.Show("GUI_SpecialActivity/details/rewards/item1"));
 
                 host.Tap("GUI_SpecialActivity/details/rewards/item0/claimBtn");
-                Assert.Equal("<- ClaimActivityRewardsCmd {\"id\":1,\"progress\":1}", _Sent(host, "ClaimActivityRewardsCmd"));
+                Assert.Equal("<- ClaimActivityRewardsCmd {\"id\":1,\"progress\":1}", _Sent(host, "ClaimActivityRewardsCmd "));
                 host.Server("ClaimActivityRewardsCmd", "{\"result\":1,\"activityId\":1,\"proccess\":1}");
                 host.Frames(2);
                 string alert = host.Show("GUI_AlertPanel");
@@ -151,7 +161,7 @@ namespace Tests
                 GameConfig.HOST = dir;
                 ModuleManager.instance.AddAdditionalModule(typeof(NoticesModule));
                 InnerNoticesManager.instance.Init();
-                Assert.NotNull(_Sent(host, "Inner_noticesCmd"));
+                Assert.NotNull(_Sent(host, "Inner_noticesCmd "));
                 host.Server("Inner_noticesCmd", "[{\"pic_url\":\"a.png\",\"pic_position\":2},{\"pic_url\":\"b.png\",\"pic_position\":1}]");
                 host.Frames(3);
                 Assert.StartsWith("GUI_Notices\n", host.Show("GUI_Notices"));
