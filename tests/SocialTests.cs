@@ -195,6 +195,17 @@ namespace Tests
                 float x = label.transform.localPosition.x;
                 host.Frames(1);
                 Assert.Equal(x - 5, label.transform.localPosition.x);
+
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Bob\",\"Kay\"]}");
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Cid\",\"Lux\"]}");
+                System.Collections.Generic.HashSet<string> shown = new System.Collections.Generic.HashSet<string>();
+                for (int i = 0; i < 2000; i++)
+                {
+                    host.Frames(1);
+                    shown.Add(label.text);
+                }
+                Assert.Contains("恭喜Bob获得英雄Kay", shown);
+                Assert.Contains("恭喜Cid获得英雄Lux", shown);
                 ModuleManager.instance.RemoveAdditionalModule(typeof(HornMoudule));
                 HornManager.instance.Clear();
             }

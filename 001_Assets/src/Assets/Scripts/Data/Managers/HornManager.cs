@@ -33,6 +33,7 @@ public class HornManager : IManager
         {
             horn = down;
             EventManager.Dispatch(this, HornNotes.SYSTEM_NOTICE);
+            PureMVC.Patterns.Facade.Instance.SendNotification(HornNotes.SYSTEM_NOTICE);    // the horn cries the newest
         }
     }
 }
