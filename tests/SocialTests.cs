@@ -134,6 +134,9 @@ namespace Tests
                 Assert.Contains("activityNameLabel \"登录有礼\"", panel);
                 Assert.Contains("activityProgressDesc \"已登录2天\"", panel);
                 Assert.Contains("descLabel \"登录3天\"", host.Show("GUI_SpecialActivity/details/rewards/item1"));
+                host.Tap("GUI_SpecialActivity/details/rewards/item1/rewards/item0");
+                host.Frames(1);
+                Assert.Contains("txtItemName \"铜钱\"", host.Show("GUI_NewActivityRewardsItemInfoPanel"));
 
                 host.Tap("GUI_SpecialActivity/details/rewards/item0/claimBtn");
                 Assert.Equal("<- ClaimActivityRewardsCmd {\"id\":1,\"progress\":1}", _Sent(host, "ClaimActivityRewardsCmd "));
