@@ -67,6 +67,7 @@ public class GuildManager : IManager {
     public const int MAX_MANAGER_NUM = 2;               //最大管理数目
     public const int GUILD_MEMBER_MAX_NUM = 25;         //公会成员上限
     public const int MAX_GUILD_FIGHT_NUM = 2;
+    private static class Config { public const int GUILD_FIGHT_TEAM_NUM = 4; } // 公会战队伍数 (the tables' namespace Config hides the outer Config)
 
     public const int MIN_LEVEL_FOR_CREATING_GUILD = 13;
 
