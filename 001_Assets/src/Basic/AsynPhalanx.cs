@@ -1,25 +1,42 @@
+using System.Collections.Generic;
 using UnityEngine;
 
-// A Phalanx whose items show data: one item for each element, the item component given its element.
-public class AsynPhalanx : Phalanx
+// A grid of template copies, each given one element of the data: Build<TItem, TData>(rows, cols, datas).
+public class AsynPhalanx : MonoBehaviour
 {
-    // columns 0: all items in one row.
-    public void Build<TItem, TData>(int rows, int columns, TData[] datas) where TItem : Component, IAsynPhalanxItem<TData>
+    public GameObject template;
+    public Vector2 spacing = new Vector2(100f, 100f);
+
+    private List<GameObject> _items = new List<GameObject>();
+
+    public List<GameObject> items
     {
-        int count = datas.Length;
-        int cols = columns > 0 ? columns : Mathf.Max(count, 1);
-        Reset((count - 1) / cols + 1, cols, count);
+        get { return _items; }
+    }
+
+    public void Build<TItem, TData>(int rows, int cols, TData[] datas) where TItem : Component, IAsynPhalanxItem<TData>
+    {
+        int count = datas == null ? 0 : datas.Length;
+        PhalanxGrid.Fill(_items, template, transform, count);
+        cols = Mathf.Max(1, cols);
         for (int i = 0; i < count; i++)
         {
-            Pool.GetComponent<TItem>(items[i]).data = datas[i];
+            _items[i].transform.localPosition = new Vector3(i % cols * spacing.x, -(i / cols) * spacing.y, 0f);
+            Pool.GetComponent<TItem>(_items[i]).data = datas[i];
         }
     }
 
-    // Centres the items around the phalanx's origin.
+    // Moves the items so that the row is centred on this object.
     public void AlignMiddle()
     {
-        int columns = Mathf.Min(_columns, items.Count);
-        int rows = items.Count == 0 ? 0 : (items.Count - 1) / _columns + 1;
-        _Arrange(new Vector2(-(columns - 1) * spacing.x / 2f, (rows - 1) * spacing.y / 2f), spacing);
+        if (_items.Count == 0)
+        {
+            return;
+        }
+        float offset = (_items[0].transform.localPosition.x + _items[_items.Count - 1].transform.localPosition.x) / 2f;
+        foreach (GameObject go in _items)
+        {
+            go.transform.localPosition -= new Vector3(offset, 0f, 0f);
+        }
     }
 }

@@ -1,5 +1,5 @@
-// An item of an AsynPhalanx: it shows the data given to it.
-public interface IAsynPhalanxItem<TData>
+// An item of an AsynPhalanx: Build hands each item its data.
+public interface IAsynPhalanxItem<T>
 {
-    TData data { get; set; }
+    T data { get; set; }
 }

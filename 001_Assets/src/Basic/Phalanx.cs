@@ -1,67 +1,48 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A grid of items cloned from a template child: rows by columns, laid out by spacing.
+// A grid of copies of a template child: Reset makes `count` copies in rows of `cols`, `spacing` apart.
 public class Phalanx : MonoBehaviour
 {
     public GameObject template;
-    public Vector2 spacing = new Vector2(100f, 100f);
-    public int maxColumns = 5;
-    public List<GameObject> items = new List<GameObject>();
+    public int maxColumns = 1;
+    public int maxItemCount;
+    public float spacing = 100f;
 
-    protected int _columns = 1;
+    private List<GameObject> _items = new List<GameObject>();
 
-    public int maxItemCount { get { return items.Count; } }
-
-    // Shows min(row * column, count) items, reusing the ones made before.
-    public void Reset(int row, int column, int count)
+    public List<GameObject> items
     {
-        int n = Mathf.Min(row * column, count);
-        _columns = column > 0 ? column : 1;
-        if (template != null)
-        {
-            template.SetActive(false);
-        }
-        while (items.Count < n)
-        {
-            GameObject item = (GameObject)Object.Instantiate(template, transform);
-            item.name = "item" + items.Count;
-            items.Add(item);
-        }
-        while (items.Count > n)
-        {
-            Object.Destroy(items[items.Count - 1]);
-            items.RemoveAt(items.Count - 1);
-        }
-        for (int i = 0; i < items.Count; i++)
-        {
-            items[i].SetActive(true);
-        }
-        _Arrange(Vector2.zero, spacing);
+        get { return _items; }
     }
 
     public GameObject Get(int index)
     {
-        return items[index];
+        return _items[index];
+    }
+
+    public void Reset(int rows, int cols, int count)
+    {
+        PhalanxGrid.Fill(_items, template, transform, count);
+        cols = Mathf.Max(1, cols);
+        for (int i = 0; i < _items.Count; i++)
+        {
+            _items[i].transform.localPosition = new Vector3(i % cols * spacing, -(i / cols) * spacing, 0f);
+        }
     }
 
     public T Get<T>(int index) where T : Component
     {
-        return Pool.GetComponent<T>(items[index]);
+        return Pool.GetComponent<T>(_items[index]);
     }
 
-    // Centres one row of items on the given home position.
-    public void SpecialArrange(Vector3 homePos)
+    // One row centred on the given position.
+    public void SpecialArrange(Vector3 center)
     {
-        int columns = Mathf.Min(_columns, items.Count);
-        transform.localPosition = new Vector3(homePos.x - (columns - 1) * spacing.x / 2f, homePos.y, homePos.z);
-    }
-
-    protected void _Arrange(Vector2 begin, Vector2 step)
-    {
-        for (int i = 0; i < items.Count; i++)
+        float left = center.x - spacing * (_items.Count - 1) / 2f;
+        for (int i = 0; i < _items.Count; i++)
         {
-            items[i].transform.localPosition = new Vector3(begin.x + (i % _columns) * step.x, begin.y - (i / _columns) * step.y, 0f);
+            _items[i].transform.localPosition = new Vector3(left + i * spacing, center.y, center.z);
         }
     }
 }

@@ -61,7 +61,7 @@ public class GuildMemberPanel : Panel
                 player_lv = (int)a[2],
                 player_power = (int)a[3]
             };
-            Pool.GetComponent<GuildMemberItem>(_layout.content.Get(i)).MemberInfo(member, (int)GuildManager.GuildMemberInfoType.GUILD_APPLIER);
+            Pool.GetComponent<GuildMemberItem>(_layout.content.items[i]).MemberInfo(member, (int)GuildManager.GuildMemberInfoType.GUILD_APPLIER);
         }
     }
 
