@@ -15,10 +15,15 @@ public class PhalanxBox : MonoBehaviour
         get { return _items; }
     }
 
-    public void Reset(int row, int column, int count)
+    public GameObject Get(int index)
+    {
+        return _items[index];
+    }
+
+    public void Reset(int rows, int cols, int count)
     {
         PhalanxGrid.Fill(_items, template, transform, count);
-        _cols = Mathf.Max(1, column);
+        _cols = Mathf.Max(1, cols);
         ResetPosition(Vector2.zero, m_Spacing);
     }
 
