@@ -20,10 +20,10 @@ public class PhalanxBox : MonoBehaviour
         return _items[index];
     }
 
-    public void Reset(int rows, int cols, int count)
+    public void Reset(int row, int column, int count)
     {
         PhalanxGrid.Fill(_items, template, transform, count);
-        _cols = Mathf.Max(1, cols);
+        _cols = Mathf.Max(1, column);
         ResetPosition(Vector2.zero, m_Spacing);
     }
 
