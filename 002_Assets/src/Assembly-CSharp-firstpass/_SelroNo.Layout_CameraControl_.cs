@@ -44,7 +44,7 @@ public class CameraData
 		None,
 		Dota,
 		DotaPos = Dota,
-		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
+		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town,
 		Login
 	}
 }
