@@ -80,5 +80,34 @@ namespace Tests
                 _Stop();
             }
         }
+
+        [Fact]
+        public void Guild_formation_changes_team_and_resets_all_places()
+        {
+            using (GameHost host = _Start())
+            {
+                ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = 11, maxTeamCount = 4 });
+                host.Frames(10);
+                FormationProxy proxy = (FormationProxy)Facade.Instance.RetrieveProxy(FormationProxy.NAME);
+                HeroData sword = HeroManager.instance.GetHeroByPetid(2001), mage = HeroManager.instance.GetHeroByPetid(2002);
+                host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/phalanxBtn/item1");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/thirdPhalanx/item0");
+                host.Frames(10);
+                Assert.Equal(2, proxy.currentTeamNum);
+                Assert.Equal(new[] { 1, 2 }, new[] { proxy.GetTeamNum(sword), proxy.GetTeamNum(mage) });
+
+                host.Tap("GUI_FormationPanel/btnResetTeam");
+                host.Frames(10);
+                Assert.Equal(1, proxy.currentTeamNum);
+                Assert.Equal(new[] { 0, 0 }, new[] { proxy.GetTeamNum(sword), proxy.GetTeamNum(mage) });
+                Assert.Empty(proxy.team);
+                host.Tap("GUI_FormationPanel/btnClose");
+                Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
+                _Stop();
+            }
+        }
     }
 }
