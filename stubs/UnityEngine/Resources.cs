@@ -178,9 +178,37 @@ namespace UnityEngine
             return c;
         }
 
-        // Sets a field given as path(s) once the whole prefab is built.
-        static bool DeferReference(Component component, FieldInfo field, JsonElement value, string prefab, List<Action<GameObject>> references)
+        // Sets a field given as path(s) once the whole prefab is built; a list or array of [Serializable] class
+        // objects ([{"field": value or path}, ...]) has its objects' reference fields set the same way.
+        static bool DeferReference(object component, FieldInfo field, JsonElement value, string prefab, List<Action<GameObject>> references)
         {
+            Type element = field.FieldType.IsArray ? field.FieldType.GetElementType()
+                : field.FieldType.IsGenericType && field.FieldType.GetGenericTypeDefinition() == typeof(List<>) ? field.FieldType.GetGenericArguments()[0] : null;
+            if (element != null && value.ValueKind == JsonValueKind.Array && element.IsClass && !typeof(Object).IsAssignableFrom(element)
+                && element != typeof(string) && Attribute.IsDefined(element, typeof(SerializableAttribute)))
+            {
+                System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
+                foreach (JsonElement entry in value.EnumerateArray())
+                {
+                    object o = Activator.CreateInstance(element);
+                    foreach (JsonProperty f in entry.EnumerateObject())
+                    {
+                        FieldInfo sub = element.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                        if (sub == null) throw new FormatException(prefab + ".prefab.json: " + element.Name + " has no field " + f.Name);
+                        if (!DeferReference(o, sub, f.Value, prefab, references)) sub.SetValue(o, f.Value.Deserialize(sub.FieldType, _fieldOptions));
+                    }
+                    FillSerializable(o, 1);
+                    list.Add(o);
+                }
+                if (field.FieldType.IsArray)
+                {
+                    Array array = Array.CreateInstance(element, list.Count);
+                    list.CopyTo(array, 0);
+                    field.SetValue(component, array);
+                }
+                else field.SetValue(component, list);
+                return true;
+            }
             Type item = ReferenceItemType(field.FieldType);
             if (IsReference(field.FieldType) && value.ValueKind == JsonValueKind.String)
             {
