@@ -109,5 +109,25 @@ namespace Tests
                 _Stop();
             }
         }
+
+        [Fact]
+        public void Expedition_formation_lists_heroes_of_level_twenty_with_their_health_left()
+        {
+            using (GameHost host = _Start())
+            {
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":20,\"exprience\":0}]");
+                host.Frames(1);
+                HeroManager.instance.usedHeroData[2001] = new HeroManager.UserHeroData { heroHp = 30, maxHp = 120, heroMp = 0 };
+                ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = (int)FormationType.Mirror });
+                host.Frames(10);
+                FormationProxy proxy = (FormationProxy)Facade.Instance.RetrieveProxy(FormationProxy.NAME);
+                Assert.Equal(new[] { 2001 }, proxy.heroes.Select(h => h.tplID));
+                Assert.Equal(0.25f, UnityEngine.GameObject.Find("GUI_FormationPanel/firstPhalanx/item0/imgHP").GetComponent<UISprite>().fillAmount);
+                Assert.Null(UnityEngine.GameObject.Find("GUI_FormationPanel/thirdPhalanx/item0"));
+                host.Tap("GUI_FormationPanel/btnClose");
+                HeroManager.instance.usedHeroData.Clear();
+                _Stop();
+            }
+        }
     }
 }
