@@ -148,5 +148,16 @@ namespace Tests
             Assert.Equal(4, ((Guild_fight_infoDown)_heard.notes[0].Body).rank);
             Assert.Equal(2, ((Guild_rankDown[])_heard.notes[1].Body)[0].myInfo.rank_index);
         }
+
+        [Fact]
+        public void A_refused_attack_opens_no_formation_and_a_failed_fight_unlocks_the_enemy()
+        {
+            _proxy.GuildFightOffenive(77, 0, new EnemyPlayerInfo { playerId = 77 });
+            Assert.Equal(77, ((Guild_fight_offensiveUp)_sent.packets[0].Value).playerId);
+            _Reply("30031", "{}", 5);
+            Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
+            _Reply("30035", "{}", 3);
+            Assert.Equal(77, ((Guild_fight_cancel_locking)_sent.packets[1].Value).playerId);
+        }
     }
 }

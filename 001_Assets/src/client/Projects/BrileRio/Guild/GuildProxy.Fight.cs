@@ -1,47 +1,10 @@
 using System.Collections.Generic;
 using Basic.Managers;
-using Basic.Net.Protocol;
 using NetProtocol;
 
-// GuildProxy's part that opens the attack formation (FormationModule) and the battle or video (DotaModule).
+// GuildProxy's part that opens the guild battle or a fight's video (DotaModule).
 public partial class GuildProxy
 {
-    partial void _OpenAttackFormation(EnemyPlayerInfo enemy)
-    {
-        ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation
-        {
-            type = 6,
-            maxTeamCount = FormationProxy.MAX_GUILD_TEAM_COUNT,
-            otherInfo = enemy,
-            onConfirm = _SendFight,
-            onCancel = () => CancelLocking(enemy.playerId)
-        });
-    }
-
-    partial void _ReadEditedTeams(List<EditorGuildTeamUp> teams)
-    {
-        FormationProxy formation = Facade.RetrieveProxy(FormationProxy.NAME) as FormationProxy;
-        foreach (KeyValuePair<int, List<HeroData>> team in formation.guildTeam)
-        {
-            teams.Add(new EditorGuildTeamUp { teamID = (byte)team.Key, teamersId = team.Value.ConvertAll(h => h.tplID).ToArray() });
-        }
-    }
-
-    // The attack's rounds: the fight teams saved in the formation (30035).
-    private void _SendFight()
-    {
-        List<Guild_FightRoundItem> rounds = new List<Guild_FightRoundItem>();
-        for (int i = 1; i <= FormationProxy.MAX_GUILD_TEAM_COUNT; i++)
-        {
-            List<int> ids = HeroManager.instance.GetTeamIDsFromPlayerPrefs((byte)6, i);
-            if (ids.Count > 0)
-            {
-                rounds.Add(new Guild_FightRoundItem { round = (byte)i, heroIds = ids.ToArray() });
-            }
-        }
-        ProtocolManager.Send(30035, new Guild_FightUp { playerId = _attackedEnemy.playerId, rounds = rounds.ToArray() });
-    }
-
     // My teams round by round against the enemy's heroes of the same round.
     partial void _EnterFight(Guild_FightDown down)
     {

@@ -5,7 +5,7 @@ using Basic.Net.Protocol;
 using NetProtocol;
 
 // The guild's state from the 300xx replies: the guild list, applications, fight teams and fight pages.
-// The attack's formation, the battle and the videos are in GuildProxy.Fight.cs.
+// The battle and the videos are in GuildProxy.Fight.cs.
 public partial class GuildProxy : Proxy
 {
     public new static string NAME = "GuildProxy";
@@ -490,9 +490,45 @@ public partial class GuildProxy : Proxy
     }
     #endregion
 
-    // In GuildProxy.Fight.cs: the attack formation (FormationModule), the battle and the video (DotaModule).
-    partial void _OpenAttackFormation(EnemyPlayerInfo enemy);
-    partial void _ReadEditedTeams(List<EditorGuildTeamUp> teams);
+    // The attack's formation: my fight teams against the enemy's; confirming sends the attack, leaving unlocks him.
+    private void _OpenAttackFormation(EnemyPlayerInfo enemy)
+    {
+        ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation
+        {
+            type = 6,
+            maxTeamCount = FormationProxy.MAX_GUILD_TEAM_COUNT,
+            otherInfo = enemy,
+            onConfirm = _SendFight,
+            onCancel = () => CancelLocking(enemy.playerId)
+        });
+    }
+
+    // The fight teams made in the formation (type 11, GuildTeamEditorPanel), read before it closes.
+    private void _ReadEditedTeams(List<EditorGuildTeamUp> teams)
+    {
+        FormationProxy formation = Facade.RetrieveProxy(FormationProxy.NAME) as FormationProxy;
+        foreach (KeyValuePair<int, List<HeroData>> team in formation.guildTeam)
+        {
+            teams.Add(new EditorGuildTeamUp { teamID = (byte)team.Key, teamersId = team.Value.ConvertAll(h => h.tplID).ToArray() });
+        }
+    }
+
+    // The attack's rounds: the fight teams saved in the formation (30035).
+    private void _SendFight()
+    {
+        List<Guild_FightRoundItem> rounds = new List<Guild_FightRoundItem>();
+        for (int i = 1; i <= FormationProxy.MAX_GUILD_TEAM_COUNT; i++)
+        {
+            List<int> ids = HeroManager.instance.GetTeamIDsFromPlayerPrefs((byte)6, i);
+            if (ids.Count > 0)
+            {
+                rounds.Add(new Guild_FightRoundItem { round = (byte)i, heroIds = ids.ToArray() });
+            }
+        }
+        ProtocolManager.Send(30035, new Guild_FightUp { playerId = _attackedEnemy.playerId, rounds = rounds.ToArray() });
+    }
+
+    // In GuildProxy.Fight.cs: the battle and the video (DotaModule).
     partial void _EnterFight(Guild_FightDown down);
     partial void _PlayVideo(byte[] video);
 }
