@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using Basic.Interfaces;
 using Basic.Managers;
 using Basic.Net.Protocol;
+using System.IO;
+using Host;
 using NetProtocol;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
@@ -14,7 +16,7 @@ namespace Tests
     // requests and the notifications its replies send to the guild's views.
     public class GuildTests : IDisposable
     {
-        private class Sent : IProtocolSender
+        public class Sent : IProtocolSender
         {
             public readonly List<KeyValuePair<int, object>> packets = new List<KeyValuePair<int, object>>();
             public bool existUnsendPkg { get { return false; } }
@@ -44,7 +46,7 @@ namespace Tests
             ProtocolManager.instance.offlineSender = _sent;
             PlayerManager.instance.Init();
             GuildManager.instance.Init();
-            _Reply("13001", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":20}");
+            Reply("13001", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":20}");
             Facade.Instance.RegisterProxy(_proxy);
             Facade.Instance.RegisterMediator(_heard);
         }
@@ -58,7 +60,7 @@ namespace Tests
             ProtocolManager.instance.offlineSender = null;
         }
 
-        private static void _Reply(string code, string json, int errCode = 0)
+        public static void Reply(string code, string json, int errCode = 0)
         {
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply(code, json, errCode));
         }
@@ -66,9 +68,9 @@ namespace Tests
         [Fact]
         public void The_guild_manager_keeps_my_guild_its_president_managers_and_members_until_I_quit()
         {
-            _Reply("30000", "{\"guildId\":5,\"guildName\":\"Oak\",\"office\":3}");
+            Reply("30000", "{\"guildId\":5,\"guildName\":\"Oak\",\"office\":3}");
             Assert.True(GuildManager.instance.isHaveGuild);
-            _Reply("30013", "[{\"office\":3,\"player_id\":42,\"player_name\":\"Ann\",\"player_lv\":20},"
+            Reply("30013", "[{\"office\":3,\"player_id\":42,\"player_name\":\"Ann\",\"player_lv\":20},"
                 + "{\"office\":1,\"player_id\":7,\"player_name\":\"Bo\",\"player_lv\":30},"
                 + "{\"office\":2,\"player_id\":8,\"player_name\":\"Cy\",\"player_lv\":25}]");
             Assert.Equal(7, GuildManager.instance.ChairmanData.player_id);
@@ -76,11 +78,11 @@ namespace Tests
             Assert.Equal(new object[] { 7L, 8L, 42L }, GuildManager.instance.MemberData.ConvertAll(m => m[1]).ToArray());
             Assert.False(GuildManager.instance.IsChairman);
 
-            _Reply("30008", "{\"playrId\":42,\"office\":1,\"name\":\"Ann\",\"level\":20}");
+            Reply("30008", "{\"playrId\":42,\"office\":1,\"name\":\"Ann\",\"level\":20}");
             Assert.True(GuildManager.instance.IsChairman);
             Assert.Equal(1, GuildManager.instance.oneselfData.office);
 
-            _Reply("30007", "{}");
+            Reply("30007", "{}");
             Assert.False(GuildManager.instance.isHaveGuild);
             Assert.Empty(GuildManager.instance.MemberData);
         }
@@ -91,8 +93,8 @@ namespace Tests
             _proxy.GetAllGuildList();
             Assert.Equal(new[] { 30004, 30024 }, _sent.packets.ConvertAll(p => p.Key).ToArray());
 
-            _Reply("30004", "[{\"guild_id\":1,\"guild_name\":\"Oak\",\"member_count\":3,\"power\":900}]");
-            _Reply("30024", "[{\"guild_id\":1}]");
+            Reply("30004", "[{\"guild_id\":1,\"guild_name\":\"Oak\",\"member_count\":3,\"power\":900}]");
+            Reply("30024", "[{\"guild_id\":1}]");
             Assert.Equal("Oak", _proxy.searchGuildData[0].guild_name);
             Assert.Equal(GuildNotes.SHOW_ALL_GUILD_LIST, _heard.notes[0].Name);
             Assert.Equal(new List<long> { 1 }, _heard.notes[1].Body);
@@ -103,8 +105,8 @@ namespace Tests
         {
             _proxy.JoinGuild(9);
             Assert.Equal(9, ((Guild_apply_joinUp)_sent.packets[0].Value).guild_id);
-            _Reply("30002", "{}");
-            _Reply("30002", "{}", 3);
+            Reply("30002", "{}");
+            Reply("30002", "{}", 3);
             Assert.Equal(new[] { GuildNotes.JOIN_GUILD_SUCCESS, GuildNotes.JOIN_GUILD_FAILED }, _heard.notes.ConvertAll(n => n.Name).ToArray());
             Assert.Equal(30000, _sent.packets[1].Key);
         }
@@ -112,7 +114,7 @@ namespace Tests
         [Fact]
         public void Appliers_reach_the_views_as_rows_and_the_apply_step_is_kept()
         {
-            _Reply("30025", "{\"memberInfos\":[{\"player_id\":11,\"player_name\":\"Di\",\"player_lv\":9,\"player_power\":300}],\"applyStep\":1}");
+            Reply("30025", "{\"memberInfos\":[{\"player_id\":11,\"player_name\":\"Di\",\"player_lv\":9,\"player_power\":300}],\"applyStep\":1}");
             List<object[]> rows = (List<object[]>)_heard.notes[0].Body;
             Assert.Equal(new object[] { 11L, "Di", 9, 300 }, rows[0]);
             Assert.Equal(1, GuildManager.instance.applyStep);
@@ -131,9 +133,9 @@ namespace Tests
             Assert.Equal(4, up.to);
             Assert.Empty(_proxy.editorTeamList);
 
-            _Reply("30102", "{}");
+            Reply("30102", "{}");
             Assert.Equal(30100, _sent.packets[1].Key);
-            _Reply("30100", "{\"maxGuildEditorTeamCount\":4,\"teams\":[{\"teamID\":2,\"teamersId\":[1]},{\"teamID\":1,\"teamersId\":[]}]}");
+            Reply("30100", "{\"maxGuildEditorTeamCount\":4,\"teams\":[{\"teamID\":2,\"teamersId\":[1]},{\"teamID\":1,\"teamersId\":[]}]}");
             Assert.Equal(4, _proxy.maxEditorTeamCount);
             Assert.Equal(1, _proxy.guildTeam[0].teamID);
         }
@@ -143,8 +145,8 @@ namespace Tests
         {
             _proxy.GuildFightInfo(2);
             Assert.Equal(2, ((Guild_fight_infoUp)_sent.packets[0].Value).page);
-            _Reply("30030", "{\"type\":3,\"rank\":4}");
-            _Reply("21002", "{\"myInfo\":{\"guildId\":5,\"rank_index\":2},\"others\":[]}");
+            Reply("30030", "{\"type\":3,\"rank\":4}");
+            Reply("21002", "{\"myInfo\":{\"guildId\":5,\"rank_index\":2},\"others\":[]}");
             Assert.Equal(4, ((Guild_fight_infoDown)_heard.notes[0].Body).rank);
             Assert.Equal(2, ((Guild_rankDown[])_heard.notes[1].Body)[0].myInfo.rank_index);
         }
@@ -154,10 +156,143 @@ namespace Tests
         {
             _proxy.GuildFightOffenive(77, 0, new EnemyPlayerInfo { playerId = 77 });
             Assert.Equal(77, ((Guild_fight_offensiveUp)_sent.packets[0].Value).playerId);
-            _Reply("30031", "{}", 5);
+            Reply("30031", "{}", 5);
             Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
-            _Reply("30035", "{}", 3);
+            Reply("30035", "{}", 3);
             Assert.Equal(77, ((Guild_fight_cancel_locking)_sent.packets[1].Value).playerId);
+        }
+    }
+
+    // Each guild job from the module the game adds (HollUI's guild button), through its panels to the packets sent.
+    public class GuildJobTests : IDisposable
+    {
+        private const string WAITS = "GuildModule waits for GotoCmd (BookModule, DotaModule)";
+        private static readonly Type _module = Type.GetType("GuildModule, Assembly-CSharp");
+        private readonly GuildTests.Sent _sent = new GuildTests.Sent();
+        private readonly GameHost _host;
+
+        public GuildJobTests()
+        {
+            GameConfig.PORT = 0;
+            _host = new GameHost(TextWriter.Null);
+            _host.Start();
+            _host.Frames(2);
+            OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
+            ProtocolManager.instance.offlineSender = _sent;
+            PlayerManager.instance.Init();
+            GuildManager.instance.Init();
+            GuildTests.Reply("13001", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":20}");
+        }
+
+        public void Dispose()
+        {
+            ModuleManager.instance.RemoveAdditionalModule(_module);
+            GuildManager.instance.Clear();
+            PlayerManager.instance.Clear();
+            ProtocolManager.instance.offlineSender = null;
+            _host.Dispose();
+        }
+
+        private int _Last() { return _sent.packets[_sent.packets.Count - 1].Key; }
+
+        private void _OpenMyGuild()
+        {
+            GuildTests.Reply("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":1,\"atkTimes\":2}");
+            ModuleManager.instance.AddAdditionalModule(_module);
+            _host.Frames(3);
+            GuildTests.Reply("30010", "{\"guild_id\":5,\"guild_name\":\"Oaks\",\"member_count\":2,\"power\":700,\"rank\":3}");
+        }
+
+        [Fact(Skip = WAITS)]
+        public void Without_a_guild_the_list_shows_and_I_apply_or_found_one()
+        {
+            ModuleManager.instance.AddAdditionalModule(_module);
+            _host.Frames(3);
+            GuildTests.Reply("30004", "[{\"guild_id\":1,\"guild_name\":\"Elm\",\"member_count\":3,\"power\":900}]");
+            GuildTests.Reply("30024", "[]");
+            _host.Tap("GUI_GuildEnterPanel/content/template0/btn");
+            Assert.Equal(1, ((Guild_apply_joinUp)_sent.packets.Find(p => p.Key == 30002).Value).guild_id);
+            GuildTests.Reply("30002", "{}");
+            Assert.Contains("btnLabel \"取消申请\"", _host.Show("GUI_GuildEnterPanel/content/template0"));
+
+            _host.Tap("GUI_GuildEnterPanel/createGuildBtn");
+            _host.Frames(2);
+            _host.Type("GUI_GuildCreatePanel/input", "Oaks");
+            _host.Tap("GUI_GuildCreatePanel/createGuildBtn");
+            Assert.Equal("Oaks", ((Guild_createUp)_sent.packets.Find(p => p.Key == 30001).Value).guild_name);
+            GuildTests.Reply("30001", "{\"guild_id\":5}");
+            GuildTests.Reply("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":1}");
+            _host.Frames(3);
+            Assert.Contains(30013, _sent.packets.ConvertAll(p => p.Key));
+        }
+
+        [Fact(Skip = WAITS)]
+        public void My_guild_shows_its_members_the_card_removes_one_and_appliers_are_taken_in()
+        {
+            _OpenMyGuild();
+            GuildTests.Reply("30013", "[{\"office\":1,\"player_id\":42,\"player_name\":\"Ann\",\"player_lv\":20},{\"office\":3,\"player_id\":9,\"player_name\":\"Bo\",\"player_lv\":10}]");
+            Assert.Contains("guildPowerLabel \"700\"", _host.Show("GUI_GuildMainView"));
+            Assert.Contains("playerName \"Bo\"", _host.Show("GUI_GuildMainView/members/template1"));
+            _host.Tap("GUI_GuildMainView/members/template1/detailsBtn");
+            GuildTests.Reply("30027", "{\"id\":9,\"nickname\":\"Bo\",\"level\":10,\"office\":3,\"teams\":[]}");
+            _host.Frames(2);
+            _host.Tap("GUI_GuildMemberInfo/removeBtn");
+            Assert.Equal(9, ((Delete_guild_memberUp)_sent.packets[_sent.packets.Count - 1].Value).player_id);
+
+            _host.Tap("GUI_GuildMainView/guildManagerBtn");
+            _host.Frames(2);
+            GuildTests.Reply("30025", "{\"memberInfos\":[{\"player_id\":11,\"player_name\":\"Di\",\"player_lv\":9}],\"applyStep\":1}");
+            _host.Tap("GUI_GuildMemberListPanel/content/template0/determineBtn");
+            Assert.Equal(30015, _Last());
+            _host.Tap("GUI_GuildMemberListPanel/applyModeBtn");
+            Assert.Equal(30043, _Last());
+        }
+
+        [Fact(Skip = WAITS)]
+        public void The_fight_shows_the_enemies_the_statistics_their_videos_and_the_fight_teams()
+        {
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildFightBtn");
+            _host.Frames(2);
+            GuildTests.Reply("30030", "{\"type\":3,\"rank\":4,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":77,\"nickname\":\"Foe\",\"power\":900,\"canFight\":2,\"teams\":[]}]}]}");
+            _host.Frames(2);
+            Assert.Contains("playerName \"Foe\"", _host.Show("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1"));
+            _host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
+            Assert.Equal(30031, _Last());
+
+            _host.Tap("GUI_GuildFightPanel/fightStatisticsBtn");
+            _host.Frames(2);
+            GuildTests.Reply("30034", "[{\"offensiveName\":\"Ann\",\"defendName\":\"Foe\",\"result\":1,\"plunderRes\":30,\"video_time_stamp\":99}]");
+            _host.Frames(1);
+            _host.Tap("GUI_GuildFightStatisticPanel/list/item0/watchBtn");
+            Assert.Equal(99, ((GuildFightVideoUp)_sent.packets[_sent.packets.Count - 1].Value).videoTimeStamp);
+
+            _host.Tap("GUI_GuildFightPanel/goEditorFightTeam");
+            _host.Frames(2);
+            GuildTests.Reply("30100", "{\"maxGuildEditorTeamCount\":2,\"teams\":[{\"teamID\":1,\"teamersId\":[]},{\"teamID\":2,\"teamersId\":[]}]}");
+            _host.Tap("GUI_GuildTeamEditorPanel/btnSwap");
+            _host.Tap("GUI_GuildTeamEditorPanel/teams/team0/btnChange");
+            _host.Tap("GUI_GuildTeamEditorPanel/teams/team1/btnChange");
+            Assert.Equal(30102, _Last());
+        }
+
+        [Fact(Skip = WAITS)]
+        public void The_rank_panel_shows_the_four_guild_ranks()
+        {
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildRankBtn");
+            GuildTests.Reply("21012", "{\"myInfo\":{\"guildId\":5,\"rankIndex\":2,\"guildName\":\"Oaks\",\"robbedRes\":40},\"others\":[{\"guildId\":5,\"rankIndex\":2,\"guildName\":\"Oaks\",\"robbedRes\":40}]}");
+            _host.Tap("GUI_AllRankPanel/btn2GuildMonthScoreRank");
+            GuildTests.Reply("21002", "{\"isRead\":1,\"myInfo\":{\"guildId\":5,\"rank_index\":1,\"guild_name\":\"Oaks\"},\"others\":[{\"guildId\":5,\"rank_index\":1,\"guild_name\":\"Oaks\"}]}");
+            _host.Tap("GUI_AllRankPanel/btn3PersionalRank");
+            GuildTests.Reply("21003", "{\"myInfo\":{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\"},\"others\":[{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\"}]}");
+            _host.Tap("GUI_AllRankPanel/btn5ActiveRank");
+            GuildTests.Reply("21013", "{\"myInfo\":{\"guildId\":5,\"rank_index\":4,\"guild_name\":\"Oaks\"},\"others\":[{\"guildId\":5,\"rank_index\":4,\"guild_name\":\"Oaks\",\"others\":77}]}");
+            string shown = _host.Show("GUI_AllRankPanel");
+            Assert.Contains("txtHurt \"40\"", shown);
+            Assert.Contains("imgSpBest [gh02]", shown);
+            Assert.Contains("txtName \"Ann\"", shown);
+            Assert.Contains("txtActivity \"活跃度：77\"", shown);
         }
     }
 }
