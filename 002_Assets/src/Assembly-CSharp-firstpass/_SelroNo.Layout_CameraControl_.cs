@@ -19,6 +19,7 @@ public class Layout_CameraControl : MonoBehaviour
 public class CameraData
 {
 	public Type type;
+	public static Type defaultType = Type.Town; // the view the game goes back to after a battle
 
 	public float fieldOfView;
 
