@@ -71,13 +71,18 @@ namespace Tests
         }
 
         [Fact]
-        public void Super_lottery_opens_on_its_state_takes_a_bet_and_shows_and_claims_the_result()
+        public void Super_lottery_opens_from_the_town_bar_on_its_state_and_takes_a_bet_of_three_numbers()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(SuperLotteryModule));
+            GameObject bar = new GameObject("TownTopBar");
+            bar.transform.parent = Scene.Instance.uiLayer2D;
+            bar.AddComponent<Layout_TownTopBar>();
+            bar.AddComponent<TownTopBar>();
+            _host.Frames(2);
             _Reply("Send_superlottery_is_closeCmd", "{\"state\":0}");
-            Assert.True((Facade.Instance.RetrieveProxy(SuperLotteryProxy.NAME) as SuperLotteryProxy).isSuperLotteryOpen);
+            Assert.True(GameObject.Find("TownTopBar/btnSuperLottery").activeSelf);
 
-            ProtocolManager.Send(37000, null);
+            _host.Tap("TownTopBar/btnSuperLottery");
             _Next("Send_superlottery_stateCmd");
             _Reply("Send_superlottery_stateCmd", "{\"state\":0}");
             _Next("Get_superlottery_infoCmd");
@@ -88,11 +93,19 @@ namespace Tests
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item3");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item5");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item9");
+            _host.Tap("GUI_SuperLotteryPanel/phalanx/item0");
+            Assert.Equal("每注只能选3个号码", _Hint());
             _host.Tap("GUI_SuperLotteryPanel/btnProstrate");
             Assert.Equal("<- Send_superlottery_betCmd {\"current_bet_list\":[4,6,10]}", _Next("Send_superlottery_betCmd"));
             _Reply("Send_superlottery_betCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]},{\"bet_list\":[4,6,10]}],\"canBuy\":0}");
             string panel = _host.Show("GUI_SuperLotteryPanel/goSuperLotteryBetParent");
             Assert.Contains("[superlottery_10]", panel);
+            Assert.False(GameObject.Find("GUI_SuperLotteryPanel/btnProstrate").GetComponent<UIButton>().isEnabled);
+
+            _host.Tap("GUI_SuperLotteryPanel/btnClose");
+            Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":0}", _Next("Open_superlotteryCmd"));
+            _host.Frames(2);
+            Assert.Null(GameObject.Find("GUI_SuperLotteryPanel"));
 
         }
             // The text of the latest hint shown.
