@@ -19,8 +19,8 @@ public class VersionHelper
         }
     }
 
-    // 英雄的资源 (立绘, 动画)
-    public void LoadHero(int heroTplId, Action callback)
+    // 一个英雄的资源
+    public void LoadHero(int tplID, Action callback)
     {
         if (callback != null)
         {

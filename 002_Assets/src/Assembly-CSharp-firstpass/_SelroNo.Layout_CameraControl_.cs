@@ -19,6 +19,7 @@ public class Layout_CameraControl : MonoBehaviour
 public class CameraData
 {
 	public Type type;
+	public static Type defaultType = Type.Town; // the view the game goes back to after a battle
 
 	public float fieldOfView;
 
@@ -44,6 +45,7 @@ public class CameraData
 		None,
 		Dota,
 		DotaPos = Dota,
+		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
 		Login
 	}
 }
