@@ -1,6 +1,7 @@
 using System.IO;
 using System.Linq;
 using Basic.Managers;
+using Basic.Net.Protocol;
 using Host;
 using PureMVC.Patterns;
 using Xunit;
@@ -212,6 +213,25 @@ namespace Tests
                 ModuleManager.instance.RemoveAdditionalModule(typeof(HornMoudule));
                 HornManager.instance.Clear();
             }
+        }
+
+        // The town's sign-in button is lit while today's reward, or its VIP double, can still be taken.
+        [Fact]
+        public void Sign_in_can_be_taken_once_a_day_and_again_for_the_vip_double()
+        {
+            PlayerManager.instance.Init();
+            SignInManager.instance.Init();
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":3}"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_tplCmd", "{\"month\":6,\"today_get_reward_count\":0,\"get_times\":0,"
+                + "\"daily_sign_tpl_list\":[{\"id\":1,\"least_vip\":2},{\"id\":2,\"least_vip\":5}]}"));
+            Assert.True(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":1}"));
+            Assert.True(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":2,\"get_times\":1}"));
+            Assert.False(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2}"));
+            Assert.False(SignInManager.instance.isOperate);
+            PlayerManager.instance.Clear();
         }
     }
 }
