@@ -147,6 +147,10 @@ namespace Tests
                 Assert.Contains("\"已领取活动奖励\"", alert);
                 Assert.Contains("num \"x50\"", alert);
                 Assert.Contains("claimedFlag\n", host.Show("GUI_SpecialActivity/details/rewards/item0"));
+
+                host.Server("UpdateNewActivityCmd", "[{\"id\":1,\"status\":0,\"progress\":3,\"leftSeconds\":3000,\"pickedRewards\":[1]}]");
+                host.Frames(1);
+                Assert.Contains("activityProgressDesc \"已登录3天\"", host.Show("GUI_SpecialActivity/details"));
                 ModuleManager.instance.RemoveAdditionalModule(typeof(NewActivityModule));
                 NewActivityManager.instance.Clear();
             }
