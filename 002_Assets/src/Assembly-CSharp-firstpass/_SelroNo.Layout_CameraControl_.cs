@@ -43,8 +43,7 @@ public class CameraData
 		Town,
 		None,
 		Dota,
-		DotaPos = Dota,
-		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
+		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
 		Login
 	}
 }
