@@ -19,7 +19,6 @@ public class Layout_CameraControl : MonoBehaviour
 public class CameraData
 {
 	public Type type;
-	public static Type defaultType = Type.Town; // the view the game goes back to after a battle
 
 	public float fieldOfView;
 
@@ -44,8 +43,12 @@ public class CameraData
 		Town,
 		None,
 		Dota,
+<<<<<<< HEAD
 		DotaPos = Dota,
 		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town,
+=======
+		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
+>>>>>>> ui11
 		Login
 	}
 }
