@@ -1,0 +1,150 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Basic.Managers;
+using Host;
+using NetProtocol;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The battle as the game starts it: DotaModule with a MutualDotaData, to the result sent and what shows on the reply.
+    public class DotaTests
+    {
+        private static HeroData _Hero(int tplID, int level)
+        {
+            HeroData hero = HeroManager.instance.GetHeroDataClone(tplID);
+            hero.dynamicData = new HeroDynamicData() { tplID = tplID, grade = 1, star = 1, level = level };
+            return hero;
+        }
+
+        private static MutualDotaData _Data(DotaType type, int myLevel, int oppLevel)
+        {
+            MutualDotaData data = new MutualDotaData();
+            data.type = type;
+            data.bgs = new[] { "3005" };
+            data.dotaMyData = new List<HeroData> { _Hero(2001, myLevel), _Hero(2002, myLevel) };
+            data.dotaOppData = new List<List<HeroData>> { new List<HeroData> { _Hero(2001, oppLevel), _Hero(2002, oppLevel) } };
+            data.rewards = new List<MutualDotaData.DotaReward>();
+            data.factor = 1000;
+            return data;
+        }
+
+        // What the login leaves: the connection, the server chosen, the player, the hero tables; the battle is left at the end.
+        private static void _LoggedIn(Action<GameHost> test)
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                try
+                {
+                    _LogIn(host);
+                    test(host);
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
+                }
+            }
+        }
+
+        private static void _LogIn(GameHost host)
+        {
+            host.Start();
+            host.Frames(2);
+            ProtocolManager.instance.offlineSender = null;
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            AccountManager.instance.gameServer = new ServerList { serverNo = 1 };
+            PlayerManager.instance.Init();
+            TPLManager.instance.Init();
+            HeroManager.instance.Init();
+            host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            host.Frames(1);
+            host.Server("16000", "[]");
+            host.Frames(1);
+        }
+
+        private static string _Fight(GameHost host, MutualDotaData data, string cmd)
+        {
+            VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            for (int i = 0; i < 30 * 100 && !Array.Exists(host.server.lines, l => l.Contains(cmd)); i++)
+            {
+                host.Frames(1);
+            }
+            return Array.Find(host.server.lines, l => l.Contains(cmd));
+        }
+
+        [Fact]
+        public void A_pvp_fight_sends_the_winner_and_the_record_and_watching_it_again_gives_the_same_end()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.PVP, 30, 1);
+                string line = _Fight(host, data, "Pvp_fight_resultCmd");
+                Assert.StartsWith("<- Pvp_fight_resultCmd {\"is_win\":1000,", line);
+                Assert.Contains("\"fight_data\":", line);
+                int frame = (Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).process.frame;
+
+                // the record panel as a replay's end opens it, and its watch button
+                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).data);
+                host.Frames(1);
+                host.Tap("GUI_FightRecordPanel/btnWatch");
+                host.Frames(10);
+                Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
+                for (int i = 0; i < 30 * 100 && !(Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isGameOver; i++)
+                {
+                    host.Frames(1);
+                }
+                DotaProxy replay = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Assert.True(replay.isWin);
+                Assert.Equal(frame, MatchManager.instance.frame);
+            });
+        }
+
+        [Fact]
+        public void A_pvp_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        {
+            _LoggedIn(host =>
+            {
+                string line = _Fight(host, _Data(DotaType.PVP, 1, 30), "Pvp_fight_resultCmd");
+                Assert.DoesNotContain("\"is_win\":1000,", line);
+                Assert.False((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isWin);
+            });
+        }
+
+        [Fact]
+        public void A_copy_fight_drops_the_enemies_rewards_fires_my_super_from_its_button_and_sends_its_stars()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 10);
+                data.id = 101001;
+                data.rewards.Add(new MutualDotaData.DotaReward { type = (byte)RewardType.Coin, count = 100 });
+                data.rewards.Add(new MutualDotaData.DotaReward { type = (byte)RewardType.Item, item_id = 5, count = 1 });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Hero first = MatchManager.instance.myHeroes[0];
+                for (int i = 0; i < 30 * 60 && first.energy < first.maxEnergy; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(2);
+                // the hero items are laid out last hero first
+                host.Tap("GUI_DotaUI/phalanx/heroItem" + (MatchManager.instance.myHeroes.Count - 1) + "/mBtn");
+                host.Frames(1);
+                Assert.True(first.energy < first.maxEnergy);
+
+                string line = null;
+                for (int i = 0; i < 30 * 100 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = Array.Find(host.server.lines, l => l.Contains("Get_copy_reward"));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+                Assert.Equal(100, proxy.pickupedCoin);
+            });
+        }
+    }
+}
