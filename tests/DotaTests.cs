@@ -60,6 +60,7 @@ namespace Tests
             PlayerManager.instance.Init();
             TPLManager.instance.Init();
             HeroManager.instance.Init();
+            QTEManager.Instance.Init();
             host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
             host.Frames(1);
             host.Server("16000", "[]");
@@ -144,6 +145,48 @@ namespace Tests
                 }
                 Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
                 Assert.Equal(100, proxy.pickupedCoin);
+            });
+        }
+
+        [Fact]
+        public void After_my_super_the_qte_roll_opens_the_qte_button_whose_clicks_hurt_every_enemy()
+        {
+            _LoggedIn(host =>
+            {
+                host.Server("14000", "{\"qteIds\":\"AQ==\",\"usingQte\":1}");
+                host.Frames(1);
+                MutualDotaData data = _Data(DotaType.Normal, 30, 30);
+                data.id = 101;
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Assert.Equal(300, proxy.qteHurt);
+                for (int i = 0; i < 30 * 90 && UIUtil.GetPanel<QtePanel>() == null && !proxy.isGameOver; i++)
+                {
+                    host.Frames(1);
+                    foreach (Hero hero in MatchManager.instance.myHeroes)
+                    {
+                        if (hero.energy >= hero.maxEnergy && hero.CanDoSuperAction())
+                        {
+                            Facade.Instance.SendNotification("DOTA_SUPER_SKILL", hero);
+                        }
+                    }
+                }
+                Assert.NotNull(UIUtil.GetPanel<QtePanel>());
+                Assert.True(MatchManager.instance.match.isQtePause);
+                host.Frames(2);
+                List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.health > 0);
+                int[] before = enemies.ConvertAll(h => h.health).ToArray();
+                for (int i = 0; i < 3; i++)
+                {
+                    host.Tap("GUI_QtePanel/btnQte");
+                    host.Frames(1);
+                }
+                host.Frames(30);
+                for (int i = 0; i < enemies.Count; i++)
+                {
+                    Assert.Equal(System.Math.Max(0, before[i] - 300), System.Math.Max(0, enemies[i].health));
+                }
+                Assert.False(MatchManager.instance.match.isQtePause);
             });
         }
     }

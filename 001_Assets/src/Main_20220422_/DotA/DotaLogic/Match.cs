@@ -33,6 +33,7 @@ public class Match : MatchBehavior
     private Dictionary<short, Queue<MatchData.Record>> _confirmed = new Dictionary<short, Queue<MatchData.Record>>();
     private List<Hero> _qteTargets;
     private bool _isWaitingQteFinish;
+    private List<Vector3> _qteButtons = new List<Vector3>();
     private DotaProxy _proxy;
 
     public bool ExistUnExcuteAction
@@ -67,6 +68,11 @@ public class Match : MatchBehavior
     protected override void _OnUpdate()
     {
         _tick++;
+        foreach (Vector3 position in _qteButtons.ToArray())
+        {
+            _qteButtons.Remove(position);
+            Facade.Instance.SendNotification("SET_QTE_BUTTON_POSITION", position);
+        }
         if (_isWaitingQteFinish && _proxy.isQteFinish)
         {
             _isWaitingQteFinish = false;
@@ -270,9 +276,10 @@ public class Match : MatchBehavior
         Facade.Instance.SendNotification("SHOW_QTE_PANEL");
     }
 
+    // The QTE button shows at the next tick, as any pushed action (the panel that pushes it is still opening).
     public void PushQteMatchQteBtnAppearAction(Vector3 position)
     {
-        Facade.Instance.SendNotification("SET_QTE_BUTTON_POSITION", position);
+        _qteButtons.Add(position);
     }
 
     // The QTE is over: on success its hurt hits the enemies; the field goes on when the panel is done.
