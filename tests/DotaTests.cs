@@ -149,7 +149,7 @@ namespace Tests
         }
 
         [Fact]
-        public void After_my_super_the_qte_roll_opens_the_qte_button_whose_clicks_hurt_every_enemy()
+        public void After_my_super_the_qte_roll_opens_the_qte_button_whose_clicks_hurt_every_enemy_by_the_damage_formula()
         {
             _LoggedIn(host =>
             {
@@ -184,7 +184,10 @@ namespace Tests
                 host.Frames(30);
                 for (int i = 0; i < enemies.Count; i++)
                 {
-                    Assert.Equal(System.Math.Max(0, before[i] - 300), System.Math.Max(0, enemies[i].health));
+                    // the QTE's hurt for a copy (300) through the damage formula against the enemy's defence
+                    float defense = Mathf.Max(0, enemies[i].defense - MatchManager.instance.myHeroes[0].phyPen);
+                    int hurt = (int)(300 * (1 - defense / (defense + 30 * 2 + 6.7f)));
+                    Assert.Equal(System.Math.Max(0, before[i] - hurt), System.Math.Max(0, enemies[i].health));
                 }
                 Assert.False(MatchManager.instance.match.isQtePause);
             });

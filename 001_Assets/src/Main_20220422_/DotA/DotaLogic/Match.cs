@@ -32,6 +32,8 @@ public class Match : MatchBehavior
     private Queue<MatchData.Record> _replay;
     private Dictionary<short, Queue<MatchData.Record>> _confirmed = new Dictionary<short, Queue<MatchData.Record>>();
     private List<Hero> _qteTargets;
+    private Hero _qteHero;
+    private QteEffect _qteEffect;
     private bool _isWaitingQteFinish;
     private List<Vector3> _qteButtons = new List<Vector3>();
     private DotaProxy _proxy;
@@ -271,7 +273,10 @@ public class Match : MatchBehavior
     // My super opened a QTE: the field stops and the QTE panel shows.
     public void PushQteAction(Hero hero, List<Hero> targets, int randomIndex, int qteId)
     {
+        _qteHero = hero;
         _qteTargets = targets;
+        QteTplItem qte = System.Array.Find(TPLManager.instance.qteTplItems ?? new QteTplItem[0], q => q.id == qteId);
+        _qteEffect = new QteEffect(qte == null ? null : qte.str_fx_qte);
         Hero.PauseAllHero(true);
         Facade.Instance.SendNotification("SHOW_QTE_PANEL");
     }
@@ -291,8 +296,7 @@ public class Match : MatchBehavior
             {
                 if (target.isAlive && target.state != HeroState.Die)
                 {
-                    int hurt = target.isBoss ? _proxy.qteSuperHurt : _proxy.qteHurt;
-                    target.health -= hurt;
+                    int hurt = _qteEffect.Apply(_qteHero, target, target.isBoss ? _proxy.qteSuperHurt : _proxy.qteHurt);
                     if (!MatchManager.instance.isQuickly)
                     {
                         MatchManager.instance.PushFrameData(new FFloatText(target, FloatTextType.HealthDelta, -hurt, false));
