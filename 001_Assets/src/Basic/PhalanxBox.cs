@@ -15,6 +15,11 @@ public class PhalanxBox : MonoBehaviour
         get { return _items; }
     }
 
+    public GameObject Get(int index)
+    {
+        return _items[index];
+    }
+
     public void Reset(int rows, int cols, int count)
     {
         PhalanxGrid.Fill(_items, template, transform, count);
