@@ -22,6 +22,11 @@ public class HollySkillPanel : Panel
         Pool.GetComponent<UIEventListener>(_layout.btnHolly).onClick += _OnClickHolly;
         Pool.GetComponent<UIEventListener>(_layout.btnFlashCard).onClick += _OnClickFlashCard;
         Pool.GetComponent<UIEventListener>(_layout.btnClose).onClick += _OnClickClose;
+    }
+
+    // 打开后 (中介已拿到面板) 先显示QTE技能页
+    protected override void _Inited()
+    {
         _OnClickHolly(null);
     }
 
