@@ -7,6 +7,16 @@ public class SkeletonAnimation : UnityEngine.MonoBehaviour
     public SkeletonDataAsset skeletonDataAsset;
     public Spine.AnimationState state = new Spine.AnimationState();
     public Spine.Skeleton skeleton = new Spine.Skeleton();
+
+    // The animation that track 0 plays.
+    public string AnimationName
+    {
+        get
+        {
+            List<Spine.TrackEntry> track;
+            return state.Tracks.TryGetValue(0, out track) && track.Count > 0 ? track[0].Animation : null;
+        }
+    }
 }
 
 namespace Spine
@@ -44,10 +54,17 @@ namespace Spine
         // Per track: the entry playing first, then the queued ones.
         public readonly Dictionary<int, List<TrackEntry>> Tracks = new Dictionary<int, List<TrackEntry>>();
 
+        public delegate void StartEndDelegate(AnimationState state, int trackIndex);
+
+        // An animation starts on a track.
+        public event StartEndDelegate Start;
+
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
             Tracks[trackIndex] = new List<TrackEntry>();
-            return AddAnimation(trackIndex, animationName, loop, 0);
+            TrackEntry entry = AddAnimation(trackIndex, animationName, loop, 0);
+            if (Start != null) Start(this, trackIndex);
+            return entry;
         }
 
         public TrackEntry AddAnimation(int trackIndex, string animationName, bool loop, float delay)
