@@ -4,6 +4,7 @@ using System.IO;
 using Basic.Managers;
 using Host;
 using NetProtocol;
+using PureMVC.Interfaces;
 using PureMVC.Patterns;
 using UnityEngine;
 using Xunit;
@@ -190,6 +191,63 @@ namespace Tests
                     Assert.Equal(System.Math.Max(0, before[i] - hurt), System.Math.Max(0, enemies[i].health));
                 }
                 Assert.False(MatchManager.instance.match.isQtePause);
+            });
+        }
+
+        // The floating texts that the frames show, as the battle screen gets them.
+        private class FrameTexts : Mediator
+        {
+            public readonly List<FFloatText> texts = new List<FFloatText>();
+
+            public FrameTexts() : base("FrameTexts") { }
+
+            public override IList<string> ListNotificationInterests()
+            {
+                return new List<string> { "FIGHT_FRAME_DATA" };
+            }
+
+            public override void HandleNotification(INotification notification)
+            {
+                foreach (FDataItem item in (notification.Body as FData).data)
+                {
+                    if (item is FFloatText)
+                    {
+                        texts.Add(item as FFloatText);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit()
+        {
+            _LoggedIn(host =>
+            {
+                FrameTexts frames = new FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(1);
+                data.dotaOppData[0].RemoveAt(1);
+                try
+                {
+                    _Fight(host, data, "Pvp_fight_resultCmd");
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+                Hero mine = Hero.allHeros.Find(h => h.isRealMine);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                float defense = Mathf.Max(0, opp.defense - mine.phyPen);
+                int normal = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)));
+                int super = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)) * 2.5f);
+                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == opp && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
+                Assert.NotEmpty(hits);
+                foreach (FFloatText hit in hits)
+                {
+                    int factor = hit.ftType == FloatTextType.CritHealthDelta ? 2 : 1;
+                    Assert.Contains(-hit.intContent, new[] { normal * factor, super * factor });
+                }
             });
         }
     }
