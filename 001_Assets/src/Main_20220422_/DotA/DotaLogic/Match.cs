@@ -32,7 +32,10 @@ public class Match : MatchBehavior
     private Queue<MatchData.Record> _replay;
     private Dictionary<short, Queue<MatchData.Record>> _confirmed = new Dictionary<short, Queue<MatchData.Record>>();
     private List<Hero> _qteTargets;
+    private Hero _qteHero;
+    private QteEffect _qteEffect;
     private bool _isWaitingQteFinish;
+    private List<Vector3> _qteButtons = new List<Vector3>();
     private DotaProxy _proxy;
 
     public bool ExistUnExcuteAction
@@ -67,6 +70,11 @@ public class Match : MatchBehavior
     protected override void _OnUpdate()
     {
         _tick++;
+        foreach (Vector3 position in _qteButtons.ToArray())
+        {
+            _qteButtons.Remove(position);
+            Facade.Instance.SendNotification("SET_QTE_BUTTON_POSITION", position);
+        }
         if (_isWaitingQteFinish && _proxy.isQteFinish)
         {
             _isWaitingQteFinish = false;
@@ -265,14 +273,18 @@ public class Match : MatchBehavior
     // My super opened a QTE: the field stops and the QTE panel shows.
     public void PushQteAction(Hero hero, List<Hero> targets, int randomIndex, int qteId)
     {
+        _qteHero = hero;
         _qteTargets = targets;
+        QteTplItem qte = System.Array.Find(TPLManager.instance.qteTplItems ?? new QteTplItem[0], q => q.id == qteId);
+        _qteEffect = new QteEffect(qte == null ? null : qte.str_fx_qte);
         Hero.PauseAllHero(true);
         Facade.Instance.SendNotification("SHOW_QTE_PANEL");
     }
 
+    // The QTE button shows at the next tick, as any pushed action (the panel that pushes it is still opening).
     public void PushQteMatchQteBtnAppearAction(Vector3 position)
     {
-        Facade.Instance.SendNotification("SET_QTE_BUTTON_POSITION", position);
+        _qteButtons.Add(position);
     }
 
     // The QTE is over: on success its hurt hits the enemies; the field goes on when the panel is done.
@@ -284,8 +296,7 @@ public class Match : MatchBehavior
             {
                 if (target.isAlive && target.state != HeroState.Die)
                 {
-                    int hurt = target.isBoss ? _proxy.qteSuperHurt : _proxy.qteHurt;
-                    target.health -= hurt;
+                    int hurt = _qteEffect.Apply(_qteHero, target, target.isBoss ? _proxy.qteSuperHurt : _proxy.qteHurt);
                     if (!MatchManager.instance.isQuickly)
                     {
                         MatchManager.instance.PushFrameData(new FFloatText(target, FloatTextType.HealthDelta, -hurt, false));
