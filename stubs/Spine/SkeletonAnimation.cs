@@ -8,12 +8,12 @@ public class SkeletonAnimation : UnityEngine.MonoBehaviour
     public Spine.AnimationState state = new Spine.AnimationState();
     public Spine.Skeleton skeleton = new Spine.Skeleton();
 
-<<<<<<< HEAD
     // Rebuilds the skeleton from its asset: nothing plays until an animation is set again.
     public void Reset()
     {
         state = new Spine.AnimationState();
-=======
+    }
+
     // The animation that track 0 plays.
     public string AnimationName
     {
@@ -22,7 +22,6 @@ public class SkeletonAnimation : UnityEngine.MonoBehaviour
             List<Spine.TrackEntry> track;
             return state.Tracks.TryGetValue(0, out track) && track.Count > 0 ? track[0].Animation : null;
         }
->>>>>>> dota
     }
 }
 

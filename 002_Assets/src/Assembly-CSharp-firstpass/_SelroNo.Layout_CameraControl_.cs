@@ -43,12 +43,7 @@ public class CameraData
 		Town,
 		None,
 		Dota,
-<<<<<<< HEAD
-		DotaPos = Dota,
-		Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town,
-=======
-		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town,
->>>>>>> ui11
+		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town,
 		Login
 	}
 }
