@@ -12,12 +12,40 @@ using Xunit;
 namespace Tests
 {
     // The start from Main: the entry screen, the guest login, the server list, a role, entering the game, the loading.
-    public class StartTests
+    public class StartTests : IDisposable
     {
-        // Until the modules that the loading panel adds are in the build, the login chain stays out.
-        private const string WAITS = "waits for the modules of other areas that LoginPrepareProgressPanel adds";
+        private class NoModule : Basic.Managers.Helper.BaseModule
+        {
+            protected override void _Start() { }
+            protected override void _Dispose() { }
+        }
 
-        private const string SERVER_LIST = "{\"platformId\":1,\"userId\":\"u1\",\"gameTick\":\"t\",\"serverList\":[{\"serverNo\":1,\"serverName\":\"One\",\"serverIp\":\"127.0.0.1\",\"serverPort\":7301,\"status\":2}],\"serverTime\":100,\"notice\":\"\",\"isBinded\":0,\"BindedPlatformId\":0,\"BindedUserId\":\"\",\"hadLoginServerList\":null}";
+        // What the login joined is taken apart again, so that the next test starts clean.
+        public void Dispose()
+        {
+            foreach (Type type in new[] { typeof(UIModule), typeof(SetupModule), typeof(MailModule), typeof(TaskModule), typeof(HornMoudule),
+                typeof(ShopModule), typeof(BackPackModule), typeof(EquipmentStrengthenModule), typeof(HeroModule), typeof(SignInModule),
+                typeof(LotteryModule), typeof(PlayerModule), typeof(ExpeditionModule), typeof(com.BelleNix.Chat.ChatMoudule), typeof(PVPModule),
+                typeof(ActivityModule), typeof(EnchantingModule), typeof(SocialModule), typeof(NewActivityModule), typeof(NoticesModule),
+                typeof(SuperLotteryModule), typeof(LostQteModule), typeof(GuideModule) })
+            {
+                ModuleManager.instance.RemoveAdditionalModule(type);
+            }
+            ModuleManager.instance.GotoModule(typeof(NoModule));
+            ProtocolManager.instance.offlineSender = null;
+            if (SocketManager.instance.socket != null) SocketManager.instance.socket.Close(true);
+        }
+
+        private static string SERVER_LIST { get { return "{\"platformId\":1,\"userId\":\"u1\",\"gameTick\":\"t\",\"serverList\":[{\"serverNo\":1,\"serverName\":\"One\",\"serverIp\":\"127.0.0.1\",\"serverPort\":" + GameConfig.PORT + ",\"status\":2}],\"serverTime\":100,\"notice\":\"\",\"isBinded\":0,\"BindedPlatformId\":0,\"BindedUserId\":\"\",\"hadLoginServerList\":null}"; } }
+
+        // Main, then the Scene's last step (Scene.Start.cs, which waits in the project file): the first module.
+        private static void _Start(GameHost host)
+        {
+            host.Start();
+            GameConfig.PORT = host.server.port;
+            host.Frames(2);
+            ModuleManager.instance.GotoModule(typeof(InitializeModule), null, null);
+        }
 
         private static bool _Sent(GameHost host, string cmd)
         {
@@ -44,7 +72,7 @@ namespace Tests
         // Main up to the reply to 10004: the guest login, the server list, Enter, no role yet so one is created.
         private static void _EnterGame(GameHost host)
         {
-            host.Start();
+            _Start(host);
             host.Frames(10);
             Assert.True(_Sent(host, "Get_server_listCmd"));
             host.Server("Get_server_listCmd", SERVER_LIST);
@@ -59,12 +87,12 @@ namespace Tests
             host.Server("EnterGameCmd", "{\"curTimeZone\":8,\"curTime\":1000}");
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void Main_shows_the_entry_screen_with_its_version_then_the_chosen_server_from_the_list()
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
-                host.Start();
+                _Start(host);
                 host.Frames(10);
                 Assert.Contains("num \"版本号：1.0.7\"", host.Show("GUI_Entry"));
                 Assert.True(_Sent(host, "Get_server_listCmd {\"platform\":\"zalmerio\""));
@@ -74,12 +102,12 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void An_error_code_in_the_server_list_reply_shows_its_text_in_an_alert()
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
-                host.Start();
+                _Start(host);
                 host.Frames(10);
                 Assert.True(_Sent(host, "Get_server_listCmd"));
                 host.server.Send(ProtocolCodec.BuildReply("Get_server_listCmd", "", 2));
@@ -88,12 +116,12 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void A_tapped_star_of_the_login_screen_game_counts_a_hit_and_a_combo()
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
-                host.Start();
+                _Start(host);
                 host.Frames(10);
                 host.Tap("GUI_Entry/StarGame/star_0");
                 host.Frames(1);
@@ -104,7 +132,7 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void A_guest_without_a_role_creates_one_enters_the_game_and_the_loading_ends_in_the_town()
         {
             using (GameHost host = new GameHost(TextWriter.Null))
@@ -120,14 +148,19 @@ namespace Tests
                 host.Server("Update_timeCmd", "null");
                 host.Server("Get_item_infoCmd", "[]");
                 host.Server("Update_heroCmd", "[]");
-                host.Server("Get_copy_dataCmd", "null");
-                host.Server("Get_copy_dataCmd", "null");
+                host.Server("Get_copy_dataCmd", "{\"type\":1,\"left_wipe_times\":3,\"turn_data\":[]}");
+                host.Server("Get_copy_dataCmd", "{\"type\":2,\"left_wipe_times\":3,\"turn_data\":[]}");
                 host.Server("Update_teamCmd", "{}");
                 host.Server("Daily_sign_tplCmd", "{\"month\":12,\"daily_sign_tpl_list\":[]}");
-                host.Server("HaveNewPrivateChatCmd", "null");
-                host.Frames(20);
+                host.Server("HaveNewPrivateChatCmd", "{\"haveNewPrivateChat\":0}");
+                host.Server("Player_rankCmd", "{\"rank_player_list\":[]}");
+                host.Server("Pvp_reward_tplCmd", "{}");
+                Assert.True(_Shown(host, "GUI_TownUIBar"));
                 Assert.Equal("TownModule", ModuleManager.instance.currentModule.GetType().Name);
-                Assert.Equal("Ann", PlayerManager.me.playerName);
+                string town = host.Show("GUI_TownUIBar");
+                Assert.Contains("txtPlayerCoin \"1200\"", town);
+                Assert.Contains("txtPlayerDiamond \"35\"", town);
+                Assert.Contains("txtPlayerPhysicalStrength \"50/60\"", town);
             }
         }
             // What the login does before the town: the texts as InitializeModule loads them, the game server's

@@ -34,6 +34,7 @@ public class CameraData
 
 	public List<GameObject> inactiveObjects;
 
+	public static readonly Type defaultType = Type.Town;
 	public CameraData()
 	{
 	}
@@ -43,7 +44,7 @@ public class CameraData
 		Town,
 		None,
 		Dota,
-		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town,
+		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town, Info = Town,
 		Login
 	}
 }
