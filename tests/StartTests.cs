@@ -33,6 +33,7 @@ namespace Tests
             }
             ModuleManager.instance.GotoModule(typeof(NoModule));
             ProtocolManager.instance.offlineSender = null;
+            while (SenderWatcher.instance.sendCount > 0) SenderWatcher.instance.OnReceive();
             if (SocketManager.instance.socket != null) SocketManager.instance.socket.Close(true);
         }
 
@@ -132,37 +133,69 @@ namespace Tests
             }
         }
 
+        // The loading's table check and its requests answered, as host/example.txt does.
+        private static void _Loading(GameHost host)
+        {
+            Assert.True(_Sent(host, "16000"));
+            host.Server("16000", "[]");
+            Assert.True(_Sent(host, "HaveNewPrivateChatCmd"));
+            host.Server("UpdatePhysicalStrengthCmd", "null");
+            host.Server("Get_server_modeCmd", "{}");
+            host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":3,\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
+            host.Server("Update_achievementCmd", "[]");
+            host.Server("Update_timeCmd", "null");
+            host.Server("Get_item_infoCmd", "[]");
+            host.Server("Update_heroCmd", "[]");
+            host.Server("Get_copy_dataCmd", "{\"type\":1,\"left_wipe_times\":3,\"turn_data\":[]}");
+            host.Server("Get_copy_dataCmd", "{\"type\":2,\"left_wipe_times\":3,\"turn_data\":[]}");
+            host.Server("Update_teamCmd", "{}");
+            host.Server("Daily_sign_tplCmd", "{\"month\":12,\"daily_sign_tpl_list\":[]}");
+            host.Server("HaveNewPrivateChatCmd", "{\"haveNewPrivateChat\":0}");
+            host.Server("Player_rankCmd", "{\"rank_player_list\":[]}");
+            host.Server("Pvp_reward_tplCmd", "{}");
+        }
+
         [Fact]
         public void A_guest_without_a_role_creates_one_enters_the_game_and_the_loading_ends_in_the_town()
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 _EnterGame(host);
-                Assert.True(_Sent(host, "16000"));
-                host.Server("16000", "[]");
-                Assert.True(_Sent(host, "HaveNewPrivateChatCmd"));
-                host.Server("UpdatePhysicalStrengthCmd", "null");
-                host.Server("Get_server_modeCmd", "{}");
-                host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":3,\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
-                host.Server("Update_achievementCmd", "[]");
-                host.Server("Update_timeCmd", "null");
-                host.Server("Get_item_infoCmd", "[]");
-                host.Server("Update_heroCmd", "[]");
-                host.Server("Get_copy_dataCmd", "{\"type\":1,\"left_wipe_times\":3,\"turn_data\":[]}");
-                host.Server("Get_copy_dataCmd", "{\"type\":2,\"left_wipe_times\":3,\"turn_data\":[]}");
-                host.Server("Update_teamCmd", "{}");
-                host.Server("Daily_sign_tplCmd", "{\"month\":12,\"daily_sign_tpl_list\":[]}");
-                host.Server("HaveNewPrivateChatCmd", "{\"haveNewPrivateChat\":0}");
-                host.Server("Player_rankCmd", "{\"rank_player_list\":[]}");
-                host.Server("Pvp_reward_tplCmd", "{}");
+                _Loading(host);
                 Assert.True(_Shown(host, "GUI_TownUIBar"));
                 Assert.Equal("TownModule", ModuleManager.instance.currentModule.GetType().Name);
                 string town = host.Show("GUI_TownUIBar");
                 Assert.Contains("txtPlayerCoin \"1200\"", town);
                 Assert.Contains("txtPlayerDiamond \"35\"", town);
                 Assert.Contains("txtPlayerPhysicalStrength \"50/60\"", town);
+
+                host.Tap("GUI_TownUIBar/pngPlayerIcon");
+                Assert.True(_Shown(host, "GUI_PlayerPanel"));
+                Assert.Contains("txtPlayerName \"Ann\"", host.Show("GUI_PlayerPanel"));
+                host.Tap("GUI_TownUIBar/btnShowRightTownBar");
+                Assert.True(_Shown(host, "GUI_TopRightBar"));
             }
         }
+
+        [Fact]
+        public void With_the_tutorial_the_loading_asks_its_progress()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                GameConfig.instance.hasToturial = true;
+                try
+                {
+                    _EnterGame(host);
+                    _Loading(host);
+                    Assert.True(_Sent(host, "Get_toturial_processCmd"));
+                }
+                finally
+                {
+                    GameConfig.instance.hasToturial = false;
+                }
+            }
+        }
+
             // What the login does before the town: the texts as InitializeModule loads them, the game server's
         // connection, the tables once 16000 answers.
         private static GameHost _LoggedIn()
