@@ -196,31 +196,17 @@ namespace Tests
             }
         }
 
-            // What the login does before the town: the texts as InitializeModule loads them, the game server's
-        // connection, the tables once 16000 answers.
-        private static GameHost _LoggedIn()
-        {
-            GameHost host = new GameHost(TextWriter.Null);
-            host.Start();
-            host.Frames(3);
-            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_" + GameConfig.LANGUAGE).text);
-            ProtocolManager.instance.offlineSender = null;
-            SocketManager.instance.Init();
-            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
-            TPLManager.instance.Init();
-            Assert.True(_Sent(host, "16000"));
-            host.Server("16000", "[]");
-            host.Frames(2);
-            return host;
-        }
-
-        // The settings that the loading panel's SetupModule joins.
+            // The town from Main, then the player panel's settings button.
         private static GameHost _Setup()
         {
-            GameHost host = _LoggedIn();
-            ModuleManager.instance.AddAdditionalModule(typeof(SetupModule));
-            Facade.Instance.SendNotification(SetupNotes.SHOW_SYSTEM_SETING);
-            host.Frames(1);
+            GameHost host = new GameHost(TextWriter.Null);
+            _EnterGame(host);
+            _Loading(host);
+            Assert.True(_Shown(host, "GUI_TownUIBar"));
+            host.Tap("GUI_TownUIBar/pngPlayerIcon");
+            Assert.True(_Shown(host, "GUI_PlayerPanel"));
+            host.Tap("GUI_PlayerPanel/btnSystemSeting");
+            Assert.True(_Shown(host, "GUI_SystemSetingPanel"));
             return host;
         }
 
@@ -239,7 +225,6 @@ namespace Tests
                 host.Frames(2);
                 Assert.Null(GameObject.Find("GUI_ExchangeCodeInputPanel"));
                 Assert.Contains("兑换成功", host.Show("GUI_Hint"));
-                ModuleManager.instance.RemoveAdditionalModule(typeof(SetupModule));
             }
         }
 
@@ -253,15 +238,17 @@ namespace Tests
                 host.Type("GUI_ExchangeCodeInputPanel/Input", "FRIEND");
                 host.Tap("GUI_ExchangeCodeInputPanel/Enter");
                 Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
-                ModuleManager.instance.RemoveAdditionalModule(typeof(SetupModule));
             }
         }
 
         [Fact]
         public void The_reward_alert_lists_each_reward_with_its_number_and_closes_on_OK()
         {
-            using (GameHost host = _LoggedIn())
+            using (GameHost host = new GameHost(TextWriter.Null))
             {
+                _EnterGame(host);
+                _Loading(host);
+                Assert.True(_Shown(host, "GUI_TownUIBar"));
                 AlertPanel alert = Pool.GetUI("GUI_AlertPanel").GetComponent<AlertPanel>();
                 bool ok = false;
                 alert.SetAlertInfo("got", new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(1, 3), new KeyValuePair<int, int>(2, 5) }, () => ok = true);
