@@ -23,7 +23,7 @@ public class PVPMediator : Mediator
             "SHOW_PVP_PANEL", "HIDE_PVP_PANEL", "UPADAE_PVP_PANEL", "UPDATE_PVP_TIMES",
             "SHOW_PVP_PLAYERINFO_PANEL", "HIDE_PVP_PLAYERINFO_PANEL", "Get_PLAYER_PET_INFO",
             "SHOW_PVP_FIGHT_RECORD_PANEL", "HIDE_PVP_FIGHT_RECORD_PANEL", "UPDATE_PVP_FIGHT_RECORD_PANEL",
-            "SHOW_PVP_BUY_NOTICE", "EXTERNAL_EXIT_DOTA",
+            "SHOW_PVP_BUY_NOTICE", "SHOW_PVP_RANK_PANEL", "EXTERNAL_EXIT_DOTA",
         };
     }
 
@@ -94,6 +94,9 @@ public class PVPMediator : Mediator
                 break;
             case "SHOW_PVP_BUY_NOTICE":
                 Pool.GetUI<PVPBuyNoticePanel>("GUI_PVPBuyNoticePanel", true).ShowNotice(2f);
+                break;
+            case "SHOW_PVP_RANK_PANEL":
+                Pool.GetUI<AllRankPanel>("GUI_AllRankPanel").GoPvpRank();
                 break;
             case "EXTERNAL_EXIT_DOTA":
                 MutualDotaData data = (notification.Body as object[])[0] as MutualDotaData;
