@@ -1,5 +1,9 @@
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Basic.Managers;
+using Host;
+using PureMVC.Patterns;
 using Basic.Net.Protocol;
 using Config;
 using Xunit;
@@ -92,6 +96,63 @@ namespace Tests
                 Assert.Equal(30, book.activityLevelData[2].remain_time);
                 return 0;
             });
+        }
+
+        private static string _Sent(GameHost host, string cmd)
+        {
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
+        }
+
+        // Sweeping, as BookModule registers it: an elite turn out of sweeps asks to reset it for the table's
+        // diamonds (12905); a normal one within the VIP's free sweeps is swept (12904) and its rewards shown.
+        [Fact]
+        public void Sweeping_resets_an_elite_turn_out_of_sweeps_or_sweeps_a_normal_one()
+        {
+            GameConfig.PORT = 0;
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
+                SocketManager.instance.Init();
+                SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                ItemManager.instance.Init();
+                BookManager.instance.Init();
+                Facade.Instance.RegisterCommand(BookNotes.BOOK_WIPE_COPY, typeof(WipeCopyCmd));
+                try
+                {
+                    host.Frames(2);
+                    host.Server("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerDiamond\":500,\"playerPhysicalStrength\":100,\"playerVipLevel\":1}");
+                    host.Server("12900", "{\"type\":2,\"left_wipe_times\":10,\"turn_data\":[{\"turn_id\":20101,\"star\":3,\"wipe_times_today\":3}]}");
+                    host.Server("12900", "{\"type\":1,\"left_wipe_times\":0,\"turn_data\":[{\"turn_id\":10101,\"star\":3}]}");
+                    host.Frames(2);
+
+                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(20101), 1, 1 });
+                    host.Frames(5);
+                    Assert.Contains("20", host.Show("GUI_Alert"));
+                    host.Tap("GUI_Alert/btnOK");
+                    Assert.Contains("\"turn_id\":20101", _Sent(host, "Reset_Elite_Wipe_TimeUpCmd"));
+
+                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(10101), 1, 1 });
+                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Wipe_copyCmd"));
+                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
+                    host.Frames(5);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyWipeReward"));
+                }
+                finally
+                {
+                    Facade.Instance.RemoveCommand(BookNotes.BOOK_WIPE_COPY);
+                    BookManager.instance.Clear();
+                    ItemManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
         }
     }
 }
