@@ -26,6 +26,7 @@ namespace Host
         {
             EngineLoop.Reset();
             server = new GameServer(GameConfig.PORT, ProtocolCodec.Describe, output);
+            GameConfig.PORT = server.port;
             new GameObject("Main").AddComponent<Main>();
             EngineLoop.RunFrame();
         }
