@@ -80,5 +80,54 @@ namespace Tests
                 _Stop();
             }
         }
+
+        [Fact]
+        public void Guild_formation_changes_team_and_resets_all_places()
+        {
+            using (GameHost host = _Start())
+            {
+                ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = 11, maxTeamCount = 4 });
+                host.Frames(10);
+                FormationProxy proxy = (FormationProxy)Facade.Instance.RetrieveProxy(FormationProxy.NAME);
+                HeroData sword = HeroManager.instance.GetHeroByPetid(2001), mage = HeroManager.instance.GetHeroByPetid(2002);
+                host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/phalanxBtn/item1");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/thirdPhalanx/item0");
+                host.Frames(10);
+                Assert.Equal(2, proxy.currentTeamNum);
+                Assert.Equal(new[] { 1, 2 }, new[] { proxy.GetTeamNum(sword), proxy.GetTeamNum(mage) });
+
+                host.Tap("GUI_FormationPanel/btnResetTeam");
+                host.Frames(10);
+                Assert.Equal(1, proxy.currentTeamNum);
+                Assert.Equal(new[] { 0, 0 }, new[] { proxy.GetTeamNum(sword), proxy.GetTeamNum(mage) });
+                Assert.Empty(proxy.team);
+                host.Tap("GUI_FormationPanel/btnClose");
+                Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
+                _Stop();
+            }
+        }
+
+        [Fact]
+        public void Expedition_formation_lists_heroes_of_level_twenty_with_their_health_left()
+        {
+            using (GameHost host = _Start())
+            {
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":20,\"exprience\":0}]");
+                host.Frames(1);
+                HeroManager.instance.usedHeroData[2001] = new HeroManager.UserHeroData { heroHp = 30, maxHp = 120, heroMp = 0 };
+                ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = (int)FormationType.Mirror });
+                host.Frames(10);
+                FormationProxy proxy = (FormationProxy)Facade.Instance.RetrieveProxy(FormationProxy.NAME);
+                Assert.Equal(new[] { 2001 }, proxy.heroes.Select(h => h.tplID));
+                Assert.Equal(0.25f, UnityEngine.GameObject.Find("GUI_FormationPanel/firstPhalanx/item0/imgHP").GetComponent<UISprite>().fillAmount);
+                Assert.Null(UnityEngine.GameObject.Find("GUI_FormationPanel/thirdPhalanx/item0"));
+                host.Tap("GUI_FormationPanel/btnClose");
+                HeroManager.instance.usedHeroData.Clear();
+                _Stop();
+            }
+        }
     }
 }
