@@ -5,7 +5,6 @@ public class Turn
 {
     public TurnTplItem tpl;
     public List<TurnReward> itemRewards = new List<TurnReward>();
-    private List<List<HeroDynamicData>> _orders;
 
     public Turn(TurnTplItem tpl)
     {
@@ -36,22 +35,15 @@ public class Turn
     public int[] order1Energy { get { return tpl.order1_energy; } }
     public int[] order2Energy { get { return tpl.order2_energy; } }
 
-    // The enemy waves, built from the enemy table when first asked for.
+    // The enemy waves, new from the enemy table each time: a fight changes its heroes' data.
     public List<List<HeroDynamicData>> orders
     {
-        get
-        {
-            if (_orders == null)
-            {
-                _orders = new List<List<HeroDynamicData>> { _Enemies(tpl.order0), _Enemies(tpl.order1), _Enemies(tpl.order2) };
-            }
-            return _orders;
-        }
+        get { return new List<List<HeroDynamicData>> { order0, order1, order2 }; }
     }
 
-    public List<HeroDynamicData> order0 { get { return orders[0]; } }
-    public List<HeroDynamicData> order1 { get { return orders[1]; } }
-    public List<HeroDynamicData> order2 { get { return orders[2]; } }
+    public List<HeroDynamicData> order0 { get { return _Enemies(tpl.order0); } }
+    public List<HeroDynamicData> order1 { get { return _Enemies(tpl.order1); } }
+    public List<HeroDynamicData> order2 { get { return _Enemies(tpl.order2); } }
 
     private static List<HeroDynamicData> _Enemies(int[] ids)
     {

@@ -1,12 +1,12 @@
-// A reward that a turn shows: coin, exp, diamond or an item.
+// A reward that a turn shows, by the server's reward kinds: coin, exp, an item or diamonds.
 public class TurnReward
 {
     public enum Type
     {
         Coin = 1,
         Exp = 2,
-        Diamond = 3,
-        Item = 4,
+        Item = 3,
+        Diamond = 4,
     }
 
     public Type itemType;
