@@ -85,5 +85,22 @@ namespace Tests
             Assert.Contains("\"fightId\":6", _server.lines[4]);
             Assert.Contains("\"isWin\":true", _server.lines[4]);
         }
+
+        [Fact]
+        public void Bought_times_and_the_defended_notice_update_what_the_arena_keeps()
+        {
+            PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
+            PVPManager.instance.isOperate = false;
+            _server.Send(ProtocolCodec.BuildReply("21004", "{\"pvp_times\":0,\"pvp_internal_time\":300,\"pvp_fight_players\":[]}"));
+            _Pump(() => proxy.pvp_player_down != null);
+            _server.Send(ProtocolCodec.BuildReply("21006", "{\"pvp_times\":5,\"pvp_buy_times\":1}"));
+            _server.Send(ProtocolCodec.BuildReply("22004", "{}"));
+            _server.Send(ProtocolCodec.BuildReply("21008", "{}"));
+            _Pump(() => PVPManager.instance.isOperate);
+            Assert.Equal(5, proxy.pvp_player_down.pvp_times);
+            Assert.Equal(1, proxy.pvp_player_down.buy_pvp_time);
+            Assert.Equal(0, proxy.pvp_player_down.pvp_internal_time);
+            Assert.True(PVPManager.instance.isOperate);
+        }
     }
 }
