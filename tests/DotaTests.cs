@@ -250,5 +250,36 @@ namespace Tests
                 }
             });
         }
+
+        [Fact]
+        public void An_expedition_fight_sends_my_heroes_kept_with_their_health_and_the_enemies_lost()
+        {
+            _LoggedIn(host =>
+            {
+                // the expedition's proxy and data, as its module has them (ExpeditionModule is not built yet)
+                Facade.Instance.RegisterProxy(new ExpeditionProxy());
+                host.Server("26000", "{\"difficulty\":2}");
+                host.Frames(1);
+                MutualDotaData data = _Data(DotaType.Expedition, 30, 1);
+                string line = _Fight(host, data, "ExpeditionFightResultCmd");
+                Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
+                Hero first = MatchManager.instance.myHeroes[0];
+                Assert.Contains("\"heroHp\":" + first.health + ",\"heroMp\":" + first.energy + ",\"heroMaxHp\":" + first.maxHealth + "}", line);
+                Assert.Contains("\"lostPlayerList\":[{\"heroTplId\":2001},{\"heroTplId\":2002}]", line);
+                Facade.Instance.RemoveProxy(ExpeditionProxy.NAME);
+            });
+        }
+
+        [Fact]
+        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Activity, 1, 30);
+                string line = _Fight(host, data, "Copy_active_fight_overCmd");
+                Assert.StartsWith("<- Copy_active_fight_overCmd {\"fight_result\":", line);
+                Assert.DoesNotContain("\"fight_result\":1000,", line);
+            });
+        }
     }
 }
