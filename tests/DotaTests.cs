@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A_pvp_fight_sends_the_winner_and_the_record_and_watching_it_again_gives_the_same_end()
+        public void A_pvp_fight_sends_the_winner_and_the_record_whose_statistics_show_the_damage_and_whose_replay_ends_the_same()
         {
             _LoggedIn(host =>
             {
@@ -89,10 +89,18 @@ namespace Tests
                 Assert.Contains("\"fight_data\":", line);
                 int frame = (Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).process.frame;
 
-                // the record panel as a replay's end opens it, and its watch button
-                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).data);
+                // the record panel as a fight's end shows it: its statistics give each hero's damage
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent(proxy.data);
                 host.Frames(1);
-                host.Tap("GUI_FightRecordPanel/btnWatch");
+                host.Tap("GUI_FightRecordPanel/btnStatistics");
+                host.Frames(1);
+                int hurt = proxy.myHeroes[0].dynamicData.other.hurtOther;
+                Assert.True(hurt > 0);
+                Assert.Equal(hurt.ToString(), GameObject.Find("GUI_DotaDataUI/phxMyHero/item0/txtHurt").GetComponent<UILabel>().text);
+
+                // and its replay button plays the same fight again, to the same end
+                host.Tap("GUI_FightRecordPanel/btnReplay");
                 host.Frames(10);
                 Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
                 for (int i = 0; i < 30 * 100 && !(Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isGameOver; i++)

@@ -38,7 +38,7 @@ public class FightRecordPanel : Panel
             _UpdateContent();
     }
 
-    public void UpdateContent(MutualDotaData data, bool isReplayEnd = false)
+    public void UpdateContent(MutualDotaData data, bool isReplayEnd = true)
     {
         _data = data;
         _isReplayEnd = isReplayEnd;
