@@ -289,5 +289,35 @@ namespace Tests
                 Assert.DoesNotContain("\"fight_result\":1000,", line);
             });
         }
+
+        [Fact]
+        public void Pause_stops_the_clock_go_on_resumes_it_and_leaving_a_copy_sends_it_lost()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 30);
+                data.id = 101001;
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                host.Frames(30);
+                host.Tap("GUI_DotaUI/btnStop");
+                Assert.Equal(0f, Time.timeScale);
+                host.Tap("GUI_DotaPause/m_btnKeepOn");
+                host.Frames(1);
+                Assert.Equal(1f, Time.timeScale);
+
+                host.Tap("GUI_DotaUI/btnStop");
+                host.Tap("GUI_DotaPause/m_btnExit");
+                host.Frames(1);
+                Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
+                DateTime end = DateTime.Now.AddSeconds(2);
+                string line = null;
+                while (line == null && DateTime.Now < end)
+                {
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":", line);
+                Assert.DoesNotContain("\"star\":1000,", line);
+            });
+        }
     }
 }
