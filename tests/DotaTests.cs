@@ -319,5 +319,41 @@ namespace Tests
                 Assert.DoesNotContain("\"star\":1000,", line);
             });
         }
+
+        [Fact]
+        public void A_cleared_wave_shows_the_go_on_tip_whose_tap_brings_the_next_wave()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 1);
+                data.id = 101001;
+                data.dotaOppData.Add(new List<HeroData> { _Hero(2002, 1) });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                GameObject tip = (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.goNextTip.gameObject;
+                for (int i = 0; i < 30 * 90 && !tip.activeSelf; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.True(proxy.isCurrentOrderOver);
+                Assert.Equal(0, proxy.order);
+                host.Tap("GUI_DotaUI/goNextTip");
+                for (int i = 0; i < 30 * 30 && proxy.order == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.Equal(1, proxy.order);
+                List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.state != HeroState.Die);
+                Assert.Single(enemies);
+                Assert.Equal(2002, enemies[0].dynamicData.tplID);
+                string line = null;
+                for (int i = 0; i < 30 * 90 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+            });
+        }
     }
 }
