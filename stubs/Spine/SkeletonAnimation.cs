@@ -17,6 +17,12 @@ public class SkeletonAnimation : UnityEngine.MonoBehaviour
             return state.Tracks.TryGetValue(0, out track) && track.Count > 0 ? track[0].Animation : null;
         }
     }
+
+    // Rebuilds the skeleton from its asset: nothing plays until an animation is set again.
+    public void Reset()
+    {
+        state = new Spine.AnimationState();
+    }
 }
 
 namespace Spine

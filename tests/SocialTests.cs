@@ -1,0 +1,241 @@
+using System.IO;
+using System.Linq;
+using Basic.Managers;
+using Basic.Net.Protocol;
+using Host;
+using PureMVC.Patterns;
+using Xunit;
+
+namespace Tests
+{
+    // Mail, sign-in, events, notices, horn and announcements: from the panel's button to the packet sent, and
+    // from the reply to what the panel shows.
+    public class SocialTests
+    {
+        // The game started, connected, its texts and shipped tables read, as InitializeModule and the loading
+        // panel (not built yet) leave it.
+        private static GameHost _Start()
+        {
+            GameHost host = new GameHost(TextWriter.Null);
+            host.Start();
+            host.Frames(2);
+            OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            TPLManager.instance.InitWhenSimulator();
+            host.Frames(2);
+            return host;
+        }
+
+        // The last packet that the server stand-in got starting "<- " + start (waits for it a moment).
+        private static string _Sent(GameHost host, string start)
+        {
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + start)); i++)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + start));
+        }
+
+        [Fact]
+        public void Mail_list_open_read_and_take_the_attachments()
+        {
+            using (GameHost host = _Start())
+            {
+                MailManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(MailModule));
+                host.Server("Update_mailsCmd", "[{\"mail_id\":5,\"title\":\"Hello\",\"sender\":\"GM\",\"stamp\":86400,\"status\":0,\"mail_attach_items\":[{\"tplId\":77,\"count\":300}]}]");
+                host.Frames(1);
+                Facade.Instance.SendNotification(MailNotes.SHOW_MAIL_PANEL);
+                host.Frames(2);
+                Assert.Contains("labelTitle \"Hello\"", host.Show("GUI_MailBox/phalanx/item0"));
+
+                host.Tap("GUI_MailBox/phalanx/item0");
+                Assert.Equal("<- Get_mail_contentCmd {\"mail_id\":5}", _Sent(host, "Get_mail_contentCmd "));
+                host.Server("Get_mail_contentCmd", "{\"mail_id\":5,\"content\":\"A gift\"}");
+                host.Frames(2);
+                string details = host.Show("GUI_MailDetails");
+                Assert.Contains("labelContent \"A gift\"", details);
+                Assert.Contains("labelRead \"领取\"", details);
+                Assert.Contains("numLabel \"X300\"", details);
+
+                host.Tap("GUI_MailDetails/buttonRead");
+                Assert.Equal("<- Read_mailCmd {\"mails\":[5]}", _Sent(host, "Read_mailCmd "));
+                host.Server("Read_mailCmd", "{}");
+                host.Frames(2);
+                string alert = host.Show("GUI_AlertPanel");
+                Assert.Contains("\"已领取邮件附件\"", alert);
+                Assert.Contains("num \"x300\"", alert);
+
+                host.Server("Update_mailsCmd", "[{\"mail_id\":6,\"title\":\"Six\",\"status\":0,\"mail_attach_items\":[{\"tplId\":78,\"count\":1}]},"
+                    + "{\"mail_id\":7,\"title\":\"Seven\",\"status\":0,\"mail_attach_items\":[]}]");
+                host.Frames(1);
+                Assert.Contains("labelTitle \"Seven\"", host.Show("GUI_MailBox/phalanx/item1"));
+                host.Tap("GUI_MailBox/btnReadAll");
+                host.Frames(1);
+                Assert.Contains("\"确定领取全部邮件吗？\"", host.Show("GUI_Alert"));
+                host.Tap("GUI_Alert/btnOK");
+                Assert.Equal("<- Read_mailCmd {\"mails\":[6,7]}", _Sent(host, "Read_mailCmd {\"mails\":[6"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(MailModule));
+                MailManager.instance.Clear();
+            }
+        }
+
+        [Fact]
+        public void Sign_in_shows_the_month_and_signs_today_for_its_reward()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(SignInModule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
+                host.Server("Daily_sign_tplCmd", "{\"month\":6,\"today_get_reward_count\":0,\"get_times\":1,\"daily_sign_tpl_list\":["
+                    + "{\"id\":2,\"type\":0,\"good_id\":77,\"num\":500},{\"id\":1,\"type\":0,\"good_id\":78,\"num\":20}]}");
+                host.Frames(1);
+                Facade.Instance.SendNotification(SignInNote.SHOW_SIGNIN_PANEL);
+                host.Frames(3);
+                Assert.Contains("txtCurrentMounth \"6\"", host.Show("GUI_SignInPanel"));
+                Assert.Contains("txtItemCount \"x500\"", host.Show("GUI_SignInPanel/phalanx/item1"));
+                Assert.Contains("goCanReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
+
+                host.Tap("GUI_SignInPanel/phalanx/item1");
+                Assert.NotNull(_Sent(host, "Daily_sign_rewardCmd "));
+                host.Server("Daily_sign_rewardCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2,\"good_id\":77,\"count\":500}");
+                host.Frames(2);
+                Assert.Contains("m_labGoodsInfor \"铜钱x500\"", host.Show("GUI_GetSignInRewardPanel"));
+
+                host.Server("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2}");
+                host.Frames(1);
+                Assert.Contains("goIsReceive\n", host.Show("GUI_SignInPanel/phalanx/item1"));
+
+                host.Tap("GUI_SignInPanel/phalanx/item0");
+                host.Frames(1);
+                Assert.Contains("txtItemName \"钻石\"", host.Show("GUI_SignInRewardItemInfoPanel"));
+                host.Tap("GUI_SignInPanel/btnSignRewardInfo");
+                host.Frames(1);
+                Assert.Contains("\"每月签到满一定天数可领取奖励\"", host.Show("GUI_SignInRewardPanel"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(SignInModule));
+                PlayerManager.instance.Clear();
+            }
+        }
+
+        [Fact]
+        public void Events_list_their_rewards_and_claim_one()
+        {
+            using (GameHost host = _Start())
+            {
+                NewActivityManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(NewActivityModule));
+                host.Server("UpdateActivityCmd", "[{\"id\":1,\"status\":0,\"progress\":2,\"leftSeconds\":3600,\"pickedRewards\":[]}]");
+                host.Frames(1);
+                Facade.Instance.SendNotification(NewActivityNotes.SHOW_NEW_ACTIVITY_PANEL);
+                host.Frames(2);
+                Assert.NotNull(_Sent(host, "UpdateActivityCmd "));
+                string panel = host.Show("GUI_SpecialActivity");
+                Assert.Contains("activityNameLabel \"登录有礼\"", panel);
+                Assert.Contains("activityProgressDesc \"已登录2天\"", panel);
+                Assert.Contains("descLabel \"登录3天\"", host.Show("GUI_SpecialActivity/details/rewards/item1"));
+                host.Tap("GUI_SpecialActivity/details/rewards/item1/rewards/item0");
+                host.Frames(1);
+                Assert.Contains("txtItemName \"铜钱\"", host.Show("GUI_NewActivityRewardsItemInfoPanel"));
+
+                host.Tap("GUI_SpecialActivity/details/rewards/item0/claimBtn");
+                Assert.Equal("<- ClaimActivityRewardsCmd {\"id\":1,\"progress\":1}", _Sent(host, "ClaimActivityRewardsCmd "));
+                host.Server("ClaimActivityRewardsCmd", "{\"result\":1,\"activityId\":1,\"proccess\":1}");
+                host.Frames(2);
+                string alert = host.Show("GUI_AlertPanel");
+                Assert.Contains("\"已领取活动奖励\"", alert);
+                Assert.Contains("num \"x50\"", alert);
+                Assert.Contains("claimedFlag\n", host.Show("GUI_SpecialActivity/details/rewards/item0"));
+
+                host.Server("UpdateNewActivityCmd", "[{\"id\":1,\"status\":0,\"progress\":3,\"leftSeconds\":3000,\"pickedRewards\":[1]}]");
+                host.Frames(1);
+                Assert.Contains("activityProgressDesc \"已登录3天\"", host.Show("GUI_SpecialActivity/details"));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(NewActivityModule));
+                NewActivityManager.instance.Clear();
+            }
+        }
+
+        [Fact]
+        public void The_notice_carousel_shows_the_notices_pictures_and_moves_to_a_point()
+        {
+            string host_ = GameConfig.HOST;
+            string dir = Path.Combine(Path.GetTempPath(), "notices" + System.Guid.NewGuid().ToString("N")) + "/";
+            Directory.CreateDirectory(dir);
+            File.WriteAllBytes(dir + "a.png", new byte[] { 1 });
+            File.WriteAllBytes(dir + "b.png", new byte[] { 2 });
+            using (GameHost host = _Start())
+            {
+                GameConfig.HOST = dir;
+                ModuleManager.instance.AddAdditionalModule(typeof(NoticesModule));
+                InnerNoticesManager.instance.Init();
+                Assert.NotNull(_Sent(host, "Inner_noticesCmd "));
+                host.Server("Inner_noticesCmd", "[{\"pic_url\":\"a.png\",\"pic_position\":2},{\"pic_url\":\"b.png\",\"pic_position\":1}]");
+                host.Frames(3);
+                Assert.StartsWith("GUI_Notices\n", host.Show("GUI_Notices"));
+                Assert.Equal("a", UnityEngine.GameObject.Find("GUI_Notices/phalanx/item0/img").GetComponent<UITexture>().mainTexture.name);
+                Assert.Equal("b", UnityEngine.GameObject.Find("GUI_Notices/phalanx/item1/img").GetComponent<UITexture>().mainTexture.name);
+
+                host.Tap("GUI_Notices/points/item1");
+                host.Frames(1);
+                Assert.Equal("item1", UnityEngine.GameObject.Find("GUI_Notices").GetComponent<Layout_NoticesPanel>().imgCenterOnChild.centeredObject.name);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(NoticesModule));
+                InnerNoticesManager.instance.Clear();
+                GameConfig.HOST = host_;
+            }
+        }
+
+        // The horn sits on the town screen (not built yet): here it is the town's horn object alone.
+        [Fact]
+        public void The_horn_cries_a_system_notice_with_its_parameters_and_scrolls_it()
+        {
+            using (GameHost host = _Start())
+            {
+                HornManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(HornMoudule));
+                UnityEngine.GameObject horn = new UnityEngine.GameObject("horn");
+                horn.AddComponent<Layout_HornPanel>().Speed = 5;
+                horn.AddComponent<HornPanel>();
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Ann\",\"Zed\"]}");
+                host.Frames(200);
+                UILabel label = horn.GetComponent<Layout_HornPanel>().Labtxt;
+                Assert.Equal("恭喜Ann获得英雄Zed", label.text);
+                float x = label.transform.localPosition.x;
+                host.Frames(1);
+                Assert.Equal(x - 5, label.transform.localPosition.x);
+
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Bob\",\"Kay\"]}");
+                host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Cid\",\"Lux\"]}");
+                System.Collections.Generic.HashSet<string> shown = new System.Collections.Generic.HashSet<string>();
+                for (int i = 0; i < 2000; i++)
+                {
+                    host.Frames(1);
+                    shown.Add(label.text);
+                }
+                Assert.Contains("恭喜Bob获得英雄Kay", shown);
+                Assert.Contains("恭喜Cid获得英雄Lux", shown);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(HornMoudule));
+                HornManager.instance.Clear();
+            }
+        }
+
+        // The town's sign-in button is lit while today's reward, or its VIP double, can still be taken.
+        [Fact]
+        public void Sign_in_can_be_taken_once_a_day_and_again_for_the_vip_double()
+        {
+            PlayerManager.instance.Init();
+            SignInManager.instance.Init();
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":3}"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_tplCmd", "{\"month\":6,\"today_get_reward_count\":0,\"get_times\":0,"
+                + "\"daily_sign_tpl_list\":[{\"id\":1,\"least_vip\":2},{\"id\":2,\"least_vip\":5}]}"));
+            Assert.True(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":1}"));
+            Assert.True(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":2,\"get_times\":1}"));
+            Assert.False(SignInManager.instance.isOperate);
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("Daily_sign_updateCmd", "{\"month\":6,\"today_get_reward_count\":1,\"get_times\":2}"));
+            Assert.False(SignInManager.instance.isOperate);
+            PlayerManager.instance.Clear();
+        }
+    }
+}
