@@ -1,0 +1,359 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Basic.Managers;
+using Host;
+using NetProtocol;
+using PureMVC.Interfaces;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The battle as the game starts it: DotaModule with a MutualDotaData, to the result sent and what shows on the reply.
+    public class DotaTests
+    {
+        private static HeroData _Hero(int tplID, int level)
+        {
+            HeroData hero = HeroManager.instance.GetHeroDataClone(tplID);
+            hero.dynamicData = new HeroDynamicData() { tplID = tplID, grade = 1, star = 1, level = level };
+            return hero;
+        }
+
+        private static MutualDotaData _Data(DotaType type, int myLevel, int oppLevel)
+        {
+            MutualDotaData data = new MutualDotaData();
+            data.type = type;
+            data.bgs = new[] { "3005" };
+            data.dotaMyData = new List<HeroData> { _Hero(2001, myLevel), _Hero(2002, myLevel) };
+            data.dotaOppData = new List<List<HeroData>> { new List<HeroData> { _Hero(2001, oppLevel), _Hero(2002, oppLevel) } };
+            data.rewards = new List<MutualDotaData.DotaReward>();
+            data.factor = 1000;
+            return data;
+        }
+
+        // What the login leaves: the connection, the server chosen, the player, the hero tables; the battle is left at the end.
+        private static void _LoggedIn(Action<GameHost> test)
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                try
+                {
+                    _LogIn(host);
+                    test(host);
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
+                }
+            }
+        }
+
+        private static void _LogIn(GameHost host)
+        {
+            host.Start();
+            host.Frames(2);
+            ProtocolManager.instance.offlineSender = null;
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            AccountManager.instance.gameServer = new ServerList { serverNo = 1 };
+            PlayerManager.instance.Init();
+            TPLManager.instance.Init();
+            HeroManager.instance.Init();
+            QTEManager.Instance.Init();
+            host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            host.Frames(1);
+            host.Server("16000", "[]");
+            host.Frames(1);
+        }
+
+        private static string _Fight(GameHost host, MutualDotaData data, string cmd)
+        {
+            VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            for (int i = 0; i < 30 * 100 && !Array.Exists(host.server.lines, l => l.Contains(cmd)); i++)
+            {
+                host.Frames(1);
+            }
+            return Array.Find(host.server.lines, l => l.Contains(cmd));
+        }
+
+        [Fact]
+        public void A_pvp_fight_sends_the_winner_and_the_record_whose_statistics_show_the_damage_and_whose_replay_ends_the_same()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.PVP, 30, 1);
+                string line = _Fight(host, data, "Pvp_fight_resultCmd");
+                Assert.StartsWith("<- Pvp_fight_resultCmd {\"is_win\":1000,", line);
+                Assert.Contains("\"fight_data\":", line);
+                int frame = (Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).process.frame;
+
+                // the record panel as a fight's end shows it: its statistics give each hero's damage
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent(proxy.data);
+                host.Frames(1);
+                host.Tap("GUI_FightRecordPanel/btnStatistics");
+                host.Frames(1);
+                int hurt = proxy.myHeroes[0].dynamicData.other.hurtOther;
+                Assert.True(hurt > 0);
+                Assert.Equal(hurt.ToString(), GameObject.Find("GUI_DotaDataUI/phxMyHero/item0/txtHurt").GetComponent<UILabel>().text);
+
+                // and its replay button plays the same fight again, to the same end
+                host.Tap("GUI_FightRecordPanel/btnReplay");
+                host.Frames(10);
+                Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
+                for (int i = 0; i < 30 * 100 && !(Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isGameOver; i++)
+                {
+                    host.Frames(1);
+                }
+                DotaProxy replay = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Assert.True(replay.isWin);
+                Assert.Equal(frame, MatchManager.instance.frame);
+            });
+        }
+
+        [Fact]
+        public void A_pvp_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        {
+            _LoggedIn(host =>
+            {
+                string line = _Fight(host, _Data(DotaType.PVP, 1, 30), "Pvp_fight_resultCmd");
+                Assert.DoesNotContain("\"is_win\":1000,", line);
+                Assert.False((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isWin);
+            });
+        }
+
+        [Fact]
+        public void A_copy_fight_drops_the_enemies_rewards_fires_my_super_from_its_button_and_sends_its_stars()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 10);
+                data.id = 101001;
+                data.rewards.Add(new MutualDotaData.DotaReward { type = (byte)RewardType.Coin, count = 100 });
+                data.rewards.Add(new MutualDotaData.DotaReward { type = (byte)RewardType.Item, item_id = 5, count = 1 });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Hero first = MatchManager.instance.myHeroes[0];
+                for (int i = 0; i < 30 * 60 && first.energy < first.maxEnergy; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(2);
+                // the hero items are laid out last hero first
+                host.Tap("GUI_DotaUI/phalanx/heroItem" + (MatchManager.instance.myHeroes.Count - 1) + "/mBtn");
+                host.Frames(1);
+                Assert.True(first.energy < first.maxEnergy);
+
+                string line = null;
+                for (int i = 0; i < 30 * 100 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = Array.Find(host.server.lines, l => l.Contains("Get_copy_reward"));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+                Assert.Equal(100, proxy.pickupedCoin);
+            });
+        }
+
+        [Fact]
+        public void After_my_super_the_qte_roll_opens_the_qte_button_whose_clicks_hurt_every_enemy_by_the_damage_formula()
+        {
+            _LoggedIn(host =>
+            {
+                host.Server("14000", "{\"qteIds\":\"AQ==\",\"usingQte\":1}");
+                host.Frames(1);
+                MutualDotaData data = _Data(DotaType.Normal, 30, 30);
+                data.id = 101;
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Assert.Equal(300, proxy.qteHurt);
+                for (int i = 0; i < 30 * 90 && UIUtil.GetPanel<QtePanel>() == null && !proxy.isGameOver; i++)
+                {
+                    host.Frames(1);
+                    foreach (Hero hero in MatchManager.instance.myHeroes)
+                    {
+                        if (hero.energy >= hero.maxEnergy && hero.CanDoSuperAction())
+                        {
+                            Facade.Instance.SendNotification("DOTA_SUPER_SKILL", hero);
+                        }
+                    }
+                }
+                Assert.NotNull(UIUtil.GetPanel<QtePanel>());
+                Assert.True(MatchManager.instance.match.isQtePause);
+                host.Frames(2);
+                List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.health > 0);
+                int[] before = enemies.ConvertAll(h => h.health).ToArray();
+                for (int i = 0; i < 3; i++)
+                {
+                    host.Tap("GUI_QtePanel/btnQte");
+                    host.Frames(1);
+                }
+                host.Frames(30);
+                for (int i = 0; i < enemies.Count; i++)
+                {
+                    // the QTE's hurt for a copy (300) through the damage formula against the enemy's defence
+                    float defense = Mathf.Max(0, enemies[i].defense - MatchManager.instance.myHeroes[0].phyPen);
+                    int hurt = (int)(300 * (1 - defense / (defense + 30 * 2 + 6.7f)));
+                    Assert.Equal(System.Math.Max(0, before[i] - hurt), System.Math.Max(0, enemies[i].health));
+                }
+                Assert.False(MatchManager.instance.match.isQtePause);
+            });
+        }
+
+        // The floating texts that the frames show, as the battle screen gets them.
+        private class FrameTexts : Mediator
+        {
+            public readonly List<FFloatText> texts = new List<FFloatText>();
+
+            public FrameTexts() : base("FrameTexts") { }
+
+            public override IList<string> ListNotificationInterests()
+            {
+                return new List<string> { "FIGHT_FRAME_DATA" };
+            }
+
+            public override void HandleNotification(INotification notification)
+            {
+                foreach (FDataItem item in (notification.Body as FData).data)
+                {
+                    if (item is FFloatText)
+                    {
+                        texts.Add(item as FFloatText);
+                    }
+                }
+            }
+        }
+
+        [Fact]
+        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit()
+        {
+            _LoggedIn(host =>
+            {
+                FrameTexts frames = new FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(1);
+                data.dotaOppData[0].RemoveAt(1);
+                try
+                {
+                    _Fight(host, data, "Pvp_fight_resultCmd");
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+                Hero mine = Hero.allHeros.Find(h => h.isRealMine);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                float defense = Mathf.Max(0, opp.defense - mine.phyPen);
+                int normal = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)));
+                int super = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)) * 2.5f);
+                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == opp && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
+                Assert.NotEmpty(hits);
+                foreach (FFloatText hit in hits)
+                {
+                    int factor = hit.ftType == FloatTextType.CritHealthDelta ? 2 : 1;
+                    Assert.Contains(-hit.intContent, new[] { normal * factor, super * factor });
+                }
+            });
+        }
+
+        [Fact]
+        public void An_expedition_fight_sends_my_heroes_kept_with_their_health_and_the_enemies_lost()
+        {
+            _LoggedIn(host =>
+            {
+                // the expedition's proxy and data, as its module has them (ExpeditionModule is not built yet)
+                Facade.Instance.RegisterProxy(new ExpeditionProxy());
+                host.Server("26000", "{\"difficulty\":2}");
+                host.Frames(1);
+                MutualDotaData data = _Data(DotaType.Expedition, 30, 1);
+                string line = _Fight(host, data, "ExpeditionFightResultCmd");
+                Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
+                Hero first = MatchManager.instance.myHeroes[0];
+                Assert.Contains("\"heroHp\":" + first.health + ",\"heroMp\":" + first.energy + ",\"heroMaxHp\":" + first.maxHealth + "}", line);
+                Assert.Contains("\"lostPlayerList\":[{\"heroTplId\":2001},{\"heroTplId\":2002}]", line);
+                Facade.Instance.RemoveProxy(ExpeditionProxy.NAME);
+            });
+        }
+
+        [Fact]
+        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Activity, 1, 30);
+                string line = _Fight(host, data, "Copy_active_fight_overCmd");
+                Assert.StartsWith("<- Copy_active_fight_overCmd {\"fight_result\":", line);
+                Assert.DoesNotContain("\"fight_result\":1000,", line);
+            });
+        }
+
+        [Fact]
+        public void Pause_stops_the_clock_go_on_resumes_it_and_leaving_a_copy_sends_it_lost()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 30);
+                data.id = 101001;
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                host.Frames(30);
+                host.Tap("GUI_DotaUI/btnStop");
+                Assert.Equal(0f, Time.timeScale);
+                host.Tap("GUI_DotaPause/m_btnKeepOn");
+                host.Frames(1);
+                Assert.Equal(1f, Time.timeScale);
+
+                host.Tap("GUI_DotaUI/btnStop");
+                host.Tap("GUI_DotaPause/m_btnExit");
+                host.Frames(1);
+                Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
+                DateTime end = DateTime.Now.AddSeconds(2);
+                string line = null;
+                while (line == null && DateTime.Now < end)
+                {
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":", line);
+                Assert.DoesNotContain("\"star\":1000,", line);
+            });
+        }
+
+        [Fact]
+        public void A_cleared_wave_shows_the_go_on_tip_whose_tap_brings_the_next_wave()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 1);
+                data.id = 101001;
+                data.dotaOppData.Add(new List<HeroData> { _Hero(2002, 1) });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                GameObject tip = (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.goNextTip.gameObject;
+                for (int i = 0; i < 30 * 90 && !tip.activeSelf; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.True(proxy.isCurrentOrderOver);
+                Assert.Equal(0, proxy.order);
+                host.Tap("GUI_DotaUI/goNextTip");
+                for (int i = 0; i < 30 * 30 && proxy.order == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.Equal(1, proxy.order);
+                List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.state != HeroState.Die);
+                Assert.Single(enemies);
+                Assert.Equal(2002, enemies[0].dynamicData.tplID);
+                string line = null;
+                for (int i = 0; i < 30 * 90 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+            });
+        }
+    }
+}
