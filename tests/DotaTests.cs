@@ -79,7 +79,7 @@ namespace Tests
         }
 
         [Fact]
-        public void A_pvp_fight_sends_the_winner_and_the_record_and_watching_it_again_gives_the_same_end()
+        public void A_pvp_fight_sends_the_winner_and_the_record_whose_statistics_show_the_damage_and_whose_replay_ends_the_same()
         {
             _LoggedIn(host =>
             {
@@ -89,10 +89,18 @@ namespace Tests
                 Assert.Contains("\"fight_data\":", line);
                 int frame = (Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).process.frame;
 
-                // the record panel as a replay's end opens it, and its watch button
-                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).data);
+                // the record panel as a fight's end shows it: its statistics give each hero's damage
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Pool.GetUI<FightRecordPanel>("GUI_FightRecordPanel").UpdateContent(proxy.data);
                 host.Frames(1);
-                host.Tap("GUI_FightRecordPanel/btnWatch");
+                host.Tap("GUI_FightRecordPanel/btnStatistics");
+                host.Frames(1);
+                int hurt = proxy.myHeroes[0].dynamicData.other.hurtOther;
+                Assert.True(hurt > 0);
+                Assert.Equal(hurt.ToString(), GameObject.Find("GUI_DotaDataUI/phxMyHero/item0/txtHurt").GetComponent<UILabel>().text);
+
+                // and its replay button plays the same fight again, to the same end
+                host.Tap("GUI_FightRecordPanel/btnReplay");
                 host.Frames(10);
                 Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
                 for (int i = 0; i < 30 * 100 && !(Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isGameOver; i++)
@@ -248,6 +256,103 @@ namespace Tests
                     int factor = hit.ftType == FloatTextType.CritHealthDelta ? 2 : 1;
                     Assert.Contains(-hit.intContent, new[] { normal * factor, super * factor });
                 }
+            });
+        }
+
+        [Fact]
+        public void An_expedition_fight_sends_my_heroes_kept_with_their_health_and_the_enemies_lost()
+        {
+            _LoggedIn(host =>
+            {
+                // the expedition's proxy and data, as its module has them (ExpeditionModule is not built yet)
+                Facade.Instance.RegisterProxy(new ExpeditionProxy());
+                host.Server("26000", "{\"difficulty\":2}");
+                host.Frames(1);
+                MutualDotaData data = _Data(DotaType.Expedition, 30, 1);
+                string line = _Fight(host, data, "ExpeditionFightResultCmd");
+                Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
+                Hero first = MatchManager.instance.myHeroes[0];
+                Assert.Contains("\"heroHp\":" + first.health + ",\"heroMp\":" + first.energy + ",\"heroMaxHp\":" + first.maxHealth + "}", line);
+                Assert.Contains("\"lostPlayerList\":[{\"heroTplId\":2001},{\"heroTplId\":2002}]", line);
+                Facade.Instance.RemoveProxy(ExpeditionProxy.NAME);
+            });
+        }
+
+        [Fact]
+        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Activity, 1, 30);
+                string line = _Fight(host, data, "Copy_active_fight_overCmd");
+                Assert.StartsWith("<- Copy_active_fight_overCmd {\"fight_result\":", line);
+                Assert.DoesNotContain("\"fight_result\":1000,", line);
+            });
+        }
+
+        [Fact]
+        public void Pause_stops_the_clock_go_on_resumes_it_and_leaving_a_copy_sends_it_lost()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 30);
+                data.id = 101001;
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                host.Frames(30);
+                host.Tap("GUI_DotaUI/btnStop");
+                Assert.Equal(0f, Time.timeScale);
+                host.Tap("GUI_DotaPause/m_btnKeepOn");
+                host.Frames(1);
+                Assert.Equal(1f, Time.timeScale);
+
+                host.Tap("GUI_DotaUI/btnStop");
+                host.Tap("GUI_DotaPause/m_btnExit");
+                host.Frames(1);
+                Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
+                DateTime end = DateTime.Now.AddSeconds(2);
+                string line = null;
+                while (line == null && DateTime.Now < end)
+                {
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":", line);
+                Assert.DoesNotContain("\"star\":1000,", line);
+            });
+        }
+
+        [Fact]
+        public void A_cleared_wave_shows_the_go_on_tip_whose_tap_brings_the_next_wave()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Normal, 30, 1);
+                data.id = 101001;
+                data.dotaOppData.Add(new List<HeroData> { _Hero(2002, 1) });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                GameObject tip = (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.goNextTip.gameObject;
+                for (int i = 0; i < 30 * 90 && !tip.activeSelf; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.True(proxy.isCurrentOrderOver);
+                Assert.Equal(0, proxy.order);
+                host.Tap("GUI_DotaUI/goNextTip");
+                for (int i = 0; i < 30 * 30 && proxy.order == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.Equal(1, proxy.order);
+                List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.state != HeroState.Die);
+                Assert.Single(enemies);
+                Assert.Equal(2002, enemies[0].dynamicData.tplID);
+                string line = null;
+                for (int i = 0; i < 30 * 90 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
+                }
+                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
             });
         }
     }
