@@ -166,8 +166,7 @@ namespace Tests
     // Each guild job from the module the game adds (HollUI's guild button), through its panels to the packets sent.
     public class GuildJobTests : IDisposable
     {
-        private const string WAITS = "GuildModule waits for GotoCmd (BookModule, DotaModule)";
-        private static readonly Type _module = Type.GetType("GuildModule, Assembly-CSharp");
+        private static readonly Type _module = typeof(GuildModule);
         private readonly GuildTests.Sent _sent = new GuildTests.Sent();
         private readonly GameHost _host;
 
@@ -203,7 +202,7 @@ namespace Tests
             GuildTests.Reply("30010", "{\"guild_id\":5,\"guild_name\":\"Oaks\",\"member_count\":2,\"power\":700,\"rank\":3}");
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void Without_a_guild_the_list_shows_and_I_apply_or_found_one()
         {
             ModuleManager.instance.AddAdditionalModule(_module);
@@ -226,7 +225,7 @@ namespace Tests
             Assert.Contains(30013, _sent.packets.ConvertAll(p => p.Key));
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void My_guild_shows_its_members_the_card_removes_one_and_appliers_are_taken_in()
         {
             _OpenMyGuild();
@@ -248,7 +247,7 @@ namespace Tests
             Assert.Equal(30043, _Last());
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void The_fight_shows_the_enemies_the_statistics_their_videos_and_the_fight_teams()
         {
             _OpenMyGuild();
@@ -276,7 +275,7 @@ namespace Tests
             Assert.Equal(30102, _Last());
         }
 
-        [Fact(Skip = WAITS)]
+        [Fact]
         public void The_rank_panel_shows_the_four_guild_ranks()
         {
             _OpenMyGuild();
