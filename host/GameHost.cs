@@ -126,6 +126,7 @@ namespace Host
 
         public void Dispose()
         {
+            ModuleManager.instance.Clear();
             if (server != null) server.Stop();
             EngineLoop.Reset();
         }

@@ -167,6 +167,10 @@ namespace Tests
             using (GameHost host = _Start())
             {
                 GameConfig.HOST = dir;
+                foreach (Panel open in Panel.allPanels.ToArray())
+                {
+                    Pool.Recycle(open.gameObject);  // the carousel shows only over no other panel, as in the town
+                }
                 ModuleManager.instance.AddAdditionalModule(typeof(NoticesModule));
                 InnerNoticesManager.instance.Init();
                 Assert.NotNull(_Sent(host, "Inner_noticesCmd "));

@@ -39,13 +39,11 @@ namespace Tests
 
         private static string SERVER_LIST { get { return "{\"platformId\":1,\"userId\":\"u1\",\"gameTick\":\"t\",\"serverList\":[{\"serverNo\":1,\"serverName\":\"One\",\"serverIp\":\"127.0.0.1\",\"serverPort\":" + GameConfig.PORT + ",\"status\":2}],\"serverTime\":100,\"notice\":\"\",\"isBinded\":0,\"BindedPlatformId\":0,\"BindedUserId\":\"\",\"hadLoginServerList\":null}"; } }
 
-        // Main, then the Scene's last step (Scene.Start.cs, which waits in the project file): the first module.
+        // Main: the Scene's last step enters the first module, InitializeModule.
         private static void _Start(GameHost host)
         {
             host.Start();
-            GameConfig.PORT = host.server.port;
             host.Frames(2);
-            ModuleManager.instance.GotoModule(typeof(InitializeModule), null, null);
         }
 
         private static bool _Sent(GameHost host, string cmd)

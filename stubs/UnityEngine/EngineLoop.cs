@@ -323,8 +323,16 @@ namespace UnityEngine
             }
         }
 
+        // A child of that name already under the owner is the one the wiring meant; else a blank one.
         static object Make(Component owner, string name, Type type, int depth)
         {
+            Transform existing = owner.transform.Find(name);
+            if (existing != null)
+            {
+                if (type == typeof(GameObject)) return existing.gameObject;
+                if (type == typeof(Transform)) return existing;
+                return existing.gameObject.GetComponent(type) ?? existing.gameObject.AddComponent(type, depth + 1);
+            }
             GameObject child = new GameObject(name, true);
             child._transform.SetParentRaw(owner.transform);
             object value = child;

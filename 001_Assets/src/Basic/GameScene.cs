@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// Sits on the SCENE_Game object and holds the game's scene parts.
+// Sits on the SCENE_Game object (InitializeModule adds it) and holds the game's scene parts.
 public class GameScene : MonoBehaviour
 {
     private static GameScene _instance;
@@ -8,11 +8,6 @@ public class GameScene : MonoBehaviour
     {
         get
         {
-            // the Game scene's root, loaded with the first module that needs it
-            if (_instance == null)
-            {
-                Object.Instantiate(Resources.Load<GameObject>("SCENE_Game")).name = "SCENE_Game";
-            }
             return _instance;
         }
     }

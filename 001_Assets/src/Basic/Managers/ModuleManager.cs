@@ -80,6 +80,20 @@ namespace Basic.Managers
             }
         }
 
+        // Ends every module, the current one and those beside it, as when the game is left.
+        public void Clear()
+        {
+            while (_additionalModules.Count > 0)
+            {
+                RemoveAdditionalModule(_additionalModules[_additionalModules.Count - 1].GetType());
+            }
+            if (_currentModule != null)
+            {
+                _currentModule.End();
+                _currentModule = null;
+            }
+        }
+
         public bool ExistAdditionalModule(Type type)
         {
             return _additionalModules.Exists(it => it.GetType() == type);
