@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using Host;
+using NetProtocol;
 using System.IO;
 using System.Threading;
 using Basic.Managers;
@@ -8,45 +11,80 @@ using Xunit;
 
 namespace Tests
 {
-    // The arena's proxy and PVPCmd, registered as PVPModule registers them, against the server stand-in:
-    // the requests that its notifications send and what it keeps of the replies.
+    // The arena as the loading panel starts it (PVPModule), against the server stand-in: the requests that
+    // its notifications send, what it keeps of the replies, and a challenge fought to its settlement.
     public class ArenaTests : IDisposable
     {
-        private readonly GameServer _server = new GameServer(0, ProtocolCodec.Describe, TextWriter.Null);
-        private readonly string[] _cmds = { NotificationConst.CHECK_CHALLENGE_TIME, NotificationConst.GET_PVP_RECORD_PANEL_INFO,
-            NotificationConst.REQUEST_PVP_RECORD, NotificationConst.SHARE_PVP_RECORD, NotificationConst.UPDATE_PVP_PANEL };
+        private readonly GameHost _host = new GameHost(TextWriter.Null);
+        private readonly GameServer _server;
 
         public ArenaTests()
         {
+            _host.Start();
+            _host.Frames(2);
+            _server = _host.server;
             ProtocolManager.instance.offlineSender = null;
             SocketManager.instance.Init();
             SocketWacher.instance.Connect("127.0.0.1", _server.port);
-            Facade.Instance.RegisterProxy(new PVPProxy());
-            foreach (string name in _cmds)
-            {
-                Facade.Instance.RegisterCommand(name, typeof(PVPCmd));
-            }
+            ModuleManager.instance.AddAdditionalModule(typeof(PVPModule));
         }
 
         public void Dispose()
         {
-            foreach (string name in _cmds)
-            {
-                Facade.Instance.RemoveCommand(name);
-            }
-            Facade.Instance.RemoveProxy(PVPProxy.NAME);
-            SocketManager.instance.socket.Close(true);
-            _server.Stop();
+            _host.Dispose();
+            HeroManager.instance.Clear();
+            PlayerManager.instance.Clear();
         }
 
-        private static void _Pump(Func<bool> done)
+        private void _Pump(Func<bool> done)
         {
             DateTime end = DateTime.Now.AddSeconds(3);
             do
             {
-                SocketManager.instance.Update();
+                _host.Frames(1);
                 Thread.Sleep(1);
             } while (!done() && DateTime.Now < end);
+        }
+
+        private string _Sent(string cmd)
+        {
+            _Pump(() => Array.Exists(_server.lines, l => l.StartsWith("<- " + cmd + " ")));
+            return Array.FindLast(_server.lines, l => l.StartsWith("<- " + cmd + " "));
+        }
+
+        // Challenging from the arena: the formation's fight button asks the fight (22002); the reply's
+        // opponent is fought to the end, whose result is settled (22003) and the reward panel shown.
+        [Fact]
+        public void A_challenge_asks_the_fight_whose_end_is_settled_and_shows_the_reward()
+        {
+            AccountManager.instance.gameServer = new ServerList { serverNo = 1 };
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            _host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30},"
+                + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30}]");
+            _host.Frames(2);
+            Assert.NotNull(HeroManager.instance.GetHeroByPetid(2002));
+            HeroManager.instance.SaveTeamIDsFromPlayerPrefs(8, new List<int> { 2001, 2002 }, 0);
+            (Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy).currentChallengePlayerId = 9;
+
+            Facade.Instance.SendNotification(NotificationConst.CHALLENGE_PLAYER);
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/btnFight");
+            Assert.Contains("\"opp_player_id\":9", _Sent("Request_pvp_battleCmd"));
+            _host.Server("22002", "{\"factor\":1000,\"opp_player_id\":9,\"addExp\":5,\"opp_heroes\":[{\"hero_id\":2001,\"hero_grade\":1,"
+                + "\"hero_star\":1,\"hero_lv\":1,\"hero_skills\":[],\"hero_equips\":[]}]}");
+            string line = null;
+            for (int i = 0; i < 30 * 100 && line == null; i++)
+            {
+                _host.Frames(1);
+                line = Array.Find(_server.lines, l => l.StartsWith("<- Pvp_fight_resultCmd "));
+            }
+            Assert.StartsWith("<- Pvp_fight_resultCmd {\"is_win\":1000,", line);
+            _host.Server("22003", "{}");
+            _host.Frames(5);
+            Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
         }
 
         [Fact]
