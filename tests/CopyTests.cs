@@ -154,5 +154,76 @@ namespace Tests
                 }
             }
         }
+
+        // A turn chosen in the book (BookModule): its level panel's fight button, the formation's, the copy
+        // asked (12902) and fought to its end, whose stars are sent (12903) and the reply shows the reward
+        // panel when won, the fail panel when lost.
+        private static void _FightTurn(int heroLevel, string panel)
+        {
+            GameConfig.PORT = 0;
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                ProtocolManager.instance.offlineSender = null;
+                SocketManager.instance.Init();
+                SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+                AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                HeroManager.instance.Init();
+                BookManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerPhysicalStrength\":100}");
+                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "},"
+                        + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "}]");
+                    host.Frames(2);
+                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(1, new List<int> { 2001, 2002 }, 0);
+                    ModuleManager.instance.AddAdditionalModule(typeof(BookModule));
+                    Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(10101));
+                    host.Frames(2);
+                    host.Tap("GUI_BattleLevelPanel/btnFight");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/btnFight");
+                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Enter_copy_dataCmd"));
+                    host.Server("12902", "{\"factor\":1000,\"rewards\":[{\"type\":12,\"item_id\":0,\"count\":30},{\"type\":3,\"item_id\":4001,\"count\":1}]}");
+
+                    string line = null;
+                    for (int i = 0; i < 30 * 300 && line == null; i++)
+                    {
+                        host.Frames(1);
+                        UnityEngine.GameObject tip = UnityEngine.GameObject.Find("GUI_DotaUI/goNextTip");
+                        if (tip != null && tip.activeInHierarchy)
+                        {
+                            host.Tap("GUI_DotaUI/goNextTip");
+                        }
+                        line = host.server.lines.FirstOrDefault(l => l.StartsWith("<- Get_copy_rewardCmd "));
+                    }
+                    Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":10101,", line);
+                    host.Server("12903", "{}");
+                    host.Frames(5);
+                    Assert.NotNull(UnityEngine.GameObject.Find(panel));
+                }
+                finally
+                {
+                    BookManager.instance.Clear();
+                    HeroManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
+        }
+
+        [Fact]
+        public void A_turn_chosen_is_entered_fought_and_won_to_the_reward_panel()
+        {
+            _FightTurn(30, "GUI_CopyReward");
+        }
+
+        [Fact]
+        public void A_turn_lost_shows_the_fail_panel()
+        {
+            _FightTurn(1, "GUI_CopyFail");
+        }
     }
 }

@@ -142,7 +142,7 @@ namespace Tests
                 }
                 host.Frames(2);
                 // the hero items are laid out last hero first
-                host.Tap("GUI_DotaUI/phalanx/heroItem" + (MatchManager.instance.myHeroes.Count - 1) + "/mBtn");
+                host.Tap("GUI_DotaUI/heroes/phalanx/heroItem" + (MatchManager.instance.myHeroes.Count - 1) + "/mBtn");
                 host.Frames(1);
                 Assert.True(first.energy < first.maxEnergy);
 
@@ -299,13 +299,13 @@ namespace Tests
                 data.id = 101001;
                 VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
                 host.Frames(30);
-                host.Tap("GUI_DotaUI/btnStop");
+                host.Tap("GUI_DotaUI/pause/btnStop");
                 Assert.Equal(0f, Time.timeScale);
                 host.Tap("GUI_DotaPause/m_btnKeepOn");
                 host.Frames(1);
                 Assert.Equal(1f, Time.timeScale);
 
-                host.Tap("GUI_DotaUI/btnStop");
+                host.Tap("GUI_DotaUI/pause/btnStop");
                 host.Tap("GUI_DotaPause/m_btnExit");
                 host.Frames(1);
                 Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
