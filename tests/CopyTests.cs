@@ -124,7 +124,7 @@ namespace Tests
                 PlayerManager.instance.Init();
                 ItemManager.instance.Init();
                 BookManager.instance.Init();
-                Facade.Instance.RegisterCommand(BookNotes.BOOK_WIPE_COPY, typeof(WipeCopyCmd));
+                ModuleManager.instance.AddAdditionalModule(typeof(BookModule));
                 try
                 {
                     host.Frames(2);
@@ -147,7 +147,6 @@ namespace Tests
                 }
                 finally
                 {
-                    Facade.Instance.RemoveCommand(BookNotes.BOOK_WIPE_COPY);
                     BookManager.instance.Clear();
                     ItemManager.instance.Clear();
                     PlayerManager.instance.Clear();
