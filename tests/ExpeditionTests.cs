@@ -1,18 +1,23 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using Basic.Managers;
 using Basic.Net.Protocol;
+using Host;
 using PureMVC.Patterns;
 using Xunit;
 
 namespace Tests
 {
-    // The expedition's proxy, registered as ExpeditionModule registers it: what it keeps of the server's data.
+    // The expedition as the loading panel starts it (ExpeditionModule): what its proxy keeps of the server's data,
+    // and a level's enemy team fought to its settlement.
     public class ExpeditionTests
     {
         [Fact]
         public void The_expedition_data_keeps_the_used_heroes_and_drops_the_dead_from_the_team()
         {
-            Facade.Instance.RegisterProxy(new ExpeditionProxy());
+            ModuleManager.instance.AddAdditionalModule(typeof(ExpeditionModule));
             try
             {
                 HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)DotaType.Expedition, new List<int> { 2001, 2002 }, 0);
@@ -28,7 +33,78 @@ namespace Tests
             }
             finally
             {
-                Facade.Instance.RemoveProxy(ExpeditionProxy.NAME);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(ExpeditionModule));
+            }
+        }
+
+        private static string _Sent(GameHost host, string cmd)
+        {
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
+        }
+
+        // The difficulty set (26007), a level's enemy team asked (26003) and shown, its fight button and the
+        // formation's asking the fight (26004), fought to the end whose result is settled (26005) to the reward panel.
+        [Fact]
+        public void A_levels_enemy_team_is_shown_fought_and_settled_to_the_reward_panel()
+        {
+            GameConfig.PORT = 0;
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                ProtocolManager.instance.offlineSender = null;
+                SocketManager.instance.Init();
+                SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+                AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                HeroManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30},"
+                        + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30}]");
+                    host.Frames(2);
+                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
+                    ModuleManager.instance.AddAdditionalModule(typeof(ExpeditionModule));
+                    ExpeditionProxy proxy = Facade.Instance.RetrieveProxy(ExpeditionProxy.NAME) as ExpeditionProxy;
+                    host.Server("26000", "{\"difficulty\":2,\"currentLevel\":0,\"usedHeroList\":[],\"levelRewardMoney\":[]}");
+                    host.Frames(1);
+
+                    proxy.SetupExpeditionDifficulty(1);
+                    Assert.NotNull(_Sent(host, "SetupExpeditionDifficultyCmd"));
+                    proxy.CheckExpeditionHeroData(0);
+                    Assert.Contains("\"level\":0", _Sent(host, "CheckExpeditionHeroDateCmd"));
+                    host.Server("26003", "{\"level\":0,\"playerId\":9,\"playerName\":\"Opp\",\"guildName\":\"\",\"otherHeroList\":[{\"heroTplId\":2001,\"heroLevel\":1,\"heroStar\":1,\"heroGrade\":1,\"heroCurrentHp\":100,\"heroMaxHp\":100}]}");
+                    host.Frames(2);
+                    Assert.Contains("Opp", host.Show("GUI_ExpeditionOtherTeamPanel"));
+
+                    host.Tap("GUI_ExpeditionOtherTeamPanel/btnFight");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/btnFight");
+                    Assert.Contains("\"fightHeroList\":[2001,2002]", _Sent(host, "Expedition_FightCmd"));
+                    host.Server("26004", "{\"factor\":1000,\"opp_heroes\":[{\"hero_player_id\":9,\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1,"
+                        + "\"hero_skills\":[],\"hero_equips\":[],\"hero_hp\":100,\"hero_max_hp\":100,\"hero_mp\":0}],\"expedition_reward\":[]}");
+                    string line = null;
+                    for (int i = 0; i < 30 * 100 && line == null; i++)
+                    {
+                        host.Frames(1);
+                        line = host.server.lines.FirstOrDefault(l => l.StartsWith("<- ExpeditionFightResultCmd "));
+                    }
+                    Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,", line);
+                    host.Server("26005", "{}");
+                    host.Frames(5);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
+                }
+                finally
+                {
+                    HeroManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
             }
         }
     }
