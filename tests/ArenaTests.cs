@@ -20,18 +20,20 @@ namespace Tests
 
         public ArenaTests()
         {
+            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             _server = _host.server;
             ProtocolManager.instance.offlineSender = null;
-            SocketManager.instance.Init();
-            SocketWacher.instance.Connect("127.0.0.1", _server.port);
+            // the login's connection, up once its server list is asked
+            _Pump(() => _server.lines.Length > 0);
             ModuleManager.instance.AddAdditionalModule(typeof(PVPModule));
         }
 
         public void Dispose()
         {
             _host.Dispose();
+            GameConfig.PORT = 0;
             HeroManager.instance.Clear();
             PlayerManager.instance.Clear();
         }
@@ -44,6 +46,14 @@ namespace Tests
                 _host.Frames(1);
                 Thread.Sleep(1);
             } while (!done() && DateTime.Now < end);
+        }
+
+        // The arena's packets, without the login's server list asked at the start.
+        private string[] _Lines(int n)
+        {
+            Func<string[]> arena = () => Array.FindAll(_server.lines, l => !l.StartsWith("<- Get_server_listCmd "));
+            _Pump(() => arena().Length >= n);
+            return arena();
         }
 
         private string _Sent(string cmd)
@@ -92,11 +102,11 @@ namespace Tests
         {
             Facade.Instance.SendNotification(NotificationConst.UPDATE_PVP_PANEL);
             Facade.Instance.SendNotification(NotificationConst.CHECK_CHALLENGE_TIME);
-            Assert.True(_server.WaitForLines(4));
-            Assert.StartsWith("<- Player_rankCmd", _server.lines[0]);
-            Assert.StartsWith("<- Pvp_reward_tplCmd", _server.lines[1]);
-            Assert.StartsWith("<- Pvp_player_infoCmd", _server.lines[2]);
-            Assert.StartsWith("<- PVPCheckChallengeTime", _server.lines[3]);
+            string[] lines = _Lines(4);
+            Assert.StartsWith("<- Player_rankCmd", lines[0]);
+            Assert.StartsWith("<- Pvp_reward_tplCmd", lines[1]);
+            Assert.StartsWith("<- Pvp_player_infoCmd", lines[2]);
+            Assert.StartsWith("<- PVPCheckChallengeTime", lines[3]);
 
             PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
             _server.Send(ProtocolCodec.BuildReply("21007", "{\"rank_player_list\":[{\"nickname\":\"B\",\"rank\":2},{\"nickname\":\"A\",\"rank\":1}]}"));
@@ -116,12 +126,12 @@ namespace Tests
             Facade.Instance.SendNotification(NotificationConst.REQUEST_PVP_RECORD, 6L);
             proxy.index = 0;
             Facade.Instance.SendNotification(NotificationConst.SHARE_PVP_RECORD, 6L, ((int)PVPCmd.ShareType.World).ToString());
-            Assert.True(_server.WaitForLines(5));
-            Assert.Contains("<- Get_Fight_RecordCmd", _server.lines[2]);
-            Assert.Contains("\"fight_data_id\":6", _server.lines[3]);
-            Assert.Contains("\"type\":2", _server.lines[4]);
-            Assert.Contains("\"fightId\":6", _server.lines[4]);
-            Assert.Contains("\"isWin\":true", _server.lines[4]);
+            string[] lines = _Lines(5);
+            Assert.Contains("<- Get_Fight_RecordCmd", lines[2]);
+            Assert.Contains("\"fight_data_id\":6", lines[3]);
+            Assert.Contains("\"type\":2", lines[4]);
+            Assert.Contains("\"fightId\":6", lines[4]);
+            Assert.Contains("\"isWin\":true", lines[4]);
         }
 
         [Fact]

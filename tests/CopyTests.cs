@@ -152,6 +152,7 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
+            GameConfig.PORT = 0;
         }
 
         // A turn chosen in the book (BookModule): its level panel's fight button, the formation's, the copy
@@ -165,8 +166,12 @@ namespace Tests
                 host.Start();
                 host.Frames(2);
                 ProtocolManager.instance.offlineSender = null;
-                SocketManager.instance.Init();
-                SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+                // the login's connection, up once its server list is asked
+                for (int i = 0; i < 200 && host.server.lines.Length == 0; i++)
+                {
+                    host.Frames(1);
+                    System.Threading.Thread.Sleep(10);
+                }
                 AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
                 TPLManager.instance.InitWhenSimulator();
                 PlayerManager.instance.Init();
@@ -211,6 +216,7 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
+            GameConfig.PORT = 0;
         }
 
         [Fact]
