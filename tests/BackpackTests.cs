@@ -1,0 +1,166 @@
+using System;
+using System.IO;
+using System.Threading;
+using Basic.Managers;
+using Basic.Net.Protocol;
+using Host;
+using PureMVC.Patterns;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // The backpack and the lotteries, from the modules the loading starts to the packets sent and the panels shown.
+    public class BackpackTests : IDisposable
+    {
+        private readonly GameHost _host = new GameHost(TextWriter.Null);
+        private int _read;
+
+        public BackpackTests()
+        {
+            _host.Start();
+            _host.Frames(2);
+            ProtocolManager.instance.offlineSender = null;
+            SocketManager.instance.Init();
+            SocketWacher.instance.Connect("127.0.0.1", _host.server.port);
+            TPLManager.instance.InitWhenSimulator();
+            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_ZH_CN").text);
+            ItemManager.instance.Init();
+            PlayerManager.instance.Init();
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerCoin\":1000,\"playerDiamond\":500}"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15510", "[{\"goodsId\":71,\"goodsNum\":5},{\"goodsId\":2001,\"goodsNum\":3},{\"goodsId\":60001,\"goodsNum\":2},{\"goodsId\":50001,\"goodsNum\":4}]"));
+        }
+
+        public void Dispose()
+        {
+            PlayerManager.instance.Clear();
+            ItemManager.instance.Clear();
+            SocketManager.instance.socket.Close(true);
+            _host.Dispose();
+        }
+
+        // The next packet named cmd that the server got from the client.
+        private string _Next(string cmd)
+        {
+            while (true)
+            {
+                for (int i = 0; i < 300 && _host.server.lines.Length <= _read; i++)
+                {
+                    _host.Frames(1);
+                    Thread.Sleep(2);
+                }
+                Assert.True(_host.server.lines.Length > _read, "no " + cmd + " after:\n" + string.Join("\n", _host.server.lines));
+                string line = _host.server.lines[_read++];
+                if (line.StartsWith("<- " + cmd + " ") || line == "<- " + cmd)
+                {
+                    return line;
+                }
+            }
+        }
+
+        private void _Reply(string cmd, string json)
+        {
+            _host.Server(cmd, json);
+            _host.Frames(2);
+        }
+
+        private static int _Shown(string path)
+        {
+            int n = 0;
+            foreach (Transform t in GameObject.Find(path).transform)
+            {
+                n += t.gameObject.activeSelf && t.name.StartsWith("item") ? 1 : 0;
+            }
+            return n;
+        }
+
+        [Fact]
+        public void The_backpack_lists_its_goods_by_type_and_a_tap_shows_the_tips()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Assert.Equal(4, _Shown("GUI_BackPack/phalanx"));
+            _host.Tap("GUI_BackPack/chipsBtn");
+            _host.Frames(1);
+            Assert.Equal(1, _Shown("GUI_BackPack/phalanx"));
+            Assert.Contains("txtLabel \"3\"", _host.Show("GUI_BackPack/phalanx"));
+
+            _host.Tap("GUI_BackPack/phalanx/item0");
+            string tips = _host.Show("GUI_GoodsDetailsPanel");
+            Assert.Contains("nameLabel \"剑士魂石\"", tips);
+            Assert.Contains("numLabel \"拥有3件\"", tips);
+        }
+
+        [Fact]
+        public void Selling_from_the_tips_asks_how_many_sends_the_sale_and_closes_on_the_reply()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Facade.Instance.SendNotification("BACKPACK_CLICKED_SLOT", ItemManager.instance.GetGoods(50001));
+            _host.Tap("GUI_GoodsDetailsPanel/btnSell");
+            string sell = _host.Show("GUI_SellGoodsPanel");
+            Assert.Contains("goodsName \"经验药水\"", sell);
+            Assert.Contains("sellNumLabel \"1/4\"", sell);
+            _host.Tap("GUI_SellGoodsPanel/maxNumBtn");
+            Assert.Contains("totalPrice \"40\"", _host.Show("GUI_SellGoodsPanel"));
+
+            _host.Tap("GUI_SellGoodsPanel/btnConfirm");
+            Assert.Equal("<- Sell_goodsCmd {\"goodsId\":50001,\"num\":4}", _Next("Sell_goodsCmd"));
+            _Reply("Sell_goodsCmd", "{}");
+            _host.Frames(30);
+            Assert.Null(GameObject.Find("GUI_SellGoodsPanel"));
+        }
+
+        [Fact]
+        public void A_usable_item_shows_use_in_its_tips_and_sends_its_use()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Facade.Instance.SendNotification("BACKPACK_CLICKED_SLOT", ItemManager.instance.GetGoods(71));
+            Assert.Contains("useOrDetailsBtnLabel \"使用\"", _host.Show("GUI_GoodsDetailsPanel"));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
+            Assert.Equal("<- Use_goodsCmd {\"heroId\":0,\"goodsId\":71,\"useNum\":1}", _Next("Use_goodsCmd"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15140", "[{\"goodsId\":71,\"goodsNum\":4}]"));
+            _Reply("Use_goodsCmd", "{\"goodsId\":71}");
+            Assert.Contains("numLabel \"拥有4件\"", _host.Show("GUI_GoodsDetailsPanel"));
+        }
+
+        [Fact]
+        public void The_interstellar_merchant_asks_his_goods_lists_them_and_sells_one_for_soul_stones()
+        {
+            LotteryGoodsManager.Instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
+            Facade.Instance.SendNotification("SHOW_INTERSTELLAR_LOTTERY");
+            _Next("GetInterstellarLotteryCmd");
+            _Reply("GetInterstellarLotteryCmd", "{\"InterstellarLotteryList\":[{\"id\":4,\"goodsId\":4001,\"ifBought\":0}]}");
+            string shop = _host.Show("GUI_InterstellarShop");
+            Assert.Contains("txtItemName \"装备抽奖\"", shop);
+            Assert.Contains("txtCostNum \"200\"", shop);
+
+            _host.Tap("GUI_InterstellarShop/phalanx/item0/imgItemBg02");
+            Assert.Equal("星魂不足", _Hint());
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15140", "[{\"goodsId\":4001,\"goodsNum\":250}]"));
+            _host.Tap("GUI_InterstellarShop/phalanx/item0/imgItemBg02");
+            Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":4,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
+            LotteryGoodsManager.Instance.Clear();
+        }
+
+        // The text of the latest hint shown.
+        private string _Hint()
+        {
+            Transform layer = Scene.Instance.uiLayer2D;
+            for (int i = layer.childCount - 1; i >= 0; i--)
+            {
+                GameObject go = layer.GetChild(i).gameObject;
+                if (go.name == "GUI_Hint" && go.activeSelf)
+                {
+                    return (UIUtil.GetChildByName<UILabel>(go, "Label", true) ?? go.GetComponent<UILabel>()).text;
+                }
+            }
+            return null;
+        }
+    }
+}
