@@ -235,5 +235,31 @@ namespace Tests
             Assert.Contains("txtSpeak \"好东西总是卖得很快。\"", _host.Show("GUI_ShopPanel"));
             MysteryShopTimeManager.Instance.Clear();
         }
+
+        [Fact]
+        public void The_top_bar_opens_the_coin_exchange_whose_button_sends_13101_and_whose_cancel_closes_it()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            GameObject bar = new GameObject("TownTopBar");
+            bar.transform.parent = Scene.Instance.uiLayer2D;
+            bar.AddComponent<Layout_TownTopBar>();
+            bar.AddComponent<TownTopBar>();
+            _host.Frames(2);
+            _host.Tap("TownTopBar/btnAddCoin");
+            _host.Frames(2);
+            string panel = _host.Show("GUI_ExchangeCoin");
+            Assert.Contains("txtDiamond \"10\"", panel);
+            Assert.Contains("txtCoin \"10000\"", panel);
+            Assert.Contains("txtContent \"今日已兑换0/5次\"", panel);
+
+            _host.Tap("GUI_ExchangeCoin/btnOK");
+            Assert.Equal("<- Coin_exchangeCmd {}", _Next("Coin_exchangeCmd"));
+            _Reply("Coin_exchangeCmd", "{\"lastTimes\":0,\"is_crit\":1}");
+            Assert.Equal("获得10000铜钱", _Hint());
+
+            _host.Tap("GUI_ExchangeCoin/btnCancel");
+            _host.Frames(30);
+            Assert.Null(GameObject.Find("GUI_ExchangeCoin"));
+        }
     }
 }
