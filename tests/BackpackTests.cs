@@ -148,6 +148,34 @@ namespace Tests
             LotteryGoodsManager.Instance.Clear();
         }
 
+        [Fact]
+        public void The_lottery_asks_its_data_draws_once_for_free_shows_the_goods_and_draws_again()
+        {
+            LotteryGoodsManager.Instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
+            Facade.Instance.SendNotification("SHOW_LOTTERY");
+            _Next("RequestLotteryDataCmd");
+            _Reply("RequestLotteryDataCmd", "{\"freeCount\":3,\"goldTimestamp\":0,\"diamondTimestamp\":3600}");
+            _host.Frames(20);
+            string panel = _host.Show("GUI_Lottery_Panel/item0");
+            Assert.Contains("m_labMoneyNum \"免费\"", panel);
+            Assert.Contains("m_labTime \"今日免费3/5次\"", panel);
+
+            _host.Tap("GUI_Lottery_Panel/item0/m_BuyBtn");
+            Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":1,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
+            _Reply("BuyLotteryGoodsCmd", "{\"lotteryId\":1,\"Item\":[{\"goodid\":71,\"count\":2}]}");
+            _Next("RequestLotteryDataCmd");
+            _host.Frames(120);
+            string goods = _host.Show("GUI_LotteryGoods_Panel");
+            Assert.Contains("m_labName \"小经验药水\"", goods);
+            Assert.Contains("Againtext \"再抽一次\"", goods);
+
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerCoin\":20000}"));
+            _host.Tap("GUI_LotteryGoods_Panel/buttons/m_btnAgain");
+            Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":1,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
+            LotteryGoodsManager.Instance.Clear();
+        }
+
         // The text of the latest hint shown.
         private string _Hint()
         {
