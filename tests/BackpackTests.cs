@@ -176,6 +176,21 @@ namespace Tests
             LotteryGoodsManager.Instance.Clear();
         }
 
+        [Fact]
+        public void Where_an_item_comes_from_shows_its_name_and_count_and_no_source_when_no_turn_drops_it()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_GOODS_FROM_PANEL", 2001);
+            _host.Frames(2);
+            string from = _host.Show("GUI_AFromGoods");
+            Assert.Contains("goodsNameLabel \"剑士魂石\"", from);
+            Assert.Contains("goodsNumLabel \"拥有3件\"", from);
+            Assert.True(GameObject.Find("GUI_AFromGoods/show").activeSelf);
+            _host.Tap("GUI_AFromGoods/btnClose");
+            _host.Frames(2);
+            Assert.Null(GameObject.Find("GUI_AFromGoods"));
+        }
+
         // The text of the latest hint shown.
         private string _Hint()
         {
