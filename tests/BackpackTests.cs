@@ -18,6 +18,7 @@ namespace Tests
 
         public BackpackTests()
         {
+            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
@@ -189,6 +190,26 @@ namespace Tests
             _host.Tap("GUI_AFromGoods/btnClose");
             _host.Frames(2);
             Assert.Null(GameObject.Find("GUI_AFromGoods"));
+        }
+
+        [Fact]
+        public void An_exp_item_given_to_a_chosen_hero_is_sent_for_that_hero_when_the_list_closes()
+        {
+            HeroManager.instance.Init();
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerLevel\":10}"));
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
+            _Reply("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0}]");
+            Facade.Instance.SendNotification("BACKPACK_SHOW_CHOSE_HERO_PANEL", 71);
+            _host.Frames(30);
+            Assert.Contains("levelLabel \"5\"", _host.Show("GUI_ChooseHeroPanel"));
+
+            GameObject bg = GameObject.Find("GUI_ChooseHeroPanel/scroll/heros/item0/bg");
+            UICamera.Notify(bg, "OnPress", true);
+            UICamera.Notify(bg, "OnPress", false);
+            _host.Tap("GUI_ChooseHeroPanel/closeBtn");
+            Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Next("Use_goodsCmd"));
+            HeroManager.instance.Clear();
         }
 
         // The text of the latest hint shown.
