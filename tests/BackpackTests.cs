@@ -212,6 +212,24 @@ namespace Tests
             HeroManager.instance.Clear();
         }
 
+        [Fact]
+        public void The_soul_box_turns_its_light_round_six_slots_and_stops_on_one_then_closes()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
+            Facade.Instance.SendNotification("SHOW_SOULBOX");
+            _host.Frames(60);
+            Assert.Equal(6, _Shown("GUI_SoulBox_Panel/phalanxBox"));
+            int lit = 0;
+            for (int i = 0; i < 6; i++)
+            {
+                lit += GameObject.Find("GUI_SoulBox_Panel/phalanxBox/item" + i + "/effect") != null ? 1 : 0;
+            }
+            Assert.Equal(1, lit);
+            _host.Tap("GUI_SoulBox_Panel/btnEnter");
+            _host.Frames(2);
+            Assert.Null(GameObject.Find("GUI_SoulBox_Panel"));
+        }
+
         // The text of the latest hint shown.
         private string _Hint()
         {
