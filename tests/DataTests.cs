@@ -60,5 +60,14 @@ namespace Tests
             Assert.Equal(7, me.playerLevel);
             Assert.Equal(250, me.playerCoin);
         }
+
+        [Fact]
+        public void The_shipped_tables_load_and_a_row_is_found_by_its_id()
+        {
+            TPLManager.instance.InitWhenSimulator();
+            GoodsEntity potion = ItemManager.instance.GetGoodsEntity(72);
+            Assert.Equal("中经验药水", potion.goods_name);
+            Assert.Null(ItemManager.instance.GetGoodsEntity(-1));
+        }
     }
 }
