@@ -241,5 +241,55 @@ namespace Tests
             Assert.False(SignInManager.instance.isOperate);
             PlayerManager.instance.Clear();
         }
+
+        [Fact]
+        public void Chat_pulls_a_channel_sends_and_shows_a_speaker_and_a_private_alert()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                ChatManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":60,\"playerName\":\"Me\"}");
+                host.Frames(1);
+                Facade.Instance.SendNotification(com.BelleNix.Chat.ChatNotes.SHOW_CHAT_PANEL);
+                host.Frames(30);
+                Assert.Equal("<- Get_msgCmd {\"type\":2}", _Sent(host, "Get_msgCmd "));
+                host.Server("28002", "{\"chatTimes\":3,\"chatList\":[{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"level\":12,\"content\":\"hi all\"}]}");
+                host.Frames(2);
+                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item0"));
+
+                UnityEngine.GameObject.Find("GUI_ChatPanel/inputlable").GetComponent<UILabel>().text = "hello";
+                host.Tap("GUI_ChatPanel/send");
+                Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
+                host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
+                host.Frames(2);
+                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item1"));
+                host.Tap("GUI_ChatPanel/ph/item0");
+                Assert.Equal("<- Share_fight_dataCmd {\"fight_data_id\":44}", _Sent(host, "Share_fight_data"));
+
+                host.Tap("GUI_ChatPanel/ph/item1/imgItem");
+                Assert.Equal("<- Get_chat_player_infoCmd {\"playerId\":9}", _Sent(host, "Get_chat_player_infoCmd "));
+                host.Server("13109", "{\"playerId\":9,\"playerName\":\"Ann\",\"level\":12,\"guildName\":\"Owls\"}");
+                host.Frames(2);
+                Assert.Contains("textGuildName \"Owls\"", host.Show("GUI_PrivateChatPlayerInfoPanel"));
+
+                host.Server("28006", "{\"haveNewPrivateChat\":1}");
+                host.Frames(1);
+                Assert.DoesNotContain("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+                host.Tap("GUI_PrivateChatPlayerInfoPanel/btnChat");
+                host.Frames(1);
+                Assert.Equal("<- Get_msgCmd {\"type\":3}", _Sent(host, "Get_msgCmd {\"type\":3"));
+                Assert.Contains("textPrivateChatTarget \"Ann\"", host.Show("GUI_ChatPanel"));
+                Assert.Contains("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+
+                host.Tap("GUI_ChatPanel/close");
+                host.Frames(1);
+                Assert.DoesNotContain(Panel.allPanels, p => p is ChatPanel);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+                ChatManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
     }
 }
