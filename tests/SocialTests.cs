@@ -291,5 +291,46 @@ namespace Tests
                 PlayerManager.instance.Clear();
             }
         }
+
+        [Fact]
+        public void Tasks_list_claim_one_or_all_and_go_to_a_target()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                TaskManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(TaskModule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
+                // The task table, as the shipped data_achievements (not shipped here) would give it.
+                typeof(TPLManager).GetField("_taskTplItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(TPLManager.instance, new[]
+                {
+                    new Tasklist { task_id = 5, type = 1, name = "Win", desc = "Win once", event_value = new[] { 1 }, award_goods = 77, award_sum = 100, unshow_type = 1, goto_type = new[] { 8 } },
+                    new Tasklist { task_id = 6, type = 1, name = "Fight", desc = "Fight 3", event_value = new[] { 3 }, award_goods = 77, award_sum = 50, unshow_type = 1, goto_type = new[] { 8 } },
+                });
+                host.Server("31001", "[{\"id\":5,\"status\":2,\"progress\":1},{\"id\":6,\"status\":1,\"progress\":1}]");
+                host.Frames(1);
+                Facade.Instance.SendNotification(TaskNotes.SHOW_TASK_PANEL, 1);
+                host.Frames(2);
+                Assert.Contains("achName \"Win\"", host.Show("GUI_TaskPanel/phalanx/item0"));
+                Assert.Contains("labelReadBtn \"goto\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+
+                host.Tap("GUI_TaskPanel/phalanx/item0/btnRead");
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[5]}", _Sent(host, "Ling_achievementCmd "));
+                host.Server("31002", "[{\"goods_id\":77,\"num\":100}]");
+                host.Frames(2);
+                Assert.Contains("num \"x100\"", host.Show("GUI_AlertPanel"));
+
+                UnityEngine.GameObject.Find("GUI_TaskPanel").GetComponent<TaskPanel>().OnClickAllGet(null);
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[5,6]}", _Sent(host, "Ling_achievementCmd {\"id\":[5,"));
+
+                host.Tap("GUI_TaskPanel/phalanx/item1/btnRead");
+                host.Frames(1);
+                Assert.DoesNotContain(Panel.allPanels, p => p is TaskPanel);
+                Assert.Equal(1, (Facade.Instance.RetrieveProxy(TaskProxy.NAME) as TaskProxy).isStart);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(TaskModule));
+                TaskManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
     }
 }

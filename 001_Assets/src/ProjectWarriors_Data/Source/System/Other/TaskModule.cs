@@ -14,6 +14,7 @@ public class TaskModule : BaseModule {
         facade.RegisterProxy(new TaskProxy());
         facade.RegisterMediator(new TaskMediator());
         facade.RegisterCommand(TaskNotes.GET_TASK, typeof(TaskCmd));
+        facade.RegisterCommand(TaskNotes.GET_ALL_TASK, typeof(TaskCmd));
         facade.RegisterCommand(TaskNotes.TASK_GOTO, typeof(GotoCmd));
         facade.RegisterCommand(TaskNotes.TASK_HIDE_TARGET_PANEL, typeof(ExitPanel));
     }
@@ -23,6 +24,7 @@ public class TaskModule : BaseModule {
         facade.RemoveProxy(TaskProxy.NAME);
         facade.RemoveMediator(TaskMediator.NAME);
         facade.RemoveCommand(TaskNotes.GET_TASK);
+        facade.RemoveCommand(TaskNotes.GET_ALL_TASK);
         facade.RemoveCommand(TaskNotes.TASK_GOTO);
         facade.RemoveCommand(TaskNotes.TASK_HIDE_TARGET_PANEL);
     }
