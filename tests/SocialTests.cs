@@ -332,5 +332,32 @@ namespace Tests
                 PlayerManager.instance.Clear();
             }
         }
+
+        // The town's notice button starts the module and opens its panel (HollUI._OnClickNoticeWar).
+        [Fact]
+        public void Announcements_ask_the_server_show_the_table_and_jump_from_their_page()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                AnnouncementManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
+                ModuleManager.instance.AddAdditionalModule(typeof(AnnouncementModule));
+                Facade.Instance.SendNotification("SHOW_ANNOUNCEMENT_PANEL");
+                host.Frames(2);
+                Assert.NotNull(_Sent(host, "AnouncementCmd"));
+                Assert.Contains("[announce_1]", host.Show("GUI_AnnouncementPanel/page/item0"));
+
+                host.Tap("GUI_AnnouncementPanel/page/item0/btnRead");
+                host.Frames(1);
+                host.Tap("GUI_AnnouncementActionDesc/goAction");
+                host.Frames(2);
+                Assert.Contains(Panel.allPanels, p => p is HeroPanel);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(AnnouncementModule));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(HeroModule));
+                AnnouncementManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
     }
 }
