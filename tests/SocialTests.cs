@@ -241,5 +241,123 @@ namespace Tests
             Assert.False(SignInManager.instance.isOperate);
             PlayerManager.instance.Clear();
         }
+
+        [Fact]
+        public void Chat_pulls_a_channel_sends_and_shows_a_speaker_and_a_private_alert()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                ChatManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":60,\"playerName\":\"Me\"}");
+                host.Frames(1);
+                Facade.Instance.SendNotification(com.BelleNix.Chat.ChatNotes.SHOW_CHAT_PANEL);
+                host.Frames(30);
+                Assert.Equal("<- Get_msgCmd {\"type\":2}", _Sent(host, "Get_msgCmd "));
+                host.Server("28002", "{\"chatTimes\":3,\"chatList\":[{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"level\":12,\"content\":\"hi all\"}]}");
+                host.Frames(2);
+                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item0"));
+
+                UnityEngine.GameObject.Find("GUI_ChatPanel/inputlable").GetComponent<UILabel>().text = "hello";
+                host.Tap("GUI_ChatPanel/send");
+                Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
+                host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
+                host.Frames(2);
+                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item1"));
+                host.Tap("GUI_ChatPanel/ph/item0");
+                Assert.Equal("<- Share_fight_dataCmd {\"fight_data_id\":44}", _Sent(host, "Share_fight_data"));
+
+                host.Tap("GUI_ChatPanel/ph/item1/imgItem");
+                Assert.Equal("<- Get_chat_player_infoCmd {\"playerId\":9}", _Sent(host, "Get_chat_player_infoCmd "));
+                host.Server("13109", "{\"playerId\":9,\"playerName\":\"Ann\",\"level\":12,\"guildName\":\"Owls\"}");
+                host.Frames(2);
+                Assert.Contains("textGuildName \"Owls\"", host.Show("GUI_PrivateChatPlayerInfoPanel"));
+
+                host.Server("28006", "{\"haveNewPrivateChat\":1}");
+                host.Frames(1);
+                Assert.DoesNotContain("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+                host.Tap("GUI_PrivateChatPlayerInfoPanel/btnChat");
+                host.Frames(1);
+                Assert.Equal("<- Get_msgCmd {\"type\":3}", _Sent(host, "Get_msgCmd {\"type\":3"));
+                Assert.Contains("textPrivateChatTarget \"Ann\"", host.Show("GUI_ChatPanel"));
+                Assert.Contains("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+
+                host.Tap("GUI_ChatPanel/close");
+                host.Frames(1);
+                Assert.DoesNotContain(Panel.allPanels, p => p is ChatPanel);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+                ChatManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
+
+        [Fact]
+        public void Tasks_list_claim_one_or_all_and_go_to_a_target()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                TaskManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(TaskModule));
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
+                // The task table, as the shipped data_achievements (not shipped here) would give it.
+                typeof(TPLManager).GetField("_taskTplItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(TPLManager.instance, new[]
+                {
+                    new Tasklist { task_id = 5, type = 1, name = "Win", desc = "Win once", event_value = new[] { 1 }, award_goods = 77, award_sum = 100, unshow_type = 1, goto_type = new[] { 8 } },
+                    new Tasklist { task_id = 6, type = 1, name = "Fight", desc = "Fight 3", event_value = new[] { 3 }, award_goods = 77, award_sum = 50, unshow_type = 1, goto_type = new[] { 8 } },
+                });
+                host.Server("31001", "[{\"id\":5,\"status\":2,\"progress\":1},{\"id\":6,\"status\":1,\"progress\":1}]");
+                host.Frames(1);
+                Facade.Instance.SendNotification(TaskNotes.SHOW_TASK_PANEL, 1);
+                host.Frames(2);
+                Assert.Contains("achName \"Win\"", host.Show("GUI_TaskPanel/phalanx/item0"));
+                Assert.Contains("labelReadBtn \"goto\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+
+                host.Tap("GUI_TaskPanel/phalanx/item0/btnRead");
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[5]}", _Sent(host, "Ling_achievementCmd "));
+                host.Server("31002", "[{\"goods_id\":77,\"num\":100}]");
+                host.Frames(2);
+                Assert.Contains("num \"x100\"", host.Show("GUI_AlertPanel"));
+
+                UnityEngine.GameObject.Find("GUI_TaskPanel").GetComponent<TaskPanel>().OnClickAllGet(null);
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[5,6]}", _Sent(host, "Ling_achievementCmd {\"id\":[5,"));
+
+                host.Tap("GUI_TaskPanel/phalanx/item1/btnRead");
+                host.Frames(1);
+                Assert.DoesNotContain(Panel.allPanels, p => p is TaskPanel);
+                Assert.Equal(1, (Facade.Instance.RetrieveProxy(TaskProxy.NAME) as TaskProxy).isStart);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(TaskModule));
+                TaskManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
+
+        // The town's notice button starts the module and opens its panel (HollUI._OnClickNoticeWar).
+        [Fact]
+        public void Announcements_ask_the_server_show_the_table_and_jump_from_their_page()
+        {
+            using (GameHost host = _Start())
+            {
+                PlayerManager.instance.Init();
+                AnnouncementManager.instance.Init();
+                ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
+                ModuleManager.instance.AddAdditionalModule(typeof(AnnouncementModule));
+                Facade.Instance.SendNotification("SHOW_ANNOUNCEMENT_PANEL");
+                host.Frames(2);
+                Assert.NotNull(_Sent(host, "AnouncementCmd"));
+                Assert.Contains("[announce_1]", host.Show("GUI_AnnouncementPanel/page/item0"));
+
+                host.Tap("GUI_AnnouncementPanel/page/item0/btnRead");
+                host.Frames(1);
+                host.Tap("GUI_AnnouncementActionDesc/goAction");
+                host.Frames(2);
+                Assert.Contains(Panel.allPanels, p => p is HeroPanel);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(AnnouncementModule));
+                ModuleManager.instance.RemoveAdditionalModule(typeof(HeroModule));
+                AnnouncementManager.instance.Clear();
+                PlayerManager.instance.Clear();
+            }
+        }
     }
 }
