@@ -18,6 +18,7 @@ namespace Tests
 
         public ShopTests()
         {
+            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
