@@ -264,8 +264,8 @@ namespace Tests
         {
             _LoggedIn(host =>
             {
-                // the expedition's proxy and data, as its module has them (ExpeditionModule is not built yet)
-                Facade.Instance.RegisterProxy(new ExpeditionProxy());
+                // the expedition's module and data
+                ModuleManager.instance.AddAdditionalModule(typeof(ExpeditionModule));
                 host.Server("26000", "{\"difficulty\":2}");
                 host.Frames(1);
                 MutualDotaData data = _Data(DotaType.Expedition, 30, 1);
@@ -274,7 +274,7 @@ namespace Tests
                 Hero first = MatchManager.instance.myHeroes[0];
                 Assert.Contains("\"heroHp\":" + first.health + ",\"heroMp\":" + first.energy + ",\"heroMaxHp\":" + first.maxHealth + "}", line);
                 Assert.Contains("\"lostPlayerList\":[{\"heroTplId\":2001},{\"heroTplId\":2002}]", line);
-                Facade.Instance.RemoveProxy(ExpeditionProxy.NAME);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(ExpeditionModule));
             });
         }
 
