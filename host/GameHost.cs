@@ -16,6 +16,7 @@ namespace Host
     {
         public readonly TextWriter output;
         public GameServer server;
+        private int _settingPort;
 
         public GameHost(TextWriter output = null)
         {
@@ -25,6 +26,7 @@ namespace Host
         public void Start()
         {
             EngineLoop.Reset();
+            _settingPort = GameConfig.PORT;
             server = new GameServer(GameConfig.PORT, ProtocolCodec.Describe, output);
             GameConfig.PORT = server.port;
             new GameObject("Main").AddComponent<Main>();
@@ -127,7 +129,11 @@ namespace Host
         public void Dispose()
         {
             ModuleManager.instance.Clear();
-            if (server != null) server.Stop();
+            if (server != null)
+            {
+                server.Stop();
+                GameConfig.PORT = _settingPort;
+            }
             EngineLoop.Reset();
         }
     }

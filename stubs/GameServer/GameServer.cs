@@ -25,6 +25,7 @@ public class GameServer
         _describer = describer;
         _output = output ?? Console.Out;
         _listener = new TcpListener(IPAddress.Loopback, port);
+        _listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
         _listener.Start();
         this.port = ((IPEndPoint)_listener.LocalEndpoint).Port;
         Thread accept = new Thread(_Accept);
