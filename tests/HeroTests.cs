@@ -15,7 +15,7 @@ namespace Tests
             + "{\"player_id\":1,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":3,\"exprience\":0}]";
 
         // The game started and connected, the player and his heroes given by the server.
-        private static GameHost _Start()
+        private static GameHost _Start(string heroes = HEROES)
         {
             GameConfig.PORT = 0;
             GameHost host = new GameHost(TextWriter.Null);
@@ -30,7 +30,7 @@ namespace Tests
             HeroManager.instance.Init();
             host.Frames(2);
             host.Server("13001", "{\"playerId\":1,\"playerLevel\":20}");
-            host.Server("Update_heroCmd", HEROES);
+            host.Server("Update_heroCmd", heroes);
             host.Frames(1);
             return host;
         }
@@ -129,5 +129,251 @@ namespace Tests
                 _Stop();
             }
         }
-    }
+    
+        // The loading panel's managers and modules for heroes, then the hero list open on the town's button.
+        private static void _Heroes(GameHost host, string goods)
+        {
+            EnchantingManager.instance.Init();
+            SkillTimeManager.instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            ModuleManager.instance.AddAdditionalModule(typeof(EquipmentStrengthenModule));
+            ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
+            ModuleManager.instance.AddAdditionalModule(typeof(EnchantingModule));
+            host.Server("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerCoin\":1000000,\"playerDiamond\":500,\"playerVipLevel\":1}");
+            host.Server("Get_item_infoCmd", goods);
+            Facade.Instance.SendNotification("SHOW_HERO_PANEL");
+            host.Frames(10);
+        }
+
+        // The swordsman's detail, opened from the hero list.
+        private static void _Detail(GameHost host, string goods = "[]")
+        {
+            _Heroes(host, goods);
+            host.Tap("GUI_HeroPanel/getPhalanx/item0");
+            host.Frames(10);
+        }
+
+        private static void _StopHeroes()
+        {
+            SkillTimeManager.instance.Clear();
+            EnchantingManager.instance.Clear();
+            _Stop();
+        }
+
+        [Fact]
+        public void Hero_list_filters_by_place_and_opens_a_hero_with_attributes_and_equipment()
+        {
+            using (GameHost host = _Start())
+            {
+                _Heroes(host, "[]");
+                Assert.Contains("imgItem [2001]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item1"));
+                host.Tap("GUI_HeroPanel/btnBack");
+                host.Frames(5);
+                Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                Assert.Null(UnityEngine.GameObject.Find("GUI_HeroPanel/getPhalanx/item1"));
+
+                host.Tap("GUI_HeroPanel/btnAll");
+                host.Frames(5);
+                host.Tap("GUI_HeroPanel/getPhalanx/item0");
+                host.Frames(10);
+                string detail = host.Show("GUI_HeroDetailedInfoPanel");
+                Assert.Contains("txtHeroName \"剑士\"", detail);
+                Assert.Contains("txtLevel \"5\"", detail);
+                Assert.Contains("equip0 [30011]", detail);
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Atlas_opens_with_the_hero_and_comes_back_after_the_skills()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host);
+                Assert.Contains("txtHeroName \"剑士\"", host.Show("GUI_HeroAltas"));
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnSkillUp");
+                host.Frames(10);
+                Assert.Null(UnityEngine.GameObject.Find("GUI_HeroAltas"));
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAltas");
+                host.Frames(10);
+                Assert.NotNull(UnityEngine.GameObject.Find("GUI_HeroAltas"));
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Wear_equipment_sends_the_hero_and_place()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host, "[{\"goodsId\":30011,\"goodsNum\":1}]");
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0");
+                host.Frames(10);
+                Assert.Contains("forgingBtnLabel \"装备\"", host.Show("GUI_ForgingPanel"));
+                host.Tap("GUI_ForgingPanel/forgingBtn");
+                Assert.Equal("<- Wear_equipCmd {\"heroTplId\":2001,\"equipPos\":0}", _Sent(host, "Wear_equipCmd"));
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Equipment_not_owned_opens_the_forging_chain()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host);
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0");
+                host.Frames(10);
+                string real = host.Show("GUI_ForgingPanelReal");
+                Assert.Contains("forgingEquipmentName \"装备1-1\"", real);
+                Assert.Contains("costLabel \"100\"", real);
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Level_up_uses_the_exp_items_pressed()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host, "[{\"goodsId\":71,\"goodsNum\":3}]");
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnExperienceUp");
+                host.Frames(10);
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
+                host.Frames(20);
+                UnityEngine.GameObject item = UnityEngine.GameObject.Find("GUI_ExperiencePanel/goods0");
+                UIEventListener.Get(item).onPress(item, true);
+                UIEventListener.Get(item).onPress(item, false);
+                host.Frames(2);
+                Assert.Contains("num \"2\"", host.Show("GUI_ExperiencePanel/goods0"));
+                host.Tap("GUI_ExperiencePanel/close");
+                Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Sent(host, "Use_goodsCmd"));
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Advance_asks_the_server_once_every_equipment_is_worn()
+        {
+            using (GameHost host = _Start())
+            {
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":["
+                    + "{\"pos\":1,\"id\":30011},{\"pos\":2,\"id\":30012},{\"pos\":3,\"id\":30013},{\"pos\":4,\"id\":30014},{\"pos\":5,\"id\":30015},{\"pos\":6,\"id\":30016}]}]");
+                _Detail(host);
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAdvance");
+                Assert.Equal("<- Advance_Good_InfoCmd {\"id\":2001}", _Sent(host, "Advance_Good_InfoCmd"));
+                host.Frames(30);
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0}]");
+                host.Server("Advance_Good_InfoCmd", "{\"id\":2001,\"good_info\":[]}");
+                host.Frames(100);
+                Assert.Contains("txtCurrentHealth \"", host.Show("GUI_AdvanceSuccessPanel"));
+                Assert.False(UICamera.disableTouch);
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Evolve_asks_after_the_coin_alert()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host, "[{\"goodsId\":2001,\"goodsNum\":50}]");
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnEvolution");
+                host.Frames(5);
+                Assert.Contains("进化需要花费300000金币", host.Show("GUI_Alert"));
+                host.Tap("GUI_Alert/btnOK");
+                Assert.Equal("<- ApplyForEvolutionCmd {\"id\":2001}", _Sent(host, "ApplyForEvolutionCmd"));
+                host.Server("ApplyForEvolutionCmd", "{\"id\":2001}");
+                host.Frames(100);
+                Assert.Contains("txtCurrentStrengthGrow \"3\"", host.Show("GUI_EvolutionSuccessPanel"));
+                _StopHeroes();
+            }
+        }
+
+        // The skill panel of the swordsman with the skill points the server gives (64012).
+        private static void _Skills(GameHost host, int points)
+        {
+            _Detail(host);
+            host.Server("Update_timeCmd", "{\"point\":" + points + ",\"time\":" + TimeManager.instance.GetTimeInterval(0) + ",\"buyTimes\":0}");
+            host.Frames(2);
+            host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnSkillUp");
+            host.Frames(10);
+        }
+
+        [Fact]
+        public void Skill_upgrade_spends_the_last_point_and_uploads()
+        {
+            using (GameHost host = _Start())
+            {
+                _Skills(host, 1);
+                host.Tap("GUI_SkillPanel/phalanx/item0/add");
+                Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", _Sent(host, "Update_SkillCmd"));
+                host.Frames(2);
+                Assert.Contains("skilllevel \"lv.2\"", host.Show("GUI_SkillPanel/phalanx/item0"));
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Skill_point_timer_shows_the_points_and_the_time_to_the_next()
+        {
+            using (GameHost host = _Start())
+            {
+                _Skills(host, 3);
+                string panel = host.Show("GUI_SkillPanel");
+                Assert.Contains("ableAdd \"3\"", panel);
+                Assert.Contains("surplusTime \"00:05:00\"", panel);
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Buy_skill_points_when_none_is_left()
+        {
+            using (GameHost host = _Start())
+            {
+                _Skills(host, 0);
+                host.Tap("GUI_SkillPanel/phalanx/item0/add");
+                host.Frames(5);
+                host.Tap("GUI_ExchangeSkillPanel/btnBuy");
+                Assert.Equal("<- Update_BuyCmd {}", _Sent(host, "Update_BuyCmd"));
+                host.Server("Update_BuyCmd", "{\"points\":10,\"times\":1}");
+                host.Frames(2);
+                Assert.Equal(10, SkillTimeManager.instance.skill.point);
+                Assert.Equal(1, SkillTimeManager.instance.BuyTimes);
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Soul_stones_show_where_they_come_from()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host, "[{\"goodsId\":2001,\"goodsNum\":7}]");
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnGetTheSoulTone");
+                host.Frames(10);
+                Assert.Contains("txtSoulStoneNum \"([FF0000]7[-]/50)\"", host.Show("GUI_GetSoulStone"));
+                _StopHeroes();
+            }
+        }
+
+        [Fact]
+        public void Call_a_hero_from_stones()
+        {
+            using (GameHost host = _Start("[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0}]"))
+            {
+                _Heroes(host, "[{\"goodsId\":2002,\"goodsNum\":10}]");
+                Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                host.Tap("GUI_HeroPanel/getPhalanx/item0");
+                Assert.Equal("<- Get_heroCmd {\"id\":2002}", _Sent(host, "Get_heroCmd"));
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":1,\"exprience\":0}]");
+                host.Server("Get_heroCmd", "{\"id\":[2002]}");
+                host.Frames(10);
+                Assert.Contains("txtInfo \"获得新英雄法师\"", host.Show("GUI_GetNewHeroPanel"));
+                _StopHeroes();
+            }
+        }
+}
 }
