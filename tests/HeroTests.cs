@@ -28,6 +28,8 @@ namespace Tests
             PlayerManager.instance.Init();
             ItemManager.instance.Init();
             HeroManager.instance.Init();
+            SkillTimeManager.instance.Init();
+            EnchantingManager.instance.Init();
             host.Frames(2);
             host.Server("13001", "{\"playerId\":1,\"playerLevel\":20}");
             host.Server("Update_heroCmd", heroes);
@@ -37,6 +39,8 @@ namespace Tests
 
         private static void _Stop()
         {
+            EnchantingManager.instance.Clear();
+            SkillTimeManager.instance.Clear();
             HeroManager.instance.Clear();
             ItemManager.instance.Clear();
             PlayerManager.instance.Clear();
@@ -133,8 +137,6 @@ namespace Tests
         // The loading panel's managers and modules for heroes, then the hero list open on the town's button.
         private static void _Heroes(GameHost host, string goods)
         {
-            EnchantingManager.instance.Init();
-            SkillTimeManager.instance.Init();
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
             ModuleManager.instance.AddAdditionalModule(typeof(EquipmentStrengthenModule));
             ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
@@ -151,13 +153,6 @@ namespace Tests
             _Heroes(host, goods);
             host.Tap("GUI_HeroPanel/getPhalanx/item0");
             host.Frames(10);
-        }
-
-        private static void _StopHeroes()
-        {
-            SkillTimeManager.instance.Clear();
-            EnchantingManager.instance.Clear();
-            _Stop();
         }
 
         [Fact]
@@ -181,7 +176,7 @@ namespace Tests
                 Assert.Contains("txtHeroName \"剑士\"", detail);
                 Assert.Contains("txtLevel \"5\"", detail);
                 Assert.Contains("equip0 [30011]", detail);
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -198,7 +193,7 @@ namespace Tests
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAltas");
                 host.Frames(10);
                 Assert.NotNull(UnityEngine.GameObject.Find("GUI_HeroAltas"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -213,22 +208,62 @@ namespace Tests
                 Assert.Contains("forgingBtnLabel \"装备\"", host.Show("GUI_ForgingPanel"));
                 host.Tap("GUI_ForgingPanel/forgingBtn");
                 Assert.Equal("<- Wear_equipCmd {\"heroTplId\":2001,\"equipPos\":0}", _Sent(host, "Wear_equipCmd"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
         [Fact]
-        public void Equipment_not_owned_opens_the_forging_chain()
+        public void Forge_sends_the_equipment_of_the_next_grade()
         {
-            using (GameHost host = _Start())
+            using (GameHost host = _Start("[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":[{\"pos\":1,\"id\":30011}]}]"))
             {
-                _Detail(host);
+                _Detail(host, "[{\"goodsId\":30011,\"goodsNum\":1},{\"goodsId\":60001,\"goodsNum\":2}]");
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0");
                 host.Frames(10);
                 string real = host.Show("GUI_ForgingPanelReal");
-                Assert.Contains("forgingEquipmentName \"装备1-1\"", real);
-                Assert.Contains("costLabel \"100\"", real);
-                _StopHeroes();
+                Assert.Contains("forgingEquipmentName \"装备2-1\"", real);
+                Assert.Contains("needNumLabel \"2[-]/2\"", real);
+                host.Tap("GUI_ForgingPanelReal/forgingBtn");
+                Assert.Equal("<- Strengthen_equipmentCmd {\"goodsId\":30021}", _Sent(host, "Strengthen_equipmentCmd"));
+                host.Tap("GUI_ForgingPanelReal/forgingBtn");
+                host.Server("Strengthen_equipmentCmd", "null");
+                host.Frames(60);
+                host.Tap("GUI_ForgingPanelReal/forgingBtn");
+                for (int i = 0; i < 200 && host.server.lines.Count(l => l.StartsWith("<- Strengthen_equipmentCmd ")) < 2; i++)
+                {
+                    System.Threading.Thread.Sleep(10);
+                }
+                Assert.Equal(2, host.server.lines.Count(l => l.StartsWith("<- Strengthen_equipmentCmd ")));
+                _Stop();
+            }
+        }
+
+        [Fact]
+        public void Enchant_quick_spends_diamonds_on_the_equipment_picked()
+        {
+            using (GameHost host = _Start("[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":[{\"pos\":1,\"id\":30021}]}]"))
+            {
+                _Heroes(host, "[]");
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerDiamond\":20000,\"playerVipLevel\":2}");
+                Facade.Instance.SendNotification("SHOW_ENCHANTING_PANEL");
+                host.Frames(10);
+                Assert.Contains("txtNotice \"请选择英雄\"", host.Show("GUI_EnchantingPanel"));
+                host.Tap("GUI_EnchantingPanel/btnSelectHero");
+                host.Frames(10);
+                host.Tap("GUI_SelectHeroPanel/phalanx/item0");
+                host.Frames(10);
+                host.Tap("GUI_EnchantingPanel/equip0");
+                host.Frames(10);
+                string panel = host.Show("GUI_EnchantingPanel");
+                Assert.Contains("txtEquipName \"装备2-1\"", panel);
+                Assert.Contains("txtDiamondCost \"15000\"", panel);
+                host.Tap("GUI_EnchantingPanel/btnQuickEnchant");
+                Assert.Equal("<- Equip_enchantingCmd {\"type\":2,\"heroTplId\":2001,\"equipPos\":0,\"materials\":[]}", _Sent(host, "Equip_enchantingCmd"));
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":[{\"pos\":1,\"id\":30021,\"enchantExp\":1500}]}]");
+                host.Server("Equip_enchantingCmd", "null");
+                host.Frames(30);
+                Assert.Contains("txtEquipLevel \"附魔5级\"", host.Show("GUI_EnchantingPanel"));
+                _Stop();
             }
         }
 
@@ -249,7 +284,7 @@ namespace Tests
                 Assert.Contains("num \"2\"", host.Show("GUI_ExperiencePanel/goods0"));
                 host.Tap("GUI_ExperiencePanel/close");
                 Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Sent(host, "Use_goodsCmd"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -269,7 +304,7 @@ namespace Tests
                 host.Frames(100);
                 Assert.Contains("txtCurrentHealth \"", host.Show("GUI_AdvanceSuccessPanel"));
                 Assert.False(UICamera.disableTouch);
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -287,7 +322,7 @@ namespace Tests
                 host.Server("ApplyForEvolutionCmd", "{\"id\":2001}");
                 host.Frames(100);
                 Assert.Contains("txtCurrentStrengthGrow \"3\"", host.Show("GUI_EvolutionSuccessPanel"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -311,7 +346,7 @@ namespace Tests
                 Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", _Sent(host, "Update_SkillCmd"));
                 host.Frames(2);
                 Assert.Contains("skilllevel \"lv.2\"", host.Show("GUI_SkillPanel/phalanx/item0"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -324,7 +359,7 @@ namespace Tests
                 string panel = host.Show("GUI_SkillPanel");
                 Assert.Contains("ableAdd \"3\"", panel);
                 Assert.Contains("surplusTime \"00:05:00\"", panel);
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -342,7 +377,7 @@ namespace Tests
                 host.Frames(2);
                 Assert.Equal(10, SkillTimeManager.instance.skill.point);
                 Assert.Equal(1, SkillTimeManager.instance.BuyTimes);
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -355,7 +390,7 @@ namespace Tests
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnGetTheSoulTone");
                 host.Frames(10);
                 Assert.Contains("txtSoulStoneNum \"([FF0000]7[-]/50)\"", host.Show("GUI_GetSoulStone"));
-                _StopHeroes();
+                _Stop();
             }
         }
 
@@ -372,7 +407,7 @@ namespace Tests
                 host.Server("Get_heroCmd", "{\"id\":[2002]}");
                 host.Frames(10);
                 Assert.Contains("txtInfo \"获得新英雄法师\"", host.Show("GUI_GetNewHeroPanel"));
-                _StopHeroes();
+                _Stop();
             }
         }
 }

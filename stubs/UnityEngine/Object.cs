@@ -178,22 +178,40 @@ namespace UnityEngine
             }
         }
 
-        static object Remap(object value, Dictionary<Object, Object> map)
+        static object Remap(object value, Dictionary<Object, Object> map, int depth = 0)
         {
             if (value is Object o) return map.TryGetValue(o, out Object m) ? m : o;
+            if (depth > 10) return value;
             if (value is Array arr)
             {
                 Array copy = (Array)arr.Clone();
-                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map, depth + 1), i);
                 return copy;
             }
             if (value is IList list && value.GetType().IsGenericType && value.GetType().GetGenericTypeDefinition() == typeof(List<>))
             {
                 IList copy = (IList)Activator.CreateInstance(value.GetType());
-                foreach (object item in list) copy.Add(Remap(item, map));
+                foreach (object item in list) copy.Add(Remap(item, map, depth + 1));
+                return copy;
+            }
+            // A [Serializable] class of the game's is copied by value, its references going to the clones too.
+            Type type = value == null ? null : value.GetType();
+            if (type != null && type.IsClass && type != typeof(string) && type.Assembly != typeof(object).Assembly
+                && Attribute.IsDefined(type, typeof(SerializableAttribute)))
+            {
+                object copy = _memberwiseClone.Invoke(value, null);
+                for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
+                {
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        if (Placeholders.IsSerialized(f) && Placeholders.IsSerializable(f.FieldType)) f.SetValue(copy, Remap(f.GetValue(value), map, depth + 1));
+                    }
+                }
                 return copy;
             }
             return value;
         }
+
+        static readonly MethodInfo _memberwiseClone = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
     }
 }
