@@ -208,6 +208,9 @@ namespace Tests
                 Assert.Contains("forgingBtnLabel \"装备\"", host.Show("GUI_ForgingPanel"));
                 host.Tap("GUI_ForgingPanel/forgingBtn");
                 Assert.Equal("<- Wear_equipCmd {\"heroTplId\":2001,\"equipPos\":0}", _Sent(host, "Wear_equipCmd"));
+                host.Server("Wear_equipCmd", "null");
+                host.Frames(2);
+                Assert.Contains("EquipFX", host.Show("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0"));
                 _Stop();
             }
         }
