@@ -23,7 +23,7 @@ namespace Tests
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
             SocketManager.instance.Init();
-            SocketWacher.instance.Connect("127.0.0.1", _host.server.port);
+            _host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
             OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_ZH_CN").text);
             ItemManager.instance.Init();

@@ -56,7 +56,7 @@ namespace Tests
             host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
             SocketManager.instance.Init();
-            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            host.WaitForLoginConnection();
             AccountManager.instance.gameServer = new ServerList { serverNo = 1 };
             PlayerManager.instance.Init();
             TPLManager.instance.Init();

@@ -23,7 +23,7 @@ namespace Tests
             host.Frames(2);
             OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
             SocketManager.instance.Init();
-            SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+            host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
             PlayerManager.instance.Init();
             ItemManager.instance.Init();

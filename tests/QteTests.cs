@@ -22,7 +22,7 @@ namespace Tests
                     host.Frames(2);
                     ProtocolManager.instance.offlineSender = null;
                     SocketManager.instance.Init();
-                    SocketWacher.instance.Connect("127.0.0.1", host.server.port);
+                    host.WaitForLoginConnection();
                     PlayerManager.instance.Init();
                     QTEManager.Instance.Init();
                     TPLManager.instance.Init();
