@@ -275,6 +275,29 @@ namespace Tests
             Assert.Equal(30102, _Last());
         }
 
+        // The attack formation (type 6) shows the enemy team's dead marker each time it draws the team (twice per opening).
+        [Fact]
+        public void The_attack_formation_marks_the_enemy_team_s_dead_heroes_each_time_it_opens()
+        {
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _OpenMyGuild();
+            GuildProxy proxy = (GuildProxy)Facade.Instance.RetrieveProxy(GuildProxy.NAME);
+            EnemyPlayerInfo foe = new EnemyPlayerInfo { playerId = 77, teams = new[] { new PlayerTeams { teamId = 1, heros = new[] {
+                new PlayerHero { cfg_id = 2001, hp = 0 }, new PlayerHero { cfg_id = 2002, hp = 50 } } } } };
+            for (int i = 0; i < 2; i++)
+            {
+                proxy.GuildFightOffenive(77, 0, foe);
+                GuildTests.Reply("30031", "{}");
+                _host.Frames(10);
+                UnityEngine.Transform enemies = UnityEngine.GameObject.Find("GUI_GuildAttackFormationPanel").transform.Find("enemyPhalanx");
+                Assert.True(enemies.Find("hero0/txtdead").gameObject.activeSelf);
+                Assert.False(enemies.Find("hero1/txtdead").gameObject.activeSelf);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(FormationModule));
+                _host.Frames(2);
+            }
+        }
+
         [Fact]
         public void The_rank_panel_shows_the_four_guild_ranks()
         {

@@ -6,8 +6,8 @@ public static class UIUtil
 {
     public static readonly Color GrayColor = new Color(0.5f, 0.5f, 0.5f, 1f);
 
-    // The T on the first object named name under go (go included).
-    public static T GetChildByName<T>(GameObject go, string name, bool includeInactive = false) where T : Component
+    // The T on the first object named name under go (go included), hidden ones too: callers hide what they find again.
+    public static T GetChildByName<T>(GameObject go, string name, bool includeInactive = true) where T : Component
     {
         foreach (Transform child in go.GetComponentsInChildren<Transform>(includeInactive))
         {
