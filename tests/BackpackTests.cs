@@ -230,6 +230,33 @@ namespace Tests
             Assert.Null(GameObject.Find("GUI_SoulBox_Panel"));
         }
 
+        [Fact]
+        public void A_box_used_from_the_tips_opens_its_panel_sends_the_use_and_lands_on_the_reply_award()
+        {
+            TPLManager.instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15140", "[{\"goodsId\":80001,\"goodsNum\":2}]"));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Facade.Instance.SendNotification("BACKPACK_CLICKED_SLOT", ItemManager.instance.GetGoods(80001));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
+            _host.Frames(2);
+            Assert.Contains("txtBoxCount \"2\"", _host.Show("GUI_BoxLotteryPanel"));
+            Assert.Contains("txtCount \"500\"", _host.Show("GUI_BoxLotteryPanel/items/conItem(Clone)3"));
+
+            _host.Tap("GUI_BoxLotteryPanel/btnUse");
+            Assert.Equal("<- Use_goodsCmd {\"heroId\":0,\"goodsId\":80001,\"useNum\":1}", _Next("Use_goodsCmd"));
+            _Reply("Open_box_resultCmd", "{\"results\":[{\"goodsId\":2001,\"num\":3}]}");
+            _host.Frames(600);
+            Assert.True(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)5/imgNonius").GetComponent<UISprite>().enabled);
+            Assert.False(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)4/imgNonius").GetComponent<UISprite>().enabled);
+            Assert.Equal(2001, (Facade.Instance.RetrieveProxy(BackPackProxy.NAME) as BackPackProxy).awards[0].goodsId);
+            // The award's flight throws (its item is filled while still inactive), leaving touches locked.
+            UICamera.ResetDisableTouch();
+            Facade.Instance.SendNotification("HIDE_BOX_LOTTERY_PANEL");
+            TPLManager.instance.Clear();
+        }
+
         // The text of the latest hint shown.
         private string _Hint()
         {
