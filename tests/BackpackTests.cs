@@ -22,10 +22,8 @@ namespace Tests
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
-            SocketManager.instance.Init();
             _host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
-            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_ZH_CN").text);
             ItemManager.instance.Init();
             PlayerManager.instance.Init();
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerCoin\":1000,\"playerDiamond\":500}"));
@@ -43,20 +41,7 @@ namespace Tests
         // The next packet named cmd that the server got from the client.
         private string _Next(string cmd)
         {
-            while (true)
-            {
-                for (int i = 0; i < 300 && _host.server.lines.Length <= _read; i++)
-                {
-                    _host.Frames(1);
-                    Thread.Sleep(2);
-                }
-                Assert.True(_host.server.lines.Length > _read, "no " + cmd + " after:\n" + string.Join("\n", _host.server.lines));
-                string line = _host.server.lines[_read++];
-                if (line.StartsWith("<- " + cmd + " ") || line == "<- " + cmd)
-                {
-                    return line;
-                }
-            }
+            return _host.NextSent(ref _read, cmd);
         }
 
         private void _Reply(string cmd, string json)

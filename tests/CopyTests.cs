@@ -117,8 +117,6 @@ namespace Tests
             {
                 host.Start();
                 host.Frames(2);
-                OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
-                SocketManager.instance.Init();
                 host.WaitForLoginConnection();
                 TPLManager.instance.InitWhenSimulator();
                 PlayerManager.instance.Init();

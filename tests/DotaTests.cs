@@ -55,7 +55,6 @@ namespace Tests
             host.Start();
             host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
-            SocketManager.instance.Init();
             host.WaitForLoginConnection();
             AccountManager.instance.gameServer = new ServerList { serverNo = 1 };
             PlayerManager.instance.Init();

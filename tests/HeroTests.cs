@@ -21,8 +21,6 @@ namespace Tests
             GameHost host = new GameHost(TextWriter.Null);
             host.Start();
             host.Frames(2);
-            OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
-            SocketManager.instance.Init();
             host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
             PlayerManager.instance.Init();

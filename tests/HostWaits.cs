@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Host;
+using Xunit;
 
 namespace Tests
 {
@@ -14,6 +15,25 @@ namespace Tests
             {
                 host.Frames(1);
                 Thread.Sleep(1);
+            }
+        }
+
+        // The next packet named cmd that the server got from the client, reading on from line read.
+        public static string NextSent(this GameHost host, ref int read, string cmd)
+        {
+            while (true)
+            {
+                for (int i = 0; i < 300 && host.server.lines.Length <= read; i++)
+                {
+                    host.Frames(1);
+                    Thread.Sleep(2);
+                }
+                Assert.True(host.server.lines.Length > read, "no " + cmd + " after:\n" + string.Join("\n", host.server.lines));
+                string line = host.server.lines[read++];
+                if (line.StartsWith("<- " + cmd + " ") || line == "<- " + cmd)
+                {
+                    return line;
+                }
             }
         }
     }

@@ -21,7 +21,6 @@ namespace Tests
                     host.Start();
                     host.Frames(2);
                     ProtocolManager.instance.offlineSender = null;
-                    SocketManager.instance.Init();
                     host.WaitForLoginConnection();
                     PlayerManager.instance.Init();
                     QTEManager.Instance.Init();

@@ -22,10 +22,8 @@ namespace Tests
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
-            SocketManager.instance.Init();
             _host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
-            OTManager.instance.AddOT(Resourcer.Get<TextAsset>("OT_ZH_CN").text);
             ItemManager.instance.Init();
             PlayerManager.instance.Init();
             ShopGoodsManager.instance.Init();
@@ -49,20 +47,7 @@ namespace Tests
         // The next packet that the server got from the client, the game's start-up requests left out.
         private string _Next(string cmd)
         {
-            while (true)
-            {
-                for (int i = 0; i < 300 && _host.server.lines.Length <= _read; i++)
-                {
-                    _host.Frames(1);
-                    Thread.Sleep(2);
-                }
-                Assert.True(_host.server.lines.Length > _read, "no " + cmd + " after:\n" + string.Join("\n", _host.server.lines));
-                string line = _host.server.lines[_read++];
-                if (line.StartsWith("<- " + cmd + " ") || line == "<- " + cmd)
-                {
-                    return line;
-                }
-            }
+            return _host.NextSent(ref _read, cmd);
         }
 
         private void _Reply(string cmd, string json)

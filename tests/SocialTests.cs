@@ -19,8 +19,6 @@ namespace Tests
             GameHost host = new GameHost(TextWriter.Null);
             host.Start();
             host.Frames(2);
-            OTManager.instance.AddOT(Resourcer.Get<UnityEngine.TextAsset>("OT_" + GameConfig.LANGUAGE).text);
-            SocketManager.instance.Init();
             host.WaitForLoginConnection();
             TPLManager.instance.InitWhenSimulator();
             host.Frames(2);
