@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Basic.Managers;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
@@ -13,6 +14,25 @@ public class ActivityMediator : Mediator
 
     public ActivityMediator() : base(NAME)
     {
+    }
+
+    // A copy's times (27000) come after its details panel opens.
+    public override void OnRegister()
+    {
+        EventManager.AddListener(BookManager.instance, "UPDATE_ACTIVITY_TIME_DATA", _OnTimeData);
+    }
+
+    public override void OnRemove()
+    {
+        EventManager.RemoveListener(BookManager.instance, "UPDATE_ACTIVITY_TIME_DATA", _OnTimeData);
+    }
+
+    private void _OnTimeData(params object[] args)
+    {
+        if (_detailsPanel != null)
+        {
+            _detailsPanel.UpdateContent();
+        }
     }
 
     public override IList<string> ListNotificationInterests()

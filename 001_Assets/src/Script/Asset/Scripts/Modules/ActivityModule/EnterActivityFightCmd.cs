@@ -15,8 +15,13 @@ public class EnterActivityFightCmd : SimpleCommand
     public override void Execute(INotification notification)
     {
         _turn = notification.Body as Config.BookTurn;
-        _heroIds = HeroManager.instance.GetTeamHeroIDs(ACTIVITY_TEAM);
-        if (_turn == null || _heroIds == null || _heroIds.Count == 0)
+        if (_turn != null)
+        {
+            // the formation keeps the activity team under the copy's activity type
+            _heroIds = HeroManager.instance.GetTeamIDsFromPlayerPrefs(ACTIVITY_TEAM, (int)_turn.chapter.chapter.activityType)
+                .FindAll(id => HeroManager.instance.GetHeroByPetid(id) != null);
+        }
+        if (_turn == null || _heroIds.Count == 0)
         {
             Log.Debug("Error: Enter activity copy error!");
             return;
