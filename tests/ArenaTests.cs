@@ -114,24 +114,37 @@ namespace Tests
             Assert.Equal("A", proxy.player_RankDown.rank_player_list[0].nickname);
         }
 
+        // The record panel as the arena opens it asks the records (24000), newest first; a record's button asks
+        // its fight (24001) whose data the replay panel shows, its share button sends it to the world chat (28001).
         [Fact]
-        public void Fight_records_come_newest_first_and_one_is_replayed_or_shared_to_the_world()
+        public void A_fight_record_from_the_record_panel_is_replayed_or_shared_to_the_world()
         {
-            PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
-            Facade.Instance.SendNotification(NotificationConst.GET_PVP_RECORD_PANEL_INFO);
-            _server.Send(ProtocolCodec.BuildReply("24000", "[{\"fightRecordId\":5,\"fight_time\":10,\"player_name\":\"Old\"},{\"fightRecordId\":6,\"fight_time\":20,\"player_name\":\"New\",\"win_or_lose\":1}]"));
-            _Pump(() => proxy.get_Fight_RecordDown != null);
-            Assert.Equal("New", proxy.get_Fight_RecordDown[0].player_name);
+            ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            Facade.Instance.SendNotification("SHOW_PVP_FIGHT_RECORD_PANEL");
+            Assert.NotNull(_Sent("Get_Fight_RecordCmd"));
+            _host.Server("24000", "[{\"fightRecordId\":5,\"fight_time\":10,\"player_name\":\"Old\"},{\"fightRecordId\":6,\"fight_time\":20,\"player_name\":\"New\",\"win_or_lose\":1}]");
+            _host.Frames(2);
+            Assert.Contains("New", _host.Show("GUI_PVPFightRecordPanel/phalanx/item0"));
 
-            Facade.Instance.SendNotification(NotificationConst.REQUEST_PVP_RECORD, 6L);
-            proxy.index = 0;
-            Facade.Instance.SendNotification(NotificationConst.SHARE_PVP_RECORD, 6L, ((int)PVPCmd.ShareType.World).ToString());
-            string[] lines = _Lines(5);
-            Assert.Contains("<- Get_Fight_RecordCmd", lines[2]);
-            Assert.Contains("\"fight_data_id\":6", lines[3]);
-            Assert.Contains("\"type\":2", lines[4]);
-            Assert.Contains("\"fightId\":6", lines[4]);
-            Assert.Contains("\"isWin\":true", lines[4]);
+            _host.Tap("GUI_PVPFightRecordPanel/phalanx/item0/btnSelectRecord");
+            Assert.Contains("\"fight_data_id\":6", _Sent("Request_fight_dataCmd"));
+            HeroDynamicData[] team = { new HeroDynamicData { tplID = 2001, grade = 1, star = 1, level = 1 } };
+            byte[] record = DotaProxy.SerializeDotaSaveData(new[] { new MatchData { atkerID = 9, atkerName = "Opp", dfserName = "Me",
+                random = new byte[] { 1 }, bgs = new[] { "3005" }, dotaAtkData = team, dotaDfsData = team, other = new MatchData.HeroOther[0], records = new MatchData.Record[0] } });
+            _host.Server("24001", "{\"fight_data\":\"" + Convert.ToBase64String(record) + "\"}");
+            _host.Frames(2);
+            Assert.Contains("Opp", _host.Show("GUI_FightRecordPanel"));
+
+            _host.Tap("GUI_PVPFightRecordPanel/phalanx/item0/btnShare");
+            _host.Tap("GUI_SeletcWorldOrGuildPanel/btnWorld");
+            string share = _Sent("Send_msg_updateCmd");
+            Assert.Contains("\"type\":2", share);
+            Assert.Contains("\"fightId\":6", share);
+            Assert.Contains("\"isWin\":true", share);
         }
 
         [Fact]
