@@ -37,80 +37,106 @@ namespace Tests
             }
         }
 
-        private static string _Sent(GameHost host, string cmd)
-        {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
-        }
-
-        // The difficulty set (26007), a level's enemy team asked (26003) and shown, its fight button and the
-        // formation's asking the fight (26004), fought to the end whose result is settled (26005) to the reward panel.
-        [Fact]
-        public void A_levels_enemy_team_is_shown_fought_and_settled_to_the_reward_panel()
+        // The expedition panel as the town opens it asks the data (26000) that it shows; the rest waits on the host.
+        private static void _OpenPanel(string data, Action<GameHost, ExpeditionProxy> test)
         {
             GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
                 host.Frames(2);
-                ProtocolManager.instance.offlineSender = null;
-                // the login's connection, up once its server list is asked
-                for (int i = 0; i < 200 && host.server.lines.Length == 0; i++)
-                {
-                    host.Frames(1);
-                    System.Threading.Thread.Sleep(10);
-                }
+                host.WaitForLoginConnection();
                 AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
                 TPLManager.instance.InitWhenSimulator();
                 PlayerManager.instance.Init();
                 HeroManager.instance.Init();
+                ItemManager.instance.Init();
                 try
                 {
                     host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
                     host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30},"
                         + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30}]");
                     host.Frames(2);
-                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
                     ModuleManager.instance.AddAdditionalModule(typeof(ExpeditionModule));
-                    ExpeditionProxy proxy = Facade.Instance.RetrieveProxy(ExpeditionProxy.NAME) as ExpeditionProxy;
-                    host.Server("26000", "{\"difficulty\":2,\"currentLevel\":0,\"usedHeroList\":[],\"levelRewardMoney\":[]}");
-                    host.Frames(1);
-
-                    proxy.SetupExpeditionDifficulty(1);
-                    Assert.NotNull(_Sent(host, "SetupExpeditionDifficultyCmd"));
-                    proxy.CheckExpeditionHeroData(0);
-                    Assert.Contains("\"level\":0", _Sent(host, "CheckExpeditionHeroDateCmd"));
-                    host.Server("26003", "{\"level\":0,\"playerId\":9,\"playerName\":\"Opp\",\"guildName\":\"\",\"otherHeroList\":[{\"heroTplId\":2001,\"heroLevel\":1,\"heroStar\":1,\"heroGrade\":1,\"heroCurrentHp\":100,\"heroMaxHp\":100}]}");
+                    Facade.Instance.SendNotification("SHOW_EXPEDITION_PANEL");
+                    int read = 0;
+                    host.NextSent(ref read, "GetExpeditionDateCmd");
+                    host.Server("26000", data);
                     host.Frames(2);
-                    Assert.Contains("Opp", host.Show("GUI_ExpeditionOtherTeamPanel"));
-
-                    host.Tap("GUI_ExpeditionOtherTeamPanel/btnFight");
-                    host.Frames(10);
-                    host.Tap("GUI_FormationPanel/btnFight");
-                    Assert.Contains("\"fightHeroList\":[2001,2002]", _Sent(host, "Expedition_FightCmd"));
-                    host.Server("26004", "{\"factor\":1000,\"opp_heroes\":[{\"hero_player_id\":9,\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1,"
-                        + "\"hero_skills\":[],\"hero_equips\":[],\"hero_hp\":100,\"hero_max_hp\":100,\"hero_mp\":0}],\"expedition_reward\":[]}");
-                    string line = null;
-                    for (int i = 0; i < 30 * 100 && line == null; i++)
-                    {
-                        host.Frames(1);
-                        line = host.server.lines.FirstOrDefault(l => l.StartsWith("<- ExpeditionFightResultCmd "));
-                    }
-                    Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,", line);
-                    host.Server("26005", "{}");
-                    host.Frames(5);
-                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
+                    test(host, Facade.Instance.RetrieveProxy(ExpeditionProxy.NAME) as ExpeditionProxy);
                 }
                 finally
                 {
+                    ItemManager.instance.Clear();
                     HeroManager.instance.Clear();
                     PlayerManager.instance.Clear();
                 }
             }
             GameConfig.PORT = 0;
+        }
+
+        private static string _Sent(GameHost host, string cmd)
+        {
+            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd)); i++)
+            {
+                System.Threading.Thread.Sleep(10);
+            }
+            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd));
+        }
+
+        // On the hard difficulty the panel's button lowers it (26007); a level button asks its enemy team (26003), shown,
+        // whose fight button and the formation's ask the fight (26004), fought to the end, settled (26005) to the reward panel.
+        [Fact]
+        public void A_levels_enemy_team_is_shown_fought_and_settled_to_the_reward_panel()
+        {
+            _OpenPanel("{\"difficulty\":2,\"currentLevel\":0,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", (host, proxy) =>
+            {
+                HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
+                host.Tap("GUI_ExpeditionPanel/btnDecDifficulty");
+                host.Tap("GUI_Alert/btnOK");
+                Assert.Equal("<- SetupExpeditionDifficultyCmd 1", _Sent(host, "SetupExpeditionDifficultyCmd"));
+                host.Tap("GUI_ExpeditionPanel/btnExpeditionLevel0");
+                Assert.Contains("\"level\":0", _Sent(host, "CheckExpeditionHeroDateCmd"));
+                host.Server("26003", "{\"level\":0,\"playerId\":9,\"playerName\":\"Opp\",\"guildName\":\"\",\"otherHeroList\":[{\"heroTplId\":2001,\"heroLevel\":1,\"heroStar\":1,\"heroGrade\":1,\"heroCurrentHp\":100,\"heroMaxHp\":100}]}");
+                host.Frames(2);
+                Assert.Contains("Opp", host.Show("GUI_ExpeditionOtherTeamPanel"));
+
+                host.Tap("GUI_ExpeditionOtherTeamPanel/btnFight");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/btnFight");
+                Assert.Contains("\"fightHeroList\":[2001,2002]", _Sent(host, "Expedition_FightCmd"));
+                host.Server("26004", "{\"factor\":1000,\"opp_heroes\":[{\"hero_player_id\":9,\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1,"
+                    + "\"hero_skills\":[],\"hero_equips\":[],\"hero_hp\":100,\"hero_max_hp\":100,\"hero_mp\":0}],\"expedition_reward\":[]}");
+                string line = null;
+                for (int i = 0; i < 30 * 100 && line == null; i++)
+                {
+                    host.Frames(1);
+                    line = host.server.lines.FirstOrDefault(l => l.StartsWith("<- ExpeditionFightResultCmd "));
+                }
+                Assert.StartsWith("<- ExpeditionFightResultCmd {\"fightResult\":1000,", line);
+                host.Server("26005", "{}");
+                host.Frames(5);
+                Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
+            });
+        }
+
+        // A level passed: its reward box takes the rewards (26006), shown in the panel that lists them; the reset
+        // button asks to confirm and resets the expedition (26002).
+        [Fact]
+        public void A_passed_levels_rewards_are_taken_and_the_expedition_reset()
+        {
+            _OpenPanel("{\"difficulty\":1,\"currentLevel\":1,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", (host, proxy) =>
+            {
+                host.Tap("GUI_ExpeditionPanel/btnReward0");
+                Assert.NotNull(_Sent(host, "GetExpeditionRewardCmd"));
+                host.Server("26006", "[{\"type\":1,\"itemTplId\":0,\"itemNum\":300}]");
+                host.Frames(2);
+                Assert.Contains("300", host.Show("GUI_ExpeditionGetRewardPanel"));
+
+                host.Tap("GUI_ExpeditionPanel/btnResetExpedition");
+                host.Tap("GUI_Alert/btnOK");
+                Assert.Equal("<- ResetExpeditionDataCmd 1", _Sent(host, "ResetExpeditionDataCmd"));
+            });
         }
     }
 }
