@@ -139,9 +139,9 @@ namespace Tests
 
                     Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(10101), 1, 1 });
                     Assert.Contains("\"turn_id\":10101", _Sent(host, "Wipe_copyCmd"));
-                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
+                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9},{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
                     host.Frames(5);
-                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyWipeReward"));
+                    Assert.Contains("50", host.Show("GUI_CopyWipeReward/phalanxWipe/item0"));
                 }
                 finally
                 {
@@ -204,7 +204,7 @@ namespace Tests
                     }
                     Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":10101,", line);
                     host.Server("12903", "{}");
-                    host.Frames(5);
+                    host.Frames(60);
                     Assert.NotNull(UnityEngine.GameObject.Find(panel));
                 }
                 finally
@@ -220,13 +220,65 @@ namespace Tests
         [Fact]
         public void A_turn_chosen_is_entered_fought_and_won_to_the_reward_panel()
         {
-            _FightTurn(30, "GUI_CopyReward");
+            _FightTurn(30, "GUI_CopyReward/phalanxItem/item0");
         }
 
         [Fact]
         public void A_turn_lost_shows_the_fail_panel()
         {
             _FightTurn(1, "GUI_CopyFail");
+        }
+
+        // An activity copy open today, as the town opens the list: its details ask its times (27000), a level
+        // button opens the turn, whose fight button and the formation's start the fight (27002) into the battle.
+        [Fact]
+        public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
+        {
+            GameConfig.PORT = 0;
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                host.WaitForLoginConnection();
+                AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                HeroManager.instance.Init();
+                BookManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerPhysicalStrength\":100}");
+                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
+                    host.Server("27004", "{\"day\":3}");
+                    host.Frames(2);
+                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(100, new List<int> { 2001 }, (int)ActivityType.Curse);
+                    ModuleManager.instance.AddAdditionalModule(typeof(ActivityModule));
+                    int read = 0;
+                    Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
+                    host.Frames(2);
+                    host.Tap("GUI_ActivityBattlePanel/phalanx/item0/btnItem");
+                    Assert.Contains("\"type_id\":2", host.NextSent(ref read, "Get_copy_active_dataCmd"));
+                    host.Server("27000", "{\"type_id\":2,\"remain_time\":0,\"times\":0}");
+                    host.Frames(2);
+                    Assert.Contains("Cursed Town", host.Show("GUI_ActivityDetailsPanel"));
+                    host.Tap("GUI_ActivityDetailsPanel/btnLevel0");
+                    host.Frames(2);
+                    host.Tap("GUI_ActivityLevelPanel/btnFight");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/btnFight");
+                    Assert.Contains("\"copy_id\":30201", host.NextSent(ref read, "Copy_active_fight_startCmd"));
+                    host.Server("27002", "{\"factor\":1000,\"rewards\":[]}");
+                    host.Frames(5);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_DotaUI"));
+                }
+                finally
+                {
+                    BookManager.instance.Clear();
+                    HeroManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
+            GameConfig.PORT = 0;
         }
     }
 }
