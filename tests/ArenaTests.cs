@@ -147,6 +147,35 @@ namespace Tests
             Assert.Contains("\"isWin\":true", share);
         }
 
+        // The arena panel shows the opponents of my info (21004): one's photo asks his heroes (21010) for the info
+        // panel; his challenge button checks the times (22001), and out of times the alert buys more (21006).
+        [Fact]
+        public void The_arena_panel_shows_opponents_to_inspect_and_buys_times_to_challenge()
+        {
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerDiamond\":500,\"playerVipLevel\":1}");
+            _host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
+            _host.Frames(2);
+            HeroManager.instance.SaveTeamIDsFromPlayerPrefs(2, new List<int> { 2001 }, 0);
+            Facade.Instance.SendNotification("SHOW_PVP_PANEL");
+            _host.Server("21004", "{\"pvp_times\":0,\"pvp_max_time\":5,\"pvp_fight_players\":[{\"player_id\":9,\"nickname\":\"Bob\",\"rank\":3}]}");
+            _host.Frames(2);
+            Assert.Contains("Bob", _host.Show("GUI_PVPPanel/phalanx/item0"));
+
+            _host.Tap("GUI_PVPPanel/phalanx/item0/playerIcon");
+            Assert.Contains("\"playerId\":9", _Sent("Pvp_PlayerPetCmd"));
+            Assert.Contains("Bob", _host.Show("GUI_PVPPlayerInfoPanel"));
+
+            _host.Tap("GUI_PVPPanel/phalanx/item0/challengeBtn");
+            Assert.NotNull(_Sent("PVPCheckChallengeTime"));
+            _server.Send(ProtocolCodec.BuildReply("22001", null, 2100000));
+            _Pump(() => UnityEngine.GameObject.Find("GUI_Alert") != null);
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.NotNull(_Sent("Buy_pvp_timesCmd"));
+        }
+
         [Fact]
         public void Bought_times_and_the_defended_notice_update_what_the_arena_keeps()
         {

@@ -280,5 +280,53 @@ namespace Tests
             }
             GameConfig.PORT = 0;
         }
+
+        // The book as the town opens it, on the current chapter: its left arrow pages back to the first, its elite
+        // tab shows the elite chapters, and a turn of the current page opens its level panel.
+        [Fact]
+        public void The_book_pages_its_normal_and_elite_chapters_to_a_turns_level_panel()
+        {
+            GameConfig.PORT = 0;
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                host.WaitForLoginConnection();
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                BookManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+                    host.Server("12900", "{\"type\":1,\"turn_data\":[{\"turn_id\":10101,\"star\":3},{\"turn_id\":10102,\"star\":3},{\"turn_id\":10103,\"star\":3}]}");
+                    host.Frames(2);
+                    BookModule.EnterIn(false);
+                    Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_PANEL, DotaType.Normal);
+                    host.Frames(2);
+                    AsynPhalanx pages = UnityEngine.GameObject.Find("GUI_BattlePanel/scrollView/chapters").GetComponent<AsynPhalanx>();
+                    UICenterOnChild center = pages.GetComponent<UICenterOnChild>();
+                    Assert.Same(pages.items[1], center.centeredObject);
+                    host.Tap("GUI_BattlePanel/btnLeft");
+                    host.Frames(2);
+                    Assert.Same(pages.items[0], center.centeredObject);
+
+                    host.Tap("GUI_BattlePanel/btnElite");
+                    host.Frames(2);
+                    Assert.Contains("GUI_Battle_Elite_0", host.Show("GUI_BattlePanel/scrollView/chapters"));
+                    host.Tap("GUI_BattlePanel/btnNormal");
+                    host.Frames(2);
+                    host.Tap("GUI_BattlePanel/scrollView/chapters/template1/GUI_Battle_1/turn0");
+                    host.Frames(2);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_BattleLevelPanel"));
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(BookModule));
+                    BookManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
+            GameConfig.PORT = 0;
+        }
     }
 }
