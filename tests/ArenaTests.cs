@@ -97,21 +97,28 @@ namespace Tests
             Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
         }
 
+        // The arena asks its ranks and rewards (21007, 17001) as it starts; the arena panel's rank button asks the
+        // ranks again and the rank panel lists those kept, first rank first.
         [Fact]
-        public void The_arena_asks_its_ranks_and_rewards_then_its_info_and_challenge_times()
+        public void The_arena_asks_its_ranks_at_start_which_the_rank_button_lists()
         {
-            Facade.Instance.SendNotification(NotificationConst.UPDATE_PVP_PANEL);
-            Facade.Instance.SendNotification(NotificationConst.CHECK_CHALLENGE_TIME);
-            string[] lines = _Lines(4);
+            string[] lines = _Lines(2);
             Assert.StartsWith("<- Player_rankCmd", lines[0]);
             Assert.StartsWith("<- Pvp_reward_tplCmd", lines[1]);
-            Assert.StartsWith("<- Pvp_player_infoCmd", lines[2]);
-            Assert.StartsWith("<- PVPCheckChallengeTime", lines[3]);
-
-            PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
-            _server.Send(ProtocolCodec.BuildReply("21007", "{\"rank_player_list\":[{\"nickname\":\"B\",\"rank\":2},{\"nickname\":\"A\",\"rank\":1}]}"));
-            _Pump(() => proxy.player_RankDown != null);
-            Assert.Equal("A", proxy.player_RankDown.rank_player_list[0].nickname);
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            _host.Server("21007", "{\"rank_player_list\":[{\"nickname\":\"Second\",\"rank\":2},{\"nickname\":\"First\",\"rank\":1}]}");
+            Facade.Instance.SendNotification("SHOW_PVP_PANEL");
+            _host.Frames(2);
+            _host.Tap("GUI_PVPPanel/btnPVPRank");
+            Func<int> asked = () => Array.FindAll(_server.lines, l => l.StartsWith("<- Player_rankCmd")).Length;
+            _Pump(() => asked() == 2);
+            Assert.Equal(2, asked());
+            _host.Frames(2);
+            string ranks = _host.Show("GUI_AllRankPanel/con1PVP/phx1PvP");
+            Assert.True(ranks.IndexOf("First") >= 0 && ranks.IndexOf("First") < ranks.IndexOf("Second"), ranks);
         }
 
         // The record panel as the arena opens it asks the records (24000), newest first; a record's button asks
@@ -148,7 +155,8 @@ namespace Tests
         }
 
         // The arena panel shows the opponents of my info (21004): one's photo asks his heroes (21010) for the info
-        // panel; his challenge button checks the times (22001), and out of times the alert buys more (21006).
+        // panel; his challenge button checks the times (22001): out of times the alert buys more (21006), in the
+        // cooldown it clears it (22004).
         [Fact]
         public void The_arena_panel_shows_opponents_to_inspect_and_buys_times_to_challenge()
         {
@@ -160,13 +168,16 @@ namespace Tests
             _host.Frames(2);
             HeroManager.instance.SaveTeamIDsFromPlayerPrefs(2, new List<int> { 2001 }, 0);
             Facade.Instance.SendNotification("SHOW_PVP_PANEL");
+            Assert.NotNull(_Sent("Pvp_player_infoCmd"));
             _host.Server("21004", "{\"pvp_times\":0,\"pvp_max_time\":5,\"pvp_fight_players\":[{\"player_id\":9,\"nickname\":\"Bob\",\"rank\":3}]}");
             _host.Frames(2);
             Assert.Contains("Bob", _host.Show("GUI_PVPPanel/phalanx/item0"));
 
             _host.Tap("GUI_PVPPanel/phalanx/item0/playerIcon");
             Assert.Contains("\"playerId\":9", _Sent("Pvp_PlayerPetCmd"));
-            Assert.Contains("Bob", _host.Show("GUI_PVPPlayerInfoPanel"));
+            _host.Server("21010", "[{\"cfg_pet_id\":2001,\"grade\":1,\"hero_level\":12,\"star\":1}]");
+            _host.Frames(1);
+            Assert.Contains("12", _host.Show("GUI_PVPPlayerInfoPanel/phalanx"));
 
             _host.Tap("GUI_PVPPanel/phalanx/item0/challengeBtn");
             Assert.NotNull(_Sent("PVPCheckChallengeTime"));
@@ -174,6 +185,11 @@ namespace Tests
             _Pump(() => UnityEngine.GameObject.Find("GUI_Alert") != null);
             _host.Tap("GUI_Alert/btnOK");
             Assert.NotNull(_Sent("Buy_pvp_timesCmd"));
+            _host.Frames(1);
+            _server.Send(ProtocolCodec.BuildReply("22001", null, 2100001));
+            _Pump(() => UnityEngine.GameObject.Find("GUI_Alert") != null);
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.NotNull(_Sent("Clear_pvp_cd_timeCmd"));
         }
 
         [Fact]

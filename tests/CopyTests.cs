@@ -229,8 +229,9 @@ namespace Tests
             _FightTurn(1, "GUI_CopyFail");
         }
 
-        // An activity copy open today, as the town opens the list: its details ask its times (27000), a level
-        // button opens the turn, whose fight button and the formation's start the fight (27002) into the battle.
+        // The activity copies as the town opens their list: one closed today shows when it opens; one open today
+        // shows its details and asks its times (27000); a level button opens the turn, whose fight button and the
+        // formation's start the fight (27002) into the battle.
         [Fact]
         public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
         {
@@ -256,6 +257,8 @@ namespace Tests
                     int read = 0;
                     Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
                     host.Frames(2);
+                    host.Tap("GUI_ActivityBattlePanel/phalanx/item1/btnItem");
+                    Assert.Contains("Dusk desc", host.Show("GUI_ActivityNoticePanel"));
                     host.Tap("GUI_ActivityBattlePanel/phalanx/item0/btnItem");
                     Assert.Contains("\"type_id\":2", host.NextSent(ref read, "Get_copy_active_dataCmd"));
                     host.Server("27000", "{\"type_id\":2,\"remain_time\":0,\"times\":0}");

@@ -120,13 +120,16 @@ namespace Tests
             });
         }
 
-        // A level passed: its reward box takes the rewards (26006), shown in the panel that lists them; the reset
-        // button asks to confirm and resets the expedition (26002).
+        // A later reward box shows its money; the box of the level passed takes the rewards (26006), shown in the
+        // panel that lists them; the reset button asks to confirm and resets the expedition (26002).
         [Fact]
-        public void A_passed_levels_rewards_are_taken_and_the_expedition_reset()
+        public void Reward_boxes_show_or_take_the_rewards_and_the_expedition_is_reset()
         {
-            _OpenPanel("{\"difficulty\":1,\"currentLevel\":1,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", (host, proxy) =>
+            _OpenPanel("{\"difficulty\":1,\"currentLevel\":1,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[100,250]}", (host, proxy) =>
             {
+                host.Tap("GUI_ExpeditionPanel/btnReward1");
+                host.Frames(1);
+                Assert.Contains("250", host.Show("GUI_ExpeditionRewardPanel"));
                 host.Tap("GUI_ExpeditionPanel/btnReward0");
                 Assert.NotNull(_Sent(host, "GetExpeditionRewardCmd"));
                 host.Server("26006", "[{\"type\":1,\"itemTplId\":0,\"itemNum\":300}]");
