@@ -107,7 +107,14 @@ namespace Tests
             return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
         }
 
-        // Sweeping, as BookModule registers it: an elite turn out of sweeps asks to reset it for the table's
+        private static void _Wipe(GameHost host, int turn)
+        {
+            Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(turn));
+            host.Frames(2);
+            host.Tap("GUI_BattleLevelPanel/btnWipe");
+        }
+
+        // Sweeping from a turn's level panel: an elite turn out of sweeps asks to reset it for the table's
         // diamonds (12905); a normal one within the VIP's free sweeps is swept (12904) and its rewards shown.
         [Fact]
         public void Sweeping_resets_an_elite_turn_out_of_sweeps_or_sweeps_a_normal_one()
@@ -131,13 +138,14 @@ namespace Tests
                     host.Server("12900", "{\"type\":1,\"left_wipe_times\":0,\"turn_data\":[{\"turn_id\":10101,\"star\":3}]}");
                     host.Frames(2);
 
-                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(20101), 1, 1 });
+                    _Wipe(host, 20101);
                     host.Frames(5);
                     Assert.Contains("20", host.Show("GUI_Alert"));
                     host.Tap("GUI_Alert/btnOK");
                     Assert.Contains("\"turn_id\":20101", _Sent(host, "Reset_Elite_Wipe_TimeUpCmd"));
 
-                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(10101), 1, 1 });
+                    host.Tap("GUI_BattleLevelPanel/btnClose");
+                    _Wipe(host, 10101);
                     Assert.Contains("\"turn_id\":10101", _Sent(host, "Wipe_copyCmd"));
                     host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9},{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
                     host.Frames(5);
