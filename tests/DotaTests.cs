@@ -67,9 +67,13 @@ namespace Tests
             host.Frames(1);
         }
 
+        // Starts the fight (unless data is null: already started) and runs it until the client sends cmd.
         private static string _Fight(GameHost host, MutualDotaData data, string cmd)
         {
-            VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            if (data != null)
+            {
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            }
             for (int i = 0; i < 30 * 100 && !Array.Exists(host.server.lines, l => l.Contains(cmd)); i++)
             {
                 host.Frames(1);
@@ -226,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit()
+        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit_cut_by_armour_or_dodged()
         {
             _LoggedIn(host =>
             {
@@ -235,26 +239,95 @@ namespace Tests
                 MutualDotaData data = _Data(DotaType.PVP, 30, 30);
                 data.dotaMyData.RemoveAt(1);
                 data.dotaOppData[0].RemoveAt(1);
+                // the enemy's grade 2 passive gives it 60 dodge; a rate armour halves what hurts it
+                data.dotaOppData[0][0].dynamicData.grade = 2;
                 try
                 {
-                    _Fight(host, data, "Pvp_fight_resultCmd");
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                    RateArmor armor = opp.AddEffect<RateArmor>();
+                    armor.rate = 0.5f;
+                    armor.actor = opp;
+                    _Fight(host, null, "Pvp_fight_resultCmd");
                 }
                 finally
                 {
                     Facade.Instance.RemoveMediator("FrameTexts");
                 }
                 Hero mine = Hero.allHeros.Find(h => h.isRealMine);
-                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
-                float defense = Mathf.Max(0, opp.defense - mine.phyPen);
+                Hero target = Hero.allHeros.Find(h => !h.isRealMine);
+                float defense = Mathf.Max(0, target.defense - mine.phyPen);
                 int normal = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)));
                 int super = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)) * 2.5f);
-                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == opp && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
+                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == target && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
                 Assert.NotEmpty(hits);
                 foreach (FFloatText hit in hits)
                 {
                     int factor = hit.ftType == FloatTextType.CritHealthDelta ? 2 : 1;
-                    Assert.Contains(-hit.intContent, new[] { normal * factor, super * factor });
+                    Assert.Contains(-hit.intContent, new[] { (int)(normal * factor * 0.5f), (int)(super * factor * 0.5f) });
                 }
+                Assert.Contains(hits, t => t.ftType == FloatTextType.CritHealthDelta);
+                Assert.Contains(frames.texts, t => t.hero == target && t.content == "floating_text_dodge");
+            });
+        }
+
+        [Fact]
+        public void A_passive_spawns_its_effect_only_at_its_grade()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaOppData[0][0].dynamicData.grade = 2;
+                ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                host.Frames(2);
+                Hero mine = MatchManager.instance.myHeroes.Find(h => h.dynamicData.tplID == 2001);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine && h.dynamicData.tplID == 2001);
+                Assert.Equal(0, mine.dodge);
+                Assert.Equal(60, opp.dodge);
+                Assert.Null(opp.GetComponent<SpawnHeroPropertyEffect>());
+            });
+        }
+
+        [Fact]
+        public void A_bolt_flies_to_its_target_whose_stun_stops_it_until_the_stun_ends()
+        {
+            _LoggedIn(host =>
+            {
+                // my mage at grade 2 opens with its bolt, a projectile that stuns
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(0);
+                data.dotaMyData[0].dynamicData.grade = 2;
+                data.dotaOppData[0].RemoveAt(1);
+                ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                List<float> flight = new List<float>();
+                for (int i = 0; i < 30 * 10 && opp.GetComponent<Stunned>() == null; i++)
+                {
+                    host.Frames(1);
+                    MatchManager.instance.match.matchObject.GetComponentsInChildren<Ejection>().ForEach(e => flight.Add(e.matchObject.position.x));
+                }
+                Assert.True(flight.Count > 5);
+                Assert.True(flight[0] < flight[flight.Count - 1]);
+                Assert.True(Mathf.Abs(flight[flight.Count - 1] - opp.position.x) < 0.5f);
+
+                // stunned, it neither walks nor acts, until the stun's 3 s are over
+                host.Frames(1);
+                Vector3 at = opp.position;
+                int frames = 0;
+                for (; frames < 30 * 10 && opp.GetComponent<Stunned>() != null; frames++)
+                {
+                    Assert.Equal(HeroState.Freeze, opp.state);
+                    Assert.Null(opp.mAction);
+                    Assert.Equal(at, opp.position);
+                    host.Frames(1);
+                }
+                Assert.InRange(frames, 85, 95);
+                Assert.NotEqual(HeroState.Freeze, opp.state);
+                for (int i = 0; i < 30 * 5 && opp.mAction == null; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.NotNull(opp.mAction);
             });
         }
 

@@ -152,7 +152,13 @@ public abstract class MatchBehavior
                 return;
             }
             IEnumerator top = r.stack.Peek();
-            if (!top.MoveNext())
+            bool more = top.MoveNext();
+            // the routine may have destroyed its owner, which finished it
+            if (r.isDone)
+            {
+                return;
+            }
+            if (!more)
             {
                 r.stack.Pop();
                 continue;
