@@ -243,6 +243,8 @@ namespace Tests
                 data.dotaOppData[0][0].dynamicData.grade = 2;
                 try
                 {
+                    // the fight's random bytes from a fixed seed, which gives crits and dodges
+                    UnityEngine.Random.InitState(0);
                     ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
                     Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
                     RateArmor armor = opp.AddEffect<RateArmor>();
