@@ -236,8 +236,8 @@ namespace Tests
             Assert.True(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)5/imgNonius").GetComponent<UISprite>().enabled);
             Assert.False(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)4/imgNonius").GetComponent<UISprite>().enabled);
             Assert.Equal(2001, (Facade.Instance.RetrieveProxy(BackPackProxy.NAME) as BackPackProxy).awards[0].goodsId);
-            // The award's flight throws (its item is filled while still inactive), leaving touches locked.
-            UICamera.ResetDisableTouch();
+            Assert.False(UICamera.disableTouch);
+            Assert.Contains("txtCount \"3\"", _host.Show("GUI_BoxLotteryPanel/awardPhalanx/item0"));
             Facade.Instance.SendNotification("HIDE_BOX_LOTTERY_PANEL");
             TPLManager.instance.Clear();
         }
