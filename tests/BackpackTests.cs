@@ -163,6 +163,29 @@ namespace Tests
         }
 
         [Fact]
+        public void A_vip_9_player_gets_the_soul_lottery_whose_ten_draw_waits_for_vip_11_then_draws_ten_goods()
+        {
+            LotteryGoodsManager.Instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":9,\"playerDiamond\":3000}"));
+            Facade.Instance.SendNotification("SHOW_LOTTERY");
+            _Reply("RequestLotteryDataCmd", "{\"freeCount\":0}");
+            _host.Tap("GUI_Lottery_Panel_Soul/item2");
+            _host.Frames(2);
+            _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");
+            Assert.Contains("VIP11才可十连抽", _host.Show("GUI_Alert"));
+
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":11,\"playerDiamond\":3000}"));
+            _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");
+            Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":3,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
+            _Reply("BuyLotteryGoodsCmd", "{\"lotteryId\":3,\"Item\":[" + string.Join(",", System.Linq.Enumerable.Repeat("{\"goodid\":71,\"count\":1}", 10)) + "]}");
+            _host.Frames(150);
+            Assert.Equal(10, _Shown("GUI_LotteryGoods_Panel/m_GoodsBox"));
+            Assert.Contains("Againtext \"再抽十次\"", _host.Show("GUI_LotteryGoods_Panel"));
+            LotteryGoodsManager.Instance.Clear();
+        }
+
+        [Fact]
         public void Where_an_item_comes_from_shows_its_name_and_count_and_no_source_when_no_turn_drops_it()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));

@@ -125,7 +125,7 @@ namespace UnityEngine
         }
 
         // A prefab: a template GameObject outside the scene, built from its file:
-        // {"active": bool, "tag": "MainCamera", "components": ["Type" or {"type": "Type", "fields": {"name": value}}], "children": [{"name": "x", ...}]}.
+        // {"active": bool, "tag": "MainCamera", "position": [x, y, z], "components": ["Type" or {"type": "Type", "fields": {"name": value}}], "children": [{"name": "x", ...}]}.
         // A Component/GameObject field (or a list or array of them) given as a path string ("" the root, "A/B" a child)
         // refers to that object of the prefab, or to its component of the field's type.
         // The components' Component/GameObject fields left unset get blank placeholders, as for any component;
@@ -246,6 +246,7 @@ namespace UnityEngine
             JsonElement v;
             if (e.TryGetProperty("active", out v)) go._activeSelf = v.GetBoolean();
             if (e.TryGetProperty("tag", out v)) go.tag = v.GetString();
+            if (e.TryGetProperty("position", out v)) go._transform.localPosition = new Vector3(v[0].GetSingle(), v[1].GetSingle(), v[2].GetSingle());
             if (e.TryGetProperty("children", out v))
                 foreach (JsonElement child in v.EnumerateArray()) BuildPrefab(child, child.GetProperty("name").GetString(), go._transform, references);
             if (e.TryGetProperty("components", out v))
