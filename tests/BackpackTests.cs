@@ -100,6 +100,20 @@ namespace Tests
         }
 
         [Fact]
+        public void A_material_shows_details_in_its_tips_which_list_the_equipment_it_forges()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Facade.Instance.SendNotification("BACKPACK_CLICKED_SLOT", ItemManager.instance.GetGoods(60001));
+            Assert.Contains("useOrDetailsBtnLabel \"详情\"", _host.Show("GUI_GoodsDetailsPanel"));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
+            string detail = _host.Show("GUI_GoodsDetailDescription");
+            Assert.Contains("nameLabel \"可锻造\"", detail);
+            Assert.Contains("nameLabel \"装备2-1\"", detail);
+        }
+
+        [Fact]
         public void A_usable_item_shows_use_in_its_tips_and_sends_its_use()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
@@ -198,6 +212,21 @@ namespace Tests
             _host.Tap("GUI_AFromGoods/btnClose");
             _host.Frames(2);
             Assert.Null(GameObject.Find("GUI_AFromGoods"));
+        }
+
+        [Fact]
+        public void Where_an_item_comes_from_lists_the_turn_that_drops_it_and_a_tap_goes_to_that_turn()
+        {
+            BookManager.instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_GOODS_FROM_PANEL", 60001);
+            _host.Frames(2);
+            Assert.Contains("desc \"第1章 普通\"", _host.Show("GUI_AFromGoods/phalanx/item0"));
+            _host.Tap("GUI_AFromGoods/phalanx/item0/bg");
+            _host.Frames(10);
+            Assert.Contains("labelTitle \"Forest\"", _host.Show("GUI_BattlePanel"));
+            Assert.True(GameObject.Find("GUI_BattlePanel/goFinger").activeSelf);
+            BookManager.instance.Clear();
         }
 
         [Fact]

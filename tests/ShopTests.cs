@@ -75,6 +75,8 @@ namespace Tests
             Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":1}", _Next("Open_superlotteryCmd"));
             _Reply("Get_superlottery_infoCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]}],\"all_bonus\":5000,\"canBuy\":1}");
             Assert.Contains("txtAllBounds \"5000\"", _host.Show("GUI_SuperLotteryPanel"));
+            _Reply("Get_superlottery_bonusCmd", "{\"all_bonus\":6000}");
+            Assert.Contains("txtAllBounds \"6000\"", _host.Show("GUI_SuperLotteryPanel"));
 
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item3");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item5");
