@@ -155,7 +155,7 @@ namespace Tests
             ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
             Facade.Instance.SendNotification("SHOW_LOTTERY");
             _Next("RequestLotteryDataCmd");
-            _Reply("RequestLotteryDataCmd", "{\"freeCount\":3,\"goldTimestamp\":0,\"diamondTimestamp\":3600}");
+            _Reply("RequestLotteryDataCmd", "{\"weeklyHeroId\":2001,\"freeCount\":3,\"goldTimestamp\":0,\"diamondTimestamp\":3600}");
             _host.Frames(20);
             string panel = _host.Show("GUI_Lottery_Panel/item0");
             Assert.Contains("m_labMoneyNum \"免费\"", panel);
@@ -183,7 +183,8 @@ namespace Tests
             ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":9,\"playerDiamond\":3000}"));
             Facade.Instance.SendNotification("SHOW_LOTTERY");
-            _Reply("RequestLotteryDataCmd", "{\"freeCount\":0}");
+            _Reply("RequestLotteryDataCmd", "{\"weeklyHeroId\":2001,\"freeCount\":0}");
+            Assert.Contains("m_labName \"钻石十连抽\"", _host.Show("GUI_Lottery_Panel_Soul/item2"));
             _host.Tap("GUI_Lottery_Panel_Soul/item2");
             _host.Frames(2);
             _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using NetProtocol;
+using PureMVC.Patterns;
 
 // The draws (23001): free draws left and when the next is free, the heroes of the week and of the day; the travelling
 // merchant's goods (23003); the draw table.
@@ -80,6 +81,7 @@ public class LotteryGoodsManager : IManager
         weeklyHeroId = down.weeklyHeroId;
         dailyHeroIds = down.dailyHeroIds ?? new int[0];
         EventManager.Dispatch(this, UPDATE_LOTTERY);
+        Facade.Instance.SendNotification(UPDATE_LOTTERY);
     }
 
     private void _OnInterstellar(int errCode, InterstellarLotteryDownList down)
