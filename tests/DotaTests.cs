@@ -278,7 +278,7 @@ namespace Tests
         }
 
         [Fact]
-        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor_and_the_reply_opens_the_fail_panel()
         {
             _LoggedIn(host =>
             {
@@ -286,6 +286,9 @@ namespace Tests
                 string line = _Fight(host, data, "Copy_active_fight_overCmd");
                 Assert.StartsWith("<- Copy_active_fight_overCmd {\"fight_result\":", line);
                 Assert.DoesNotContain("\"fight_result\":1000,", line);
+                host.Server("27003", "{}");
+                host.Frames(1);
+                Assert.NotNull(GameObject.Find("GUI_CopyFail"));
             });
         }
 
@@ -352,6 +355,102 @@ namespace Tests
                     line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
                 }
                 Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+            });
+        }
+    
+
+        [Fact]
+        public void A_guild_attack_from_the_fight_panel_plays_its_round_sends_the_result_and_opens_the_reward_on_the_reply()
+        {
+            _LoggedIn(host =>
+            {
+                host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0}]");
+                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2001 }, 1);
+                GuildManager.instance.Init();
+                try
+                {
+                    host.Server("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":1,\"atkTimes\":2}");
+                    ModuleManager.instance.AddAdditionalModule(typeof(GuildModule));
+                    host.Frames(3);
+                    host.Tap("GUI_GuildMainView/guildFightBtn");
+                    host.Frames(2);
+                    host.Server("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":77,\"nickname\":\"Foe\",\"canFight\":2,"
+                        + "\"teams\":[{\"teamId\":1,\"heros\":[{\"cfg_id\":2001,\"hp\":50}]}]}]}]}");
+                    host.Frames(2);
+                    host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
+                    host.Server("30031", "{}");
+                    host.Frames(10);
+                    host.Tap("GUI_GuildAttackFormationPanel/btnFight");
+                    host.Server("30035", "{\"factor\":1000,\"rounds\":[{\"round\":1,\"opp_heroes\":[{\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]}]}");
+                    string line = null;
+                    for (int i = 0; i < 30 * 100 && line == null; i++)
+                    {
+                        host.Frames(1);
+                        line = Array.Find(host.server.lines, l => l.StartsWith("<- GuildFightOverCmd "));
+                    }
+                    Assert.StartsWith("<- GuildFightOverCmd {\"items\":[{\"round\":1,\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
+                    Assert.Contains("\"process\":[{\"frame\":" + MatchManager.instance.frame + ",", line);
+                    host.Server("30032", "{\"resourcePoints\":30}");
+                    host.Frames(60);
+                    Assert.True(GameObject.Find("GUI_CopyReward/imgVictory").activeSelf);
+                    Assert.Equal("30", GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLv").GetComponent<UILabel>().text);
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(FormationModule));
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(GuildModule));
+                    GuildManager.instance.Clear();
+                }
+            });
+        }
+    
+
+        private static List<string> _FloatTexts(Transform hero)
+        {
+            List<string> texts = new List<string>();
+            for (int i = 0; i < hero.childCount; i++)
+            {
+                if (hero.GetChild(i).name.StartsWith("FloatText_"))
+                {
+                    texts.Add(hero.GetChild(i).GetComponent<UILabel>().text);
+                }
+            }
+            return texts;
+        }
+
+        [Fact]
+        public void The_screen_s_bars_follow_my_hero_hits_float_the_counter_counts_the_waves_and_auto_goes_on_alone()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Activity, 30, 1);
+                data.dotaOppData.Add(new List<HeroData> { _Hero(2002, 1) });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                host.Frames(2);
+                Assert.Equal("1/2", GameObject.Find("GUI_DotaUI/round/turnCount").GetComponent<UILabel>().text);
+                Hero last = MatchManager.instance.myHeroes[MatchManager.instance.myHeroes.Count - 1];
+                for (int i = 0; i < 30 * 30 && last.energy == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(15);
+                Transform item = GameObject.Find("GUI_DotaUI/heroes/phalanx/heroItem0").transform;
+                Assert.Equal((float)last.health / last.maxHealth, item.Find("barHealth").GetComponent<UISlider>().value, 2);
+                // the energy bar slides to the energy gained (0.3 s), lagging behind each new gain
+                Assert.InRange(item.Find("barEnergy").GetComponent<UISlider>().value, 0.01f, (float)last.energy / last.maxEnergy);
+                // the hits float over the drawn heroes as their health lost
+                Assert.Contains(Hero.allHeros, h => _FloatTexts(DisplayManager.instance.GetHero(h).transform).Exists(t => t.StartsWith("-")));
+
+                UICamera.Notify(GameObject.Find("GUI_DotaUI/auto/btnAuto"), "OnPress", true);
+                Assert.True(proxy.isAuto);
+                for (int i = 0; i < 30 * 90 && proxy.order == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(10);
+                Assert.Equal("2/2", (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.turnCount.text);
             });
         }
     }
