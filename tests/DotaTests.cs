@@ -360,12 +360,14 @@ namespace Tests
     
 
         [Fact]
-        public void A_guild_attack_from_the_fight_panel_plays_its_round_sends_the_result_and_opens_the_reward_on_the_reply()
+        public void A_guild_attack_from_the_fight_panel_plays_its_rounds_sends_their_results_and_opens_the_reward_on_the_reply()
         {
             _LoggedIn(host =>
             {
-                host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0}]");
+                host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0},"
+                    + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0}]");
                 HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2001 }, 1);
+                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2002 }, 2);
                 GuildManager.instance.Init();
                 try
                 {
@@ -375,13 +377,17 @@ namespace Tests
                     host.Tap("GUI_GuildMainView/guildFightBtn");
                     host.Frames(2);
                     host.Server("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":77,\"nickname\":\"Foe\",\"canFight\":2,"
-                        + "\"teams\":[{\"teamId\":1,\"heros\":[{\"cfg_id\":2001,\"hp\":50}]}]}]}]}");
+                        + "\"teams\":[{\"teamId\":1,\"heros\":[{\"cfg_id\":2001,\"hp\":50}]},{\"teamId\":2,\"heros\":[{\"cfg_id\":2002,\"hp\":50}]}]}]}]}");
                     host.Frames(2);
                     host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
                     host.Server("30031", "{}");
                     host.Frames(10);
                     host.Tap("GUI_GuildAttackFormationPanel/btnFight");
-                    host.Server("30035", "{\"factor\":1000,\"rounds\":[{\"round\":1,\"opp_heroes\":[{\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]}]}");
+                    int read = 0;
+                    Assert.Contains("\"rounds\":[{\"round\":1,\"heroIds\":[2001]},{\"round\":2,\"heroIds\":[2002]}]", host.NextSent(ref read, "Guild_fight_cmd"));
+                    // the rounds are fought one after the other, the reward panel counting down between them
+                    host.Server("30035", "{\"factor\":1000,\"rounds\":[{\"round\":1,\"opp_heroes\":[{\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]},"
+                        + "{\"round\":2,\"opp_heroes\":[{\"hero_id\":2002,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]}]}");
                     string line = null;
                     for (int i = 0; i < 30 * 100 && line == null; i++)
                     {
@@ -389,11 +395,13 @@ namespace Tests
                         line = Array.Find(host.server.lines, l => l.StartsWith("<- GuildFightOverCmd "));
                     }
                     Assert.StartsWith("<- GuildFightOverCmd {\"items\":[{\"round\":1,\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
-                    Assert.Contains("\"process\":[{\"frame\":" + MatchManager.instance.frame + ",", line);
+                    Assert.Contains("{\"round\":2,\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2002,", line);
+                    Assert.Contains("\"frame\":" + MatchManager.instance.frame + ",", line);
                     host.Server("30032", "{\"resourcePoints\":30}");
                     host.Frames(60);
                     Assert.True(GameObject.Find("GUI_CopyReward/imgVictory").activeSelf);
                     Assert.Equal("30", GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLv").GetComponent<UILabel>().text);
+                    Assert.Null(GameObject.Find("GUI_Hint"));
                 }
                 finally
                 {
