@@ -194,6 +194,8 @@ namespace Tests
 
         private int _Last() { return _sent.packets[_sent.packets.Count - 1].Key; }
 
+        private T _Up<T>(int code) { return (T)_sent.packets.FindLast(p => p.Key == code).Value; }
+
         private void _OpenMyGuild()
         {
             GuildTests.Reply("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":1,\"atkTimes\":2}");
@@ -243,6 +245,8 @@ namespace Tests
             GuildTests.Reply("30025", "{\"memberInfos\":[{\"player_id\":11,\"player_name\":\"Di\",\"player_lv\":9}],\"applyStep\":1}");
             _host.Tap("GUI_GuildMemberListPanel/content/template0/determineBtn");
             Assert.Equal(30015, _Last());
+            _host.Tap("GUI_GuildMemberListPanel/content/template0/refuseBtn");
+            Assert.Equal(11, ((Refusal_guild_memberUp)_sent.packets[_sent.packets.Count - 1].Value).player_id[0]);
             _host.Tap("GUI_GuildMemberListPanel/applyModeBtn");
             Assert.Equal(30043, _Last());
         }
@@ -315,6 +319,123 @@ namespace Tests
             Assert.Contains("imgSpBest [gh02]", shown);
             Assert.Contains("txtName \"Ann\"", shown);
             Assert.Contains("txtActivity \"活跃度：77\"", shown);
+        }
+
+        [Fact]
+        public void The_search_filters_the_list_and_a_second_tap_cancels_the_application()
+        {
+            ModuleManager.instance.AddAdditionalModule(_module);
+            _host.Frames(3);
+            GuildTests.Reply("30004", "[{\"guild_id\":1,\"guild_name\":\"Elm\",\"power\":900},{\"guild_id\":2,\"guild_name\":\"Ash\",\"power\":800}]");
+            GuildTests.Reply("30024", "[{\"guild_id\":2}]");
+            _host.Type("GUI_GuildEnterPanel/inputSearch", "As");
+            _host.Tap("GUI_GuildEnterPanel/searchBtn");
+            _host.Frames(1);
+            Assert.DoesNotContain("Elm", _host.Show("GUI_GuildEnterPanel/content"));
+            _host.Tap("GUI_GuildEnterPanel/content/template0/btn");
+            Assert.Equal(2, _Up<Guild_cancel_joinUp>(30003).guild_id);
+            GuildTests.Reply("30003", "{}");
+            Assert.DoesNotContain("取消申请", _host.Show("GUI_GuildEnterPanel/content"));
+        }
+
+        [Fact]
+        public void The_president_names_a_manager_unnames_him_and_hands_over_the_lead_from_the_card()
+        {
+            _OpenMyGuild();
+            foreach (string button in new[] { "3/manageBtn", "2/manageBtn", "3/assignmentBtn" })
+            {
+                GuildTests.Reply("30027", "{\"id\":9,\"nickname\":\"Bo\",\"office\":" + button.Split('/')[0] + ",\"teams\":[]}");
+                _host.Frames(2);
+                _host.Tap("GUI_GuildMemberInfo/" + button.Split('/')[1]);
+                _host.Frames(2);
+            }
+            Assert.Equal(new[] { 30016, 30017, 30008 }, _sent.packets.ConvertAll(p => p.Key).FindAll(k => k == 30016 || k == 30017 || k == 30008).ToArray());
+            Assert.Equal(9, _Up<Trans_guild_ownerUp>(30008).player_id);
+        }
+
+        [Fact]
+        public void A_changed_notice_is_published_once_the_alert_agrees_and_the_guild_is_asked_again()
+        {
+            _OpenMyGuild();
+            _host.Type("GUI_GuildMainView/editor", "Meet at nine");
+            UnityEngine.GameObject editor = UnityEngine.GameObject.Find("GUI_GuildMainView/editor");
+            editor.GetComponent<UIInput>().isSelected = true;
+            editor.SendMessage("OnSubmit");
+            Assert.Contains("是否保存公会公告？", _host.Show("GUI_Alert"));
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.Equal("Meet at nine", _Up<Publish_guild_noticeUp>(30012).notice);
+            GuildTests.Reply("30012", "{}");
+            Assert.Equal(30010, _Last());
+        }
+
+        [Fact]
+        public void Quitting_from_the_player_panel_asks_first_and_leaves_the_guild()
+        {
+            TPLManager.instance.InitWhenSimulator();
+            GuildTests.Reply("13001", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":1}");
+            GuildTests.Reply("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":3}");
+            ModuleManager.instance.AddAdditionalModule(typeof(PlayerModule));
+            Facade.Instance.SendNotification("SHOW_PLAYER_PANEL");
+            _host.Frames(2);
+            _host.Tap("GUI_PlayerPanel/btnExitGuild");
+            Assert.Contains("确定要退出公会吗？", _host.Show("GUI_Alert"));
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.Equal(30007, _Last());
+            GuildTests.Reply("30007", "{}");
+            Assert.False(GuildManager.instance.isHaveGuild);
+        }
+
+        [Fact]
+        public void The_guild_shop_button_opens_the_shop_on_the_guild_store()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildShopBtn");
+            _host.Frames(2);
+            Assert.Equal(6, _Up<RequestShopCommodityList>(15513).shopType);
+        }
+
+        [Fact]
+        public void The_main_view_shows_the_fight_time_both_guilds_resources_and_a_new_power()
+        {
+            _OpenMyGuild();
+            Assert.Contains(30039, _sent.packets.ConvertAll(p => p.Key));
+            Assert.Contains(30041, _sent.packets.ConvertAll(p => p.Key));
+            GuildTests.Reply("30039", "{\"RemainStart\":65,\"rewardsIndex\":2}");
+            GuildTests.Reply("30041", "{\"type\":3,\"oppGuildName\":\"Elm\",\"resources\":50,\"rank\":4}");
+            GuildTests.Reply("30037", "{\"power\":900}");
+            string shown = _host.Show("GUI_GuildMainView");
+            Assert.Contains("preGuildFightLabel \"距第2场公会战开始：\"", shown);
+            Assert.Contains("textOppGuildResources \"50\"", shown);
+            Assert.Contains("myRankLabel \"4\"", shown);
+            Assert.Contains("guildPowerLabel \"900\"", shown);
+        }
+
+        [Fact]
+        public void The_fight_panel_shows_the_enemy_guild_and_opens_the_robbed_resources_rank()
+        {
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildFightBtn");
+            _host.Frames(2);
+            GuildTests.Reply("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[]},{\"type\":3,\"enemyPlayerInfo\":[]}]}");
+            _host.Tap("GUI_GuildFightPanel/enemyGuildInfoBtn");
+            Assert.Contains("guildMemberNumLabel \"2\"", _host.Show("GUI_EnemyGuildInfo"));
+            _host.Tap("GUI_GuildFightPanel/rankBtn");
+            Assert.Equal(21003, _Last());
+        }
+
+        [Fact]
+        public void The_rank_panel_s_arena_tab_asks_and_shows_my_arena_rank()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(PVPModule));
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildRankBtn");
+            _host.Tap("GUI_AllRankPanel/btn1PVPRank");
+            Assert.Equal(21004, _Last());
+            GuildTests.Reply("21004", "{\"pvp_rank\":2,\"last_rank\":5,\"pvp_fight_players\":[]}");
+            string shown = _host.Show("GUI_AllRankPanel/con1PVP");
+            Assert.Contains("imgMySpBest [gh03]", shown);
+            Assert.Contains("txtYesterday \"3\"", shown);
         }
     }
 }
