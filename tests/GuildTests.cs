@@ -249,6 +249,8 @@ namespace Tests
             Assert.Equal(11, ((Refusal_guild_memberUp)_sent.packets[_sent.packets.Count - 1].Value).player_id[0]);
             _host.Tap("GUI_GuildMemberListPanel/applyModeBtn");
             Assert.Equal(30043, _Last());
+            GuildTests.Reply("30044", "{\"autoAgree\":" + (byte)GuildAgreeMode.Auto + "}");
+            Assert.Contains("autoAgreeBtnLabel \"自动同意\"", _host.Show("GUI_GuildMemberListPanel"));
         }
 
         [Fact]
@@ -262,6 +264,8 @@ namespace Tests
             Assert.Contains("playerName \"Foe\"", _host.Show("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1"));
             _host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
             Assert.Equal(30031, _Last());
+            _host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/goPanel");
+            Assert.Contains("\"Foe\"", _host.Show("GUI_GuildEnemyMemberInfo"));
 
             _host.Tap("GUI_GuildFightPanel/fightStatisticsBtn");
             _host.Frames(2);
@@ -436,6 +440,59 @@ namespace Tests
             string shown = _host.Show("GUI_AllRankPanel/con1PVP");
             Assert.Contains("imgMySpBest [gh03]", shown);
             Assert.Contains("txtYesterday \"3\"", shown);
+        }
+
+        private void _FormationWithAHero()
+        {
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            GuildTests.Reply("Update_heroCmd", "[{\"player_id\":42,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5}]");
+            _OpenMyGuild();
+        }
+
+        [Fact]
+        public void The_fight_teams_made_in_the_formation_are_sent_as_30101()
+        {
+            _FormationWithAHero();
+            _host.Tap("GUI_GuildMainView/guildFightBtn");
+            _host.Tap("GUI_GuildFightPanel/goEditorFightTeam");
+            _host.Frames(2);
+            GuildTests.Reply("30100", "{\"maxGuildEditorTeamCount\":2,\"teams\":[]}");
+            _host.Tap("GUI_GuildTeamEditorPanel/btnEditor");
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/btnGuildTeamSave");
+            EditorGuildTeamUp team = Array.Find(_Up<EditorGuildTeamUp[]>(30101), t => t.teamID == 1);
+            Assert.Equal(new[] { 2001 }, team.teamersId);
+        }
+
+        [Fact]
+        public void The_attack_formation_s_fight_button_sends_the_rounds_against_the_locked_enemy()
+        {
+            _FormationWithAHero();
+            GuildProxy proxy = (GuildProxy)Facade.Instance.RetrieveProxy(GuildProxy.NAME);
+            proxy.GuildFightOffenive(77, 0, new EnemyPlayerInfo { playerId = 77, teams = new[] { new PlayerTeams { teamId = 1, heros = new[] { new PlayerHero { cfg_id = 2002, hp = 50 } } } } });
+            GuildTests.Reply("30031", "{}");
+            _host.Frames(10);
+            _host.Tap("GUI_GuildAttackFormationPanel/firstPhalanx/item0");
+            _host.Frames(10);
+            _host.Tap("GUI_GuildAttackFormationPanel/btnFight");
+            Guild_FightUp up = _Up<Guild_FightUp>(30035);
+            Assert.Equal(77, up.playerId);
+            Assert.Equal(new[] { 2001 }, up.rounds[0].heroIds);
+        }
+
+        [Fact]
+        public void The_chat_asks_the_guild_fight_s_status_and_shows_when_it_starts()
+        {
+            GuildTests.Reply("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":3}");
+            ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+            Facade.Instance.SendNotification(com.BelleNix.Chat.ChatNotes.SHOW_CHAT_PANEL);
+            _host.Frames(2);
+            Assert.Contains(30042, _sent.packets.ConvertAll(p => p.Key));
+            GuildTests.Reply("30042", "{\"type\":1,\"startRemain\":65}");
+            Assert.Contains("公会战开始：00:01:05\"", _host.Show("GUI_ChatPanel"));
         }
     }
 }
