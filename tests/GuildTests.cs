@@ -361,9 +361,12 @@ namespace Tests
         public void A_changed_notice_is_published_once_the_alert_agrees_and_the_guild_is_asked_again()
         {
             _OpenMyGuild();
-            _host.Type("GUI_GuildMainView/editor", "Meet at nine");
             UnityEngine.GameObject editor = UnityEngine.GameObject.Find("GUI_GuildMainView/editor");
             editor.GetComponent<UIInput>().isSelected = true;
+            _host.Type("GUI_GuildMainView/editor", new string('x', 190));
+            editor.SendMessage("OnSubmit");
+            Assert.Contains("公告不能超过189个字", _host.Show("GUI_Notify"));
+            _host.Type("GUI_GuildMainView/editor", "Meet at nine");
             editor.SendMessage("OnSubmit");
             Assert.Contains("是否保存公会公告？", _host.Show("GUI_Alert"));
             _host.Tap("GUI_Alert/btnOK");
@@ -416,7 +419,7 @@ namespace Tests
         }
 
         [Fact]
-        public void The_fight_panel_shows_the_enemy_guild_and_opens_the_robbed_resources_rank()
+        public void The_fight_panel_shows_the_enemy_guild_and_opens_the_robbed_resources_rank_and_the_rules()
         {
             _OpenMyGuild();
             _host.Tap("GUI_GuildMainView/guildFightBtn");
@@ -426,6 +429,10 @@ namespace Tests
             Assert.Contains("guildMemberNumLabel \"2\"", _host.Show("GUI_EnemyGuildInfo"));
             _host.Tap("GUI_GuildFightPanel/rankBtn");
             Assert.Equal(21003, _Last());
+            _host.Tap("GUI_GuildFightPanel/ruleBtn");
+            _host.Tap("GUI_GuildFightRule/btnClose");
+            _host.Frames(2);
+            Assert.Null(UnityEngine.GameObject.Find("GUI_GuildFightRule"));
         }
 
         [Fact]
@@ -493,6 +500,18 @@ namespace Tests
             Assert.Contains(30042, _sent.packets.ConvertAll(p => p.Key));
             GuildTests.Reply("30042", "{\"type\":1,\"startRemain\":65}");
             Assert.Contains("公会战开始：00:01:05\"", _host.Show("GUI_ChatPanel"));
+        }
+
+        [Fact]
+        public void A_month_score_rank_not_yet_read_congratulates_the_top_three_and_hints_the_others()
+        {
+            _OpenMyGuild();
+            _host.Tap("GUI_GuildMainView/guildRankBtn");
+            _host.Tap("GUI_AllRankPanel/btn2GuildMonthScoreRank");
+            GuildTests.Reply("21002", "{\"myInfo\":{\"guildId\":5,\"rank_index\":2},\"others\":[]}");
+            Assert.Contains("txtRank \"第二名\"", _host.Show("GUI_GuildContributeRankTop3TipsPanel"));
+            GuildTests.Reply("21002", "{\"myInfo\":{\"guildId\":5,\"rank_index\":5},\"others\":[]}");
+            Assert.Contains("上升了5名", _host.Show("GUI_Hint"));
         }
     }
 }
