@@ -228,7 +228,7 @@ namespace Tests
         }
 
         [Fact]
-        public void My_guild_shows_its_members_the_card_removes_one_and_appliers_are_taken_in()
+        public void My_guild_shows_its_members_the_card_removes_one_appliers_are_taken_in_and_being_removed_closes_it()
         {
             _OpenMyGuild();
             GuildTests.Reply("30013", "[{\"office\":1,\"player_id\":42,\"player_name\":\"Ann\",\"player_lv\":20},{\"office\":3,\"player_id\":9,\"player_name\":\"Bo\",\"player_lv\":10}]");
@@ -251,6 +251,8 @@ namespace Tests
             Assert.Equal(30043, _Last());
             GuildTests.Reply("30044", "{\"autoAgree\":" + (byte)GuildAgreeMode.Auto + "}");
             Assert.Contains("autoAgreeBtnLabel \"自动同意\"", _host.Show("GUI_GuildMemberListPanel"));
+            GuildTests.Reply("30038", "{}");
+            Assert.False(ModuleManager.instance.ExistAdditionalModule(_module));
         }
 
         [Fact]
