@@ -477,6 +477,11 @@ namespace Tests
                     Assert.True(GameObject.Find("GUI_CopyReward/imgVictory").activeSelf);
                     Assert.Equal("30", GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLv").GetComponent<UILabel>().text);
                     Assert.Null(GameObject.Find("GUI_Hint"));
+                    // leaving the battle shows the guild's resources won
+                    host.Tap("GUI_CopyReward/btnExpeditionNext");
+                    host.Frames(30);
+                    Assert.Equal("30", GameObject.Find("GUI_GuildFightRewardPanel/resourcePointsLabel").GetComponent<UILabel>().text);
+                    Assert.True(GameObject.Find("GUI_GuildFightRewardPanel/goLight").activeSelf);
                 }
                 finally
                 {
