@@ -7,6 +7,13 @@ namespace Tests
 {
     public static class HostWaits
     {
+        // Every test's server stand-in takes a free port rather than the setting's, which another run may hold.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void UseFreePorts()
+        {
+            GameConfig.PORT = 0;
+        }
+
         // Frames until the login has connected to the server stand-in and asked the server list: the game's one
         // connection, which the tests then share.
         public static void WaitForLoginConnection(this GameHost host)
