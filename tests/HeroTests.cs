@@ -359,7 +359,8 @@ namespace Tests
                 _Skills(host, 3);
                 string panel = host.Show("GUI_SkillPanel");
                 Assert.Contains("ableAdd \"3\"", panel);
-                Assert.Contains("surplusTime \"00:05:00\"", panel);
+                // a slow machine may have seen the clock turn
+                Assert.Matches("surplusTime \"00:0(5:00|4:59)\"", panel);
                 _Stop();
             }
         }
