@@ -100,6 +100,20 @@ namespace Tests
         }
 
         [Fact]
+        public void A_material_shows_details_in_its_tips_which_list_the_equipment_it_forges()
+        {
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            Facade.Instance.SendNotification("BACKPACK_CLICKED_SLOT", ItemManager.instance.GetGoods(60001));
+            Assert.Contains("useOrDetailsBtnLabel \"详情\"", _host.Show("GUI_GoodsDetailsPanel"));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
+            string detail = _host.Show("GUI_GoodsDetailDescription");
+            Assert.Contains("nameLabel \"可锻造\"", detail);
+            Assert.Contains("nameLabel \"装备2-1\"", detail);
+        }
+
+        [Fact]
         public void A_usable_item_shows_use_in_its_tips_and_sends_its_use()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
@@ -141,7 +155,7 @@ namespace Tests
             ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
             Facade.Instance.SendNotification("SHOW_LOTTERY");
             _Next("RequestLotteryDataCmd");
-            _Reply("RequestLotteryDataCmd", "{\"freeCount\":3,\"goldTimestamp\":0,\"diamondTimestamp\":3600}");
+            _Reply("RequestLotteryDataCmd", "{\"weeklyHeroId\":2001,\"freeCount\":3,\"goldTimestamp\":0,\"diamondTimestamp\":3600}");
             _host.Frames(20);
             string panel = _host.Show("GUI_Lottery_Panel/item0");
             Assert.Contains("m_labMoneyNum \"免费\"", panel);
@@ -163,6 +177,30 @@ namespace Tests
         }
 
         [Fact]
+        public void A_vip_9_player_gets_the_soul_lottery_whose_ten_draw_waits_for_vip_11_then_draws_ten_goods()
+        {
+            LotteryGoodsManager.Instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(LotteryModule));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":9,\"playerDiamond\":3000}"));
+            Facade.Instance.SendNotification("SHOW_LOTTERY");
+            _Reply("RequestLotteryDataCmd", "{\"weeklyHeroId\":2001,\"freeCount\":0}");
+            Assert.Contains("m_labName \"钻石十连抽\"", _host.Show("GUI_Lottery_Panel_Soul/item2"));
+            _host.Tap("GUI_Lottery_Panel_Soul/item2");
+            _host.Frames(2);
+            _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");
+            Assert.Contains("VIP11才可十连抽", _host.Show("GUI_Alert"));
+
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":11,\"playerDiamond\":3000}"));
+            _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");
+            Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":3,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
+            _Reply("BuyLotteryGoodsCmd", "{\"lotteryId\":3,\"Item\":[" + string.Join(",", System.Linq.Enumerable.Repeat("{\"goodid\":71,\"count\":1}", 10)) + "]}");
+            _host.Frames(150);
+            Assert.Equal(10, _Shown("GUI_LotteryGoods_Panel/m_GoodsBox"));
+            Assert.Contains("Againtext \"再抽十次\"", _host.Show("GUI_LotteryGoods_Panel"));
+            LotteryGoodsManager.Instance.Clear();
+        }
+
+        [Fact]
         public void Where_an_item_comes_from_shows_its_name_and_count_and_no_source_when_no_turn_drops_it()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
@@ -175,6 +213,21 @@ namespace Tests
             _host.Tap("GUI_AFromGoods/btnClose");
             _host.Frames(2);
             Assert.Null(GameObject.Find("GUI_AFromGoods"));
+        }
+
+        [Fact]
+        public void Where_an_item_comes_from_lists_the_turn_that_drops_it_and_a_tap_goes_to_that_turn()
+        {
+            BookManager.instance.Init();
+            ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
+            Facade.Instance.SendNotification("SHOW_GOODS_FROM_PANEL", 60001);
+            _host.Frames(2);
+            Assert.Contains("desc \"第1章 普通\"", _host.Show("GUI_AFromGoods/phalanx/item0"));
+            _host.Tap("GUI_AFromGoods/phalanx/item0/bg");
+            _host.Frames(10);
+            Assert.Contains("labelTitle \"Forest\"", _host.Show("GUI_BattlePanel"));
+            Assert.True(GameObject.Find("GUI_BattlePanel/goFinger").activeSelf);
+            BookManager.instance.Clear();
         }
 
         [Fact]
@@ -236,8 +289,8 @@ namespace Tests
             Assert.True(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)5/imgNonius").GetComponent<UISprite>().enabled);
             Assert.False(GameObject.Find("GUI_BoxLotteryPanel/items/conItem(Clone)4/imgNonius").GetComponent<UISprite>().enabled);
             Assert.Equal(2001, (Facade.Instance.RetrieveProxy(BackPackProxy.NAME) as BackPackProxy).awards[0].goodsId);
-            // The award's flight throws (its item is filled while still inactive), leaving touches locked.
-            UICamera.ResetDisableTouch();
+            Assert.False(UICamera.disableTouch);
+            Assert.Contains("txtCount \"3\"", _host.Show("GUI_BoxLotteryPanel/awardPhalanx/item0"));
             Facade.Instance.SendNotification("HIDE_BOX_LOTTERY_PANEL");
             TPLManager.instance.Clear();
         }
