@@ -37,8 +37,8 @@ namespace Tests
             }
         }
 
-        // The expedition panel as the town opens it asks the data (26000) that it shows; the rest waits on the host.
-        private static void _OpenPanel(string data, Action<GameHost, ExpeditionProxy> test)
+        // The expedition panel as the town opens it asks the data (26000) that it shows; then the test runs on it.
+        private static void _OpenPanel(string data, Action<GameHost> test)
         {
             GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
@@ -63,7 +63,7 @@ namespace Tests
                     host.NextSent(ref read, "GetExpeditionDateCmd");
                     host.Server("26000", data);
                     host.Frames(2);
-                    test(host, Facade.Instance.RetrieveProxy(ExpeditionProxy.NAME) as ExpeditionProxy);
+                    test(host);
                 }
                 finally
                 {
@@ -89,7 +89,7 @@ namespace Tests
         [Fact]
         public void A_levels_enemy_team_is_shown_fought_and_settled_to_the_reward_panel()
         {
-            _OpenPanel("{\"difficulty\":2,\"currentLevel\":0,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", (host, proxy) =>
+            _OpenPanel("{\"difficulty\":2,\"currentLevel\":0,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", host =>
             {
                 HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
                 host.Tap("GUI_ExpeditionPanel/btnDecDifficulty");
@@ -125,7 +125,7 @@ namespace Tests
         [Fact]
         public void Reward_boxes_show_or_take_the_rewards_and_the_expedition_is_reset()
         {
-            _OpenPanel("{\"difficulty\":1,\"currentLevel\":1,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[100,250]}", (host, proxy) =>
+            _OpenPanel("{\"difficulty\":1,\"currentLevel\":1,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[100,250]}", host =>
             {
                 host.Tap("GUI_ExpeditionPanel/btnReward1");
                 host.Frames(1);
