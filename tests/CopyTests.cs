@@ -237,11 +237,9 @@ namespace Tests
             _FightTurn(1, "GUI_CopyFail");
         }
 
-        // The activity copies as the town opens their list: one closed today shows when it opens; one open today
-        // shows its details and asks its times (27000); a level button opens the turn, whose fight button and the
-        // formation's start the fight (27002) into the battle.
-        [Fact]
-        public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
+        // A level-30 player with a team for the activity on day 3 (27004); choose opens a copy's turn panel, whose
+        // fight button and the formation's start its fight (copy_id, 27002) into the battle.
+        private static void _ActivityFight(ActivityType team, int copy, System.Action<GameHost> choose)
         {
             GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
@@ -260,24 +258,15 @@ namespace Tests
                     host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
                     host.Server("27004", "{\"day\":3}");
                     host.Frames(2);
-                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(100, new List<int> { 2001 }, (int)ActivityType.Curse);
+                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(100, new List<int> { 2001 }, (int)team);
                     ModuleManager.instance.AddAdditionalModule(typeof(ActivityModule));
-                    int read = 0;
-                    Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
-                    host.Frames(2);
-                    host.Tap("GUI_ActivityBattlePanel/phalanx/item1/btnItem");
-                    Assert.Contains("Dusk desc", host.Show("GUI_ActivityNoticePanel"));
-                    host.Tap("GUI_ActivityBattlePanel/phalanx/item0/btnItem");
-                    Assert.Contains("\"type_id\":2", host.NextSent(ref read, "Get_copy_active_dataCmd"));
-                    host.Server("27000", "{\"type_id\":2,\"remain_time\":0,\"times\":0}");
-                    host.Frames(2);
-                    Assert.Contains("Cursed Town", host.Show("GUI_ActivityDetailsPanel"));
-                    host.Tap("GUI_ActivityDetailsPanel/btnLevel0");
+                    choose(host);
                     host.Frames(2);
                     host.Tap("GUI_ActivityLevelPanel/btnFight");
                     host.Frames(10);
                     host.Tap("GUI_FormationPanel/btnFight");
-                    Assert.Contains("\"copy_id\":30201", host.NextSent(ref read, "Copy_active_fight_startCmd"));
+                    int read = 0;
+                    Assert.Contains("\"copy_id\":" + copy, host.NextSent(ref read, "Copy_active_fight_startCmd"));
                     host.Server("27002", "{\"factor\":1000,\"rewards\":[]}");
                     host.Frames(5);
                     Assert.NotNull(UnityEngine.GameObject.Find("GUI_DotaUI"));
@@ -290,6 +279,47 @@ namespace Tests
                 }
             }
             GameConfig.PORT = 0;
+        }
+
+        // The activity copies as the town opens their list: one closed today shows when it opens; one open today
+        // shows its details and asks its times (27000); a level button opens the turn.
+        [Fact]
+        public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
+        {
+            _ActivityFight(ActivityType.Curse, 30201, host =>
+            {
+                int read = 0;
+                Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
+                host.Frames(2);
+                host.Tap("GUI_ActivityBattlePanel/phalanx/item1/btnItem");
+                Assert.Contains("Dusk desc", host.Show("GUI_ActivityNoticePanel"));
+                host.Tap("GUI_ActivityBattlePanel/phalanx/item0/btnItem");
+                Assert.Contains("\"type_id\":2", host.NextSent(ref read, "Get_copy_active_dataCmd"));
+                host.Server("27000", "{\"type_id\":2,\"remain_time\":0,\"times\":0}");
+                host.Frames(2);
+                Assert.Contains("Cursed Town", host.Show("GUI_ActivityDetailsPanel"));
+                host.Tap("GUI_ActivityDetailsPanel/btnLevel0");
+            });
+        }
+
+        // The guild expedition as the town's prophesy button opens it (SHOW_GUILD_EXPEDITION): its copy shows its
+        // details and asks its times (27000), whose times left show; its difficulty button opens the activity turn.
+        [Fact]
+        public void A_guild_expedition_copy_chosen_from_its_panel_enters_the_activity_fight()
+        {
+            _ActivityFight(ActivityType.Galaxyroad, 40101, host =>
+            {
+                int read = 0;
+                Facade.Instance.SendNotification("SHOW_GUILD_EXPEDITION");
+                host.Frames(2);
+                host.Tap("GUI_GuildExpeditionPanel/phxContent/item0/btnBG");
+                Assert.Contains("\"type_id\":4", host.NextSent(ref read, "Get_copy_active_dataCmd"));
+                host.Server("27000", "{\"type_id\":4,\"remain_time\":0,\"times\":1}");
+                host.Frames(2);
+                Assert.Contains("\"1\"", host.Show("GUI_GuildExpeditionDetailPanel/txtLeftNum"));
+                Assert.Contains("Milky Way", host.Show("GUI_GuildExpeditionDetailPanel/txtTitle"));
+                host.Tap("GUI_GuildExpeditionDetailPanel/btnDifficulty1");
+            });
         }
 
         // The book as the town opens it, on the current chapter: its left arrow pages back to the first, its elite

@@ -379,6 +379,7 @@ public class BookManager : IManager
 			_SortActivityBook(DotaType.Activity,(Week)_today);
 			_SortActivityBook(DotaType.Prediction, (Week)_today);
 	        EventManager.Dispatch(instance, "BOOK_ACTIVITY_UPDATE");
+	        EventManager.Dispatch(instance, "BOOK_GUILD_EXPEDITION_UPDATE");
 		}
 	}
 

@@ -3,7 +3,8 @@ using Basic.Managers;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
-// Opens and closes the activity copies' panels: the list, a copy's details and a turn.
+// Opens and closes the activity copies' panels: the list, a copy's details and a turn; and the guild expedition's
+// list and details, whose turns open the same turn panel.
 public class ActivityMediator : Mediator
 {
     public new static string NAME = "ActivityMediator";
@@ -11,6 +12,8 @@ public class ActivityMediator : Mediator
     private ActivityBattlePanel _battlePanel;
     private ActivityDetailsPanel _detailsPanel;
     private ActivityLevelPanel _levelPanel;
+    private GuildExpeditionPanel _expeditionPanel;
+    private GuildExpeditionDetailPanel _expeditionDetailPanel;
 
     public ActivityMediator() : base(NAME)
     {
@@ -33,6 +36,10 @@ public class ActivityMediator : Mediator
         {
             _detailsPanel.UpdateContent();
         }
+        if (_expeditionDetailPanel != null)
+        {
+            _expeditionDetailPanel.UpdateContent();
+        }
     }
 
     public override IList<string> ListNotificationInterests()
@@ -45,6 +52,10 @@ public class ActivityMediator : Mediator
             NotificationName.HIDE_ACTIVITY_DETAILS_PANEL,
             NotificationName.SHOW_ACTIVITY_LEVEL_PANEL,
             NotificationName.HIDE_ACTIVITY_LEVEL_PANEL,
+            "SHOW_GUILD_EXPEDITION",
+            "HIDE_GUILD_EXPEDITION",
+            "SHOW_GUILD_EXPEDITION_DETAIL_PANEL",
+            "HIDE_GUILD_EXPEDITION_DETAIL_PANEL",
         };
     }
 
@@ -91,6 +102,34 @@ public class ActivityMediator : Mediator
                 {
                     _levelPanel.ToClosePanel();
                     _levelPanel = null;
+                }
+                break;
+            case "SHOW_GUILD_EXPEDITION":
+                if (_expeditionPanel == null)
+                {
+                    _expeditionPanel = Pool.GetUI<GuildExpeditionPanel>("GUI_GuildExpeditionPanel");
+                }
+                _expeditionPanel.UpdateGuildExpeditionPanel();
+                break;
+            case "HIDE_GUILD_EXPEDITION":
+                if (_expeditionPanel != null)
+                {
+                    _expeditionPanel.ToClosePanel();
+                    _expeditionPanel = null;
+                }
+                break;
+            case "SHOW_GUILD_EXPEDITION_DETAIL_PANEL":
+                if (_expeditionDetailPanel == null)
+                {
+                    _expeditionDetailPanel = Pool.GetUI<GuildExpeditionDetailPanel>("GUI_GuildExpeditionDetailPanel");
+                }
+                _expeditionDetailPanel.InitContent(notification.Body as Config.BookChapter);
+                break;
+            case "HIDE_GUILD_EXPEDITION_DETAIL_PANEL":
+                if (_expeditionDetailPanel != null)
+                {
+                    _expeditionDetailPanel.ToClosePanel();
+                    _expeditionDetailPanel = null;
                 }
                 break;
         }
