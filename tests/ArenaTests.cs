@@ -20,7 +20,6 @@ namespace Tests
 
         public ArenaTests()
         {
-            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             _server = _host.server;
@@ -33,7 +32,6 @@ namespace Tests
         public void Dispose()
         {
             _host.Dispose();
-            GameConfig.PORT = 0;
             HeroManager.instance.Clear();
             PlayerManager.instance.Clear();
         }

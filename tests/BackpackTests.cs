@@ -18,7 +18,6 @@ namespace Tests
 
         public BackpackTests()
         {
-            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;

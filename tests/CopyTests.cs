@@ -98,15 +98,6 @@ namespace Tests
             });
         }
 
-        private static string _Sent(GameHost host, string cmd)
-        {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
-        }
-
         private static void _Wipe(GameHost host, int turn)
         {
             Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(turn));
@@ -119,7 +110,6 @@ namespace Tests
         [Fact]
         public void Sweeping_resets_an_elite_turn_out_of_sweeps_or_sweeps_a_normal_one()
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -142,11 +132,11 @@ namespace Tests
                     host.Frames(5);
                     Assert.Contains("20", host.Show("GUI_Alert"));
                     host.Tap("GUI_Alert/btnOK");
-                    Assert.Contains("\"turn_id\":20101", _Sent(host, "Reset_Elite_Wipe_TimeUpCmd"));
+                    Assert.Contains("\"turn_id\":20101", host.LastSent("Reset_Elite_Wipe_TimeUpCmd"));
 
                     host.Tap("GUI_BattleLevelPanel/btnClose");
                     _Wipe(host, 10101);
-                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Wipe_copyCmd"));
+                    Assert.Contains("\"turn_id\":10101", host.LastSent("Wipe_copyCmd"));
                     host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9},{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
                     host.Frames(5);
                     Assert.Contains("50", host.Show("GUI_CopyWipeReward/phalanxWipe/item0"));
@@ -158,7 +148,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
 
         // A turn chosen in the book (BookModule): its level panel's fight button, the formation's, the copy
@@ -166,7 +155,6 @@ namespace Tests
         // panel when won, the fail panel when lost.
         private static void _FightTurn(int heroLevel, string panel)
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -196,7 +184,7 @@ namespace Tests
                     host.Tap("GUI_BattleLevelPanel/btnFight");
                     host.Frames(10);
                     host.Tap("GUI_FormationPanel/btnFight");
-                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Enter_copy_dataCmd"));
+                    Assert.Contains("\"turn_id\":10101", host.LastSent("Enter_copy_dataCmd"));
                     host.Server("12902", "{\"factor\":1000,\"rewards\":[{\"type\":12,\"item_id\":0,\"count\":30},{\"type\":3,\"item_id\":4001,\"count\":1}]}");
 
                     string line = null;
@@ -222,7 +210,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
 
         [Fact]
@@ -241,7 +228,6 @@ namespace Tests
         // fight button and the formation's start its fight (copy_id, 27002) into the battle.
         private static void _ActivityFight(ActivityType team, int copy, System.Action<GameHost> choose)
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -278,7 +264,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
 
         // The activity copies as the town opens their list: one closed today shows when it opens; one open today
@@ -327,7 +312,6 @@ namespace Tests
         [Fact]
         public void The_book_pages_its_normal_and_elite_chapters_to_a_turns_level_panel()
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -367,7 +351,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
     }
 }

@@ -40,7 +40,6 @@ namespace Tests
         // The expedition panel as the town opens it asks the data (26000) that it shows; then the test runs on it.
         private static void _OpenPanel(string data, Action<GameHost> test)
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -72,16 +71,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
-        }
-
-        private static string _Sent(GameHost host, string cmd)
-        {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd)); i++)
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd));
         }
 
         // On the hard difficulty the panel's button lowers it (26007); a level button asks its enemy team (26003), shown,
@@ -94,9 +83,9 @@ namespace Tests
                 HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
                 host.Tap("GUI_ExpeditionPanel/btnDecDifficulty");
                 host.Tap("GUI_Alert/btnOK");
-                Assert.Equal("<- SetupExpeditionDifficultyCmd 1", _Sent(host, "SetupExpeditionDifficultyCmd"));
+                Assert.Equal("<- SetupExpeditionDifficultyCmd 1", host.LastSent("SetupExpeditionDifficultyCmd"));
                 host.Tap("GUI_ExpeditionPanel/btnExpeditionLevel0");
-                Assert.Contains("\"level\":0", _Sent(host, "CheckExpeditionHeroDateCmd"));
+                Assert.Contains("\"level\":0", host.LastSent("CheckExpeditionHeroDateCmd"));
                 host.Server("26003", "{\"level\":0,\"playerId\":9,\"playerName\":\"Opp\",\"guildName\":\"\",\"otherHeroList\":[{\"heroTplId\":2001,\"heroLevel\":1,\"heroStar\":1,\"heroGrade\":1,\"heroCurrentHp\":100,\"heroMaxHp\":100}]}");
                 host.Frames(2);
                 Assert.Contains("Opp", host.Show("GUI_ExpeditionOtherTeamPanel"));
@@ -104,7 +93,7 @@ namespace Tests
                 host.Tap("GUI_ExpeditionOtherTeamPanel/btnFight");
                 host.Frames(10);
                 host.Tap("GUI_FormationPanel/btnFight");
-                Assert.Contains("\"fightHeroList\":[2001,2002]", _Sent(host, "Expedition_FightCmd"));
+                Assert.Contains("\"fightHeroList\":[2001,2002]", host.LastSent("Expedition_FightCmd"));
                 host.Server("26004", "{\"factor\":1000,\"opp_heroes\":[{\"hero_player_id\":9,\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1,"
                     + "\"hero_skills\":[],\"hero_equips\":[],\"hero_hp\":100,\"hero_max_hp\":100,\"hero_mp\":0}],\"expedition_reward\":[]}");
                 string line = null;
@@ -131,14 +120,14 @@ namespace Tests
                 host.Frames(1);
                 Assert.Contains("250", host.Show("GUI_ExpeditionRewardPanel"));
                 host.Tap("GUI_ExpeditionPanel/btnReward0");
-                Assert.NotNull(_Sent(host, "GetExpeditionRewardCmd"));
+                Assert.NotNull(host.LastSent("GetExpeditionRewardCmd"));
                 host.Server("26006", "[{\"type\":1,\"itemTplId\":0,\"itemNum\":300}]");
                 host.Frames(2);
                 Assert.Contains("300", host.Show("GUI_ExpeditionGetRewardPanel"));
 
                 host.Tap("GUI_ExpeditionPanel/btnResetExpedition");
                 host.Tap("GUI_Alert/btnOK");
-                Assert.Equal("<- ResetExpeditionDataCmd 1", _Sent(host, "ResetExpeditionDataCmd"));
+                Assert.Equal("<- ResetExpeditionDataCmd 1", host.LastSent("ResetExpeditionDataCmd"));
             });
         }
     }

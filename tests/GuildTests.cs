@@ -172,7 +172,6 @@ namespace Tests
 
         public GuildJobTests()
         {
-            GameConfig.PORT = 0;
             _host = new GameHost(TextWriter.Null);
             _host.Start();
             _host.Frames(2);

@@ -17,7 +17,6 @@ namespace Tests
         // The game started and connected, the player and his heroes given by the server.
         private static GameHost _Start(string heroes = HEROES)
         {
-            GameConfig.PORT = 0;
             GameHost host = new GameHost(TextWriter.Null);
             host.Start();
             host.Frames(2);
@@ -44,15 +43,6 @@ namespace Tests
             PlayerManager.instance.Clear();
         }
 
-        private static string _Sent(GameHost host, string cmd)
-        {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
-        }
-
         [Fact]
         public void Formation_joins_and_quits_heroes_then_saves_the_arena_team()
         {
@@ -76,7 +66,7 @@ namespace Tests
                 Assert.Equal(new[] { 2002 }, proxy.team.Select(h => h.tplID));
 
                 host.Tap("GUI_FormationPanel/btnFight");
-                Assert.Equal("<- Update_teamCmd {\"team_power\":375,\"hero_id\":[2002]}", _Sent(host, "Update_teamCmd"));
+                Assert.Equal("<- Update_teamCmd {\"team_power\":375,\"hero_id\":[2002]}", host.LastSent("Update_teamCmd"));
                 Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
                 Assert.Equal(new[] { 2002 }, HeroManager.instance.GetTeamIDsFromPlayerPrefs(2, 0));
                 _Stop();
@@ -205,7 +195,7 @@ namespace Tests
                 host.Frames(10);
                 Assert.Contains("forgingBtnLabel \"装备\"", host.Show("GUI_ForgingPanel"));
                 host.Tap("GUI_ForgingPanel/forgingBtn");
-                Assert.Equal("<- Wear_equipCmd {\"heroTplId\":2001,\"equipPos\":0}", _Sent(host, "Wear_equipCmd"));
+                Assert.Equal("<- Wear_equipCmd {\"heroTplId\":2001,\"equipPos\":0}", host.LastSent("Wear_equipCmd"));
                 host.Server("Wear_equipCmd", "null");
                 host.Frames(2);
                 Assert.Contains("EquipFX", host.Show("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0"));
@@ -225,7 +215,7 @@ namespace Tests
                 Assert.Contains("forgingEquipmentName \"装备2-1\"", real);
                 Assert.Contains("needNumLabel \"2[-]/2\"", real);
                 host.Tap("GUI_ForgingPanelReal/forgingBtn");
-                Assert.Equal("<- Strengthen_equipmentCmd {\"goodsId\":30021}", _Sent(host, "Strengthen_equipmentCmd"));
+                Assert.Equal("<- Strengthen_equipmentCmd {\"goodsId\":30021}", host.LastSent("Strengthen_equipmentCmd"));
                 host.Tap("GUI_ForgingPanelReal/forgingBtn");
                 host.Server("Strengthen_equipmentCmd", "null");
                 host.Frames(60);
@@ -259,7 +249,7 @@ namespace Tests
                 Assert.Contains("txtEquipName \"装备2-1\"", panel);
                 Assert.Contains("txtDiamondCost \"15000\"", panel);
                 host.Tap("GUI_EnchantingPanel/btnQuickEnchant");
-                Assert.Equal("<- Equip_enchantingCmd {\"type\":2,\"heroTplId\":2001,\"equipPos\":0,\"materials\":[]}", _Sent(host, "Equip_enchantingCmd"));
+                Assert.Equal("<- Equip_enchantingCmd {\"type\":2,\"heroTplId\":2001,\"equipPos\":0,\"materials\":[]}", host.LastSent("Equip_enchantingCmd"));
                 host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":[{\"pos\":1,\"id\":30021,\"enchantExp\":1500}]}]");
                 host.Server("Equip_enchantingCmd", "null");
                 host.Frames(30);
@@ -284,7 +274,7 @@ namespace Tests
                 host.Frames(2);
                 Assert.Contains("num \"2\"", host.Show("GUI_ExperiencePanel/goods0"));
                 host.Tap("GUI_ExperiencePanel/close");
-                Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Sent(host, "Use_goodsCmd"));
+                Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", host.LastSent("Use_goodsCmd"));
                 _Stop();
             }
         }
@@ -298,7 +288,7 @@ namespace Tests
                     + "{\"pos\":1,\"id\":30011},{\"pos\":2,\"id\":30012},{\"pos\":3,\"id\":30013},{\"pos\":4,\"id\":30014},{\"pos\":5,\"id\":30015},{\"pos\":6,\"id\":30016}]}]");
                 _Detail(host);
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAdvance");
-                Assert.Equal("<- Advance_Good_InfoCmd {\"id\":2001}", _Sent(host, "Advance_Good_InfoCmd"));
+                Assert.Equal("<- Advance_Good_InfoCmd {\"id\":2001}", host.LastSent("Advance_Good_InfoCmd"));
                 host.Frames(30);
                 host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0}]");
                 host.Server("Advance_Good_InfoCmd", "{\"id\":2001,\"good_info\":[]}");
@@ -319,7 +309,7 @@ namespace Tests
                 host.Frames(5);
                 Assert.Contains("进化需要花费300000金币", host.Show("GUI_Alert"));
                 host.Tap("GUI_Alert/btnOK");
-                Assert.Equal("<- ApplyForEvolutionCmd {\"id\":2001}", _Sent(host, "ApplyForEvolutionCmd"));
+                Assert.Equal("<- ApplyForEvolutionCmd {\"id\":2001}", host.LastSent("ApplyForEvolutionCmd"));
                 host.Server("ApplyForEvolutionCmd", "{\"id\":2001}");
                 host.Frames(100);
                 Assert.Contains("txtCurrentStrengthGrow \"3\"", host.Show("GUI_EvolutionSuccessPanel"));
@@ -344,7 +334,7 @@ namespace Tests
             {
                 _Skills(host, 1);
                 host.Tap("GUI_SkillPanel/phalanx/item0/add");
-                Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", _Sent(host, "Update_SkillCmd"));
+                Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", host.LastSent("Update_SkillCmd"));
                 host.Frames(2);
                 Assert.Contains("skilllevel \"lv.2\"", host.Show("GUI_SkillPanel/phalanx/item0"));
                 _Stop();
@@ -374,7 +364,7 @@ namespace Tests
                 host.Tap("GUI_SkillPanel/phalanx/item0/add");
                 host.Frames(5);
                 host.Tap("GUI_ExchangeSkillPanel/btnBuy");
-                Assert.Equal("<- Update_BuyCmd {}", _Sent(host, "Update_BuyCmd"));
+                Assert.Equal("<- Update_BuyCmd {}", host.LastSent("Update_BuyCmd"));
                 host.Server("Update_BuyCmd", "{\"points\":10,\"times\":1}");
                 host.Frames(2);
                 Assert.Equal(10, SkillTimeManager.instance.skill.point);
@@ -404,7 +394,7 @@ namespace Tests
                 _Heroes(host, "[{\"goodsId\":2002,\"goodsNum\":10}]");
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
                 host.Tap("GUI_HeroPanel/getPhalanx/item0");
-                Assert.Equal("<- Get_heroCmd {\"id\":2002}", _Sent(host, "Get_heroCmd"));
+                Assert.Equal("<- Get_heroCmd {\"id\":2002}", host.LastSent("Get_heroCmd"));
                 host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":1,\"exprience\":0}]");
                 host.Server("Get_heroCmd", "{\"id\":[2002]}");
                 host.Frames(10);

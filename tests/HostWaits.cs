@@ -25,6 +25,17 @@ namespace Tests
             }
         }
 
+        // The last packet named cmd that the server got from the client, once it has one (null after two seconds).
+        public static string LastSent(this GameHost host, string cmd)
+        {
+            Predicate<string> named = l => l.StartsWith("<- " + cmd + " ") || l == "<- " + cmd;
+            for (int i = 0; i < 200 && !Array.Exists(host.server.lines, named); i++)
+            {
+                Thread.Sleep(10);
+            }
+            return Array.FindLast(host.server.lines, named);
+        }
+
         // The next packet named cmd that the server got from the client, reading on from line read.
         public static string NextSent(this GameHost host, ref int read, string cmd)
         {

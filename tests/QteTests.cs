@@ -38,18 +38,6 @@ namespace Tests
             }
         }
 
-        // The last packet of that command the server got, once it has one.
-        private static string _Last(GameHost host, string cmd)
-        {
-            DateTime end = DateTime.Now.AddSeconds(2);
-            string line;
-            while ((line = Array.FindLast(host.server.lines, l => l.StartsWith("<- " + cmd + " "))) == null && DateTime.Now < end)
-            {
-                System.Threading.Thread.Sleep(1);
-            }
-            return line;
-        }
-
         [Fact]
         public void A_flash_card_is_asked_received_and_prayed_to()
         {
@@ -60,20 +48,20 @@ namespace Tests
                 host.Frames(2);
                 host.Tap("GUI_Hollyskill/btnFlashCard");
                 host.Frames(1);
-                Assert.NotNull(_Last(host, "GetFlashCardInfoCmd"));
+                Assert.NotNull(host.LastSent("GetFlashCardInfoCmd"));
 
                 host.Server("36001", "{\"id\":0,\"LeftTime\":0,\"isPrayed\":0}");
                 host.Frames(1);
                 Assert.Equal("烈焰之卡", GameObject.Find("GUI_Hollyskill/FlashCard/txtFlashCardName").GetComponent<UILabel>().text);
                 host.Tap("GUI_Hollyskill/FlashCard/btnGetFlashCard");
-                Assert.Equal("<- RecvFlashCardCmd {\"id\":2,\"type\":0}", _Last(host, "RecvFlashCardCmd"));
+                Assert.Equal("<- RecvFlashCardCmd {\"id\":2,\"type\":0}", host.LastSent("RecvFlashCardCmd"));
 
                 host.Server("36001", "{\"id\":2,\"LeftTime\":86400,\"isPrayed\":1}");
                 host.Frames(1);
                 GameObject pray = GameObject.Find("GUI_Hollyskill/FlashCard/btnPray");
                 Assert.True(pray.activeSelf);
                 host.Tap("GUI_Hollyskill/FlashCard/btnPray");
-                Assert.Equal("<- PrayFlashCardCmd {\"id\":2}", _Last(host, "PrayFlashCardCmd"));
+                Assert.Equal("<- PrayFlashCardCmd {\"id\":2}", host.LastSent("PrayFlashCardCmd"));
                 host.Server("36003", "null");
                 host.Frames(1);
                 Assert.False(pray.activeSelf);
@@ -93,7 +81,7 @@ namespace Tests
                 host.Frames(1);
                 Assert.Equal("300", GameObject.Find("GUI_Hollyskill/FlashCard/txtDiamondNum").GetComponent<UILabel>().text);
                 host.Tap("GUI_Hollyskill/FlashCard/btnGetFlashCard");
-                Assert.Equal("<- RecvFlashCardCmd {\"id\":6,\"type\":1}", _Last(host, "RecvFlashCardCmd"));
+                Assert.Equal("<- RecvFlashCardCmd {\"id\":6,\"type\":1}", host.LastSent("RecvFlashCardCmd"));
             });
         }
 
@@ -105,10 +93,10 @@ namespace Tests
                 Facade.Instance.SendNotification("SHOW_HOLLY_SKILL_PANEL");
                 host.Frames(2);
                 host.Tap("GUI_Hollyskill/Holly/btnRule");
-                Assert.Equal("<- Set_qte_skillCmd {\"usingQte\":1}", _Last(host, "Set_qte_skillCmd"));
+                Assert.Equal("<- Set_qte_skillCmd {\"usingQte\":1}", host.LastSent("Set_qte_skillCmd"));
                 host.Server("Set_qte_skillCmd", "null");
                 host.Frames(1);
-                Assert.NotNull(_Last(host, "Get_qte_skillCmd"));
+                Assert.NotNull(host.LastSent("Get_qte_skillCmd"));
             });
         }
     }

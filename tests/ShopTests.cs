@@ -18,7 +18,6 @@ namespace Tests
 
         public ShopTests()
         {
-            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
