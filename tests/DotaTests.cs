@@ -14,14 +14,14 @@ namespace Tests
     // The battle as the game starts it: DotaModule with a MutualDotaData, to the result sent and what shows on the reply.
     public class DotaTests
     {
-        private static HeroData _Hero(int tplID, int level)
+        internal static HeroData _Hero(int tplID, int level)
         {
             HeroData hero = HeroManager.instance.GetHeroDataClone(tplID);
             hero.dynamicData = new HeroDynamicData() { tplID = tplID, grade = 1, star = 1, level = level };
             return hero;
         }
 
-        private static MutualDotaData _Data(DotaType type, int myLevel, int oppLevel)
+        internal static MutualDotaData _Data(DotaType type, int myLevel, int oppLevel)
         {
             MutualDotaData data = new MutualDotaData();
             data.type = type;
@@ -34,7 +34,7 @@ namespace Tests
         }
 
         // What the login leaves: the connection, the server chosen, the player, the hero tables; the battle is left at the end.
-        private static void _LoggedIn(Action<GameHost> test)
+        internal static void _LoggedIn(Action<GameHost> test)
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
@@ -68,7 +68,7 @@ namespace Tests
         }
 
         // Starts the fight (unless data is null: already started) and runs it until the client sends cmd.
-        private static string _Fight(GameHost host, MutualDotaData data, string cmd)
+        internal static string _Fight(GameHost host, MutualDotaData data, string cmd)
         {
             if (data != null)
             {
@@ -206,7 +206,7 @@ namespace Tests
         }
 
         // The floating texts that the frames show, as the battle screen gets them.
-        private class FrameTexts : Mediator
+        internal class FrameTexts : Mediator
         {
             public readonly List<FFloatText> texts = new List<FFloatText>();
 

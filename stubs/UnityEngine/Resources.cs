@@ -251,11 +251,14 @@ namespace UnityEngine
                 foreach (JsonElement child in v.EnumerateArray()) BuildPrefab(child, child.GetProperty("name").GetString(), go._transform, references);
             if (e.TryGetProperty("components", out v))
             {
+                // a component listed twice is two components, as Unity keeps them; one a listed one required is reused
+                List<Component> listed = new List<Component>();
                 foreach (JsonElement c in v.EnumerateArray())
                 {
                     string typeName = c.ValueKind == JsonValueKind.String ? c.GetString() : c.GetProperty("type").GetString();
                     Type type = FindType(typeName);
-                    Component component = go.GetComponent(type) ?? go.AddComponent(type, 0);
+                    Component component = Array.Find(go.GetComponents(type), k => !listed.Contains(k)) ?? go.AddComponent(type, 0);
+                    listed.Add(component);
                     JsonElement fields;
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("fields", out fields))
                         foreach (JsonProperty f in fields.EnumerateObject())

@@ -86,11 +86,10 @@ public class DHero : MonoBehaviour
         skeleton = asset;
     }
 
-    // 退场
+    // 退场: hidden but still found by its hero, whose body a summon or a revive may still take
     public void Burial()
     {
         buried = true;
-        DisplayManager.instance.RemoveHero(this);
         gameObject.SetActive(false);
     }
 }

@@ -50,7 +50,7 @@ public class Summoned : TargetEffect
 	}
     protected override void _Destroy()
     {
-		_dotaProxy.onCurrentOrderOver -= HandleonHeroOrderOver;
+		if (_dotaProxy != null) _dotaProxy.onCurrentOrderOver -= HandleonHeroOrderOver;
 		mHero.SummonDie();
         base._Destroy();
     }
