@@ -154,7 +154,7 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = "the carousel sometimes never shows after its pictures load: the cause is not found yet")]
+        [Fact]
         public void The_notice_carousel_shows_the_notices_pictures_and_moves_to_a_point()
         {
             string host_ = GameConfig.HOST;

@@ -83,11 +83,15 @@ namespace UnityEngine
         static bool Live(MonoBehaviour b) { return !b._destroyed && b._enabled && b._gameObject._activeInHierarchy; }
 
         // Destroys every object and clears the engine's state (time, PlayerPrefs, random numbers, loaded resources).
+        // Objects that OnDisable/OnDestroy make while the others go (a panel opened by a closing one) go too.
         public static void Reset()
         {
-            foreach (GameObject go in _objects.ToArray())
-                if (!go._destroyed && go._transform._parent == null) go.DestroyNow();
-            foreach (GameObject go in _objects.ToArray()) go.DestroyNow();
+            for (int round = 0; round < 10 && _objects.Count > 0; round++)
+            {
+                foreach (GameObject go in _objects.ToArray())
+                    if (!go._destroyed && go._transform._parent == null) go.DestroyNow();
+                foreach (GameObject go in _objects.ToArray()) go.DestroyNow();
+            }
             _objects.Clear();
             _behaviours.Clear();
             _coroutines.Clear();

@@ -12,6 +12,7 @@ namespace UnityEngine
         internal readonly Transform _transform;
         internal bool _activeSelf = true;
         internal bool _activeInHierarchy;
+        internal bool _dying;
         internal bool _inScene; // false for prefab templates and for clones still being built
         string _tag = "Untagged";
 
@@ -310,10 +311,13 @@ namespace UnityEngine
             MarkDestroyed();
         }
 
+        // Children that the messages add (a panel opened by a closing one) get their messages too.
         void SendDestroyMessages()
         {
+            _dying = true;
             foreach (Component c in _components.ToArray()) c.SendDestroyMessages();
-            foreach (Transform child in _transform._children.ToArray()) child.gameObject.SendDestroyMessages();
+            Transform child;
+            while ((child = _transform._children.Find(t => !t.gameObject._dying)) != null) child.gameObject.SendDestroyMessages();
         }
 
         void MarkDestroyed()
