@@ -249,7 +249,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Chat_pulls_a_channel_sends_and_shows_a_speaker_and_a_private_alert()
+        public void Chat_pulls_each_channel_sends_shows_a_speaker_and_a_private_alert_and_replays_a_shared_fight()
         {
             using (GameHost host = _Start())
             {
@@ -264,13 +264,14 @@ namespace Tests
                 host.Server("28002", "{\"chatTimes\":3,\"chatList\":[{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"level\":12,\"content\":\"hi all\"}]}");
                 host.Frames(2);
                 Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.Contains("Num \"免费次数：3\"", host.Show("GUI_ChatPanel"));
 
                 UnityEngine.GameObject.Find("GUI_ChatPanel/inputlable").GetComponent<UILabel>().text = "hello";
                 host.Tap("GUI_ChatPanel/send");
                 Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
                 host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
                 host.Frames(2);
-                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item1"));
+                Assert.Contains("content \"Me VS Bob，点击观看战斗录像\"", host.Show("GUI_ChatPanel/ph/item0"));
                 host.Tap("GUI_ChatPanel/ph/item0");
                 Assert.Equal("<- Share_fight_dataCmd {\"fight_data_id\":44}", _Sent(host, "Share_fight_data"));
 
@@ -288,10 +289,28 @@ namespace Tests
                 Assert.Equal("<- Get_msgCmd {\"type\":3}", _Sent(host, "Get_msgCmd {\"type\":3"));
                 Assert.Contains("textPrivateChatTarget \"Ann\"", host.Show("GUI_ChatPanel"));
                 Assert.Contains("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+                host.Server("30000", "{\"guildId\":5}");
+                host.Frames(1);
+                host.Tap("GUI_ChatPanel/btnGuild");
+                Assert.Equal("<- Get_msgCmd {\"type\":1}", _Sent(host, "Get_msgCmd {\"type\":1"));
+                host.Server("30000", "{\"guildId\":0}");
 
                 host.Tap("GUI_ChatPanel/close");
                 host.Frames(1);
+                Assert.NotNull(_Sent(host, "CloseChatCmd"));
                 Assert.DoesNotContain(Panel.allPanels, p => p is ChatPanel);
+
+                // The shared record's replay (28003's reply) is watched.
+                MatchData match = new MatchData { atkerID = 1, atkerName = "Me", dfserName = "Bob", random = new byte[0], bgs = new string[0],
+                    dotaAtkData = new HeroDynamicData[0], dotaDfsData = new HeroDynamicData[0], other = new MatchData.HeroOther[0], records = new MatchData.Record[0] };
+                host.Server("28003", "{\"fight_data\":\"" + System.Convert.ToBase64String(DotaProxy.SerializeDotaSaveData(new[] { match })) + "\"}");
+                host.Frames(2);
+                Assert.Contains("btnWatch\n", host.Show("GUI_FightRecordPanel"));
+                Assert.Contains("\"Bob\"", host.Show("GUI_FightRecordPanel"));
+                host.Tap("GUI_FightRecordPanel/btnWatch");
+                host.Frames(10);
+                Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
                 ModuleManager.instance.RemoveAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
                 ChatManager.instance.Clear();
                 PlayerManager.instance.Clear();
@@ -318,7 +337,8 @@ namespace Tests
                 Facade.Instance.SendNotification(TaskNotes.SHOW_TASK_PANEL, 1);
                 host.Frames(2);
                 Assert.Contains("achName \"Win\"", host.Show("GUI_TaskPanel/phalanx/item0"));
-                Assert.Contains("labelReadBtn \"goto\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+                Assert.Contains("labelReadBtn \"前往\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+                Assert.Contains("titil \"日常任务\"", host.Show("GUI_TaskPanel"));
 
                 host.Tap("GUI_TaskPanel/phalanx/item0/btnRead");
                 Assert.Equal("<- Ling_achievementCmd {\"id\":[5]}", _Sent(host, "Ling_achievementCmd "));
