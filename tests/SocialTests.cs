@@ -326,28 +326,22 @@ namespace Tests
                 TaskManager.instance.Init();
                 ModuleManager.instance.AddAdditionalModule(typeof(TaskModule));
                 host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
-                // The task table, as the shipped data_achievements (not shipped here) would give it.
-                typeof(TPLManager).GetField("_taskTplItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(TPLManager.instance, new[]
-                {
-                    new Tasklist { task_id = 5, type = 1, name = "Win", desc = "Win once", event_value = new[] { 1 }, award_goods = 77, award_sum = 100, unshow_type = 1, goto_type = new[] { 8 } },
-                    new Tasklist { task_id = 6, type = 1, name = "Fight", desc = "Fight 3", event_value = new[] { 3 }, award_goods = 77, award_sum = 50, unshow_type = 1, goto_type = new[] { 8 } },
-                });
-                host.Server("31001", "[{\"id\":5,\"status\":2,\"progress\":1},{\"id\":6,\"status\":1,\"progress\":1}]");
+                host.Server("31001", "[{\"id\":201,\"status\":2,\"progress\":1},{\"id\":202,\"status\":1,\"progress\":1}]");
                 host.Frames(1);
                 Facade.Instance.SendNotification(TaskNotes.SHOW_TASK_PANEL, 1);
                 host.Frames(2);
-                Assert.Contains("achName \"Win\"", host.Show("GUI_TaskPanel/phalanx/item0"));
+                Assert.Contains("achName \"竞技挑战\"", host.Show("GUI_TaskPanel/phalanx/item0"));
                 Assert.Contains("labelReadBtn \"前往\"", host.Show("GUI_TaskPanel/phalanx/item1"));
                 Assert.Contains("titil \"日常任务\"", host.Show("GUI_TaskPanel"));
 
                 host.Tap("GUI_TaskPanel/phalanx/item0/btnRead");
-                Assert.Equal("<- Ling_achievementCmd {\"id\":[5]}", _Sent(host, "Ling_achievementCmd "));
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[201]}", _Sent(host, "Ling_achievementCmd "));
                 host.Server("31002", "[{\"goods_id\":77,\"num\":100}]");
                 host.Frames(2);
                 Assert.Contains("num \"x100\"", host.Show("GUI_AlertPanel"));
 
                 UnityEngine.GameObject.Find("GUI_TaskPanel").GetComponent<TaskPanel>().OnClickAllGet(null);
-                Assert.Equal("<- Ling_achievementCmd {\"id\":[5,6]}", _Sent(host, "Ling_achievementCmd {\"id\":[5,"));
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[201,202]}", _Sent(host, "Ling_achievementCmd {\"id\":[201,"));
 
                 host.Tap("GUI_TaskPanel/phalanx/item1/btnRead");
                 host.Frames(1);
