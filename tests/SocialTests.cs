@@ -195,7 +195,7 @@ namespace Tests
             }
         }
 
-        // The horn sits on the town screen (not built yet): here it is the town's horn object alone.
+        // The town bar's horn (GUI_TownUIBar/horn) alone; the loading starts the horn's manager and module.
         [Fact]
         public void The_horn_cries_a_system_notice_with_its_parameters_and_scrolls_it()
         {
@@ -203,16 +203,14 @@ namespace Tests
             {
                 HornManager.instance.Init();
                 ModuleManager.instance.AddAdditionalModule(typeof(HornMoudule));
-                UnityEngine.GameObject horn = new UnityEngine.GameObject("horn");
-                horn.AddComponent<Layout_HornPanel>().Speed = 5;
-                horn.AddComponent<HornPanel>();
+                UnityEngine.GameObject horn = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("GUI_TownUIBar").transform.Find("horn").gameObject);
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Ann\",\"Zed\"]}");
                 host.Frames(200);
                 UILabel label = horn.GetComponent<Layout_HornPanel>().Labtxt;
                 Assert.Equal("恭喜Ann获得英雄Zed", label.text);
                 float x = label.transform.localPosition.x;
                 host.Frames(1);
-                Assert.Equal(x - 5, label.transform.localPosition.x);
+                Assert.Equal(x - 2, label.transform.localPosition.x);
 
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Bob\",\"Kay\"]}");
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Cid\",\"Lux\"]}");
