@@ -20,7 +20,6 @@ namespace Tests
 
         public ArenaTests()
         {
-            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             _server = _host.server;
@@ -33,7 +32,6 @@ namespace Tests
         public void Dispose()
         {
             _host.Dispose();
-            GameConfig.PORT = 0;
             HeroManager.instance.Clear();
             PlayerManager.instance.Clear();
         }
@@ -97,41 +95,99 @@ namespace Tests
             Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
         }
 
+        // The arena asks its ranks and rewards (21007, 17001) as it starts; the arena panel's rank button asks the
+        // ranks again and the rank panel lists those kept, first rank first.
         [Fact]
-        public void The_arena_asks_its_ranks_and_rewards_then_its_info_and_challenge_times()
+        public void The_arena_asks_its_ranks_at_start_which_the_rank_button_lists()
         {
-            Facade.Instance.SendNotification(NotificationConst.UPDATE_PVP_PANEL);
-            Facade.Instance.SendNotification(NotificationConst.CHECK_CHALLENGE_TIME);
-            string[] lines = _Lines(4);
+            string[] lines = _Lines(2);
             Assert.StartsWith("<- Player_rankCmd", lines[0]);
             Assert.StartsWith("<- Pvp_reward_tplCmd", lines[1]);
-            Assert.StartsWith("<- Pvp_player_infoCmd", lines[2]);
-            Assert.StartsWith("<- PVPCheckChallengeTime", lines[3]);
-
-            PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
-            _server.Send(ProtocolCodec.BuildReply("21007", "{\"rank_player_list\":[{\"nickname\":\"B\",\"rank\":2},{\"nickname\":\"A\",\"rank\":1}]}"));
-            _Pump(() => proxy.player_RankDown != null);
-            Assert.Equal("A", proxy.player_RankDown.rank_player_list[0].nickname);
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            _host.Server("21007", "{\"rank_player_list\":[{\"nickname\":\"Second\",\"rank\":2},{\"nickname\":\"First\",\"rank\":1}]}");
+            Facade.Instance.SendNotification("SHOW_PVP_PANEL");
+            _host.Frames(2);
+            _host.Tap("GUI_PVPPanel/btnPVPRank");
+            Func<int> asked = () => Array.FindAll(_server.lines, l => l.StartsWith("<- Player_rankCmd")).Length;
+            _Pump(() => asked() == 2);
+            Assert.Equal(2, asked());
+            _host.Frames(2);
+            string ranks = _host.Show("GUI_AllRankPanel/con1PVP/phx1PvP");
+            Assert.True(ranks.IndexOf("First") >= 0 && ranks.IndexOf("First") < ranks.IndexOf("Second"), ranks);
         }
 
+        // The record panel as the arena opens it asks the records (24000), newest first; a record's button asks
+        // its fight (24001) whose data the replay panel shows, its share button sends it to the world chat (28001).
         [Fact]
-        public void Fight_records_come_newest_first_and_one_is_replayed_or_shared_to_the_world()
+        public void A_fight_record_from_the_record_panel_is_replayed_or_shared_to_the_world()
         {
-            PVPProxy proxy = Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy;
-            Facade.Instance.SendNotification(NotificationConst.GET_PVP_RECORD_PANEL_INFO);
-            _server.Send(ProtocolCodec.BuildReply("24000", "[{\"fightRecordId\":5,\"fight_time\":10,\"player_name\":\"Old\"},{\"fightRecordId\":6,\"fight_time\":20,\"player_name\":\"New\",\"win_or_lose\":1}]"));
-            _Pump(() => proxy.get_Fight_RecordDown != null);
-            Assert.Equal("New", proxy.get_Fight_RecordDown[0].player_name);
+            ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+            Facade.Instance.SendNotification("SHOW_PVP_FIGHT_RECORD_PANEL");
+            Assert.NotNull(_Sent("Get_Fight_RecordCmd"));
+            _host.Server("24000", "[{\"fightRecordId\":5,\"fight_time\":10,\"player_name\":\"Old\"},{\"fightRecordId\":6,\"fight_time\":20,\"player_name\":\"New\",\"win_or_lose\":1}]");
+            _host.Frames(2);
+            Assert.Contains("New", _host.Show("GUI_PVPFightRecordPanel/phalanx/item0"));
 
-            Facade.Instance.SendNotification(NotificationConst.REQUEST_PVP_RECORD, 6L);
-            proxy.index = 0;
-            Facade.Instance.SendNotification(NotificationConst.SHARE_PVP_RECORD, 6L, ((int)PVPCmd.ShareType.World).ToString());
-            string[] lines = _Lines(5);
-            Assert.Contains("<- Get_Fight_RecordCmd", lines[2]);
-            Assert.Contains("\"fight_data_id\":6", lines[3]);
-            Assert.Contains("\"type\":2", lines[4]);
-            Assert.Contains("\"fightId\":6", lines[4]);
-            Assert.Contains("\"isWin\":true", lines[4]);
+            _host.Tap("GUI_PVPFightRecordPanel/phalanx/item0/btnSelectRecord");
+            Assert.Contains("\"fight_data_id\":6", _Sent("Request_fight_dataCmd"));
+            HeroDynamicData[] team = { new HeroDynamicData { tplID = 2001, grade = 1, star = 1, level = 1 } };
+            byte[] record = DotaProxy.SerializeDotaSaveData(new[] { new MatchData { atkerID = 9, atkerName = "Opp", dfserName = "Me",
+                random = new byte[] { 1 }, bgs = new[] { "3005" }, dotaAtkData = team, dotaDfsData = team, other = new MatchData.HeroOther[0], records = new MatchData.Record[0] } });
+            _host.Server("24001", "{\"fight_data\":\"" + Convert.ToBase64String(record) + "\"}");
+            _host.Frames(2);
+            Assert.Contains("Opp", _host.Show("GUI_FightRecordPanel"));
+
+            _host.Tap("GUI_PVPFightRecordPanel/phalanx/item0/btnShare");
+            _host.Tap("GUI_SeletcWorldOrGuildPanel/btnWorld");
+            string share = _Sent("Send_msg_updateCmd");
+            Assert.Contains("\"type\":2", share);
+            Assert.Contains("\"fightId\":6", share);
+            Assert.Contains("\"isWin\":true", share);
+        }
+
+        // The arena panel shows the opponents of my info (21004): one's photo asks his heroes (21010) for the info
+        // panel; his challenge button checks the times (22001): out of times the alert buys more (21006), in the
+        // cooldown it clears it (22004).
+        [Fact]
+        public void The_arena_panel_shows_opponents_to_inspect_and_buys_times_to_challenge()
+        {
+            PlayerManager.instance.Init();
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
+            _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerDiamond\":500,\"playerVipLevel\":1}");
+            _host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
+            _host.Frames(2);
+            HeroManager.instance.SaveTeamIDsFromPlayerPrefs(2, new List<int> { 2001 }, 0);
+            Facade.Instance.SendNotification("SHOW_PVP_PANEL");
+            Assert.NotNull(_Sent("Pvp_player_infoCmd"));
+            _host.Server("21004", "{\"pvp_times\":0,\"pvp_max_time\":5,\"pvp_fight_players\":[{\"player_id\":9,\"nickname\":\"Bob\",\"rank\":3}]}");
+            _host.Frames(2);
+            Assert.Contains("Bob", _host.Show("GUI_PVPPanel/phalanx/item0"));
+
+            _host.Tap("GUI_PVPPanel/phalanx/item0/playerIcon");
+            Assert.Contains("\"playerId\":9", _Sent("Pvp_PlayerPetCmd"));
+            _host.Server("21010", "[{\"cfg_pet_id\":2001,\"grade\":1,\"hero_level\":12,\"star\":1}]");
+            _host.Frames(1);
+            Assert.Contains("12", _host.Show("GUI_PVPPlayerInfoPanel/phalanx"));
+
+            _host.Tap("GUI_PVPPanel/phalanx/item0/challengeBtn");
+            Assert.NotNull(_Sent("PVPCheckChallengeTime"));
+            _server.Send(ProtocolCodec.BuildReply("22001", null, 2100000));
+            _Pump(() => UnityEngine.GameObject.Find("GUI_Alert") != null);
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.NotNull(_Sent("Buy_pvp_timesCmd"));
+            _host.Frames(1);
+            _server.Send(ProtocolCodec.BuildReply("22001", null, 2100001));
+            _Pump(() => UnityEngine.GameObject.Find("GUI_Alert") != null);
+            _host.Tap("GUI_Alert/btnOK");
+            Assert.NotNull(_Sent("Clear_pvp_cd_timeCmd"));
         }
 
         [Fact]

@@ -98,21 +98,18 @@ namespace Tests
             });
         }
 
-        private static string _Sent(GameHost host, string cmd)
+        private static void _Wipe(GameHost host, int turn)
         {
-            for (int i = 0; i < 200 && !host.server.lines.Any(l => l.StartsWith("<- " + cmd + " ")); i++)
-            {
-                System.Threading.Thread.Sleep(10);
-            }
-            return host.server.lines.LastOrDefault(l => l.StartsWith("<- " + cmd + " "));
+            Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(turn));
+            host.Frames(2);
+            host.Tap("GUI_BattleLevelPanel/btnWipe");
         }
 
-        // Sweeping, as BookModule registers it: an elite turn out of sweeps asks to reset it for the table's
+        // Sweeping from a turn's level panel: an elite turn out of sweeps asks to reset it for the table's
         // diamonds (12905); a normal one within the VIP's free sweeps is swept (12904) and its rewards shown.
         [Fact]
         public void Sweeping_resets_an_elite_turn_out_of_sweeps_or_sweeps_a_normal_one()
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -131,17 +128,18 @@ namespace Tests
                     host.Server("12900", "{\"type\":1,\"left_wipe_times\":0,\"turn_data\":[{\"turn_id\":10101,\"star\":3}]}");
                     host.Frames(2);
 
-                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(20101), 1, 1 });
+                    _Wipe(host, 20101);
                     host.Frames(5);
                     Assert.Contains("20", host.Show("GUI_Alert"));
                     host.Tap("GUI_Alert/btnOK");
-                    Assert.Contains("\"turn_id\":20101", _Sent(host, "Reset_Elite_Wipe_TimeUpCmd"));
+                    Assert.Contains("\"turn_id\":20101", host.LastSent("Reset_Elite_Wipe_TimeUpCmd"));
 
-                    Facade.Instance.SendNotification(BookNotes.BOOK_WIPE_COPY, new object[] { BookManager.instance.GetBookTurn(10101), 1, 1 });
-                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Wipe_copyCmd"));
-                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
+                    host.Tap("GUI_BattleLevelPanel/btnClose");
+                    _Wipe(host, 10101);
+                    Assert.Contains("\"turn_id\":10101", host.LastSent("Wipe_copyCmd"));
+                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9},{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
                     host.Frames(5);
-                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyWipeReward"));
+                    Assert.Contains("50", host.Show("GUI_CopyWipeReward/phalanxWipe/item0"));
                 }
                 finally
                 {
@@ -150,7 +148,6 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
 
         // A turn chosen in the book (BookModule): its level panel's fight button, the formation's, the copy
@@ -158,7 +155,6 @@ namespace Tests
         // panel when won, the fail panel when lost.
         private static void _FightTurn(int heroLevel, string panel)
         {
-            GameConfig.PORT = 0;
             using (GameHost host = new GameHost(TextWriter.Null))
             {
                 host.Start();
@@ -188,7 +184,7 @@ namespace Tests
                     host.Tap("GUI_BattleLevelPanel/btnFight");
                     host.Frames(10);
                     host.Tap("GUI_FormationPanel/btnFight");
-                    Assert.Contains("\"turn_id\":10101", _Sent(host, "Enter_copy_dataCmd"));
+                    Assert.Contains("\"turn_id\":10101", host.LastSent("Enter_copy_dataCmd"));
                     host.Server("12902", "{\"factor\":1000,\"rewards\":[{\"type\":12,\"item_id\":0,\"count\":30},{\"type\":3,\"item_id\":4001,\"count\":1}]}");
 
                     string line = null;
@@ -204,7 +200,7 @@ namespace Tests
                     }
                     Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":10101,", line);
                     host.Server("12903", "{}");
-                    host.Frames(5);
+                    host.Frames(60);
                     Assert.NotNull(UnityEngine.GameObject.Find(panel));
                 }
                 finally
@@ -214,19 +210,147 @@ namespace Tests
                     PlayerManager.instance.Clear();
                 }
             }
-            GameConfig.PORT = 0;
         }
 
         [Fact]
         public void A_turn_chosen_is_entered_fought_and_won_to_the_reward_panel()
         {
-            _FightTurn(30, "GUI_CopyReward");
+            _FightTurn(30, "GUI_CopyReward/phalanxItem/item0");
         }
 
         [Fact]
         public void A_turn_lost_shows_the_fail_panel()
         {
             _FightTurn(1, "GUI_CopyFail");
+        }
+
+        // A level-30 player with a team for the activity on day 3 (27004); choose opens a copy's turn panel, whose
+        // fight button and the formation's start its fight (copy_id, 27002) into the battle.
+        private static void _ActivityFight(ActivityType team, int copy, System.Action<GameHost> choose)
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                host.WaitForLoginConnection();
+                AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                HeroManager.instance.Init();
+                BookManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerPhysicalStrength\":100}");
+                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
+                    host.Server("27004", "{\"day\":3}");
+                    host.Frames(2);
+                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(100, new List<int> { 2001 }, (int)team);
+                    ModuleManager.instance.AddAdditionalModule(typeof(ActivityModule));
+                    choose(host);
+                    host.Frames(2);
+                    host.Tap("GUI_ActivityLevelPanel/btnFight");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/btnFight");
+                    int read = 0;
+                    Assert.Contains("\"copy_id\":" + copy, host.NextSent(ref read, "Copy_active_fight_startCmd"));
+                    host.Server("27002", "{\"factor\":1000,\"rewards\":[]}");
+                    host.Frames(5);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_DotaUI"));
+                }
+                finally
+                {
+                    BookManager.instance.Clear();
+                    HeroManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
+        }
+
+        // The activity copies as the town opens their list: one closed today shows when it opens; one open today
+        // shows its details and asks its times (27000); a level button opens the turn.
+        [Fact]
+        public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
+        {
+            _ActivityFight(ActivityType.Curse, 30201, host =>
+            {
+                int read = 0;
+                Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
+                host.Frames(2);
+                host.Tap("GUI_ActivityBattlePanel/phalanx/item1/btnItem");
+                Assert.Contains("Dusk desc", host.Show("GUI_ActivityNoticePanel"));
+                host.Tap("GUI_ActivityBattlePanel/phalanx/item0/btnItem");
+                Assert.Contains("\"type_id\":2", host.NextSent(ref read, "Get_copy_active_dataCmd"));
+                host.Server("27000", "{\"type_id\":2,\"remain_time\":0,\"times\":0}");
+                host.Frames(2);
+                Assert.Contains("Cursed Town", host.Show("GUI_ActivityDetailsPanel"));
+                host.Tap("GUI_ActivityDetailsPanel/btnLevel0");
+            });
+        }
+
+        // The guild expedition as the town's prophesy button opens it (SHOW_GUILD_EXPEDITION): its copy shows its
+        // details and asks its times (27000), whose times left show; its difficulty button opens the activity turn.
+        [Fact]
+        public void A_guild_expedition_copy_chosen_from_its_panel_enters_the_activity_fight()
+        {
+            _ActivityFight(ActivityType.Galaxyroad, 40101, host =>
+            {
+                int read = 0;
+                Facade.Instance.SendNotification("SHOW_GUILD_EXPEDITION");
+                host.Frames(2);
+                host.Tap("GUI_GuildExpeditionPanel/phxContent/item0/btnBG");
+                Assert.Contains("\"type_id\":4", host.NextSent(ref read, "Get_copy_active_dataCmd"));
+                host.Server("27000", "{\"type_id\":4,\"remain_time\":0,\"times\":1}");
+                host.Frames(2);
+                Assert.Contains("\"1\"", host.Show("GUI_GuildExpeditionDetailPanel/txtLeftNum"));
+                Assert.Contains("Milky Way", host.Show("GUI_GuildExpeditionDetailPanel/txtTitle"));
+                host.Tap("GUI_GuildExpeditionDetailPanel/btnDifficulty1");
+            });
+        }
+
+        // The book as the town opens it, on the current chapter: its left arrow pages back to the first, its elite
+        // tab shows the elite chapters, and a turn of the current page opens its level panel.
+        [Fact]
+        public void The_book_pages_its_normal_and_elite_chapters_to_a_turns_level_panel()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                host.Start();
+                host.Frames(2);
+                host.WaitForLoginConnection();
+                TPLManager.instance.InitWhenSimulator();
+                PlayerManager.instance.Init();
+                BookManager.instance.Init();
+                try
+                {
+                    host.Server("13001", "{\"playerId\":7,\"playerLevel\":30}");
+                    host.Server("12900", "{\"type\":1,\"turn_data\":[{\"turn_id\":10101,\"star\":3},{\"turn_id\":10102,\"star\":3},{\"turn_id\":10103,\"star\":3}]}");
+                    host.Frames(2);
+                    BookModule.EnterIn(false);
+                    Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_PANEL, DotaType.Normal);
+                    host.Frames(2);
+                    AsynPhalanx pages = UnityEngine.GameObject.Find("GUI_BattlePanel/scrollView/chapters").GetComponent<AsynPhalanx>();
+                    UICenterOnChild center = pages.GetComponent<UICenterOnChild>();
+                    Assert.Same(pages.items[1], center.centeredObject);
+                    host.Tap("GUI_BattlePanel/btnLeft");
+                    host.Frames(2);
+                    Assert.Same(pages.items[0], center.centeredObject);
+
+                    host.Tap("GUI_BattlePanel/btnElite");
+                    host.Frames(2);
+                    Assert.Contains("GUI_Battle_Elite_0", host.Show("GUI_BattlePanel/scrollView/chapters"));
+                    host.Tap("GUI_BattlePanel/btnNormal");
+                    host.Frames(2);
+                    host.Tap("GUI_BattlePanel/scrollView/chapters/template1/GUI_Battle_1/turn0");
+                    host.Frames(2);
+                    Assert.NotNull(UnityEngine.GameObject.Find("GUI_BattleLevelPanel"));
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(BookModule));
+                    BookManager.instance.Clear();
+                    PlayerManager.instance.Clear();
+                }
+            }
         }
     }
 }

@@ -67,9 +67,13 @@ namespace Tests
             host.Frames(1);
         }
 
+        // Starts the fight (unless data is null: already started) and runs it until the client sends cmd.
         private static string _Fight(GameHost host, MutualDotaData data, string cmd)
         {
-            VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            if (data != null)
+            {
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+            }
             for (int i = 0; i < 30 * 100 && !Array.Exists(host.server.lines, l => l.Contains(cmd)); i++)
             {
                 host.Frames(1);
@@ -226,7 +230,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit()
+        public void Every_hit_is_the_damage_formula_against_defence_doubled_on_a_crit_cut_by_armour_or_dodged()
         {
             _LoggedIn(host =>
             {
@@ -235,26 +239,97 @@ namespace Tests
                 MutualDotaData data = _Data(DotaType.PVP, 30, 30);
                 data.dotaMyData.RemoveAt(1);
                 data.dotaOppData[0].RemoveAt(1);
+                // the enemy's grade 2 passive gives it 60 dodge; a rate armour halves what hurts it
+                data.dotaOppData[0][0].dynamicData.grade = 2;
                 try
                 {
-                    _Fight(host, data, "Pvp_fight_resultCmd");
+                    // the fight's random bytes from a fixed seed, which gives crits and dodges
+                    UnityEngine.Random.InitState(0);
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                    RateArmor armor = opp.AddEffect<RateArmor>();
+                    armor.rate = 0.5f;
+                    armor.actor = opp;
+                    _Fight(host, null, "Pvp_fight_resultCmd");
                 }
                 finally
                 {
                     Facade.Instance.RemoveMediator("FrameTexts");
                 }
                 Hero mine = Hero.allHeros.Find(h => h.isRealMine);
-                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
-                float defense = Mathf.Max(0, opp.defense - mine.phyPen);
+                Hero target = Hero.allHeros.Find(h => !h.isRealMine);
+                float defense = Mathf.Max(0, target.defense - mine.phyPen);
                 int normal = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)));
                 int super = (int)(mine.attack * (1 - defense / (defense + 30 * 2 + 6.7f)) * 2.5f);
-                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == opp && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
+                List<FFloatText> hits = frames.texts.FindAll(t => t.hero == target && (t.ftType == FloatTextType.HealthDelta || t.ftType == FloatTextType.CritHealthDelta));
                 Assert.NotEmpty(hits);
                 foreach (FFloatText hit in hits)
                 {
                     int factor = hit.ftType == FloatTextType.CritHealthDelta ? 2 : 1;
-                    Assert.Contains(-hit.intContent, new[] { normal * factor, super * factor });
+                    Assert.Contains(-hit.intContent, new[] { (int)(normal * factor * 0.5f), (int)(super * factor * 0.5f) });
                 }
+                Assert.Contains(hits, t => t.ftType == FloatTextType.CritHealthDelta);
+                Assert.Contains(frames.texts, t => t.hero == target && t.content == "floating_text_dodge");
+            });
+        }
+
+        [Fact]
+        public void A_passive_spawns_its_effect_only_at_its_grade()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaOppData[0][0].dynamicData.grade = 2;
+                ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                host.Frames(2);
+                Hero mine = MatchManager.instance.myHeroes.Find(h => h.dynamicData.tplID == 2001);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine && h.dynamicData.tplID == 2001);
+                Assert.Equal(0, mine.dodge);
+                Assert.Equal(60, opp.dodge);
+                Assert.Null(opp.GetComponent<SpawnHeroPropertyEffect>());
+            });
+        }
+
+        [Fact]
+        public void A_bolt_flies_to_its_target_whose_stun_stops_it_until_the_stun_ends()
+        {
+            _LoggedIn(host =>
+            {
+                // my mage at grade 2 opens with its bolt, a projectile that stuns
+                MutualDotaData data = _Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(0);
+                data.dotaMyData[0].dynamicData.grade = 2;
+                data.dotaOppData[0].RemoveAt(1);
+                ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                Hero opp = Hero.allHeros.Find(h => !h.isRealMine);
+                List<float> flight = new List<float>();
+                for (int i = 0; i < 30 * 10 && opp.GetComponent<Stunned>() == null; i++)
+                {
+                    host.Frames(1);
+                    MatchManager.instance.match.matchObject.GetComponentsInChildren<Ejection>().ForEach(e => flight.Add(e.matchObject.position.x));
+                }
+                Assert.True(flight.Count > 5);
+                Assert.True(flight[0] < flight[flight.Count - 1]);
+                Assert.True(Mathf.Abs(flight[flight.Count - 1] - opp.position.x) < 0.5f);
+
+                // stunned, it neither walks nor acts, until the stun's 3 s are over
+                host.Frames(1);
+                Vector3 at = opp.position;
+                int frames = 0;
+                for (; frames < 30 * 10 && opp.GetComponent<Stunned>() != null; frames++)
+                {
+                    Assert.Equal(HeroState.Freeze, opp.state);
+                    Assert.Null(opp.mAction);
+                    Assert.Equal(at, opp.position);
+                    host.Frames(1);
+                }
+                Assert.InRange(frames, 85, 95);
+                Assert.NotEqual(HeroState.Freeze, opp.state);
+                for (int i = 0; i < 30 * 5 && opp.mAction == null; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.NotNull(opp.mAction);
             });
         }
 
@@ -278,7 +353,7 @@ namespace Tests
         }
 
         [Fact]
-        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor()
+        public void An_activity_fight_lost_sends_a_result_that_is_not_the_win_factor_and_the_reply_opens_the_fail_panel()
         {
             _LoggedIn(host =>
             {
@@ -286,6 +361,9 @@ namespace Tests
                 string line = _Fight(host, data, "Copy_active_fight_overCmd");
                 Assert.StartsWith("<- Copy_active_fight_overCmd {\"fight_result\":", line);
                 Assert.DoesNotContain("\"fight_result\":1000,", line);
+                host.Server("27003", "{}");
+                host.Frames(1);
+                Assert.NotNull(GameObject.Find("GUI_CopyFail"));
             });
         }
 
@@ -352,6 +430,115 @@ namespace Tests
                     line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
                 }
                 Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
+            });
+        }
+    
+
+        [Fact]
+        public void A_guild_attack_from_the_fight_panel_plays_its_rounds_sends_their_results_and_opens_the_reward_on_the_reply()
+        {
+            _LoggedIn(host =>
+            {
+                host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0},"
+                    + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0}]");
+                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2001 }, 1);
+                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2002 }, 2);
+                GuildManager.instance.Init();
+                try
+                {
+                    host.Server("30000", "{\"guildId\":5,\"guildName\":\"Oaks\",\"office\":1,\"atkTimes\":2}");
+                    ModuleManager.instance.AddAdditionalModule(typeof(GuildModule));
+                    host.Frames(3);
+                    host.Tap("GUI_GuildMainView/guildFightBtn");
+                    host.Frames(2);
+                    host.Server("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":77,\"nickname\":\"Foe\",\"canFight\":2,"
+                        + "\"teams\":[{\"teamId\":1,\"heros\":[{\"cfg_id\":2001,\"hp\":50}]},{\"teamId\":2,\"heros\":[{\"cfg_id\":2002,\"hp\":50}]}]}]}]}");
+                    host.Frames(2);
+                    host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
+                    host.Server("30031", "{}");
+                    host.Frames(10);
+                    host.Tap("GUI_GuildAttackFormationPanel/btnFight");
+                    int read = 0;
+                    Assert.Contains("\"rounds\":[{\"round\":1,\"heroIds\":[2001]},{\"round\":2,\"heroIds\":[2002]}]", host.NextSent(ref read, "Guild_fight_cmd"));
+                    // the rounds are fought one after the other, the reward panel counting down between them
+                    host.Server("30035", "{\"factor\":1000,\"rounds\":[{\"round\":1,\"opp_heroes\":[{\"hero_id\":2001,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]},"
+                        + "{\"round\":2,\"opp_heroes\":[{\"hero_id\":2002,\"hero_grade\":1,\"hero_star\":1,\"hero_lv\":1}]}]}");
+                    string line = null;
+                    for (int i = 0; i < 30 * 100 && line == null; i++)
+                    {
+                        host.Frames(1);
+                        line = Array.Find(host.server.lines, l => l.StartsWith("<- GuildFightOverCmd "));
+                    }
+                    Assert.StartsWith("<- GuildFightOverCmd {\"items\":[{\"round\":1,\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2001,", line);
+                    Assert.Contains("{\"round\":2,\"fightResult\":1000,\"winPlayerList\":[{\"heroTplId\":2002,", line);
+                    Assert.Contains("\"frame\":" + MatchManager.instance.frame + ",", line);
+                    host.Server("30032", "{\"resourcePoints\":30}");
+                    host.Frames(60);
+                    Assert.True(GameObject.Find("GUI_CopyReward/imgVictory").activeSelf);
+                    Assert.Equal("30", GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLv").GetComponent<UILabel>().text);
+                    Assert.Null(GameObject.Find("GUI_Hint"));
+                    // leaving the battle shows the guild's resources won
+                    host.Tap("GUI_CopyReward/btnExpeditionNext");
+                    host.Frames(30);
+                    Assert.Equal("30", GameObject.Find("GUI_GuildFightRewardPanel/resourcePointsLabel").GetComponent<UILabel>().text);
+                    Assert.True(GameObject.Find("GUI_GuildFightRewardPanel/goLight").activeSelf);
+                }
+                finally
+                {
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(FormationModule));
+                    ModuleManager.instance.RemoveAdditionalModule(typeof(GuildModule));
+                    GuildManager.instance.Clear();
+                }
+            });
+        }
+    
+
+        private static List<string> _FloatTexts(Transform hero)
+        {
+            List<string> texts = new List<string>();
+            for (int i = 0; i < hero.childCount; i++)
+            {
+                if (hero.GetChild(i).name.StartsWith("FloatText_"))
+                {
+                    texts.Add(hero.GetChild(i).GetComponent<UILabel>().text);
+                }
+            }
+            return texts;
+        }
+
+        [Fact]
+        public void The_screen_s_bars_follow_my_hero_hits_float_the_counter_counts_the_waves_and_auto_goes_on_alone()
+        {
+            _LoggedIn(host =>
+            {
+                MutualDotaData data = _Data(DotaType.Activity, 30, 1);
+                data.dotaOppData.Add(new List<HeroData> { _Hero(2002, 1) });
+                VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                host.Frames(2);
+                Assert.Equal("1/2", GameObject.Find("GUI_DotaUI/round/turnCount").GetComponent<UILabel>().text);
+                Hero last = MatchManager.instance.myHeroes[MatchManager.instance.myHeroes.Count - 1];
+                for (int i = 0; i < 30 * 30 && last.energy == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(15);
+                Transform item = GameObject.Find("GUI_DotaUI/heroes/phalanx/heroItem0").transform;
+                Assert.Equal((float)last.health / last.maxHealth, item.Find("barHealth").GetComponent<UISlider>().value, 2);
+                // the energy bar slides to the energy gained (0.3 s), lagging behind each new gain
+                Assert.InRange(item.Find("barEnergy").GetComponent<UISlider>().value, 0.01f, (float)last.energy / last.maxEnergy);
+                // the hits float over the drawn heroes as their health lost
+                Assert.Contains(Hero.allHeros, h => _FloatTexts(DisplayManager.instance.GetHero(h).transform).Exists(t => t.StartsWith("-")));
+
+                UICamera.Notify(GameObject.Find("GUI_DotaUI/auto/btnAuto"), "OnPress", true);
+                Assert.True(proxy.isAuto);
+                for (int i = 0; i < 30 * 90 && proxy.order == 0; i++)
+                {
+                    host.Frames(1);
+                }
+                host.Frames(10);
+                Assert.Equal("2/2", (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.turnCount.text);
             });
         }
     }

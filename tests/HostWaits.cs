@@ -7,6 +7,13 @@ namespace Tests
 {
     public static class HostWaits
     {
+        // Every test's server stand-in takes a free port rather than the setting's, which another run may hold.
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void UseFreePorts()
+        {
+            GameConfig.PORT = 0;
+        }
+
         // Frames until the login has connected to the server stand-in and asked the server list: the game's one
         // connection, which the tests then share.
         public static void WaitForLoginConnection(this GameHost host)
@@ -16,6 +23,17 @@ namespace Tests
                 host.Frames(1);
                 Thread.Sleep(1);
             }
+        }
+
+        // The last packet named cmd that the server got from the client, once it has one (null after two seconds).
+        public static string LastSent(this GameHost host, string cmd)
+        {
+            Predicate<string> named = l => l.StartsWith("<- " + cmd + " ") || l == "<- " + cmd;
+            for (int i = 0; i < 200 && !Array.Exists(host.server.lines, named); i++)
+            {
+                Thread.Sleep(10);
+            }
+            return Array.FindLast(host.server.lines, named);
         }
 
         // The next packet named cmd that the server got from the client, reading on from line read.

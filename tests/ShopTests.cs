@@ -18,7 +18,6 @@ namespace Tests
 
         public ShopTests()
         {
-            GameConfig.PORT = 0;
             _host.Start();
             _host.Frames(2);
             ProtocolManager.instance.offlineSender = null;
@@ -75,6 +74,8 @@ namespace Tests
             Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":1}", _Next("Open_superlotteryCmd"));
             _Reply("Get_superlottery_infoCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]}],\"all_bonus\":5000,\"canBuy\":1}");
             Assert.Contains("txtAllBounds \"5000\"", _host.Show("GUI_SuperLotteryPanel"));
+            _Reply("Get_superlottery_bonusCmd", "{\"all_bonus\":6000}");
+            Assert.Contains("txtAllBounds \"6000\"", _host.Show("GUI_SuperLotteryPanel"));
 
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item3");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item5");

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using Basic.Managers;
 using PureMVC.Interfaces;
 using PureMVC.Patterns;
 
-// Opens and closes the activity copies' panels: the list, a copy's details and a turn.
+// Opens and closes the activity copies' panels: the list, a copy's details and a turn; and the guild expedition's
+// list and details, whose turns open the same turn panel.
 public class ActivityMediator : Mediator
 {
     public new static string NAME = "ActivityMediator";
@@ -10,9 +12,34 @@ public class ActivityMediator : Mediator
     private ActivityBattlePanel _battlePanel;
     private ActivityDetailsPanel _detailsPanel;
     private ActivityLevelPanel _levelPanel;
+    private GuildExpeditionPanel _expeditionPanel;
+    private GuildExpeditionDetailPanel _expeditionDetailPanel;
 
     public ActivityMediator() : base(NAME)
     {
+    }
+
+    // A copy's times (27000) come after its details panel opens.
+    public override void OnRegister()
+    {
+        EventManager.AddListener(BookManager.instance, "UPDATE_ACTIVITY_TIME_DATA", _OnTimeData);
+    }
+
+    public override void OnRemove()
+    {
+        EventManager.RemoveListener(BookManager.instance, "UPDATE_ACTIVITY_TIME_DATA", _OnTimeData);
+    }
+
+    private void _OnTimeData(params object[] args)
+    {
+        if (_detailsPanel != null)
+        {
+            _detailsPanel.UpdateContent();
+        }
+        if (_expeditionDetailPanel != null)
+        {
+            _expeditionDetailPanel.UpdateContent();
+        }
     }
 
     public override IList<string> ListNotificationInterests()
@@ -25,6 +52,10 @@ public class ActivityMediator : Mediator
             NotificationName.HIDE_ACTIVITY_DETAILS_PANEL,
             NotificationName.SHOW_ACTIVITY_LEVEL_PANEL,
             NotificationName.HIDE_ACTIVITY_LEVEL_PANEL,
+            "SHOW_GUILD_EXPEDITION",
+            "HIDE_GUILD_EXPEDITION",
+            "SHOW_GUILD_EXPEDITION_DETAIL_PANEL",
+            "HIDE_GUILD_EXPEDITION_DETAIL_PANEL",
         };
     }
 
@@ -71,6 +102,34 @@ public class ActivityMediator : Mediator
                 {
                     _levelPanel.ToClosePanel();
                     _levelPanel = null;
+                }
+                break;
+            case "SHOW_GUILD_EXPEDITION":
+                if (_expeditionPanel == null)
+                {
+                    _expeditionPanel = Pool.GetUI<GuildExpeditionPanel>("GUI_GuildExpeditionPanel");
+                }
+                _expeditionPanel.UpdateGuildExpeditionPanel();
+                break;
+            case "HIDE_GUILD_EXPEDITION":
+                if (_expeditionPanel != null)
+                {
+                    _expeditionPanel.ToClosePanel();
+                    _expeditionPanel = null;
+                }
+                break;
+            case "SHOW_GUILD_EXPEDITION_DETAIL_PANEL":
+                if (_expeditionDetailPanel == null)
+                {
+                    _expeditionDetailPanel = Pool.GetUI<GuildExpeditionDetailPanel>("GUI_GuildExpeditionDetailPanel");
+                }
+                _expeditionDetailPanel.InitContent(notification.Body as Config.BookChapter);
+                break;
+            case "HIDE_GUILD_EXPEDITION_DETAIL_PANEL":
+                if (_expeditionDetailPanel != null)
+                {
+                    _expeditionDetailPanel.ToClosePanel();
+                    _expeditionDetailPanel = null;
                 }
                 break;
         }
