@@ -351,7 +351,7 @@ namespace Tests
             }
         }
 
-        // The town's notice button starts the module and opens its panel (HollUI._OnClickNoticeWar).
+        // As HollUI._OnClickNoticeWar (which no code calls) does: the module started, the panel asked.
         [Fact]
         public void Announcements_ask_the_server_show_the_table_and_jump_from_their_page()
         {
