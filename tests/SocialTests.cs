@@ -154,7 +154,7 @@ namespace Tests
             }
         }
 
-        [Fact(Skip = "the carousel sometimes never shows after its pictures load: the cause is not found yet")]
+        [Fact]
         public void The_notice_carousel_shows_the_notices_pictures_and_moves_to_a_point()
         {
             string host_ = GameConfig.HOST;
@@ -195,7 +195,7 @@ namespace Tests
             }
         }
 
-        // The horn sits on the town screen (not built yet): here it is the town's horn object alone.
+        // The town bar's horn (GUI_TownUIBar/horn) alone; the loading starts the horn's manager and module.
         [Fact]
         public void The_horn_cries_a_system_notice_with_its_parameters_and_scrolls_it()
         {
@@ -203,16 +203,14 @@ namespace Tests
             {
                 HornManager.instance.Init();
                 ModuleManager.instance.AddAdditionalModule(typeof(HornMoudule));
-                UnityEngine.GameObject horn = new UnityEngine.GameObject("horn");
-                horn.AddComponent<Layout_HornPanel>().Speed = 5;
-                horn.AddComponent<HornPanel>();
+                UnityEngine.GameObject horn = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>("GUI_TownUIBar").transform.Find("horn").gameObject);
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Ann\",\"Zed\"]}");
                 host.Frames(200);
                 UILabel label = horn.GetComponent<Layout_HornPanel>().Labtxt;
                 Assert.Equal("恭喜Ann获得英雄Zed", label.text);
                 float x = label.transform.localPosition.x;
                 host.Frames(1);
-                Assert.Equal(x - 5, label.transform.localPosition.x);
+                Assert.Equal(x - 2, label.transform.localPosition.x);
 
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Bob\",\"Kay\"]}");
                 host.Server("System_noticeCmd", "{\"notice_id\":1,\"notice_params\":[\"Cid\",\"Lux\"]}");
@@ -249,7 +247,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Chat_pulls_a_channel_sends_and_shows_a_speaker_and_a_private_alert()
+        public void Chat_pulls_each_channel_sends_shows_a_speaker_and_a_private_alert_and_replays_a_shared_fight()
         {
             using (GameHost host = _Start())
             {
@@ -264,13 +262,14 @@ namespace Tests
                 host.Server("28002", "{\"chatTimes\":3,\"chatList\":[{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"level\":12,\"content\":\"hi all\"}]}");
                 host.Frames(2);
                 Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.Contains("Num \"免费次数：3\"", host.Show("GUI_ChatPanel"));
 
                 UnityEngine.GameObject.Find("GUI_ChatPanel/inputlable").GetComponent<UILabel>().text = "hello";
                 host.Tap("GUI_ChatPanel/send");
                 Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
                 host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
                 host.Frames(2);
-                Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item1"));
+                Assert.Contains("content \"Me VS Bob，点击观看战斗录像\"", host.Show("GUI_ChatPanel/ph/item0"));
                 host.Tap("GUI_ChatPanel/ph/item0");
                 Assert.Equal("<- Share_fight_dataCmd {\"fight_data_id\":44}", _Sent(host, "Share_fight_data"));
 
@@ -288,10 +287,28 @@ namespace Tests
                 Assert.Equal("<- Get_msgCmd {\"type\":3}", _Sent(host, "Get_msgCmd {\"type\":3"));
                 Assert.Contains("textPrivateChatTarget \"Ann\"", host.Show("GUI_ChatPanel"));
                 Assert.Contains("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
+                host.Server("30000", "{\"guildId\":5}");
+                host.Frames(1);
+                host.Tap("GUI_ChatPanel/btnGuild");
+                Assert.Equal("<- Get_msgCmd {\"type\":1}", _Sent(host, "Get_msgCmd {\"type\":1"));
+                host.Server("30000", "{\"guildId\":0}");
 
                 host.Tap("GUI_ChatPanel/close");
                 host.Frames(1);
+                Assert.NotNull(_Sent(host, "CloseChatCmd"));
                 Assert.DoesNotContain(Panel.allPanels, p => p is ChatPanel);
+
+                // The shared record's replay (28003's reply) is watched.
+                MatchData match = new MatchData { atkerID = 1, atkerName = "Me", dfserName = "Bob", random = new byte[0], bgs = new string[0],
+                    dotaAtkData = new HeroDynamicData[0], dotaDfsData = new HeroDynamicData[0], other = new MatchData.HeroOther[0], records = new MatchData.Record[0] };
+                host.Server("28003", "{\"fight_data\":\"" + System.Convert.ToBase64String(DotaProxy.SerializeDotaSaveData(new[] { match })) + "\"}");
+                host.Frames(2);
+                Assert.Contains("btnWatch\n", host.Show("GUI_FightRecordPanel"));
+                Assert.Contains("\"Bob\"", host.Show("GUI_FightRecordPanel"));
+                host.Tap("GUI_FightRecordPanel/btnWatch");
+                host.Frames(10);
+                Assert.True((Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy).isReplay);
+                ModuleManager.instance.RemoveAdditionalModule(typeof(DotaModule));
                 ModuleManager.instance.RemoveAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
                 ChatManager.instance.Clear();
                 PlayerManager.instance.Clear();
@@ -307,27 +324,22 @@ namespace Tests
                 TaskManager.instance.Init();
                 ModuleManager.instance.AddAdditionalModule(typeof(TaskModule));
                 host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
-                // The task table, as the shipped data_achievements (not shipped here) would give it.
-                typeof(TPLManager).GetField("_taskTplItems", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(TPLManager.instance, new[]
-                {
-                    new Tasklist { task_id = 5, type = 1, name = "Win", desc = "Win once", event_value = new[] { 1 }, award_goods = 77, award_sum = 100, unshow_type = 1, goto_type = new[] { 8 } },
-                    new Tasklist { task_id = 6, type = 1, name = "Fight", desc = "Fight 3", event_value = new[] { 3 }, award_goods = 77, award_sum = 50, unshow_type = 1, goto_type = new[] { 8 } },
-                });
-                host.Server("31001", "[{\"id\":5,\"status\":2,\"progress\":1},{\"id\":6,\"status\":1,\"progress\":1}]");
+                host.Server("31001", "[{\"id\":201,\"status\":2,\"progress\":1},{\"id\":202,\"status\":1,\"progress\":1}]");
                 host.Frames(1);
                 Facade.Instance.SendNotification(TaskNotes.SHOW_TASK_PANEL, 1);
                 host.Frames(2);
-                Assert.Contains("achName \"Win\"", host.Show("GUI_TaskPanel/phalanx/item0"));
-                Assert.Contains("labelReadBtn \"goto\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+                Assert.Contains("achName \"竞技挑战\"", host.Show("GUI_TaskPanel/phalanx/item0"));
+                Assert.Contains("labelReadBtn \"前往\"", host.Show("GUI_TaskPanel/phalanx/item1"));
+                Assert.Contains("titil \"日常任务\"", host.Show("GUI_TaskPanel"));
 
                 host.Tap("GUI_TaskPanel/phalanx/item0/btnRead");
-                Assert.Equal("<- Ling_achievementCmd {\"id\":[5]}", _Sent(host, "Ling_achievementCmd "));
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[201]}", _Sent(host, "Ling_achievementCmd "));
                 host.Server("31002", "[{\"goods_id\":77,\"num\":100}]");
                 host.Frames(2);
                 Assert.Contains("num \"x100\"", host.Show("GUI_AlertPanel"));
 
                 UnityEngine.GameObject.Find("GUI_TaskPanel").GetComponent<TaskPanel>().OnClickAllGet(null);
-                Assert.Equal("<- Ling_achievementCmd {\"id\":[5,6]}", _Sent(host, "Ling_achievementCmd {\"id\":[5,"));
+                Assert.Equal("<- Ling_achievementCmd {\"id\":[201,202]}", _Sent(host, "Ling_achievementCmd {\"id\":[201,"));
 
                 host.Tap("GUI_TaskPanel/phalanx/item1/btnRead");
                 host.Frames(1);
@@ -339,7 +351,7 @@ namespace Tests
             }
         }
 
-        // The town's notice button starts the module and opens its panel (HollUI._OnClickNoticeWar).
+        // As HollUI._OnClickNoticeWar (which no code calls) does: the module started, the panel asked.
         [Fact]
         public void Announcements_ask_the_server_show_the_table_and_jump_from_their_page()
         {
