@@ -172,5 +172,196 @@ namespace Tests
                 Assert.Equal(mage.baseData.attack, mage.attack);
             });
         }
+
+        [Fact]
+        public void A_persuaded_enemy_fights_its_own_side_until_the_persuasion_ends()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my grade 4 mage persuades the nearest enemy for 3 s
+                MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
+                data.dotaMyData[1].dynamicData.grade = 4;
+                List<Hero[]> blows = new List<Hero[]>();
+                HeroAction.HeroActionDetailedEventHandler watch = (a, targets, action) => targets.ForEach(t => blows.Add(new[] { a, t }));
+                HeroAction.beforeAnyAttack += watch;
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero charmed = null;
+                    for (int i = 0; i < 30 * 30 && charmed == null; i++)
+                    {
+                        host.Frames(1);
+                        charmed = Hero.allHeros.Find(h => h.GetComponent<Persuaded>() != null);
+                    }
+                    Assert.False(charmed.isRealMine);
+                    Assert.True(charmed.isMine);
+                    // while persuaded it fights for me, then goes back to its side
+                    blows.Clear();
+                    int frames = 0;
+                    for (; frames < 30 * 10 && charmed.GetComponent<Persuaded>() != null; frames++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.InRange(frames, 85, 95);
+                    List<Hero[]> its = blows.FindAll(b => b[0] == charmed);
+                    Assert.NotEmpty(its);
+                    Assert.All(its, b => Assert.False(b[1].isRealMine));
+                    Assert.False(charmed.isMine);
+                    blows.Clear();
+                    for (int i = 0; i < 30 * 10 && !blows.Exists(b => b[0] == charmed); i++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.True(blows.Find(b => b[0] == charmed)[1].isRealMine);
+                }
+                finally
+                {
+                    HeroAction.beforeAnyAttack -= watch;
+                }
+            });
+        }
+
+        [Fact]
+        public void A_falling_hero_sets_its_enemies_burning_before_it_dies_and_a_friend_revives_it()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my weak grade 4 swordsman casts its blaze (20 a tick every 0.5 s for 2 s) as it falls; my grade 4 mage revives it
+                MutualDotaData data = DotaTests._Data(DotaType.Normal, 30, 30);
+                data.id = 101001;
+                data.dotaMyData[0].dynamicData.level = 1;
+                data.dotaMyData.ForEach(h => h.dynamicData.grade = 4);
+                DotaTests.FrameTexts frames = new DotaTests.FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero sword = _Find(true, 2001);
+                    List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine);
+                    for (int i = 0; i < 30 * 60 && !enemies.Exists(h => h.GetComponent<OnFire>() != null); i++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.Equal(HeroState.Die, sword.state);
+                    Assert.True(sword.isFuneraling);
+                    // a burn tick: 20 lost in a frame beyond the hits shown
+                    List<int>[] ticks = { new List<int>(), new List<int>() };
+                    for (int i = 0; i < 30 * 3; i++)
+                    {
+                        int[] before = enemies.ConvertAll(h => h.health).ToArray();
+                        int seen = frames.texts.Count;
+                        host.Frames(1);
+                        for (int k = 0; k < 2; k++)
+                        {
+                            int burn = before[k] - enemies[k].health;
+                            frames.texts.GetRange(seen, frames.texts.Count - seen).FindAll(t => t.hero == enemies[k] && t.intContent < 0).ForEach(t => burn += t.intContent);
+                            if (burn == 20)
+                            {
+                                ticks[k].Add(i);
+                            }
+                        }
+                    }
+                    foreach (List<int> t in ticks)
+                    {
+                        Assert.Equal(4, t.Count);
+                        Assert.All(new[] { t[1] - t[0], t[2] - t[1], t[3] - t[2] }, d => Assert.InRange(d, 15, 16));
+                    }
+                    for (int i = 0; i < 30 * 30 && sword.state == HeroState.Die; i++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.NotEqual(HeroState.Die, sword.state);
+                    Assert.Equal(sword.maxHealth, sword.health);
+                    int hurt = sword.dynamicData.other.hurtOther;
+                    for (int i = 0; i < 30 * 10 && sword.dynamicData.other.hurtOther == hurt; i++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.True(sword.dynamicData.other.hurtOther > hurt);
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+            });
+        }
+
+        [Fact]
+        public void A_push_throws_its_target_back_and_hits_it_on_landing_a_ball_hits_after_its_flight_and_a_volley_hits_again_and_again()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my grade 4 swordsman pushes (2 m in 0.5 s), throws a ball (3 m/s), then volleys (6 times 0.2 s)
+                MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(1);
+                data.dotaMyData[0].dynamicData.grade = 4;
+                DotaTests.FrameTexts frames = new DotaTests.FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero opp = null;
+                    for (int i = 0; i < 30 * 30 && opp == null; i++)
+                    {
+                        host.Frames(1);
+                        opp = Hero.allHeros.Find(h => h.GetComponent<Repel>() != null);
+                    }
+                    // pushed, it stands out of play, unhurt until it lands
+                    Vector3 from = opp.position;
+                    int hp = opp.health, pushed = 0;
+                    for (; pushed < 30 && opp.GetComponent<Repel>() != null; pushed++)
+                    {
+                        Assert.Equal(HeroState.Inactive, opp.state);
+                        Assert.Equal(hp, opp.health);
+                        host.Frames(1);
+                    }
+                    Assert.InRange(pushed, 15, 16);
+                    Assert.Equal(from.x + 2, opp.position.x, 3);
+                    Assert.True(opp.health < hp);
+                    // the ball's logic position stays where it is shot; it hits when its flight's time is over
+                    Liner ball = null;
+                    for (int i = 0; i < 30 * 10 && ball == null; i++)
+                    {
+                        host.Frames(1);
+                        ball = MatchManager.instance.match.matchObject.GetComponentsInChildren<Liner>().Find(l => true);
+                    }
+                    Vector3 at = ball.matchObject.position;
+                    List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine);
+                    List<Vector3> aims = enemies.ConvertAll(h => h.position);
+                    int flight = 0, seen = frames.texts.Count;
+                    for (; flight < 30 * 5 && ball.isAlive; flight++)
+                    {
+                        Assert.Equal(at, ball.matchObject.position);
+                        seen = frames.texts.Count;
+                        host.Frames(1);
+                    }
+                    FFloatText hit = frames.texts.GetRange(seen, frames.texts.Count - seen).Find(t => !t.hero.isRealMine && t.intContent < 0);
+                    float time = Vector3.Distance(at, aims[enemies.IndexOf(hit.hero)]) / 3 * 30;
+                    Assert.InRange(flight, time, time + 1.5f);
+                    ChainRepeat volley = null;
+                    for (int i = 0; i < 30 * 10 && volley == null; i++)
+                    {
+                        host.Frames(1);
+                        volley = MatchManager.instance.match.matchObject.GetComponentsInChildren<ChainRepeat>().Find(l => true);
+                    }
+                    seen = frames.texts.Count;
+                    for (int i = 0; i < 30 * 5 && volley.isAlive; i++)
+                    {
+                        host.Frames(1);
+                    }
+                    // a volley of 6 times 0.2 s hits its one target at each interval's middle: 5 hits
+                    Hero me = MatchManager.instance.myHeroes[0];
+                    Func<Hero, int> normal = h => (int)(me.attack * (1 - Mathf.Max(0, h.defense - me.phyPen) / (Mathf.Max(0, h.defense - me.phyPen) + 30 * 2 + 6.7f)));
+                    List<FFloatText> hits = frames.texts.GetRange(seen, frames.texts.Count - seen).FindAll(
+                        t => !t.hero.isRealMine && (-t.intContent == normal(t.hero) || -t.intContent == normal(t.hero) * 2));
+                    Assert.Equal(5, hits.Count);
+                    Assert.All(hits, t => Assert.Same(hits[0].hero, t.hero));
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+            });
+        }
     }
 }

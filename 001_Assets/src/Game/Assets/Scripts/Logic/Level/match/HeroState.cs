@@ -38,9 +38,10 @@ public enum HeroState
     Disabled = Freeze,
     Disable = Freeze,
     Exiled = 6,
+    // out of play for a while (pushed back, thrown): HeroAI leaves it alone
     Inactive = 7,
+    Dazed = Inactive,
     Confusion = 8,
-    Dazed = 9,
     Battle = 10,
     AI_LOSE = 11,
 }
