@@ -174,11 +174,11 @@ namespace Tests
         }
 
         [Fact]
-        public void A_persuaded_enemy_fights_its_own_side_until_the_persuasion_ends()
+        public void A_persuaded_enemy_fights_its_own_side_and_lends_its_attack_until_the_persuasion_ends()
         {
             DotaTests._LoggedIn(host =>
             {
-                // my grade 4 mage persuades the nearest enemy for 3 s
+                // my grade 4 mage persuades the nearest enemy and steals 50 of its attack for 3 s
                 MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
                 data.dotaMyData[1].dynamicData.grade = 4;
                 List<Hero[]> blows = new List<Hero[]>();
@@ -195,6 +195,9 @@ namespace Tests
                     }
                     Assert.False(charmed.isRealMine);
                     Assert.True(charmed.isMine);
+                    Hero mage = _Find(true, 2002);
+                    Assert.Equal(charmed.baseData.attack - 50, charmed.attack);
+                    Assert.Equal(mage.baseData.attack + 50, mage.attack);
                     // while persuaded it fights for me, then goes back to its side
                     blows.Clear();
                     int frames = 0;
@@ -207,6 +210,8 @@ namespace Tests
                     Assert.NotEmpty(its);
                     Assert.All(its, b => Assert.False(b[1].isRealMine));
                     Assert.False(charmed.isMine);
+                    Assert.Equal(charmed.baseData.attack, charmed.attack);
+                    Assert.Equal(mage.baseData.attack, mage.attack);
                     blows.Clear();
                     for (int i = 0; i < 30 * 10 && !blows.Exists(b => b[0] == charmed); i++)
                     {
