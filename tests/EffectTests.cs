@@ -368,5 +368,68 @@ namespace Tests
                 }
             });
         }
+
+        [Fact]
+        public void A_hero_with_its_resurrection_rises_after_its_fall_and_a_thrown_hero_flies_out_of_play_to_be_hit_on_landing_behind()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my weak grade 5 swordsman rises with 300 health 1 s after it falls; the grade 4 enemy swordsman throws a hero 1 m back (3 m/s)
+                MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
+                data.dotaMyData[0].dynamicData.grade = 5;
+                data.dotaMyData[0].dynamicData.level = 1;
+                data.dotaOppData[0][0].dynamicData.grade = 4;
+                DotaTests.FrameTexts frames = new DotaTests.FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero sword = _Find(true, 2001);
+                    for (int i = 0; i < 30 * 60 && sword.state != HeroState.Die; i++)
+                    {
+                        host.Frames(1);
+                    }
+                    int down = 0;
+                    for (; down < 30 * 10 && sword.state == HeroState.Die; down++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.InRange(down, 30, 30 * 5);
+                    Assert.Equal(300, sword.health);
+                    Assert.Null(sword.GetComponent<OnDieResurrect>());
+
+                    Hero thrown = null, thrower = _Find(false, 2001);
+                    Vector3 from = Vector3.zero, by = Vector3.zero;
+                    for (int i = 0; i < 30 * 30 && thrown == null; i++)
+                    {
+                        Hero held = Hero.allHeros.Find(h => h.GetComponent<Unreachable>() != null);
+                        from = held == null ? from : held.position;
+                        by = thrower.position;
+                        host.Frames(1);
+                        thrown = Hero.allHeros.Find(h => h.GetComponent<Ballistic>() != null);
+                    }
+                    int hp = thrown.health, flight = 0, seen = 0;
+                    float top = 0;
+                    for (; flight < 30 * 5 && thrown.GetComponent<Ballistic>() != null; flight++)
+                    {
+                        Assert.Equal(HeroState.Inactive, thrown.state);
+                        Assert.Equal(hp, thrown.health);
+                        top = Mathf.Max(top, thrown.position.y);
+                        seen = frames.texts.Count;
+                        host.Frames(1);
+                    }
+                    Assert.Equal(from.x + (thrown.isRealMine ? -1 : 1), thrown.position.x, 3);
+                    Assert.True(top > thrown.position.y + 0.3f);
+                    float time = Vector3.Distance(by, thrown.position) / 3 * 30;
+                    Assert.InRange(flight, time, time + 1.5f);
+                    // the landing hit, or its dodge
+                    Assert.Contains(frames.texts.GetRange(seen, frames.texts.Count - seen), t => t.hero == thrown && (t.intContent < 0 || t.content == "floating_text_dodge"));
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+            });
+        }
     }
 }
