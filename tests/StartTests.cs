@@ -170,8 +170,57 @@ namespace Tests
                 host.Tap("GUI_TownUIBar/pngPlayerIcon");
                 Assert.True(_Shown(host, "GUI_PlayerPanel"));
                 Assert.Contains("txtPlayerName \"Ann\"", host.Show("GUI_PlayerPanel"));
-                host.Tap("GUI_TownUIBar/btnShowRightTownBar");
-                Assert.True(_Shown(host, "GUI_TopRightBar"));
+            }
+        }
+
+        // Each entry of the town, tapped from Main's town: the bar's buttons (the right bar's behind its button) and the
+        // hall's buildings, 3D objects whose touches the hall hears through their TouchWatcher. Each opens its area's panel
+        // or sends its area's first request; open panels are then closed. The sign-in, the copy book, enchanting and the
+        // guild hide the bar while they are open, so they come after the bar's entries, and the guild's module last.
+        [Fact]
+        public void Each_entry_of_the_town_bar_and_hall_opens_its_area()
+        {
+            const string R = "GUI_TownUIBar/btnShowRightTownBar GUI_TopRightBar/", T = "GUI_TownUIBar/topBar/", H = "SCENE_Game/Hall/";
+            string[,] entries = {
+                { "GUI_TownUIBar/pngPlayerIcon GUI_PlayerPanel/btnSystemSeting", "GUI_SystemSetingPanel" },
+                { R + "btnHero", "GUI_HeroPanel" }, { R + "btnBackPack", "GUI_BackPack" },
+                { R + "btnActivity", "GUI_TaskPanel" }, { R + "btnTask", "GUI_TaskPanel" },
+                { "GUI_TownUIBar/btnChat", "<- Get_msgCmd {\"type\":" }, { "GUI_TownUIBar/btnFlashCard", "GUI_Hollyskill" },
+                { T + "btnAddCoin", "GUI_ExchangeCoin" }, { T + "btnAddDiamond", "GUI_ShopBuyDiamondPanel" },
+                { T + "btnAddPhyStrength", "GUI_ExchangePhyStrength" }, { T + "btnMail", "GUI_MailBox" },
+                { T + "btnSpecialActivity", "GUI_SpecialActivity" }, { T + "btnSuperLottery", "<- Send_superlottery_stateCmd" },
+                { "GUI_TownUIBar/btnSignIn", "GUI_SignInPanel" },
+                { H + "btnPVP", "GUI_PVPPanel" }, { H + "btnshop", "<- Get_shop_commodityCmd {\"shopType\":1}" },
+                { H + "BlackShopSprite", "<- Get_shop_commodityCmd {\"shopType\":3}" },
+                { H + "btnHideShop", "<- Get_shop_commodityCmd {\"shopType\":2}" },
+                { H + "InterstellarShopSprite", "GUI_InterstellarShop" }, { H + "btnLottery", "GUI_Lottery_Panel" },
+                { H + "btnExpedition", "GUI_ExpeditionPanel" }, { H + "btnActivityBattle", "GUI_ActivityBattlePanel" },
+                { H + "btnProphesy", "GUI_GuildExpeditionPanel" }, { H + "btnBattle", "GUI_BattlePanel" },
+                { H + "btnEnchant", "GUI_EnchantingPanel" }, { H + "btnGuild", "GUI_GuildEnterPanel" } };
+            using (GameHost host = _Town())
+            {
+                // every area open at level 30; the magic shop appeared at the server's 1000, so the hall shows it for an hour
+                host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":30,\"playerVipLevel\":3}");
+                host.Server("Get_shop_timeCmd", "{\"shops\":[{\"shopType\":2,\"time\":1000}]}");
+                host.Server("UpdateActivityCmd", "[{\"id\":1,\"status\":0,\"progress\":2,\"leftSeconds\":3600,\"pickedRewards\":[]}]");
+                host.Frames(2);
+                for (int i = 0; i < entries.GetLength(0); i++)
+                {
+                    int read = host.server.lines.Length;
+                    foreach (string tap in entries[i, 0].Split(' '))
+                    {
+                        host.Tap(tap);
+                        host.Frames(2);
+                    }
+                    string expect = entries[i, 1];
+                    if (expect.StartsWith("<- ")) Assert.StartsWith(expect, host.NextSent(ref read, expect.Substring(3).Split(' ')[0]));
+                    else Assert.True(_Shown(host, expect), entries[i, 0]);
+                    foreach (Panel open in Panel.allPanels.ToArray())
+                    {
+                        if (!(open is TownUIBase)) UnityEngine.Object.Destroy(open.gameObject);
+                    }
+                    host.Frames(1);
+                }
             }
         }
 
@@ -194,13 +243,19 @@ namespace Tests
             }
         }
 
-            // The town from Main, then the player panel's settings button.
-        private static GameHost _Setup()
+        private static GameHost _Town()
         {
             GameHost host = new GameHost(TextWriter.Null);
             _EnterGame(host);
             _Loading(host);
             Assert.True(_Shown(host, "GUI_TownUIBar"));
+            return host;
+        }
+
+        // The town from Main, then the player panel's settings button.
+        private static GameHost _Setup()
+        {
+            GameHost host = _Town();
             host.Tap("GUI_TownUIBar/pngPlayerIcon");
             Assert.True(_Shown(host, "GUI_PlayerPanel"));
             host.Tap("GUI_PlayerPanel/btnSystemSeting");

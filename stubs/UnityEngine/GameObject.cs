@@ -120,7 +120,8 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T), 0); }
 
-        internal Component AddComponent(Type type, int depth)
+        // fill: false leaves the placeholders to the caller (a prefab sets its fields first).
+        internal Component AddComponent(Type type, int depth, bool fill = true)
         {
             if (type == typeof(Transform)) return _transform;
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
@@ -128,7 +129,7 @@ namespace UnityEngine
                     if (t != null && GetComponent(t) == null) AddComponent(t, depth);
             Component c = (Component)Activator.CreateInstance(type, true);
             c.Attach(this);
-            Placeholders.Fill(c, depth);
+            if (fill) Placeholders.Fill(c, depth);
             if (_activeInHierarchy) c.OnBecameActive();
             return c;
         }

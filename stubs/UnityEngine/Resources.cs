@@ -136,7 +136,15 @@ namespace UnityEngine
             GameObject root;
             using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(file)))
                 root = BuildPrefab(doc.RootElement, name, null, references);
-            foreach (Action<GameObject> resolve in references) resolve(root);
+            // in build order, each component's given fields, then its placeholders; a path to a placeholder made later is
+            // set once every placeholder is made
+            List<Action<GameObject>> later = new List<Action<GameObject>>();
+            foreach (Action<GameObject> resolve in references)
+            {
+                try { resolve(root); }
+                catch (FormatException) { later.Add(resolve); }
+            }
+            foreach (Action<GameObject> resolve in later) resolve(root);
             return root;
         }
 
@@ -178,8 +186,8 @@ namespace UnityEngine
             return c;
         }
 
-        // Sets a field given as path(s) once the whole prefab is built; a list or array of [Serializable] class
-        // objects ([{"field": value or path}, ...]) has its objects' reference fields set the same way.
+        // Sets a field given as path(s) once the whole prefab is built; a [Serializable] class object, or a list or array
+        // of them ({"field": value or path} or [{...}, ...]), has its objects' reference fields set the same way.
         static bool DeferReference(object component, FieldInfo field, JsonElement value, string prefab, List<Action<GameObject>> references)
         {
             Type element = field.FieldType.IsArray ? field.FieldType.GetElementType()
@@ -188,18 +196,7 @@ namespace UnityEngine
                 && element != typeof(string) && Attribute.IsDefined(element, typeof(SerializableAttribute)))
             {
                 System.Collections.IList list = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(element));
-                foreach (JsonElement entry in value.EnumerateArray())
-                {
-                    object o = Activator.CreateInstance(element);
-                    foreach (JsonProperty f in entry.EnumerateObject())
-                    {
-                        FieldInfo sub = element.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-                        if (sub == null) throw new FormatException(prefab + ".prefab.json: " + element.Name + " has no field " + f.Name);
-                        if (!DeferReference(o, sub, f.Value, prefab, references)) sub.SetValue(o, f.Value.Deserialize(sub.FieldType, _fieldOptions));
-                    }
-                    FillSerializable(o, 1);
-                    list.Add(o);
-                }
+                foreach (JsonElement entry in value.EnumerateArray()) list.Add(SerializableObject(element, entry, prefab, references));
                 if (field.FieldType.IsArray)
                 {
                     Array array = Array.CreateInstance(element, list.Count);
@@ -207,6 +204,12 @@ namespace UnityEngine
                     field.SetValue(component, array);
                 }
                 else field.SetValue(component, list);
+                return true;
+            }
+            Type t = field.FieldType;
+            if (value.ValueKind == JsonValueKind.Object && t.IsClass && !typeof(Object).IsAssignableFrom(t) && Attribute.IsDefined(t, typeof(SerializableAttribute)))
+            {
+                field.SetValue(component, SerializableObject(t, value, prefab, references));
                 return true;
             }
             Type item = ReferenceItemType(field.FieldType);
@@ -237,6 +240,20 @@ namespace UnityEngine
             return false;
         }
 
+        // A [Serializable] class object from {"field": value or path, ...}.
+        static object SerializableObject(Type type, JsonElement entry, string prefab, List<Action<GameObject>> references)
+        {
+            object o = Activator.CreateInstance(type);
+            foreach (JsonProperty f in entry.EnumerateObject())
+            {
+                FieldInfo sub = type.GetField(f.Name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                if (sub == null) throw new FormatException(prefab + ".prefab.json: " + type.Name + " has no field " + f.Name);
+                if (!DeferReference(o, sub, f.Value, prefab, references)) sub.SetValue(o, f.Value.Deserialize(sub.FieldType, _fieldOptions));
+            }
+            FillSerializable(o, 1);
+            return o;
+        }
+
         static readonly JsonSerializerOptions _fieldOptions = new JsonSerializerOptions { IncludeFields = true, Converters = { new JsonStringEnumConverter() } };
 
         static GameObject BuildPrefab(JsonElement e, string name, Transform parent, List<Action<GameObject>> references)
@@ -257,7 +274,9 @@ namespace UnityEngine
                 {
                     string typeName = c.ValueKind == JsonValueKind.String ? c.GetString() : c.GetProperty("type").GetString();
                     Type type = FindType(typeName);
-                    Component component = Array.Find(go.GetComponents(type), k => !listed.Contains(k)) ?? go.AddComponent(type, 0);
+                    Component component = Array.Find(go.GetComponents(type), k => !listed.Contains(k));
+                    bool added = component == null;
+                    if (added) component = go.AddComponent(type, 0, false);
                     listed.Add(component);
                     JsonElement fields;
                     if (c.ValueKind == JsonValueKind.Object && c.TryGetProperty("fields", out fields))
@@ -269,6 +288,7 @@ namespace UnityEngine
                                 field.SetValue(component, f.Value.Deserialize(field.FieldType, _fieldOptions));
                         }
                     FillSerializable(component, 0);
+                    if (added) references.Add(root => Placeholders.Fill(component, 0));
                 }
             }
             return go;

@@ -184,7 +184,8 @@ namespace Basic.Managers
             }
             else
             {
-                args = new object[] { errCode, body };
+                // a listener that names the reply by another class hears its error code only
+                args = new object[] { errCode, ps[1].ParameterType.IsInstanceOfType(body) ? body : null };
             }
             try
             {
