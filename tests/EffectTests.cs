@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Basic.Managers;
 using PureMVC.Patterns;
 using UnityEngine;
@@ -428,6 +429,123 @@ namespace Tests
                 finally
                 {
                     Facade.Instance.RemoveMediator("FrameTexts");
+                }
+            });
+        }
+
+        [Fact]
+        public void A_chain_jumps_from_its_target_to_the_nearest_next_as_it_stays_put_and_a_beam_hits_each_target_after_its_delay()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my lone grade 6 mage chains two of three enemies (0.3 s a jump), then beams the two nearest (hit 0.2 s after each beam, beams 0.3 s apart)
+                MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
+                data.dotaMyData.RemoveAt(0);
+                data.dotaMyData[0].dynamicData.grade = 6;
+                data.dotaOppData[0].Add(DotaTests._Hero(2001, 30));
+                DotaTests.FrameTexts frames = new DotaTests.FrameTexts();
+                Facade.Instance.RegisterMediator(frames);
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero mage = _Find(true, 2002);
+                    List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine);
+                    Func<int, List<Hero>> hits = seen => frames.texts.GetRange(seen, frames.texts.Count - seen)
+                        .FindAll(t => !t.hero.isRealMine && (t.intContent < 0 || t.content == "floating_text_dodge")).ConvertAll(t => t.hero);
+                    Chain chain = null;
+                    int from = 0;
+                    for (int i = 0; i < 30 * 30 && chain == null; i++)
+                    {
+                        from = frames.texts.Count;
+                        host.Frames(1);
+                        chain = MatchManager.instance.match.matchObject.GetComponentsInChildren<Chain>().Find(c => true);
+                    }
+                    Vector3 at = chain.matchObject.position;
+                    Assert.Equal(mage.position, at);
+                    List<Hero> struck = hits(from);
+                    Assert.Single(struck);
+                    List<Vector3> places = enemies.ConvertAll(h => h.position);
+                    int life = 0, jump = 0;
+                    for (; life < 30 * 3 && chain.isAlive; life++)
+                    {
+                        Assert.Equal(at, chain.matchObject.position);
+                        from = frames.texts.Count;
+                        host.Frames(1);
+                        jump = struck.Count == 1 && hits(from).Count > 0 ? life + 1 : jump;
+                        struck.AddRange(hits(from));
+                    }
+                    Assert.Equal(2, struck.Count);
+                    Assert.InRange(jump, 9, 10);
+                    Assert.InRange(life, 18, 20);
+                    Vector3 first = places[enemies.IndexOf(struck[0])];
+                    Assert.Equal(enemies.FindAll(h => h != struck[0]).ConvertAll(h => Vector3.Distance(places[enemies.IndexOf(h)], first)).Min(), Vector3.Distance(places[enemies.IndexOf(struck[1])], first));
+                    for (int i = 0; i < 30 * 10 && !(mage.mAction != null && mage.mAction.gameObject.name == "Beam"); i++)
+                    {
+                        host.Frames(1);
+                    }
+                    List<int> when = new List<int>();
+                    struck.Clear();
+                    for (int i = 0; i < 30 * 2 && struck.Count < 2; i++)
+                    {
+                        from = frames.texts.Count;
+                        host.Frames(1);
+                        hits(from).ForEach(h => { struck.Add(h); when.Add(i); });
+                    }
+                    Assert.NotSame(struck[0], struck[1]);
+                    Assert.InRange(when[0], 9, 11);
+                    Assert.InRange(when[1] - when[0], 9, 10);
+                }
+                finally
+                {
+                    Facade.Instance.RemoveMediator("FrameTexts");
+                }
+            });
+        }
+
+        [Fact]
+        public void An_exiled_hero_leaves_the_fight_unseen_and_untouched_for_its_time_then_comes_back_to_fight()
+        {
+            DotaTests._LoggedIn(host =>
+            {
+                // my grade 6 swordsman opens by exiling the nearest enemy for 2 s
+                MutualDotaData data = DotaTests._Data(DotaType.PVP, 30, 30);
+                data.dotaMyData[0].dynamicData.grade = 6;
+                List<Hero[]> blows = new List<Hero[]>();
+                HeroAction.HeroActionDetailedEventHandler watch = (a, targets, action) => targets.ForEach(t => blows.Add(new[] { a, t }));
+                HeroAction.beforeAnyAttack += watch;
+                try
+                {
+                    ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data);
+                    Hero gone = null;
+                    for (int i = 0; i < 30 * 30 && gone == null; i++)
+                    {
+                        host.Frames(1);
+                        gone = Hero.allHeros.Find(h => h.GetComponent<Exiled>() != null);
+                    }
+                    Assert.False(gone.isRealMine);
+                    host.Frames(1);
+                    blows.Clear();
+                    int hp = gone.health, frames = 1;
+                    for (; frames < 30 * 10 && gone.GetComponent<Exiled>() != null; frames++)
+                    {
+                        Assert.Equal(HeroState.Exiled, gone.state);
+                        Assert.Null(gone.mAction);
+                        Assert.False(DisplayManager.instance.GetHero(gone).animationActive);
+                        host.Frames(1);
+                    }
+                    Assert.InRange(frames, 60, 63);
+                    Assert.DoesNotContain(blows, b => b[0] == gone || b[1] == gone);
+                    Assert.Equal(hp, gone.health);
+                    Assert.True(DisplayManager.instance.GetHero(gone).animationActive);
+                    for (int i = 0; i < 30 * 10 && !blows.Exists(b => b[0] == gone); i++)
+                    {
+                        host.Frames(1);
+                    }
+                    Assert.Contains(blows, b => b[0] == gone);
+                }
+                finally
+                {
+                    HeroAction.beforeAnyAttack -= watch;
                 }
             });
         }
