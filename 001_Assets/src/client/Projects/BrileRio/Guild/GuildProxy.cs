@@ -56,7 +56,6 @@ public partial class GuildProxy : Proxy
         ProtocolManager.AddListener<PtAction<GetGuildApplyModeDown>>(30043, _OnApplyModeSet);
         ProtocolManager.AddListener<PtAction<Guild_rankDown>>(21002, _OnGuildRank);
         ProtocolManager.AddListener<PtAction<Guild_player_rankDown>>(21003, _OnGuildPlayerRank);
-        ProtocolManager.AddListener<PtAction<Guild_rankDown>>(21013, _OnGuildActivityRank);
         ProtocolManager.AddListener<PtAction<GetGuildTeamDown>>(30100, _OnGuildTeam);
         ProtocolManager.AddListener(30101, _OnGuildTeamChanged);
         ProtocolManager.AddListener(30102, _OnGuildTeamChanged);
@@ -88,7 +87,6 @@ public partial class GuildProxy : Proxy
         ProtocolManager.RemoveListener<PtAction<GetGuildApplyModeDown>>(30043, _OnApplyModeSet);
         ProtocolManager.RemoveListener<PtAction<Guild_rankDown>>(21002, _OnGuildRank);
         ProtocolManager.RemoveListener<PtAction<Guild_player_rankDown>>(21003, _OnGuildPlayerRank);
-        ProtocolManager.RemoveListener<PtAction<Guild_rankDown>>(21013, _OnGuildActivityRank);
         ProtocolManager.RemoveListener<PtAction<GetGuildTeamDown>>(30100, _OnGuildTeam);
         ProtocolManager.RemoveListener(30101, _OnGuildTeamChanged);
         ProtocolManager.RemoveListener(30102, _OnGuildTeamChanged);
@@ -459,14 +457,6 @@ public partial class GuildProxy : Proxy
         if (errCode == 0)
         {
             SendNotification(GuildNotes.GUILD_PLAYER_RANK_DATA, down.others);
-        }
-    }
-
-    private void _OnGuildActivityRank(int errCode, Guild_rankDown down)
-    {
-        if (errCode == 0)
-        {
-            SendNotification(GuildNotes.GUILD_ACTIVITY_RANK_DATA, new Guild_rankDown[] { down });
         }
     }
 

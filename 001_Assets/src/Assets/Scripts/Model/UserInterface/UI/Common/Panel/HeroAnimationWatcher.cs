@@ -22,6 +22,17 @@ public class HeroAnimationWatcher : MonoBehaviour
         _heroIds = heroIds;
         _index = 0;
         _leftTime = SHOW_TIME;
+        _Show();
+    }
+
+    // the current hero's card in the picture
+    private void _Show()
+    {
+        HeroTplItem tpl = HeroManager.instance.GetHeroTplItem(currentHeroId);
+        if (tpl != null)
+        {
+            GetComponent<UITexture>().mainTexture = Resourcer.Get<Texture>("HEROCARD", tpl.heroAtlas.ToString());
+        }
     }
 
     void Update()
@@ -35,6 +46,7 @@ public class HeroAnimationWatcher : MonoBehaviour
         {
             _index = (_index + 1) % _heroIds.Length;
             _leftTime = SHOW_TIME;
+            _Show();
         }
     }
 }
