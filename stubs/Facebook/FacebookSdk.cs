@@ -18,8 +18,7 @@ namespace FB
 {
     public enum IfNotExist
     {
-        AddNew,
-        ReturnNull
+        AddNew
     }
 
     public class IOSFacebook : MonoBehaviour, Facebook.IFacebook

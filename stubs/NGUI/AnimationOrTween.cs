@@ -4,7 +4,6 @@ namespace AnimationOrTween
     public enum Direction
     {
         Reverse = -1,
-        Toggle = 0,
         Forward = 1,
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for NGUI 3.x (the UI kit, which can't be had here): text settings.
 public static class NGUIText
 {
-    public enum Alignment { Automatic, Left, Center, Right, Justified }
+    public enum Alignment { Left = 1, Center, Right }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class UIAnchor : MonoBehaviour
 {
-    public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
+    public enum Side { Left = 1, Right = 5, Center = 8 }
 
     public Side side = Side.Center;
 }

@@ -3,8 +3,8 @@ using UnityEngine;
 
 public abstract class UIBasicSprite : UIWidget
 {
-    public enum Type { Simple, Sliced, Tiled, Filled, Advanced }
-    public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
+    public enum Type { Simple, Sliced, Filled = 3 }
+    public enum FillDirection { Radial360 = 4 }
 
     private float _fillAmount = 1f;
 

@@ -28,16 +28,6 @@ public class UIEventListener : MonoBehaviour
         if (onPress != null) onPress(gameObject, isPressed);
     }
 
-    private void OnHover(bool isOver)
-    {
-        if (onHover != null) onHover(gameObject, isOver);
-    }
-
-    private void OnDrag(Vector2 delta)
-    {
-        if (onDrag != null) onDrag(gameObject, delta);
-    }
-
     public static UIEventListener Get(GameObject go)
     {
         UIEventListener listener = go.GetComponent<UIEventListener>();

@@ -1,8 +1,8 @@
 // Stand-in for NGUI 3.x (the UI kit, which can't be had here): a label keeps its text and text settings.
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
-    public enum Overflow { ShrinkContent, ClampContent, ResizeHeight, ResizeFreely }
+    public enum Effect { None, Shadow }
+    public enum Overflow { ShrinkContent }
 
     private string _text = "";
 

@@ -5,7 +5,6 @@ public abstract class UIRect : MonoBehaviour
 {
     public class AnchorPoint
     {
-        public Transform target;
         public float relative;
         public int absolute;
     }

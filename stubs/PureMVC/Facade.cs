@@ -71,11 +71,6 @@ namespace PureMVC.Patterns
             return mediator;
         }
 
-        public bool HasMediator(string mediatorName)
-        {
-            return RetrieveMediator(mediatorName) != null;
-        }
-
         public void RegisterProxy(IProxy proxy)
         {
             _proxies[proxy.ProxyName] = proxy;
@@ -99,11 +94,6 @@ namespace PureMVC.Patterns
             return proxy;
         }
 
-        public bool HasProxy(string proxyName)
-        {
-            return RetrieveProxy(proxyName) != null;
-        }
-
         public void RegisterCommand(string notificationName, Type commandType)
         {
             if (!_commands.ContainsKey(notificationName))
@@ -124,11 +114,6 @@ namespace PureMVC.Patterns
             {
                 list.RemoveAll(o => o.context == this);
             }
-        }
-
-        public bool HasCommand(string notificationName)
-        {
-            return _commands.ContainsKey(notificationName);
         }
 
         public void SendNotification(string notificationName, object body = null, string type = null)

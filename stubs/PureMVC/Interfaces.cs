@@ -22,7 +22,6 @@ namespace PureMVC.Interfaces
     public interface IProxy
     {
         string ProxyName { get; }
-        object Data { get; set; }
         void OnRegister();
         void OnRemove();
     }

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 public class SkeletonAnimation : UnityEngine.MonoBehaviour
 {
-    public SkeletonDataAsset skeletonDataAsset;
     public Spine.AnimationState state = new Spine.AnimationState();
     public Spine.Skeleton skeleton = new Spine.Skeleton();
 

@@ -25,8 +25,6 @@ namespace UnityEngine
         static string _resourcesPath;
         const float Epsilon = 1e-4f;
 
-        public static int frameCount { get { return Time.frameCount; } }
-
         // Set by Application.Quit.
         public static bool quitRequested { get; set; }
 
@@ -52,11 +50,6 @@ namespace UnityEngine
                 }
             }
             return Path.Combine(Directory.GetCurrentDirectory(), "001_Assets", "Resources");
-        }
-
-        public static void RunFrames(int n)
-        {
-            for (int i = 0; i < n; i++) RunFrame();
         }
 
         // One frame: pending Start, Update, coroutines, Invoke timers, LateUpdate, end-of-frame coroutines, Destroy.

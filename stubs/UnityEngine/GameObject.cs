@@ -22,11 +22,6 @@ namespace UnityEngine
 
         public GameObject(string name) : this(name, true) { Activate(); }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
-
         // A GameObject outside the scene: no messages until Activate (prefab templates, clones being built).
         internal GameObject(string name, bool dormant)
         {
@@ -44,8 +39,6 @@ namespace UnityEngine
             get { return _tag; }
             set { _tag = value; }
         }
-
-        public bool CompareTag(string tag) { return _tag == tag; }
 
         // Unity 4's shortcuts.
         public Animation animation { get { return GetComponent<Animation>(); } }
@@ -148,26 +141,9 @@ namespace UnityEngine
             return default(T);
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in _components)
-                if (!c._destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
-
         public Component[] GetComponents(Type type) { return Collect<Component>(type, 0, true).ToArray(); }
 
         public T[] GetComponents<T>() { return Collect<T>(typeof(T), 0, true).ToArray(); }
-
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), 0, true)); }
-
-        public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            List<Component> all = Collect<Component>(type, 1, includeInactive);
-            return all.Count > 0 ? all[0] : null;
-        }
 
         public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 
@@ -177,31 +153,9 @@ namespace UnityEngine
             return all.Count > 0 ? all[0] : default(T);
         }
 
-        public Component[] GetComponentsInChildren(Type type) { return Collect<Component>(type, 1, false).ToArray(); }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive) { return Collect<Component>(type, 1, includeInactive).ToArray(); }
-
         public T[] GetComponentsInChildren<T>() { return Collect<T>(typeof(T), 1, false).ToArray(); }
 
         public T[] GetComponentsInChildren<T>(bool includeInactive) { return Collect<T>(typeof(T), 1, includeInactive).ToArray(); }
-
-        public void GetComponentsInChildren<T>(bool includeInactive, List<T> results) { results.Clear(); results.AddRange(Collect<T>(typeof(T), 1, includeInactive)); }
-
-        public T GetComponentInParent<T>()
-        {
-            List<T> all = Collect<T>(typeof(T), -1, false);
-            return all.Count > 0 ? all[0] : default(T);
-        }
-
-        public Component GetComponentInParent(Type type)
-        {
-            List<Component> all = Collect<Component>(type, -1, false);
-            return all.Count > 0 ? all[0] : null;
-        }
-
-        public T[] GetComponentsInParent<T>() { return Collect<T>(typeof(T), -1, false).ToArray(); }
-
-        public T[] GetComponentsInParent<T>(bool includeInactive) { return Collect<T>(typeof(T), -1, includeInactive).ToArray(); }
 
         // direction: 0 = this object only, 1 = this and its children depth first, -1 = this and its parents.
         internal List<T> Collect<T>(Type type, int direction, bool includeInactive)
@@ -241,65 +195,11 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
-
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return EngineLoop._objects.FindAll(go => go._activeInHierarchy && !go._destroyed && go._tag == tag).ToArray();
-        }
-
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = Messages.SendTo(this, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName) { BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, object parameter) { BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver); }
-
-        public void BroadcastMessage(string methodName, SendMessageOptions options) { BroadcastMessage(methodName, null, options); }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = Broadcast(methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-        }
-
-        bool Broadcast(string methodName, object parameter)
-        {
-            if (!activeInHierarchy) return false;
-            bool received = Messages.SendTo(this, methodName, parameter);
-            foreach (Transform child in _transform._children.ToArray())
-                received |= child.gameObject.Broadcast(methodName, parameter);
-            return received;
-        }
-
-        public void SendMessageUpwards(string methodName) { SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessageUpwards(string methodName, object value) { SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver); }
-
-        public void SendMessageUpwards(string methodName, SendMessageOptions options) { SendMessageUpwards(methodName, null, options); }
-
-        public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
-        {
-            bool received = false;
-            for (Transform t = _transform; t != null; t = t._parent)
-                received |= Messages.SendTo(t.gameObject, methodName, value);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }

@@ -16,8 +16,6 @@ namespace UnityEngine
         static readonly string[] ImageExts = { ".png", ".jpg", ".jpeg", ".tga", ".psd", ".bmp", ".gif" };
         static readonly string[] AudioExts = { ".wav", ".mp3", ".ogg", ".aif", ".aiff" };
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
-
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         public static Object Load(string path, Type systemTypeInstance)
@@ -34,32 +32,7 @@ namespace UnityEngine
             return o;
         }
 
-        public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
-
-        public static T[] LoadAll<T>(string path) where T : Object { return Array.ConvertAll(LoadAll(path, typeof(T)), o => (T)o); }
-
-        public static Object[] LoadAll(string path, Type systemTypeInstance)
-        {
-            List<Object> found = new List<Object>();
-            string dir = Resolve(path);
-            if (dir == null || !Directory.Exists(dir)) return found.ToArray();
-            HashSet<string> names = new HashSet<string>();
-            foreach (string file in Directory.GetFiles(dir))
-            {
-                if (file.EndsWith(".meta")) continue;
-                string name = Path.GetFileName(file);
-                int dot = name.IndexOf('.');
-                if (dot > 0) name = name.Substring(0, dot);
-                if (!names.Add(name)) continue;
-                Object o = Load((path.Length > 0 ? path.TrimEnd('/') + "/" : "") + name, systemTypeInstance);
-                if (o != null) found.Add(o);
-            }
-            return found.ToArray();
-        }
-
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-
-        public static void UnloadAsset(Object assetToUnload) { }
 
         internal static void Clear() { _cache.Clear(); }
 
@@ -326,14 +299,6 @@ namespace UnityEngine
         byte[] _bytes;
         string _text;
 
-        public TextAsset() : this("") { }
-
-        public TextAsset(string text)
-        {
-            _text = text ?? "";
-            _bytes = Encoding.UTF8.GetBytes(_text);
-        }
-
         internal TextAsset(string name, byte[] bytes)
         {
             _name = name;
@@ -360,7 +325,6 @@ namespace UnityEngine
         public int width { get; set; }
         public int height { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -370,8 +334,6 @@ namespace UnityEngine
             this.width = width;
             this.height = height;
         }
-
-        public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
     }
 
     public class Sprite : Object { }
@@ -383,30 +345,14 @@ namespace UnityEngine
 
     public class Shader : Object
     {
-        public static Shader Find(string name) { return new Shader { name = name }; }
     }
 
     public class Material : Object
     {
-        [SerializeField] Color _color = Color.white;
-
         public Material(Shader shader) { this.shader = shader; }
 
-        public Material(Material source)
-        {
-            shader = source.shader;
-            _color = source._color;
-            mainTexture = source.mainTexture;
-        }
-
         public Shader shader { get; set; }
-        public Texture mainTexture { get; set; }
-        public Color color { get { return _color; } set { _color = value; } }
     }
 
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
-
-    public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+    public enum FilterMode { Bilinear = 1 }
 }

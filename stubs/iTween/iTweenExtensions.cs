@@ -1,14 +1,7 @@
 // Stand-in for iTween and its extension helpers (a tween plug-in, which can't be had here): scale tweens run over frame time.
 using UnityEngine;
 
-public enum EaseType
-{
-    linear,
-    easeOutBack,
-    easeOutElastic,
-    spring,
-    punch
-}
+public enum EaseType { }
 
 public static class iTweenExtensions
 {
