@@ -8,4 +8,3 @@ namespace DG.Tweening { internal static class Library { } }
 namespace PLua { internal static class Library { } }
 namespace Hero_LitJson { internal static class Library { } }
 namespace FacebookCS { internal static class Library { } }
-namespace FB { internal static class Library { } }
