@@ -93,9 +93,9 @@ namespace Tests
             Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":0}", _Next("Open_superlotteryCmd"));
             _host.Frames(2);
             Assert.Null(GameObject.Find("GUI_SuperLotteryPanel"));
-
         }
-            // The text of the latest hint shown.
+
+        // The text of the latest hint shown.
         private string _Hint()
         {
             Transform layer = Scene.Instance.uiLayer2D;
@@ -185,10 +185,18 @@ namespace Tests
             _Reply("Get_recharge_order_idCmd", "{\"commodityId\":901,\"orderId\":\"A-1\"}");
             Assert.Equal("充值未完成，没有扣款", _Hint());
 
+            // a month card still running is not bought again
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"vipTime\":" + int.MaxValue + "}"));
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":903,\"count\":1,\"cost\":25,\"buyTimes\":0}]}");
+            _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
+            Assert.Equal("月卡还在有效期内，无需重复购买", _Hint());
+            Assert.DoesNotContain(_host.server.lines, l => l.Contains("\"commodityId\":903"));
+
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
             Assert.Contains("m_labTitle \"VIP1特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));
         }
-            [Fact]
+
+        [Fact]
         public void Diamonds_buy_stamina_from_its_panel_and_coins_from_the_exchange_request()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
@@ -207,7 +215,8 @@ namespace Tests
             _Reply("Coin_exchangeCmd", "{\"lastTimes\":1,\"is_crit\":2}");
             Assert.Equal("2倍暴击！获得22000铜钱", _Hint());
         }
-            [Fact]
+
+        [Fact]
         public void The_mystery_shop_counts_down_the_hour_it_stays_and_its_keeper_speaks_of_sold_out_goods()
         {
             MysteryShopTimeManager.Instance.Init();
