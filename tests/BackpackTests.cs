@@ -140,7 +140,7 @@ namespace Tests
             Assert.Contains("txtCostNum \"200\"", shop);
 
             _host.Tap("GUI_InterstellarShop/phalanx/item0/imgItemBg02");
-            Assert.Equal("星魂不足", _Hint());
+            Assert.Equal("星魂不足", _host.LastHint());
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("15140", "[{\"goodsId\":4001,\"goodsNum\":250}]"));
             _host.Tap("GUI_InterstellarShop/phalanx/item0/imgItemBg02");
             Assert.Equal("<- BuyLotteryGoodsCmd {\"goodsId\":4,\"isToturialLottery\":0}", _Next("BuyLotteryGoodsCmd"));
@@ -292,21 +292,6 @@ namespace Tests
             Assert.Contains("txtCount \"3\"", _host.Show("GUI_BoxLotteryPanel/awardPhalanx/item0"));
             Facade.Instance.SendNotification("HIDE_BOX_LOTTERY_PANEL");
             TPLManager.instance.Clear();
-        }
-
-        // The text of the latest hint shown.
-        private string _Hint()
-        {
-            Transform layer = Scene.Instance.uiLayer2D;
-            for (int i = layer.childCount - 1; i >= 0; i--)
-            {
-                GameObject go = layer.GetChild(i).gameObject;
-                if (go.name == "GUI_Hint" && go.activeSelf)
-                {
-                    return (UIUtil.GetChildByName<UILabel>(go, "Label", true) ?? go.GetComponent<UILabel>()).text;
-                }
-            }
-            return null;
         }
     }
 }

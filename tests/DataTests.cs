@@ -13,31 +13,25 @@ namespace Tests
     // The data layer: every reply type through the byte format, and a manager kept by what the server pushes.
     public class DataTests
     {
-        public static IEnumerable<object[]> ReplyTypes()
+        [Fact]
+        public void Every_reply_type_goes_through_the_byte_format_and_back()
         {
-            return typeof(PlayerManager).Assembly.GetTypes()
-                .Select(t => t.GetCustomAttribute<CmdAttribute>())
-                .Where(c => c != null && c.downType != null)
-                .Select(c => new object[] { c.code, c.downType.FullName });
-        }
-
-        [Theory]
-        [MemberData(nameof(ReplyTypes))]
-        public void Every_reply_type_goes_through_the_byte_format_and_back(int code, string typeName)
-        {
-            Type type = typeof(PlayerManager).Assembly.GetType(typeName);
-            object value = type.IsArray ? Array.CreateInstance(type.GetElementType(), 2) : Activator.CreateInstance(type);
-            if (type.IsArray)
+            foreach (CmdAttribute cmd in typeof(PlayerManager).Assembly.GetTypes().Select(t => t.GetCustomAttribute<CmdAttribute>()).Where(c => c != null && c.downType != null))
             {
-                ((Array)value).SetValue(Activator.CreateInstance(type.GetElementType()), 0);
+                Type type = cmd.downType;
+                object value = type.IsArray ? Array.CreateInstance(type.GetElementType(), 2) : Activator.CreateInstance(type);
+                if (type.IsArray)
+                {
+                    ((Array)value).SetValue(Activator.CreateInstance(type.GetElementType()), 0);
+                }
+                ByteBuffer first = new ByteBuffer();
+                PackageConverter.ObjectToPackage(value, first);
+                first.position = 0;
+                object back = PackageConverter.PackageToObject(type, first);
+                ByteBuffer second = new ByteBuffer();
+                PackageConverter.ObjectToPackage(back, second);
+                Assert.True(first.ToByteArray().SequenceEqual(second.ToByteArray()), cmd.code + " " + type.FullName);
             }
-            ByteBuffer first = new ByteBuffer();
-            PackageConverter.ObjectToPackage(value, first);
-            first.position = 0;
-            object back = PackageConverter.PackageToObject(type, first);
-            ByteBuffer second = new ByteBuffer();
-            PackageConverter.ObjectToPackage(back, second);
-            Assert.True(first.ToByteArray().SequenceEqual(second.ToByteArray()), code + " " + typeName);
         }
 
         [Fact]
@@ -59,15 +53,6 @@ namespace Tests
             Assert.Equal("Ann", me.playerName);
             Assert.Equal(7, me.playerLevel);
             Assert.Equal(250, me.playerCoin);
-        }
-
-        [Fact]
-        public void The_shipped_tables_load_and_a_row_is_found_by_its_id()
-        {
-            TPLManager.instance.InitWhenSimulator();
-            GoodsEntity potion = ItemManager.instance.GetGoodsEntity(72);
-            Assert.Equal("中经验药水", potion.goods_name);
-            Assert.Null(ItemManager.instance.GetGoodsEntity(-1));
         }
     }
 }

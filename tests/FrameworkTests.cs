@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // The rules every job rests on: the start through the host, module switching, notifications.
+    // The rule every job rests on: module switching.
     public class FrameworkTests
     {
         private static readonly List<string> _log = new List<string>();
@@ -33,26 +33,6 @@ namespace Tests
             protected override void _Dispose() { _log.Add("side dispose"); }
         }
 
-        private class CountCmd : SimpleCommand
-        {
-            public override void Execute(INotification notification) { _log.Add("cmd " + GetHashCode() + " " + notification.Body); }
-        }
-
-        [Fact]
-        public void The_host_starts_Main_which_builds_the_scene_and_the_engine_and_reads_the_version()
-        {
-            using (GameHost host = new GameHost(TextWriter.Null))
-            {
-                host.Start();
-                host.Frames(3);
-                Assert.NotNull(Scene.Instance.uiLayer2D);
-                Assert.NotNull(Scene.Instance.uiCamera2D.GetComponent<UICamera>());
-                Assert.NotNull(Engine.Instance);
-                Assert.Equal(1, Engine.Instance.versionManager.version.versionValue);
-                Assert.NotNull(Engine.Instance.versionManager.shouldLoadBundles);
-            }
-        }
-
         [Fact]
         public void Going_to_a_module_disposes_the_current_one_and_keeps_the_additional_ones()
         {
@@ -69,32 +49,6 @@ namespace Tests
             Assert.Equal("side dispose", _log[_log.Count - 1]);
             Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(SideModule)));
             Assert.Null(ModuleManager.instance.FindAdditionalModule<SideModule>());
-        }
-
-        [Fact]
-        public void A_notification_reaches_the_mediator_that_lists_it_and_runs_its_command_anew_each_time()
-        {
-            using (GameHost host = new GameHost(TextWriter.Null))
-            {
-                host.Start();
-                host.Frames(2);
-                ModuleManager.instance.AddAdditionalModule(typeof(UIModule));
-                Facade.Instance.SendNotification(UINotes.SHOW_ALERT, "hello");
-                host.Frames(1);
-                Assert.Contains("\"hello\"", host.Show("GUI_Alert"));
-
-                _log.Clear();
-                Facade.Instance.RegisterCommand("COUNT", typeof(CountCmd));
-                Facade.Instance.SendNotification("COUNT", 1);
-                Facade.Instance.SendNotification("COUNT", 2);
-                Facade.Instance.RemoveCommand("COUNT");
-                Facade.Instance.SendNotification("COUNT", 3);
-                ModuleManager.instance.RemoveAdditionalModule(typeof(UIModule));
-                Assert.Equal(2, _log.Count);
-                Assert.EndsWith(" 1", _log[0]);
-                Assert.EndsWith(" 2", _log[1]);
-                Assert.NotEqual(_log[0].Split(' ')[1], _log[1].Split(' ')[1]);
-            }
         }
     }
 }

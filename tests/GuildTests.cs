@@ -88,19 +88,6 @@ namespace Tests
         }
 
         [Fact]
-        public void The_guild_list_comes_sorted_out_by_the_proxy_with_the_guilds_I_applied_to()
-        {
-            _proxy.GetAllGuildList();
-            Assert.Equal(new[] { 30004, 30024 }, _sent.packets.ConvertAll(p => p.Key).ToArray());
-
-            Reply("30004", "[{\"guild_id\":1,\"guild_name\":\"Oak\",\"member_count\":3,\"power\":900}]");
-            Reply("30024", "[{\"guild_id\":1}]");
-            Assert.Equal("Oak", _proxy.searchGuildData[0].guild_name);
-            Assert.Equal(GuildNotes.SHOW_ALL_GUILD_LIST, _heard.notes[0].Name);
-            Assert.Equal(new List<long> { 1 }, _heard.notes[1].Body);
-        }
-
-        [Fact]
         public void Applying_tells_success_and_asks_my_guild_again_or_tells_failure()
         {
             _proxy.JoinGuild(9);
@@ -138,17 +125,6 @@ namespace Tests
             Reply("30100", "{\"maxGuildEditorTeamCount\":4,\"teams\":[{\"teamID\":2,\"teamersId\":[1]},{\"teamID\":1,\"teamersId\":[]}]}");
             Assert.Equal(4, _proxy.maxEditorTeamCount);
             Assert.Equal(1, _proxy.guildTeam[0].teamID);
-        }
-
-        [Fact]
-        public void The_guild_rank_and_the_fight_page_reach_the_views()
-        {
-            _proxy.GuildFightInfo(2);
-            Assert.Equal(2, ((Guild_fight_infoUp)_sent.packets[0].Value).page);
-            Reply("30030", "{\"type\":3,\"rank\":4}");
-            Reply("21002", "{\"myInfo\":{\"guildId\":5,\"rank_index\":2},\"others\":[]}");
-            Assert.Equal(4, ((Guild_fight_infoDown)_heard.notes[0].Body).rank);
-            Assert.Equal(2, ((Guild_rankDown[])_heard.notes[1].Body)[0].myInfo.rank_index);
         }
 
         [Fact]

@@ -1,6 +1,7 @@
 using System;
 using System.Threading;
 using Host;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -34,6 +35,21 @@ namespace Tests
                 Thread.Sleep(10);
             }
             return Array.FindLast(host.server.lines, named);
+        }
+
+        // The text of the latest hint shown.
+        public static string LastHint(this GameHost host)
+        {
+            Transform layer = Scene.Instance.uiLayer2D;
+            for (int i = layer.childCount - 1; i >= 0; i--)
+            {
+                GameObject go = layer.GetChild(i).gameObject;
+                if (go.name == "GUI_Hint" && go.activeSelf)
+                {
+                    return (UIUtil.GetChildByName<UILabel>(go, "Label", true) ?? go.GetComponent<UILabel>()).text;
+                }
+            }
+            return null;
         }
 
         // The next packet named cmd that the server got from the client, reading on from line read.

@@ -81,7 +81,7 @@ namespace Tests
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item5");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item9");
             _host.Tap("GUI_SuperLotteryPanel/phalanx/item0");
-            Assert.Equal("每注只能选3个号码", _Hint());
+            Assert.Equal("每注只能选3个号码", _host.LastHint());
             _host.Tap("GUI_SuperLotteryPanel/btnProstrate");
             Assert.Equal("<- Send_superlottery_betCmd {\"current_bet_list\":[4,6,10]}", _Next("Send_superlottery_betCmd"));
             _Reply("Send_superlottery_betCmd", "{\"my_bet_lists\":[{\"bet_list\":[1,2,3]},{\"bet_list\":[4,6,10]}],\"canBuy\":0}");
@@ -93,21 +93,6 @@ namespace Tests
             Assert.Equal("<- Open_superlotteryCmd {\"isOpen\":0}", _Next("Open_superlotteryCmd"));
             _host.Frames(2);
             Assert.Null(GameObject.Find("GUI_SuperLotteryPanel"));
-        }
-
-        // The text of the latest hint shown.
-        private string _Hint()
-        {
-            Transform layer = Scene.Instance.uiLayer2D;
-            for (int i = layer.childCount - 1; i >= 0; i--)
-            {
-                GameObject go = layer.GetChild(i).gameObject;
-                if (go.name == "GUI_Hint" && go.activeSelf)
-                {
-                    return (UIUtil.GetChildByName<UILabel>(go, "Label", true) ?? go.GetComponent<UILabel>()).text;
-                }
-            }
-            return null;
         }
 
         [Fact]
@@ -125,7 +110,7 @@ namespace Tests
             _host.Tap("GUI_SuperLotteryResultPanel/btnGetReward");
             _Next("Get_superlottery_rewardCmd");
             _Reply("Get_superlottery_rewardCmd", "{\"result\":0,\"goodsId\":4001}");
-            Assert.Equal("领取了剑士魂石", _Hint());
+            Assert.Equal("领取了剑士魂石", _host.LastHint());
             Assert.False(GameObject.Find("GUI_SuperLotteryResultPanel/btnGetReward").GetComponent<UIButton>().isEnabled);
 
             _host.Tap("GUI_SuperLotteryResultPanel/btnHelp");
@@ -183,13 +168,13 @@ namespace Tests
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
             Assert.Equal("<- Get_recharge_order_idCmd {\"commodityId\":901}", _Next("Get_recharge_order_idCmd"));
             _Reply("Get_recharge_order_idCmd", "{\"commodityId\":901,\"orderId\":\"A-1\"}");
-            Assert.Equal("充值未完成，没有扣款", _Hint());
+            Assert.Equal("充值未完成，没有扣款", _host.LastHint());
 
             // a month card still running is not bought again
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"vipTime\":" + int.MaxValue + "}"));
             _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":903,\"count\":1,\"cost\":25,\"buyTimes\":0}]}");
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
-            Assert.Equal("月卡还在有效期内，无需重复购买", _Hint());
+            Assert.Equal("月卡还在有效期内，无需重复购买", _host.LastHint());
             Assert.DoesNotContain(_host.server.lines, l => l.Contains("\"commodityId\":903"));
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
@@ -208,12 +193,12 @@ namespace Tests
             Assert.Equal("<- Phy_strength_exchangeCmd {}", _Next("Phy_strength_exchangeCmd"));
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangePs\",\"value\":1}"));
             _Reply("Phy_strength_exchangeCmd", "{}");
-            Assert.Equal("获得120体力", _Hint());
+            Assert.Equal("获得120体力", _host.LastHint());
 
             Facade.Instance.SendNotification("COIN_EXCHANGE");
             _Next("Coin_exchangeCmd");
             _Reply("Coin_exchangeCmd", "{\"lastTimes\":1,\"is_crit\":2}");
-            Assert.Equal("2倍暴击！获得22000铜钱", _Hint());
+            Assert.Equal("2倍暴击！获得22000铜钱", _host.LastHint());
         }
 
         [Fact]
@@ -251,7 +236,7 @@ namespace Tests
             _host.Tap("GUI_ExchangeCoin/btnOK");
             Assert.Equal("<- Coin_exchangeCmd {}", _Next("Coin_exchangeCmd"));
             _Reply("Coin_exchangeCmd", "{\"lastTimes\":0,\"is_crit\":1}");
-            Assert.Equal("获得10000铜钱", _Hint());
+            Assert.Equal("获得10000铜钱", _host.LastHint());
 
             _host.Tap("GUI_ExchangeCoin/btnCancel");
             _host.Frames(30);

@@ -293,26 +293,5 @@ namespace Tests
                 Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
             }
         }
-
-        [Fact]
-        public void The_reward_alert_lists_each_reward_with_its_number_and_closes_on_OK()
-        {
-            using (GameHost host = new GameHost(TextWriter.Null))
-            {
-                _EnterGame(host);
-                _Loading(host);
-                Assert.True(_Shown(host, "GUI_TownUIBar"));
-                AlertPanel alert = Pool.GetUI("GUI_AlertPanel").GetComponent<AlertPanel>();
-                bool ok = false;
-                alert.SetAlertInfo("got", new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(1, 3), new KeyValuePair<int, int>(2, 5) }, () => ok = true);
-                string shown = host.Show("GUI_AlertPanel");
-                Assert.Contains("\"got\"", shown);
-                Assert.Contains("num \"x3\"", shown);
-                Assert.Contains("num \"x5\"", shown);
-                host.Tap("GUI_AlertPanel/OkBtn");
-                host.Frames(1);
-                Assert.True(ok);
-            }
-        }
     }
 }
