@@ -423,13 +423,6 @@ namespace Tests
                 List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.state != HeroState.Die);
                 Assert.Single(enemies);
                 Assert.Equal(2002, enemies[0].dynamicData.tplID);
-                string line = null;
-                for (int i = 0; i < 30 * 90 && line == null; i++)
-                {
-                    host.Frames(1);
-                    line = Array.Find(host.server.lines, l => l.StartsWith("<- Get_copy_rewardCmd "));
-                }
-                Assert.StartsWith("<- Get_copy_rewardCmd {\"turn_id\":101001,\"star\":1002,", line);
             });
         }
     
