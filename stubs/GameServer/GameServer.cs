@@ -19,22 +19,14 @@ public class GameServer
 
     public readonly int port;
 
-    // port 0, or a port in use, picks a free port. The port is not shared: on Linux ReuseAddress also sets
-    // SO_REUSEPORT, and another process's server on it would take this client's connections.
+    // port 0 picks a free port. The port is not shared: on Linux ReuseAddress also sets SO_REUSEPORT, and another
+    // process's server on it would take this client's connections.
     public GameServer(int port, Func<byte[], string> describer, TextWriter output = null)
     {
         _describer = describer;
         _output = output ?? Console.Out;
-        try
-        {
-            _listener = new TcpListener(IPAddress.Loopback, port);
-            _listener.Start();
-        }
-        catch (SocketException)
-        {
-            _listener = new TcpListener(IPAddress.Loopback, 0);
-            _listener.Start();
-        }
+        _listener = new TcpListener(IPAddress.Loopback, port);
+        _listener.Start();
         this.port = ((IPEndPoint)_listener.LocalEndpoint).Port;
         Thread accept = new Thread(_Accept);
         accept.IsBackground = true;
