@@ -24,8 +24,7 @@ namespace Tests
             _host.Frames(2);
             _server = _host.server;
             ProtocolManager.instance.offlineSender = null;
-            // the login's connection, up once its server list is asked
-            _Pump(() => _server.lines.Length > 0);
+            _host.WaitForLoginConnection();
             ModuleManager.instance.AddAdditionalModule(typeof(PVPModule));
         }
 

@@ -160,12 +160,7 @@ namespace Tests
                 host.Start();
                 host.Frames(2);
                 ProtocolManager.instance.offlineSender = null;
-                // the login's connection, up once its server list is asked
-                for (int i = 0; i < 200 && host.server.lines.Length == 0; i++)
-                {
-                    host.Frames(1);
-                    System.Threading.Thread.Sleep(10);
-                }
+                host.WaitForLoginConnection();
                 AccountManager.instance.gameServer = new NetProtocol.ServerList { serverNo = 1 };
                 TPLManager.instance.InitWhenSimulator();
                 PlayerManager.instance.Init();
