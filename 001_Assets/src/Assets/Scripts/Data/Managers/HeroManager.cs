@@ -310,9 +310,9 @@ public class HeroManager : IManager
     }
 
     // 阵容中拥有的英雄
-    public List<int> GetTeamHeroIDs(int type)
+    public List<int> GetTeamHeroIDs(int type, int id = 0)
     {
-        return GetTeamIDsFromPlayerPrefs((byte)type, 0).FindAll(id => GetHeroByPetid(id) != null);
+        return GetTeamIDsFromPlayerPrefs((byte)type, id).FindAll(heroId => GetHeroByPetid(heroId) != null);
     }
 
     public List<HeroData> GetTeamHeroData(int type)

@@ -18,8 +18,7 @@ public class EnterActivityFightCmd : SimpleCommand
         if (_turn != null)
         {
             // the formation keeps the activity team under the copy's activity type
-            _heroIds = HeroManager.instance.GetTeamIDsFromPlayerPrefs(ACTIVITY_TEAM, (int)_turn.chapter.chapter.activityType)
-                .FindAll(id => HeroManager.instance.GetHeroByPetid(id) != null);
+            _heroIds = HeroManager.instance.GetTeamHeroIDs(ACTIVITY_TEAM, (int)_turn.chapter.chapter.activityType);
         }
         if (_turn == null || _heroIds.Count == 0)
         {
