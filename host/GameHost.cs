@@ -48,25 +48,59 @@ namespace Host
             return go;
         }
 
-        /// <summary>Sends OnClick to the GameObject at PATH, as NGUI does on a touch.</summary>
+        /// <summary>A touch on the GameObject at PATH, as NGUI sends it: OnPress(true), OnPress(false), OnClick.</summary>
         public void Tap(string path)
         {
-            UICamera.Notify(_Require(path), "OnClick", null);
+            GameObject go = _Require(path);
+            UICamera.Notify(go, "OnPress", true);
+            _Release(go);
+        }
+
+        /// <summary>Holds a touch down on the GameObject at PATH: OnPress(true).</summary>
+        public void Press(string path)
+        {
+            UICamera.Notify(_Require(path), "OnPress", true);
+        }
+
+        /// <summary>Lets the held touch go: OnPress(false), then OnClick, as NGUI sends on a release over the pressed object.</summary>
+        public void Release(string path)
+        {
+            _Release(_Require(path));
+        }
+
+        private void _Release(GameObject go)
+        {
+            UICamera.Notify(go, "OnPress", false);
+            UICamera.Notify(go, "OnClick", null);
         }
 
         /// <summary>Puts TEXT into the UIInput at PATH.</summary>
         public void Type(string path, string text)
         {
-            UIInput input = _Require(path).GetComponentInChildren<UIInput>(true);
-            if (input == null) throw new ArgumentException("no UIInput at " + path);
-            input.value = text;
+            _Input(path).value = text;
         }
 
-        /// <summary>The server stand-in sends that packet; the client has it by its next frame.</summary>
-        public void Server(string cmd, string json)
+        /// <summary>Enter on the UIInput at PATH: selected, it gets OnSubmit, then is left, as NGUI does.</summary>
+        public void Submit(string path)
+        {
+            UIInput input = _Input(path);
+            input.isSelected = true;
+            UICamera.Notify(input.gameObject, "OnSubmit", null);
+            input.isSelected = false;
+        }
+
+        private UIInput _Input(string path)
+        {
+            UIInput input = _Require(path).GetComponentInChildren<UIInput>(true);
+            if (input == null) throw new ArgumentException("no UIInput at " + path);
+            return input;
+        }
+
+        /// <summary>The server stand-in sends that packet, with the error code given; the client has it by its next frame.</summary>
+        public void Server(string cmd, string json, int errCode = 0)
         {
             int before = SocketManager.instance.pendingCount;
-            server.Send(ProtocolCodec.BuildReply(cmd, json));
+            server.Send(ProtocolCodec.BuildReply(cmd, json, errCode));
             DateTime end = DateTime.Now.AddSeconds(2);
             while (SocketManager.instance.pendingCount <= before && DateTime.Now < end)
             {
@@ -107,6 +141,9 @@ namespace Host
             switch (parts[0])
             {
                 case "tap": Tap(rest); break;
+                case "press": Press(rest); break;
+                case "release": Release(rest); break;
+                case "submit": Submit(rest); break;
                 case "frames": Frames(int.Parse(rest)); break;
                 case "show": output.Write(Show(rest)); break;
                 case "type":
@@ -119,6 +156,12 @@ namespace Host
                     {
                         string[] args = rest.Split(new[] { ' ' }, 2);
                         Server(args[0], args.Length > 1 ? args[1] : "{}");
+                        break;
+                    }
+                case "error":
+                    {
+                        string[] args = rest.Split(new[] { ' ' }, 3);
+                        Server(args[0], args.Length > 2 ? args[2] : null, int.Parse(args[1]));
                         break;
                     }
                 default: return false;

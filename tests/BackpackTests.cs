@@ -241,9 +241,7 @@ namespace Tests
             _host.Frames(30);
             Assert.Contains("levelLabel \"5\"", _host.Show("GUI_ChooseHeroPanel"));
 
-            GameObject bg = GameObject.Find("GUI_ChooseHeroPanel/scroll/heros/item0/bg");
-            UICamera.Notify(bg, "OnPress", true);
-            UICamera.Notify(bg, "OnPress", false);
+            _host.Tap("GUI_ChooseHeroPanel/scroll/heros/item0/bg");
             _host.Tap("GUI_ChooseHeroPanel/closeBtn");
             Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Next("Use_goodsCmd"));
             HeroManager.instance.Clear();

@@ -524,7 +524,7 @@ namespace Tests
                 // the hits float over the drawn heroes as their health lost
                 Assert.Contains(Hero.allHeros, h => _FloatTexts(DisplayManager.instance.GetHero(h).transform).Exists(t => t.StartsWith("-")));
 
-                UICamera.Notify(GameObject.Find("GUI_DotaUI/auto/btnAuto"), "OnPress", true);
+                host.Tap("GUI_DotaUI/auto/btnAuto");
                 Assert.True(proxy.isAuto);
                 for (int i = 0; i < 30 * 90 && proxy.order == 0; i++)
                 {

@@ -188,6 +188,9 @@ namespace Tests
             GuildTests.Reply("30024", "[]");
             _host.Tap("GUI_GuildEnterPanel/content/template0/btn");
             Assert.Equal(1, ((Guild_apply_joinUp)_sent.packets.Find(p => p.Key == 30002).Value).guild_id);
+            GuildTests.Reply("30002", null, 5);
+            Assert.Contains("btnLabel \"申请\"", _host.Show("GUI_GuildEnterPanel/content/template0"));
+            _host.Tap("GUI_GuildEnterPanel/content/template0/btn");
             GuildTests.Reply("30002", "{}");
             Assert.Contains("btnLabel \"取消申请\"", _host.Show("GUI_GuildEnterPanel/content/template0"));
 
@@ -338,13 +341,11 @@ namespace Tests
         public void A_changed_notice_is_published_once_the_alert_agrees_and_the_guild_is_asked_again()
         {
             _OpenMyGuild();
-            UnityEngine.GameObject editor = UnityEngine.GameObject.Find("GUI_GuildMainView/editor");
-            editor.GetComponent<UIInput>().isSelected = true;
             _host.Type("GUI_GuildMainView/editor", new string('x', 190));
-            editor.SendMessage("OnSubmit");
+            _host.Submit("GUI_GuildMainView/editor");
             Assert.Contains("公告不能超过189个字", _host.Show("GUI_Notify"));
             _host.Type("GUI_GuildMainView/editor", "Meet at nine");
-            editor.SendMessage("OnSubmit");
+            _host.Submit("GUI_GuildMainView/editor");
             Assert.Contains("是否保存公会公告？", _host.Show("GUI_Alert"));
             _host.Tap("GUI_Alert/btnOK");
             Assert.Equal("Meet at nine", _Up<Publish_guild_noticeUp>(30012).notice);

@@ -259,22 +259,28 @@ namespace Tests
         }
 
         [Fact]
-        public void Level_up_uses_the_exp_items_pressed()
+        public void Level_up_uses_the_exp_items_pressed_short_and_held()
         {
             using (GameHost host = _Start())
             {
-                _Detail(host, "[{\"goodsId\":71,\"goodsNum\":3}]");
+                _Detail(host, "[{\"goodsId\":71,\"goodsNum\":6}]");
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnExperienceUp");
                 host.Frames(10);
                 host.Server("13001", "{\"playerId\":1,\"playerLevel\":10}");
                 host.Frames(20);
-                UnityEngine.GameObject item = UnityEngine.GameObject.Find("GUI_ExperiencePanel/goods0");
-                UIEventListener.Get(item).onPress(item, true);
-                UIEventListener.Get(item).onPress(item, false);
+                host.Tap("GUI_ExperiencePanel/goods0");
                 host.Frames(2);
-                Assert.Contains("num \"2\"", host.Show("GUI_ExperiencePanel/goods0"));
+                host.Tap("GUI_ExperiencePanel/goods0");
+                host.Frames(20);
+                Assert.Contains("num \"4\"", host.Show("GUI_ExperiencePanel/goods0"));
+                // held: one after the long-press delay (0.5 s), then one each interval (0.2 s): three in 1 s
+                host.Press("GUI_ExperiencePanel/goods0");
+                host.Frames(30);
+                host.Release("GUI_ExperiencePanel/goods0");
+                host.Frames(2);
+                Assert.Contains("num \"1\"", host.Show("GUI_ExperiencePanel/goods0"));
                 host.Tap("GUI_ExperiencePanel/close");
-                Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", host.LastSent("Use_goodsCmd"));
+                Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":5}", host.LastSent("Use_goodsCmd"));
                 _Stop();
             }
         }

@@ -166,6 +166,11 @@ namespace Tests
                 Assert.Contains("txtPlayerCoin \"1200\"", town);
                 Assert.Contains("txtPlayerDiamond \"35\"", town);
                 Assert.Contains("txtPlayerPhysicalStrength \"50/60\"", town);
+                // the stamina bar's hint shows while the bar is held
+                host.Press("GUI_TownUIBar/topBar/imgPhyStrengthBar");
+                Assert.Contains("barPhyStrengthHint\n", host.Show("GUI_TownUIBar/topBar"));
+                host.Release("GUI_TownUIBar/topBar/imgPhyStrengthBar");
+                Assert.Contains("barPhyStrengthHint (inactive)", host.Show("GUI_TownUIBar/topBar"));
 
                 host.Tap("GUI_TownUIBar/pngPlayerIcon");
                 Assert.True(_Shown(host, "GUI_PlayerPanel"));
