@@ -111,7 +111,7 @@ namespace Tests
                 Assert.True(_Sent(host, "Get_server_listCmd"));
                 host.server.Send(ProtocolCodec.BuildReply("Get_server_listCmd", "", 2));
                 Assert.True(_Shown(host, "GUI_Alert_BtnOK"));
-                Assert.Contains(OTManager.Get("2"), host.Show("GUI_Alert_BtnOK"));
+                Assert.Contains("服务器错误（2），请稍后再试。", host.Show("GUI_Alert_BtnOK"));
             }
         }
 
