@@ -186,6 +186,23 @@ namespace Tests
         }
 
         [Fact]
+        public void The_detail_button_opens_the_hero_s_attributes()
+        {
+            using (GameHost host = _Start())
+            {
+                _Detail(host);
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnDetaild");
+                host.Frames(10);
+                string attributes = host.Show("GUI_OneHeroDetailPanel");
+                Assert.Contains("txtHeroIntroduce \"剑士\"", attributes);
+                // the growth of the hero's two stars, then his attributes
+                Assert.Contains("[FF0000]力量成长：[-]3\n", attributes);
+                Assert.Contains("最大生命: ", attributes);
+                _Stop();
+            }
+        }
+
+        [Fact]
         public void Wear_equipment_sends_the_hero_and_place()
         {
             using (GameHost host = _Start())
