@@ -224,8 +224,8 @@ namespace Tests
             }
         }
 
-        [Fact]
-        public void With_the_tutorial_the_loading_asks_its_progress()
+        // With the tutorial on, the loading asks the progress (33001), whose reply the test gives.
+        private static void _Tutorial(string process, Action<GameHost> test)
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
@@ -235,12 +235,52 @@ namespace Tests
                     _EnterGame(host);
                     _Loading(host);
                     Assert.True(_Sent(host, "Get_toturial_processCmd"));
+                    host.Server("Get_toturial_processCmd", "{\"process\":" + process + "}");
+                    test(host);
                 }
                 finally
                 {
                     GameConfig.instance.hasToturial = false;
                 }
             }
+        }
+
+        private static GUI_ToturialData _GuideStep(GameHost host)
+        {
+            Assert.True(_Shown(host, "GUI_Toturial"));
+            return GameObject.Find("GUI_Toturial").GetComponent<Toturial>().CurrentData;
+        }
+
+        // Nothing passed: the learning fight, the shipped replay, plays with its guide to my win.
+        [Fact]
+        public void With_the_tutorial_a_new_player_plays_the_learning_fight()
+        {
+            _Tutorial("[]", host =>
+            {
+                Assert.Equal((int)ToturialType.ToturialOpp, _GuideStep(host).type);
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                Assert.Equal(DotaType.Toturial, proxy.type);
+                Assert.Null(GameObject.Find("GUI_LoginPrepareProgressPanel"));
+                for (int i = 0; i < 30 * 60 && !proxy.isGameOver; i++)
+                {
+                    host.Frames(1);
+                }
+                Assert.True(proxy.isWin);
+            });
+        }
+
+        // The learning fight passed: the town, its first guide step and its own requests.
+        [Fact]
+        public void With_the_tutorial_past_the_learning_fight_the_town_shows_its_first_guide_step()
+        {
+            _Tutorial("[8,1,27]", host =>
+            {
+                Assert.True(_Shown(host, "GUI_TownUIBar"));
+                GUI_ToturialData step = _GuideStep(host);
+                Assert.Equal(new[] { (int)ToturialType.Guide_1004, 1 }, new[] { step.type, step.step });
+                Assert.True(_Sent(host, "GetFlashCardInfoCmd"));
+                Assert.Null(GameObject.Find("GUI_LoginPrepareProgressPanel"));
+            });
         }
 
         private static GameHost _Town()
