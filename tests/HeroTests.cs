@@ -366,9 +366,14 @@ namespace Tests
                 host.Tap("GUI_ExchangeSkillPanel/btnBuy");
                 Assert.Equal("<- Update_BuyCmd {}", host.LastSent("Update_BuyCmd"));
                 host.Server("Update_BuyCmd", "{\"points\":10,\"times\":1}");
+                host.Frames(20);
+                Assert.Contains("ableAdd \"10\"", host.Show("GUI_SkillPanel"));
+                // a bought point is spent: the skill goes up and leaving the hero sends it, no buy panel again
+                host.Tap("GUI_SkillPanel/phalanx/item0/add");
                 host.Frames(2);
-                Assert.Equal(10, SkillTimeManager.instance.skill.point);
-                Assert.Equal(1, SkillTimeManager.instance.BuyTimes);
+                Assert.Null(UnityEngine.GameObject.Find("GUI_ExchangeSkillPanel"));
+                host.Tap("GUI_HeroDetailedInfoPanel/goRightPointer");
+                Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", host.LastSent("Update_SkillCmd"));
                 _Stop();
             }
         }

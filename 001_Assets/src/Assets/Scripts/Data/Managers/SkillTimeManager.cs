@@ -15,14 +15,13 @@ public class SkillTimeManager : IManager
     public Update_timeDown skill = new Update_timeDown();
     public int BuyTimes;            //今天买技能点的次数
 
-    private int _skillPoint;
-    private long _pointTime;        //_skillPoint 计数时的服务器时间
+    private long _pointTime;        //skill.point 计数时的服务器时间
 
-    // 现在的技能点, 算上恢复的
+    // 现在的技能点, 算上恢复的; 只记在 skill.point (64012、买点与 SkillInfo 都改它)
     public int skillPoint
     {
-        get { _Regain(); return _skillPoint; }
-        set { _Regain(); _skillPoint = value; }
+        get { _Regain(); return skill.point; }
+        set { }     // SkillInfo 随后自己减 skill.point
     }
 
     public void Init()
@@ -34,14 +33,13 @@ public class SkillTimeManager : IManager
     {
         ProtocolManager.RemoveListener<PtAction<Update_timeDown>>(PackageType.UPDATE_SKILL_TIME, _OnUpdateTime);
         skill = new Update_timeDown();
-        _skillPoint = 0;
     }
 
     // 离恢复下一点还有几秒; 满了为 0
     public int GetTime()
     {
         _Regain();
-        if (_skillPoint >= _MaxPoints())
+        if (skill.point >= _MaxPoints())
         {
             return 0;
         }
@@ -51,7 +49,7 @@ public class SkillTimeManager : IManager
     private void _Regain()
     {
         long now = TimeManager.instance.GetTimeInterval(0);
-        if (_skillPoint >= _MaxPoints())
+        if (skill.point >= _MaxPoints())
         {
             _pointTime = now;
             return;
@@ -59,7 +57,7 @@ public class SkillTimeManager : IManager
         int gained = (int)((now - _pointTime) / SKILL_POINT_INTERVAL);
         if (gained > 0)
         {
-            _skillPoint = Math.Min(_MaxPoints(), _skillPoint + gained);
+            skill.point = Math.Min(_MaxPoints(), skill.point + gained);
             _pointTime += gained * SKILL_POINT_INTERVAL;
         }
     }
@@ -79,7 +77,6 @@ public class SkillTimeManager : IManager
         }
         skill = down;
         BuyTimes = down.buyTimes;
-        _skillPoint = down.point;
         _pointTime = down.time;
         EventManager.Dispatch(this, UPDATE_SKILL_TIME);
     }
