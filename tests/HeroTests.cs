@@ -151,6 +151,9 @@ namespace Tests
                 _Heroes(host, "[]");
                 Assert.Contains("imgItem [2001]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item1"));
+                // each shows its own stars (2 and 1)
+                Assert.Equal(2, host.Show("GUI_HeroPanel/getPhalanx/item0/ph").Split('\n').Count(l => l.StartsWith("  item") && !l.Contains("inactive")));
+                Assert.Equal(1, host.Show("GUI_HeroPanel/getPhalanx/item1/ph").Split('\n').Count(l => l.StartsWith("  item") && !l.Contains("inactive")));
                 host.Tap("GUI_HeroPanel/btnBack");
                 host.Frames(5);
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));

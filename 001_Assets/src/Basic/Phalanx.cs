@@ -1,7 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// A grid of copies of a template child: Reset makes `count` copies in rows of `cols`, `spacing` apart.
+// A grid of copies of a template child: Reset makes `count` copies but no more than its `rows` rows of
+// `cols` hold (Reset(1, star, 5): the hero's stars of five), in rows of `cols`, `spacing` apart.
 public class Phalanx : MonoBehaviour
 {
     public GameObject template;
@@ -23,7 +24,7 @@ public class Phalanx : MonoBehaviour
 
     public void Reset(int rows, int cols, int count)
     {
-        PhalanxGrid.Fill(_items, template, transform, count);
+        PhalanxGrid.Fill(_items, template, transform, Mathf.Min(count, rows * cols));
         cols = Mathf.Max(1, cols);
         for (int i = 0; i < _items.Count; i++)
         {
