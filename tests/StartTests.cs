@@ -282,7 +282,7 @@ namespace Tests
         }
 
         [Fact]
-        public void An_invitation_code_from_the_settings_is_sent_as_25000()
+        public void An_invitation_code_from_the_settings_is_sent_as_25000_then_a_gift_code_once()
         {
             using (GameHost host = _Setup())
             {
@@ -291,6 +291,15 @@ namespace Tests
                 host.Type("GUI_ExchangeCodeInputPanel/Input", "FRIEND");
                 host.Tap("GUI_ExchangeCodeInputPanel/Enter");
                 Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
+                // the same pooled input panel, opened again for a gift code, sends it once
+                host.Tap("GUI_ExchangeCodeInputPanel/Close");
+                host.Tap("GUI_SystemSetingPanel/m_btnExchange");
+                host.Frames(1);
+                host.Type("GUI_ExchangeCodeInputPanel/Input", "GIFT-8");
+                host.Tap("GUI_ExchangeCodeInputPanel/Enter");
+                Assert.True(_Sent(host, "Send_reward_codeCmd"));
+                host.Frames(5);
+                Assert.Single(host.server.lines, l => l.StartsWith("<- Send_reward_codeCmd"));
             }
         }
     }
