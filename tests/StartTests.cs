@@ -132,14 +132,14 @@ namespace Tests
         }
 
         // The loading's table check and its requests answered, as host/example.txt does.
-        private static void _Loading(GameHost host)
+        private static void _Loading(GameHost host, int level = 3)
         {
             Assert.True(_Sent(host, "16000"));
             host.Server("16000", "[]");
             Assert.True(_Sent(host, "HaveNewPrivateChatCmd"));
             host.Server("UpdatePhysicalStrengthCmd", "null");
             host.Server("Get_server_modeCmd", "{}");
-            host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":3,\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
+            host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":" + level + ",\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
             host.Server("Update_achievementCmd", "[]");
             host.Server("Update_timeCmd", "null");
             host.Server("Get_item_infoCmd", "[]");
@@ -235,6 +235,28 @@ namespace Tests
                     _EnterGame(host);
                     _Loading(host);
                     Assert.True(_Sent(host, "Get_toturial_processCmd"));
+                }
+                finally
+                {
+                    GameConfig.instance.hasToturial = false;
+                }
+            }
+        }
+
+        // Above level 15 the guide covers every step and leaves: the town comes up whole (its requests, no loading panel).
+        [Fact]
+        public void With_the_tutorial_a_player_above_level_15_covers_the_steps_and_enters_the_town()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                GameConfig.instance.hasToturial = true;
+                try
+                {
+                    _EnterGame(host);
+                    _Loading(host, 20);
+                    Assert.True(_Sent(host, "Cover_toturialCmd"));
+                    Assert.True(_Sent(host, "GetFlashCardInfoCmd"));
+                    Assert.Null(GameObject.Find("GUI_LoginPrepareProgressPanel"));
                 }
                 finally
                 {

@@ -59,9 +59,9 @@ namespace Basic.Managers.Helper
             {
                 return;
             }
+            // a module removed during its own _Start is disposed there, as any started module
+            _started = true;
             _Start();
-            // a module removed during its own _Start has nothing to dispose later
-            _started = !_disposed;
         }
 
         internal void End()
