@@ -151,6 +151,9 @@ namespace Tests
                 _Heroes(host, "[]");
                 Assert.Contains("imgItem [2001]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item1"));
+                // each shows its own stars (2 and 1)
+                Assert.Equal(2, host.Show("GUI_HeroPanel/getPhalanx/item0/ph").Split('\n').Count(l => l.StartsWith("  item") && !l.Contains("inactive")));
+                Assert.Equal(1, host.Show("GUI_HeroPanel/getPhalanx/item1/ph").Split('\n').Count(l => l.StartsWith("  item") && !l.Contains("inactive")));
                 host.Tap("GUI_HeroPanel/btnBack");
                 host.Frames(5);
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
@@ -389,9 +392,14 @@ namespace Tests
                 host.Tap("GUI_ExchangeSkillPanel/btnBuy");
                 Assert.Equal("<- Update_BuyCmd {}", host.LastSent("Update_BuyCmd"));
                 host.Server("Update_BuyCmd", "{\"points\":10,\"times\":1}");
+                host.Frames(20);
+                Assert.Contains("ableAdd \"10\"", host.Show("GUI_SkillPanel"));
+                // a bought point is spent: the skill goes up and leaving the hero sends it, no buy panel again
+                host.Tap("GUI_SkillPanel/phalanx/item0/add");
                 host.Frames(2);
-                Assert.Equal(10, SkillTimeManager.instance.skill.point);
-                Assert.Equal(1, SkillTimeManager.instance.BuyTimes);
+                Assert.Null(UnityEngine.GameObject.Find("GUI_ExchangeSkillPanel"));
+                host.Tap("GUI_HeroDetailedInfoPanel/goRightPointer");
+                Assert.Equal("<- Update_SkillCmd {\"id\":2001,\"skills\":[{\"index\":1,\"count\":1}]}", host.LastSent("Update_SkillCmd"));
                 _Stop();
             }
         }

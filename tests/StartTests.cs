@@ -20,6 +20,12 @@ namespace Tests
             protected override void _Dispose() { }
         }
 
+        // Requests that tests before left unanswered would hold the loading, which waits for every reply.
+        public StartTests()
+        {
+            while (SenderWatcher.instance.sendCount > 0) SenderWatcher.instance.OnReceive();
+        }
+
         // What the login joined is taken apart again, so that the next test starts clean.
         public void Dispose()
         {
@@ -132,14 +138,14 @@ namespace Tests
         }
 
         // The loading's table check and its requests answered, as host/example.txt does.
-        private static void _Loading(GameHost host)
+        private static void _Loading(GameHost host, int level = 3)
         {
             Assert.True(_Sent(host, "16000"));
             host.Server("16000", "[]");
             Assert.True(_Sent(host, "HaveNewPrivateChatCmd"));
             host.Server("UpdatePhysicalStrengthCmd", "null");
             host.Server("Get_server_modeCmd", "{}");
-            host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":3,\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
+            host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":" + level + ",\"playerCoin\":1200,\"playerDiamond\":35,\"playerPhysicalStrength\":50,\"playerMaxPhysicalStrength\":60}");
             host.Server("Update_achievementCmd", "[]");
             host.Server("Update_timeCmd", "null");
             host.Server("Get_item_infoCmd", "[]");
@@ -288,6 +294,28 @@ namespace Tests
             });
         }
 
+        // Above level 15 the guide covers every step and leaves: the town comes up whole (its requests, no loading panel).
+        [Fact]
+        public void With_the_tutorial_a_player_above_level_15_covers_the_steps_and_enters_the_town()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                GameConfig.instance.hasToturial = true;
+                try
+                {
+                    _EnterGame(host);
+                    _Loading(host, 20);
+                    Assert.True(_Sent(host, "Cover_toturialCmd"));
+                    Assert.True(_Sent(host, "GetFlashCardInfoCmd"));
+                    Assert.Null(GameObject.Find("GUI_LoginPrepareProgressPanel"));
+                }
+                finally
+                {
+                    GameConfig.instance.hasToturial = false;
+                }
+            }
+        }
+
         private static GameHost _Town()
         {
             GameHost host = new GameHost(TextWriter.Null);
@@ -327,7 +355,7 @@ namespace Tests
         }
 
         [Fact]
-        public void An_invitation_code_from_the_settings_is_sent_as_25000()
+        public void An_invitation_code_from_the_settings_is_sent_as_25000_then_a_gift_code_once()
         {
             using (GameHost host = _Setup())
             {
@@ -336,6 +364,15 @@ namespace Tests
                 host.Type("GUI_ExchangeCodeInputPanel/Input", "FRIEND");
                 host.Tap("GUI_ExchangeCodeInputPanel/Enter");
                 Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
+                // the same pooled input panel, opened again for a gift code, sends it once
+                host.Tap("GUI_ExchangeCodeInputPanel/Close");
+                host.Tap("GUI_SystemSetingPanel/m_btnExchange");
+                host.Frames(1);
+                host.Type("GUI_ExchangeCodeInputPanel/Input", "GIFT-8");
+                host.Tap("GUI_ExchangeCodeInputPanel/Enter");
+                Assert.True(_Sent(host, "Send_reward_codeCmd"));
+                host.Frames(5);
+                Assert.Single(host.server.lines, l => l.StartsWith("<- Send_reward_codeCmd"));
             }
         }
     }
