@@ -24,6 +24,8 @@ namespace Host
                         Console.Error.WriteLine(line + ": " + e.Message);
                     }
                 }
+                // the server stand-in prints what the client sent last before it stops
+                while (host.server.WaitForLines(host.server.lines.Length + 1, 100)) { }
             }
             return 0;
         }
