@@ -254,7 +254,7 @@ namespace Tests
                 PlayerManager.instance.Init();
                 ChatManager.instance.Init();
                 ModuleManager.instance.AddAdditionalModule(typeof(com.BelleNix.Chat.ChatMoudule));
-                host.Server("13001", "{\"playerId\":1,\"playerLevel\":60,\"playerName\":\"Me\"}");
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":3,\"playerName\":\"Me\"}");
                 host.Frames(1);
                 Facade.Instance.SendNotification(com.BelleNix.Chat.ChatNotes.SHOW_CHAT_PANEL);
                 host.Frames(30);
@@ -264,7 +264,11 @@ namespace Tests
                 Assert.Contains("content \"hi all\"", host.Show("GUI_ChatPanel/ph/item0"));
                 Assert.Contains("Num \"免费次数：3\"", host.Show("GUI_ChatPanel"));
 
-                UnityEngine.GameObject.Find("GUI_ChatPanel/inputlable").GetComponent<UILabel>().text = "hello";
+                host.Type("GUI_ChatPanel/uiInput", "hello");
+                host.Tap("GUI_ChatPanel/send");
+                Assert.Equal("5级才能在世界频道发言", host.LastHint());
+                host.Server("13001", "{\"playerId\":1,\"playerLevel\":60,\"playerName\":\"Me\"}");
+                host.Frames(1);
                 host.Tap("GUI_ChatPanel/send");
                 Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
                 host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
