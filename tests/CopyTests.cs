@@ -219,9 +219,9 @@ namespace Tests
             _FightTurn(1, "GUI_CopyFail");
         }
 
-        // A level-30 player with a team for the activity on day 3 (27004); choose opens a copy's turn panel, whose
-        // fight button and the formation's start its fight (copy_id, 27002) into the battle.
-        private static void _ActivityFight(ActivityType team, int copy, System.Action<GameHost> choose)
+        // A level-30 player with a hero on day 3 (27004); choose opens a copy's turn panel, whose fight button opens the
+        // formation, where the hero is picked and whose fight button starts the fight (copy_id, 27002) into the battle.
+        private static void _ActivityFight(int copy, System.Action<GameHost> choose)
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
@@ -239,15 +239,16 @@ namespace Tests
                     host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
                     host.Server("27004", "{\"day\":3}");
                     host.Frames(2);
-                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(100, new List<int> { 2001 }, (int)team);
                     ModuleManager.instance.AddAdditionalModule(typeof(ActivityModule));
                     choose(host);
                     host.Frames(2);
                     host.Tap("GUI_ActivityLevelPanel/btnFight");
                     host.Frames(10);
+                    host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                    host.Frames(10);
                     host.Tap("GUI_FormationPanel/btnFight");
                     int read = 0;
-                    Assert.Contains("\"copy_id\":" + copy, host.NextSent(ref read, "Copy_active_fight_startCmd"));
+                    Assert.Contains("\"copy_id\":" + copy + ",\"heros\":[2001]", host.NextSent(ref read, "Copy_active_fight_startCmd"));
                     host.Server("27002", "{\"factor\":1000,\"rewards\":[]}");
                     host.Frames(5);
                     Assert.NotNull(UnityEngine.GameObject.Find("GUI_DotaUI"));
@@ -266,7 +267,7 @@ namespace Tests
         [Fact]
         public void An_activity_copy_chosen_from_its_panel_enters_its_fight()
         {
-            _ActivityFight(ActivityType.Curse, 30201, host =>
+            _ActivityFight(30201, host =>
             {
                 int read = 0;
                 Facade.Instance.SendNotification("SHOW_ACTIVITY_BATTLE_PANEL");
@@ -287,7 +288,7 @@ namespace Tests
         [Fact]
         public void A_guild_expedition_copy_chosen_from_its_panel_enters_the_activity_fight()
         {
-            _ActivityFight(ActivityType.Galaxyroad, 40101, host =>
+            _ActivityFight(40101, host =>
             {
                 int read = 0;
                 Facade.Instance.SendNotification("SHOW_GUILD_EXPEDITION");

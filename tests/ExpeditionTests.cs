@@ -74,13 +74,13 @@ namespace Tests
         }
 
         // On the hard difficulty the panel's button lowers it (26007); a level button asks its enemy team (26003), shown,
-        // whose fight button and the formation's ask the fight (26004), fought to the end, settled (26005) to the reward panel.
+        // whose fight button opens the formation; both heroes picked there, its fight button asks the fight (26004),
+        // fought to the end, settled (26005) to the reward panel.
         [Fact]
         public void A_levels_enemy_team_is_shown_fought_and_settled_to_the_reward_panel()
         {
             _OpenPanel("{\"difficulty\":2,\"currentLevel\":0,\"remaindCount\":1,\"usedHeroList\":[],\"levelRewardMoney\":[]}", host =>
             {
-                HeroManager.instance.SaveTeamIDsFromPlayerPrefs((byte)FormationType.Mirror, new List<int> { 2001, 2002 }, 0);
                 host.Tap("GUI_ExpeditionPanel/btnDecDifficulty");
                 host.Tap("GUI_Alert/btnOK");
                 Assert.Equal("<- SetupExpeditionDifficultyCmd 1", host.LastSent("SetupExpeditionDifficultyCmd"));
@@ -91,6 +91,10 @@ namespace Tests
                 Assert.Contains("Opp", host.Show("GUI_ExpeditionOtherTeamPanel"));
 
                 host.Tap("GUI_ExpeditionOtherTeamPanel/btnFight");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                host.Frames(10);
+                host.Tap("GUI_FormationPanel/thirdPhalanx/item0");
                 host.Frames(10);
                 host.Tap("GUI_FormationPanel/btnFight");
                 Assert.Contains("\"fightHeroList\":[2001,2002]", host.LastSent("Expedition_FightCmd"));
