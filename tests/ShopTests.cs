@@ -164,6 +164,7 @@ namespace Tests
             Assert.Equal("<- Get_shop_commodityCmd {\"shopType\":9}", _Next("Get_shop_commodityCmd"));
             _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":901,\"count\":1,\"cost\":6,\"buyTimes\":0}]}");
             Assert.Contains("m_labDiamondName \"60钻石\"", _host.Show("GUI_ShopBuyDiamondPanel"));
+            Assert.Contains("m_labPrice \"6\"\n        m_labIntro \"额外赠送60钻石", _host.Show("GUI_ShopBuyDiamondPanel"));
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
             Assert.Equal("<- Get_recharge_order_idCmd {\"commodityId\":901}", _Next("Get_recharge_order_idCmd"));
