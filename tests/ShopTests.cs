@@ -219,9 +219,10 @@ namespace Tests
         }
 
         [Fact]
-        public void The_top_bar_opens_the_coin_exchange_whose_button_sends_13101_and_whose_cancel_closes_it()
+        public void The_top_bar_opens_the_fourth_coin_exchange_whose_button_sends_13101_and_whose_cancel_closes_it()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangeCoin\",\"value\":3}"));
             GameObject bar = new GameObject("TownTopBar");
             bar.transform.parent = Scene.Instance.uiLayer2D;
             bar.AddComponent<Layout_TownTopBar>();
@@ -230,14 +231,14 @@ namespace Tests
             _host.Tap("TownTopBar/btnAddCoin");
             _host.Frames(2);
             string panel = _host.Show("GUI_ExchangeCoin");
-            Assert.Contains("txtDiamond \"10\"", panel);
-            Assert.Contains("txtCoin \"10000\"", panel);
-            Assert.Contains("txtContent \"今日已兑换0/5次\"", panel);
+            Assert.Contains("txtDiamond \"40\"", panel);
+            Assert.Contains("txtCoin \"13000\"", panel);
+            Assert.Contains("txtContent \"今日已兑换3/5次\"", panel);
 
             _host.Tap("GUI_ExchangeCoin/btnOK");
             Assert.Equal("<- Coin_exchangeCmd {}", _Next("Coin_exchangeCmd"));
-            _Reply("Coin_exchangeCmd", "{\"lastTimes\":0,\"is_crit\":1}");
-            Assert.Equal("获得10000铜钱", _host.LastHint());
+            _Reply("Coin_exchangeCmd", "{\"lastTimes\":3,\"is_crit\":1}");
+            Assert.Equal("获得13000铜钱", _host.LastHint());
 
             _host.Tap("GUI_ExchangeCoin/btnCancel");
             _host.Frames(30);
