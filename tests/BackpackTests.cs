@@ -237,7 +237,11 @@ namespace Tests
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
             ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
             _Reply("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0}]");
-            Facade.Instance.SendNotification("BACKPACK_SHOW_CHOSE_HERO_PANEL", 71);
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            _host.Tap("GUI_BackPack/phalanx/item3");
+            Assert.Contains("useOrDetailsBtnLabel \"使用\"", _host.Show("GUI_GoodsDetailsPanel"));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
             _host.Frames(30);
             Assert.Contains("levelLabel \"5\"", _host.Show("GUI_ChooseHeroPanel"));
 
@@ -245,7 +249,7 @@ namespace Tests
             UICamera.Notify(bg, "OnPress", true);
             UICamera.Notify(bg, "OnPress", false);
             _host.Tap("GUI_ChooseHeroPanel/closeBtn");
-            Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Next("Use_goodsCmd"));
+            Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":50001,\"useNum\":1}", _Next("Use_goodsCmd"));
             HeroManager.instance.Clear();
         }
 
