@@ -284,6 +284,8 @@ namespace Tests
             _host.Frames(2);
             Assert.Contains("txtBoxCount \"2\"", _host.Show("GUI_BoxLotteryPanel"));
             Assert.Contains("txtCount \"500\"", _host.Show("GUI_BoxLotteryPanel/items/conItem(Clone)3"));
+            Assert.Equal(2001, GameObject.Find("GUI_BoxLotteryPanel/imgHero").GetComponent<HeroAnimationWatcher>().currentHeroId);
+            Assert.Contains("imgIcon [2002]", _host.Show("GUI_BoxLotteryPanel/items/conItem(Clone)21"));
 
             _host.Tap("GUI_BoxLotteryPanel/btnUse");
             Assert.Equal("<- Use_goodsCmd {\"heroId\":0,\"goodsId\":80001,\"useNum\":1}", _Next("Use_goodsCmd"));
