@@ -180,7 +180,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Without_a_guild_the_list_shows_and_I_apply_or_found_one()
+        public void Without_a_guild_the_list_shows_and_I_apply_or_found_one_with_the_diamonds_it_costs()
         {
             ModuleManager.instance.AddAdditionalModule(_module);
             _host.Frames(3);
@@ -194,6 +194,10 @@ namespace Tests
             _host.Tap("GUI_GuildEnterPanel/createGuildBtn");
             _host.Frames(2);
             _host.Type("GUI_GuildCreatePanel/input", "Oaks");
+            _host.Tap("GUI_GuildCreatePanel/createGuildBtn");
+            Assert.DoesNotContain(30001, _sent.packets.ConvertAll(p => p.Key));
+            _host.Tap("GUI_Alert/btnCancel");
+            GuildTests.Reply("13018", "{\"name\":\"playerDiamond\",\"value\":100}");
             _host.Tap("GUI_GuildCreatePanel/createGuildBtn");
             Assert.Equal("Oaks", ((Guild_createUp)_sent.packets.Find(p => p.Key == 30001).Value).guild_name);
             GuildTests.Reply("30001", "{\"guild_id\":5}");
