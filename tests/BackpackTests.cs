@@ -237,13 +237,17 @@ namespace Tests
             ModuleManager.instance.AddAdditionalModule(typeof(BackPackModule));
             ModuleManager.instance.AddAdditionalModule(typeof(HeroModule));
             _Reply("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0}]");
-            Facade.Instance.SendNotification("BACKPACK_SHOW_CHOSE_HERO_PANEL", 71);
+            Facade.Instance.SendNotification("SHOW_BACKPACK");
+            _host.Frames(2);
+            _host.Tap("GUI_BackPack/phalanx/item3");
+            Assert.Contains("useOrDetailsBtnLabel \"使用\"", _host.Show("GUI_GoodsDetailsPanel"));
+            _host.Tap("GUI_GoodsDetailsPanel/useOrDetailsBtn");
             _host.Frames(30);
             Assert.Contains("levelLabel \"5\"", _host.Show("GUI_ChooseHeroPanel"));
 
             _host.Tap("GUI_ChooseHeroPanel/scroll/heros/item0/bg");
             _host.Tap("GUI_ChooseHeroPanel/closeBtn");
-            Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":1}", _Next("Use_goodsCmd"));
+            Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":50001,\"useNum\":1}", _Next("Use_goodsCmd"));
             HeroManager.instance.Clear();
         }
 
@@ -278,6 +282,8 @@ namespace Tests
             _host.Frames(2);
             Assert.Contains("txtBoxCount \"2\"", _host.Show("GUI_BoxLotteryPanel"));
             Assert.Contains("txtCount \"500\"", _host.Show("GUI_BoxLotteryPanel/items/conItem(Clone)3"));
+            Assert.Equal(2001, GameObject.Find("GUI_BoxLotteryPanel/imgHero").GetComponent<HeroAnimationWatcher>().currentHeroId);
+            Assert.Contains("imgIcon [2002]", _host.Show("GUI_BoxLotteryPanel/items/conItem(Clone)21"));
 
             _host.Tap("GUI_BoxLotteryPanel/btnUse");
             Assert.Equal("<- Use_goodsCmd {\"heroId\":0,\"goodsId\":80001,\"useNum\":1}", _Next("Use_goodsCmd"));
