@@ -314,10 +314,27 @@ namespace UnityEngine
                         f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
                     else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>) && IsSceneRef(ft.GetGenericArguments()[0]))
                         f.SetValue(c, Activator.CreateInstance(ft));
-                    else if (depth < MaxDepth && IsSceneRef(ft) && !ft.IsAbstract && ft != typeof(MonoBehaviour))
+                    else if (depth < MaxDepth && IsSceneRef(ft) && !ft.IsAbstract && ft != typeof(MonoBehaviour) && !NullChecked(f))
                         f.SetValue(c, Make(c, f.Name, ft, depth));
                 }
             }
+        }
+
+        // A game class's field that the class compares with null (ldfld, ldnull or ldnull, ldarg.0, ldfld) may be left
+        // unwired: it stays null. The stand-ins' own fields are wired as their kits' prefabs always are.
+        static readonly Dictionary<FieldInfo, bool> _nullChecked = new Dictionary<FieldInfo, bool>();
+
+        static bool NullChecked(FieldInfo f)
+        {
+            if (_nullChecked.TryGetValue(f, out bool found)) return found;
+            if (f.DeclaringType.Assembly == typeof(Object).Assembly) return _nullChecked[f] = false;
+            foreach (MethodBase m in f.DeclaringType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+            {
+                byte[] il = m.GetMethodBody()?.GetILAsByteArray() ?? new byte[0];
+                for (int i = 2; i + 5 < il.Length; i++)
+                    if (il[i] == 0x7B && BitConverter.ToInt32(il, i + 1) == f.MetadataToken && (il[i + 5] == 0x14 || (il[i - 2] == 0x14 && il[i - 1] == 0x02))) return _nullChecked[f] = true;
+            }
+            return _nullChecked[f] = false;
         }
 
         // A child of that name already under the owner is the one the wiring meant; else a blank one.
