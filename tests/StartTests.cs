@@ -20,6 +20,12 @@ namespace Tests
             protected override void _Dispose() { }
         }
 
+        // Each test starts as Dispose leaves the game: a test of another class may leave requests waiting for replies.
+        public StartTests()
+        {
+            Dispose();
+        }
+
         // What the login joined is taken apart again, so that the next test starts clean.
         public void Dispose()
         {
@@ -222,6 +228,50 @@ namespace Tests
                     host.Frames(1);
                 }
             }
+        }
+
+        // The bar's month is the server's; its refresh runs on after enchanting hid the bar, so the sign-in dot goes out
+        // once today is signed; the private-chat dot is the server's.
+        [Fact]
+        public void The_town_bar_shows_the_server_s_sign_in_month_and_dots()
+        {
+            using (GameHost host = _Town())
+            {
+                host.Server("GetPlayerInfoCmd", "{\"playerId\":42,\"playerName\":\"Ann\",\"playerLevel\":30}");
+                host.Server("Daily_sign_tplCmd", "{\"month\":4,\"today_get_reward_count\":0,\"get_times\":0,\"daily_sign_tpl_list\":[{\"id\":1,\"good_id\":77,\"num\":300}]}");
+                host.Frames(40);
+                string bar = host.Show("GUI_TownUIBar");
+                Assert.Contains("txtSignMonth \"4\"", bar);
+                Assert.Contains("  showSignIn\n", bar);
+                Assert.Contains("  SprNewPrivateChat (inactive)\n", bar);
+                host.Tap("SCENE_Game/Hall/btnEnchant");
+                Assert.True(_Shown(host, "GUI_EnchantingPanel"));
+                host.Tap("GUI_EnchantingPanel/btnClose");
+                host.Tap("GUI_TownUIBar/btnSignIn");
+                Assert.True(_Shown(host, "GUI_SignInPanel"));
+                host.Server("Daily_sign_updateCmd", "{\"month\":4,\"today_get_reward_count\":1,\"get_times\":1}");
+                host.Server("HaveNewPrivateChatCmd", "{\"haveNewPrivateChat\":1}");
+                host.Tap("GUI_SignInPanel/btnClose");
+                host.Frames(40);
+                bar = host.Show("GUI_TownUIBar");
+                Assert.Contains("  showSignIn (inactive)\n", bar);
+                Assert.Contains("  SprNewPrivateChat\n", bar);
+            }
+        }
+
+        // With no panel open over the town, the carousel of the notices that the server opened shows once they load.
+        [Fact]
+        public void The_town_shows_the_notices_carousel()
+        {
+            string pic = Path.GetTempFileName();
+            using (GameHost host = _Town())
+            {
+                host.Server("HideModuleCmd", "{\"updateModuleArray\":\"AQE=\"}");
+                Assert.True(_Sent(host, "Inner_noticesCmd"));
+                host.Server("Inner_noticesCmd", "[{\"pic_url\":\"" + pic + "\",\"pic_position\":1}]");
+                Assert.True(_Shown(host, "GUI_Notices"));
+            }
+            File.Delete(pic);
         }
 
         [Fact]

@@ -59,7 +59,7 @@ public static class UIUtil
     // The open panel of type T, if any.
     public static T GetPanel<T>() where T : Panel
     {
-        foreach (Panel panel in Panel.allPanels)
+        foreach (Panel panel in Panel.allPanelsWithFixDepth)
         {
             T found = panel as T;
             if (found != null)

@@ -27,6 +27,19 @@ public class TownUIBase : Panel
     public GameObject horn { get { return _baseLayout.horn; } }
     public UIButton btnBindFacebook { get { return _baseLayout.btnBindFacebook; } }
 
+    // The bar keeps its own depth and stays under the panels opened over the town: it is not one of allPanels.
+    protected override bool _fixDepth
+    {
+        get { return true; }
+    }
+
+    // A hidden object's coroutines stop, so the refresh starts again each time the bar shows.
+    protected new void OnEnable()
+    {
+        base.OnEnable();
+        StartCoroutine(_UpdateHotArea());
+    }
+
     protected override void _Init()
     {
         _panel = GetComponent<UIPanel>();
@@ -36,7 +49,6 @@ public class TownUIBase : Panel
         Pool.GetComponent<UIEventListener>(btnBindFacebook).onClick += _OnClickBindFacebook;
         UpdatePlayerInfo();
         UpdateSignMonth();
-        StartCoroutine(_UpdateHotArea());
     }
 
     protected override void _Dispose()
@@ -74,7 +86,11 @@ public class TownUIBase : Panel
 
     public void UpdateSignMonth()
     {
-        _baseLayout.txtSignMonth.text = System.DateTime.Now.Month.ToString();
+        SignInProxy proxy = Facade.Instance.RetrieveProxy(SignInProxy.NAME) as SignInProxy;
+        if (proxy != null && proxy.dailySignData != null)
+        {
+            _baseLayout.txtSignMonth.text = proxy.dailySignData.month.ToString();
+        }
     }
 
     public virtual void PushState(State state)
