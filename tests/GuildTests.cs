@@ -426,18 +426,18 @@ namespace Tests
             Assert.Contains("txtYesterday \"3\"", shown);
         }
 
-        private void _FormationWithAHero()
+        private void _FormationWithHeroes()
         {
             TPLManager.instance.InitWhenSimulator();
             HeroManager.instance.Init();
-            GuildTests.Reply("Update_heroCmd", "[{\"player_id\":42,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5}]");
+            GuildTests.Reply("Update_heroCmd", "[{\"player_id\":42,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5},{\"player_id\":42,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":4}]");
             _OpenMyGuild();
         }
 
         [Fact]
         public void The_fight_teams_made_in_the_formation_are_sent_as_30101()
         {
-            _FormationWithAHero();
+            _FormationWithHeroes();
             _host.Tap("GUI_GuildMainView/guildFightBtn");
             _host.Tap("GUI_GuildFightPanel/goEditorFightTeam");
             _host.Frames(2);
@@ -446,15 +446,17 @@ namespace Tests
             _host.Frames(10);
             _host.Tap("GUI_FormationPanel/firstPhalanx/item0");
             _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/thirdPhalanx/item0");  // 2002 stands at the back (queue 30001)
+            _host.Frames(10);
             _host.Tap("GUI_FormationPanel/btnGuildTeamSave");
             EditorGuildTeamUp team = Array.Find(_Up<EditorGuildTeamUp[]>(30101), t => t.teamID == 1);
-            Assert.Equal(new[] { 2001 }, team.teamersId);
+            Assert.Equal(new[] { 2001, 2002 }, team.teamersId);
         }
 
         [Fact]
         public void The_attack_formation_s_fight_button_sends_the_rounds_against_the_locked_enemy()
         {
-            _FormationWithAHero();
+            _FormationWithHeroes();
             GuildProxy proxy = (GuildProxy)Facade.Instance.RetrieveProxy(GuildProxy.NAME);
             proxy.GuildFightOffenive(77, 0, new EnemyPlayerInfo { playerId = 77, teams = new[] { new PlayerTeams { teamId = 1, heros = new[] { new PlayerHero { cfg_id = 2002, hp = 50 } } } } });
             GuildTests.Reply("30031", "{}");
