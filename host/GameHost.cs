@@ -70,6 +70,7 @@ namespace Host
 
         private void _Release(GameObject go)
         {
+            Input.Release(Scene.Instance.uiCamera2D.WorldToScreenPoint(go.transform.position));
             UICamera.Notify(go, "OnPress", false);
             UICamera.Notify(go, "OnClick", null);
         }

@@ -114,8 +114,14 @@ namespace UnityEngine
     public static class Input
     {
         public static bool multiTouchEnabled { get; set; } = true;
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static bool GetMouseButtonUp(int button) { return false; }
+        static int _upFrame = -1;
+        public static Vector3 mousePosition { get; private set; }
+        public static bool GetMouseButtonUp(int button) { return button == 0 && Time.frameCount == _upFrame; }
+
+        // A touch let go at a screen position reads as the left button's release in the next frame.
+        public static void Release(Vector3 position) { mousePosition = position; _upFrame = Time.frameCount + 1; }
+
+        internal static void Reset() { _upFrame = -1; mousePosition = Vector3.zero; }
     }
 
     public static class SystemInfo

@@ -92,6 +92,7 @@ namespace UnityEngine
             _destroyQueue.Clear();
             Resources.Clear();
             Time.Reset();
+            Input.Reset();
             PlayerPrefs.DeleteAll();
             Random.InitState(0);
             Application.Reset();
