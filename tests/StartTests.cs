@@ -306,7 +306,7 @@ namespace Tests
             return GameObject.Find("GUI_Toturial").GetComponent<Toturial>().CurrentData;
         }
 
-        // Nothing passed: the learning fight, the shipped replay, plays with its guide to my win.
+        // Nothing passed: the learning fight, the shipped replay, plays with its guide to my win; the guide's taps lead on to the town.
         [Fact]
         public void With_the_tutorial_a_new_player_plays_the_learning_fight()
         {
@@ -321,6 +321,19 @@ namespace Tests
                     host.Frames(1);
                 }
                 Assert.True(proxy.isWin);
+                // Tapping on through the guide: the fight marked passed, the new hero, then the town.
+                host.Tap("GUI_Toturial/imgContentBG");
+                host.Frames(1);
+                host.Tap("GUI_Toturial/imgContentBG");
+                host.Frames(1);
+                Assert.Equal((int)ToturialType.CopyDotaAnimation, _GuideStep(host).type);
+                host.Tap("GUI_Toturial/imgHitRect");
+                Assert.True(_Shown(host, "GUI_GetNewHeroPanel"));
+                host.Tap("GUI_GetNewHeroPanel/GUI_Mask");
+                Assert.True(_Shown(host, "GUI_NewHeroAnimationPanel"));
+                host.Tap("GUI_NewHeroAnimationPanel/btnEnter");
+                Assert.True(_Sent(host, "Complete_toturialCmd {\"process\":8}"));
+                Assert.True(_Sent(host, "GetFlashCardInfoCmd"));
             });
         }
 

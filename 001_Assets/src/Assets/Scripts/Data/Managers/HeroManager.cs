@@ -264,7 +264,7 @@ public class HeroManager : IManager
 
     #region 新手引导送的英雄
     // 引导放完送英雄的过场 (CopyDotaAnimation) 以前, 他不算拥有的. 引导的进度是引导记在本机的那份
-    // (GuideMediator 的 key: ZSZB_TOTURIAL_服务器_玩家), 15 级以上的玩家都算放完了
+    // (GuideMediator 的 key: ZSZB_TOTURIAL_服务器_玩家), 15 级以上的玩家和不放引导时都算放完了
     public List<HeroData> SubHeroByToturial(List<HeroData> heroes)
     {
         return _IsGuideHeroShown() ? heroes : heroes.FindAll(h => !LotteryGoodsDownManager.Instance.IsGuideHero(h.tplID));
@@ -281,7 +281,7 @@ public class HeroManager : IManager
 
     private bool _IsGuideHeroShown()
     {
-        if (PlayerManager.me == null || PlayerManager.me.playerLevel > 15 || AccountManager.instance.gameServer == null)
+        if (!GameConfig.instance.hasToturial || PlayerManager.me == null || PlayerManager.me.playerLevel > 15 || AccountManager.instance.gameServer == null)
         {
             return true;
         }
