@@ -73,10 +73,13 @@ namespace Tests
                 + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30}]");
             _host.Frames(2);
             Assert.NotNull(HeroManager.instance.GetHeroByPetid(2002));
-            HeroManager.instance.SaveTeamIDsFromPlayerPrefs(8, new List<int> { 2001, 2002 }, 0);
             (Facade.Instance.RetrieveProxy(PVPProxy.NAME) as PVPProxy).currentChallengePlayerId = 9;
 
             Facade.Instance.SendNotification(NotificationConst.CHALLENGE_PLAYER);
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/thirdPhalanx/item0");
             _host.Frames(10);
             _host.Tap("GUI_FormationPanel/btnFight");
             Assert.Contains("\"opp_player_id\":9", _Sent("Request_pvp_battleCmd"));
@@ -163,12 +166,18 @@ namespace Tests
             _host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerDiamond\":500,\"playerVipLevel\":1}");
             _host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30}]");
             _host.Frames(2);
-            HeroManager.instance.SaveTeamIDsFromPlayerPrefs(2, new List<int> { 2001 }, 0);
             Facade.Instance.SendNotification("SHOW_PVP_PANEL");
             Assert.NotNull(_Sent("Pvp_player_infoCmd"));
             _host.Server("21004", "{\"pvp_times\":0,\"pvp_max_time\":5,\"pvp_fight_players\":[{\"player_id\":9,\"nickname\":\"Bob\",\"rank\":3}]}");
             _host.Frames(2);
             Assert.Contains("Bob", _host.Show("GUI_PVPPanel/phalanx/item0"));
+            // the defending team, set in the formation, lets a challenge go
+            _host.Tap("GUI_PVPPanel/btnPVPFight");
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+            _host.Frames(10);
+            _host.Tap("GUI_FormationPanel/btnFight");
+            _host.Frames(2);
 
             _host.Tap("GUI_PVPPanel/phalanx/item0/playerIcon");
             Assert.Contains("\"playerId\":9", _Sent("Pvp_PlayerPetCmd"));

@@ -172,11 +172,14 @@ namespace Tests
                     host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "},"
                         + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "}]");
                     host.Frames(2);
-                    HeroManager.instance.SaveTeamIDsFromPlayerPrefs(1, new List<int> { 2001, 2002 }, 0);
                     ModuleManager.instance.AddAdditionalModule(typeof(BookModule));
                     Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(10101));
                     host.Frames(2);
                     host.Tap("GUI_BattleLevelPanel/btnFight");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                    host.Frames(10);
+                    host.Tap("GUI_FormationPanel/thirdPhalanx/item0");
                     host.Frames(10);
                     host.Tap("GUI_FormationPanel/btnFight");
                     Assert.Contains("\"turn_id\":10101", host.LastSent("Enter_copy_dataCmd"));

@@ -434,8 +434,6 @@ namespace Tests
             {
                 host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0},"
                     + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":30,\"exprience\":0}]");
-                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2001 }, 1);
-                HeroManager.instance.SaveTeamIDsFromPlayerPrefs(6, new List<int> { 2002 }, 2);
                 GuildManager.instance.Init();
                 try
                 {
@@ -449,6 +447,13 @@ namespace Tests
                     host.Frames(2);
                     host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
                     host.Server("30031", "{}");
+                    host.Frames(10);
+                    // the first round's hero, then the second round's
+                    host.Tap("GUI_GuildAttackFormationPanel/firstPhalanx/item0");
+                    host.Frames(10);
+                    host.Tap("GUI_GuildAttackFormationPanel/phalanxBtn/item1");
+                    host.Frames(10);
+                    host.Tap("GUI_GuildAttackFormationPanel/thirdPhalanx/item0");
                     host.Frames(10);
                     host.Tap("GUI_GuildAttackFormationPanel/btnFight");
                     int read = 0;
