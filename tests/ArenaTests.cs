@@ -152,6 +152,20 @@ namespace Tests
             Assert.Contains("\"type\":2", share);
             Assert.Contains("\"fightId\":6", share);
             Assert.Contains("\"isWin\":true", share);
+
+            // watched to its end: the record panel, a new one, shows its exit, replay and statistics; exit leaves the replay
+            _host.Tap("GUI_FightRecordPanel/btnWatch");
+            for (int i = 0; i < 30 * 300 && UnityEngine.GameObject.Find("GUI_FightRecordPanel") == null; i++)
+            {
+                _host.Frames(1);
+            }
+            string end = _host.Show("GUI_FightRecordPanel");
+            Assert.Contains("  btnExit\n", end);
+            Assert.Contains("  btnReplay\n", end);
+            Assert.Contains("  btnStatistics\n", end);
+            _host.Tap("GUI_FightRecordPanel/btnExit");
+            _host.Frames(5);
+            Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
         }
 
         // The arena panel shows the opponents of my info (21004): one's photo asks his heroes (21010) for the info

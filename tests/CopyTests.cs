@@ -21,6 +21,7 @@ namespace Tests
 
         private static T _WithBook<T>(System.Func<BookManager, T> run)
         {
+            EventManager.instance.Init(); // as the game's start does (InitializeModule): no listener of an earlier game's panels
             BookManager.instance.Init();
             try
             {

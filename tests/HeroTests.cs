@@ -275,6 +275,13 @@ namespace Tests
                 host.Frames(30);
                 Assert.Contains("txtEquipLevel \"附魔5级\"", host.Show("GUI_EnchantingPanel"));
                 _Stop();
+                // the game quits with the panel open: it disposes while its module stands
+                TextWriter err = System.Console.Error;
+                StringWriter log = new StringWriter();
+                System.Console.SetError(log);
+                host.Dispose();
+                System.Console.SetError(err);
+                Assert.DoesNotContain("Exception", log.ToString());
             }
         }
 

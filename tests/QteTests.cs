@@ -46,6 +46,12 @@ namespace Tests
                 host.Server("36000", "{\"day\":2}");
                 Facade.Instance.SendNotification("SHOW_HOLLY_SKILL_PANEL");
                 host.Frames(2);
+                // the QTE's help, closed, then the flash card's: each opens
+                host.Tap("GUI_Hollyskill/Holly/btnHelp");
+                host.Frames(2);
+                Assert.Contains("QTE规则", host.Show("GUI_QTERulePanel"));
+                host.Tap("GUI_QTERulePanel/btnClose");
+                host.Frames(2);
                 host.Tap("GUI_Hollyskill/btnFlashCard");
                 host.Frames(1);
                 Assert.NotNull(host.LastSent("GetFlashCardInfoCmd"));
@@ -53,6 +59,9 @@ namespace Tests
                 host.Server("36001", "{\"id\":0,\"LeftTime\":0,\"isPrayed\":0}");
                 host.Frames(1);
                 Assert.Equal("烈焰之卡", GameObject.Find("GUI_Hollyskill/FlashCard/txtFlashCardName").GetComponent<UILabel>().text);
+                host.Tap("GUI_Hollyskill/FlashCard/btnHelp");
+                host.Frames(2);
+                Assert.Contains("闪卡规则", host.Show("GUI_QTERulePanel"));
                 host.Tap("GUI_Hollyskill/FlashCard/btnGetFlashCard");
                 Assert.Equal("<- RecvFlashCardCmd {\"id\":2,\"type\":0}", host.LastSent("RecvFlashCardCmd"));
 

@@ -421,10 +421,11 @@ namespace Tests
                 host.Type("GUI_ExchangeCodeInputPanel/Input", "FRIEND");
                 host.Tap("GUI_ExchangeCodeInputPanel/Enter");
                 Assert.True(_Sent(host, "InvitationCodeUpCmd {\"code\":\"FRIEND\"}"));
-                // the same pooled input panel, opened again for a gift code, sends it once
+                // opened again for a gift code, the input panel is a new one: empty, it sends the code once
                 host.Tap("GUI_ExchangeCodeInputPanel/Close");
                 host.Tap("GUI_SystemSetingPanel/m_btnExchange");
                 host.Frames(1);
+                Assert.Equal("", GameObject.Find("GUI_ExchangeCodeInputPanel/Input").GetComponentInChildren<UIInput>(true).value);
                 host.Type("GUI_ExchangeCodeInputPanel/Input", "GIFT-8");
                 host.Tap("GUI_ExchangeCodeInputPanel/Enter");
                 Assert.True(_Sent(host, "Send_reward_codeCmd"));

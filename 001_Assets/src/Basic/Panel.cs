@@ -1,7 +1,5 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Reflection;
 using PureMVC.Patterns;
 using UnityEngine;
 
@@ -20,7 +18,6 @@ public class Panel : MonoBehaviour
 
     private Layout_Panel _mPanelLayout;
     private GameObject _mask;
-    private bool _inited;
 
     private Layout_Panel _panelLayout
     {
@@ -87,12 +84,7 @@ public class Panel : MonoBehaviour
         {
             MaskHide();
         }
-        // _Dispose lets go what _Init joined; a panel without one keeps it, so its _Init runs once.
-        if (!_inited || GetType().GetMethod("_Dispose", BindingFlags.Instance | BindingFlags.NonPublic, null, Type.EmptyTypes, null).DeclaringType != typeof(Panel))
-        {
-            _Init();
-        }
-        _inited = true;
+        _Init();
         StartCoroutine(_Open());
     }
 

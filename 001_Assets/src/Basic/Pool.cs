@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-// Instances of prefabs by name, reused: Recycle deactivates an instance and keeps it for the next Get.
+// Instances of prefabs by name, reused: Recycle deactivates an instance and keeps it for the next Get (a panel goes).
 // A prefab that Resources doesn't have is a blank GameObject of that name.
 public static class Pool
 {
@@ -116,6 +116,13 @@ public static class Pool
         }
         go.SetActive(false);
         go.transform.parent = _Root();
+        // a closed panel goes, as a destroyed one does in Unity: its next opening is a new one
+        if (go.GetComponent<Panel>() != null)
+        {
+            _names.Remove(go);
+            Object.Destroy(go);
+            return;
+        }
 
         Stack<GameObject> free;
         if (!_free.TryGetValue(name, out free))
