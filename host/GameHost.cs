@@ -170,8 +170,10 @@ namespace Host
             return true;
         }
 
+        // As Unity quits, the scene's objects are disabled (an open panel disposes) while the game's modules stand; then they end.
         public void Dispose()
         {
+            EngineLoop.DisableAll();
             ModuleManager.instance.Clear();
             if (server != null)
             {

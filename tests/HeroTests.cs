@@ -308,6 +308,13 @@ namespace Tests
                 Assert.Contains("num \"1\"", host.Show("GUI_ExperiencePanel/goods0"));
                 host.Tap("GUI_ExperiencePanel/close");
                 Assert.Equal("<- Use_goodsCmd {\"heroId\":2001,\"goodsId\":71,\"useNum\":5}", host.LastSent("Use_goodsCmd"));
+                // opened again and closed untouched: a new panel, nothing sent
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnExperienceUp");
+                host.Frames(10);
+                host.Tap("GUI_ExperiencePanel/close");
+                host.Frames(10);
+                System.Threading.Thread.Sleep(300);
+                Assert.Single(host.server.lines, l => l.StartsWith("<- Use_goodsCmd"));
                 _Stop();
             }
         }

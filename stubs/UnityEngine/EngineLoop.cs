@@ -75,6 +75,13 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) { return !b._destroyed && b._enabled && b._gameObject._activeInHierarchy; }
 
+        // Unity's quit: every object is disabled (OnDisable) before any is destroyed.
+        public static void DisableAll()
+        {
+            foreach (GameObject go in _objects.ToArray())
+                if (!go._destroyed && go._transform._parent == null) go.SetActive(false);
+        }
+
         // Destroys every object and clears the engine's state (time, PlayerPrefs, random numbers, loaded resources).
         // Objects that OnDisable/OnDestroy make while the others go (a panel opened by a closing one) go too.
         public static void Reset()
