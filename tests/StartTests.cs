@@ -261,6 +261,15 @@ namespace Tests
                 bar = host.Show("GUI_TownUIBar");
                 Assert.Contains("  showSignIn (inactive)\n", bar);
                 Assert.Contains("  SprNewPrivateChat\n", bar);
+                // the next month (64018): the sign-in asks its table again (17002) and the panel shows that month's rewards
+                int read = host.server.lines.Length;
+                host.Server("Daily_sign_updateCmd", "{\"month\":5,\"today_get_reward_count\":0,\"get_times\":0}");
+                host.NextSent(ref read, "Daily_sign_tplCmd");
+                host.Server("Daily_sign_tplCmd", "{\"month\":5,\"today_get_reward_count\":0,\"get_times\":0,\"daily_sign_tpl_list\":[{\"id\":1,\"good_id\":77,\"num\":700}]}");
+                host.Tap("GUI_TownUIBar/btnSignIn");
+                Assert.True(_Shown(host, "GUI_SignInPanel"));
+                host.Frames(2);
+                Assert.Contains("txtItemCount \"x700\"", host.Show("GUI_SignInPanel"));
             }
         }
 

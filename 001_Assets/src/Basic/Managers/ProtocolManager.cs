@@ -146,11 +146,7 @@ namespace Basic.Managers
             int code = PackageConverter.PackageToObject<int>(buffer);
             int errCode = PackageConverter.PackageToObject<int>(buffer);
             Type downType = GetDownType(code);
-            object body = null;
-            if (downType != null && buffer.position < buffer.length)
-            {
-                body = PackageConverter.PackageToObject(downType, buffer);
-            }
+            int start = buffer.position;
 
             foreach (Action<int> handler in _receiveHandlers.ToArray())
             {
@@ -165,6 +161,9 @@ namespace Basic.Managers
             {
                 if (list.Contains(handler)) // not removed by an earlier handler
                 {
+                    // each listener gets its own decoded reply
+                    buffer.position = start;
+                    object body = downType != null && start < buffer.length ? PackageConverter.PackageToObject(downType, buffer) : null;
                     _Invoke(handler, errCode, body);
                 }
             }
