@@ -261,6 +261,14 @@ namespace Tests
                 bar = host.Show("GUI_TownUIBar");
                 Assert.Contains("  showSignIn (inactive)\n", bar);
                 Assert.Contains("  SprNewPrivateChat\n", bar);
+                // the holy skill panel gives the bar back when it closes
+                host.Tap("GUI_TownUIBar/btnFlashCard");
+                Assert.True(_Shown(host, "GUI_Hollyskill"));
+                host.Tap("GUI_Hollyskill/btnClose");
+                host.Frames(2);
+                bar = host.Show("GUI_TownUIBar");
+                Assert.Contains("  btnChat\n", bar);
+                Assert.Contains("  goRight\n", bar);
             }
         }
 

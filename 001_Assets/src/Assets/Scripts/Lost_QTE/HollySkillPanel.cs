@@ -60,5 +60,6 @@ public class HollySkillPanel : Panel
     private void _OnClickClose(GameObject go)
     {
         Facade.Instance.SendNotification(LostQteNotes.HIDE_HOLLY_SKILL_PANEL);
+        Facade.Instance.SendNotification("POP_TOWNUI_STATE", TownUIBase.State.Bar_DisableMenu);
     }
 }
