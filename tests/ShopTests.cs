@@ -154,6 +154,14 @@ namespace Tests
             Assert.Contains("花费60钻石刷新商品？今天已刷新1次", _host.Show("GUI_Alert"));
             _host.Tap("GUI_Alert/btnOK");
             Assert.Equal("<- Refresh_shop_commodityCmd {\"shopType\":1}", _Next("Refresh_shop_commodityCmd"));
+            // too few diamonds: the alert leads to the diamond shop, whose goods leave the shop's count as it was
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerDiamond\",\"value\":5}"));
+            _host.Tap("GUI_ShopPanel/RefreshBtn");
+            _host.Tap("GUI_Alert/btnOK");
+            _host.Tap("GUI_Alert/btnOK");
+            _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[]}");
+            _host.Tap("GUI_ShopPanel/RefreshBtn");
+            Assert.Contains("花费60钻石刷新商品？今天已刷新1次", _host.Show("GUI_Alert"));
         }
 
         [Fact]

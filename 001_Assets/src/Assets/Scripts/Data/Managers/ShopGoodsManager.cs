@@ -50,8 +50,11 @@ public class ShopGoodsManager : IManager
         }
         ShopCommodity.ShopType type = (ShopCommodity.ShopType)down.shopType;
         _shops[type] = new List<ShopCommodityItem>(down.commodities ?? new ShopCommodityItem[0]);
-        RefreshNum = down.refreshNum;
-        UpdateTime = down.updateTime;
+        if (type != ShopCommodity.ShopType.DIAMOND)
+        {
+            RefreshNum = down.refreshNum;
+            UpdateTime = down.updateTime;
+        }
         EventManager.Dispatch(this, type == ShopCommodity.ShopType.DIAMOND ? UPDATE_DIAMONDSHOP : UPDATE_SHOP);
     }
 }
