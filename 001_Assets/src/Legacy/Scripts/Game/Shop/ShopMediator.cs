@@ -39,7 +39,7 @@ public class ShopMediator : Mediator
         {
             "SHOW_SHOP", "HIDE_SHOP", "UPDATE_SHOP", "REGET_SHOP_COMMODITY_DATA", "REFRESH_SHOP_COMMODITY",
             "SHOW_SHOP_GOODS_TIPS_PANEL", "HIDE_SHOP_GOODS_TIPS_PANEL", "BUY_COMMODITY", "BUY_COMMODITY_COMPLETE",
-            "COIN_EXCHANGE", "SHOW_DIAMONDSHOP", "UPDATE_DIAMONDSHOP", HIDE_DIAMONDSHOP,
+            "COIN_EXCHANGE", "UPDATE_EXCHANGE", "SHOW_DIAMONDSHOP", "UPDATE_DIAMONDSHOP", HIDE_DIAMONDSHOP,
         };
     }
 
@@ -93,6 +93,13 @@ public class ShopMediator : Mediator
                 break;
             case "COIN_EXCHANGE":
                 _proxy.CoinExchange();
+                break;
+            case "UPDATE_EXCHANGE":
+                CoinExchangePanel exchange = UIUtil.GetPanel<CoinExchangePanel>();
+                if (exchange != null)
+                {
+                    exchange.UpdateContent();
+                }
                 break;
             case "SHOW_DIAMONDSHOP":
                 _ShowDiamondShop();
