@@ -92,11 +92,19 @@ namespace Tests
             {
                 Facade.Instance.SendNotification("SHOW_HOLLY_SKILL_PANEL");
                 host.Frames(2);
+                GameObject locked = GameObject.Find("GUI_Hollyskill/Holly/txtLocked");
+                Assert.True(locked.activeSelf);
+                host.Server("Update_qte_skillCmd", "{\"qteIds\":\"AQI=\",\"usingQte\":0}");
+                host.Frames(1);
+                Assert.False(locked.activeSelf);
                 host.Tap("GUI_Hollyskill/Holly/btnRule");
                 Assert.Equal("<- Set_qte_skillCmd {\"usingQte\":1}", host.LastSent("Set_qte_skillCmd"));
                 host.Server("Set_qte_skillCmd", "null");
                 host.Frames(1);
                 Assert.NotNull(host.LastSent("Get_qte_skillCmd"));
+                host.Server("Get_qte_skillCmd", "{\"qteIds\":\"AQI=\",\"usingQte\":1}");
+                host.Frames(1);
+                Assert.True(locked.activeSelf);
             });
         }
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using Basic.Managers;
 using Basic.Net.Protocol;
 using NetProtocol;
+using PureMVC.Patterns;
 
 // The QTE skills: which are unlocked and which is in use (14000, 14002), their chances and damage from the QTE table; the flash card days (36000) and the card bought.
 public class QTEManager : IManager
@@ -141,6 +142,7 @@ public class QTEManager : IManager
         }
         _qteIds = down.qteIds == null ? new List<int>() : new List<byte>(down.qteIds).ConvertAll(id => (int)id);
         _usingQteID = down.usingQte;
+        Facade.Instance.SendNotification(LostQteNotes.UPDATE_LOST_QTE_PANEL);
     }
 
     // 设置成功后重新拉取
