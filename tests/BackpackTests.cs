@@ -88,6 +88,8 @@ namespace Tests
             string sell = _host.Show("GUI_SellGoodsPanel");
             Assert.Contains("goodsName \"经验药水\"", sell);
             Assert.Contains("sellNumLabel \"1/4\"", sell);
+            _host.Tap("GUI_SellGoodsPanel/addNumBtn");
+            Assert.Contains("sellNumLabel \"2/4\"", _host.Show("GUI_SellGoodsPanel"));
             _host.Tap("GUI_SellGoodsPanel/maxNumBtn");
             Assert.Contains("totalPrice \"40\"", _host.Show("GUI_SellGoodsPanel"));
 
