@@ -329,11 +329,17 @@ namespace Tests
         [Fact]
         public void The_president_names_a_manager_unnames_him_and_hands_over_the_lead_from_the_card()
         {
+            TPLManager.instance.InitWhenSimulator();
+            HeroManager.instance.Init();
             _OpenMyGuild();
+            GuildTests.Reply("30027", "{\"id\":8,\"nickname\":\"Cy\",\"office\":3,\"teams\":[{\"teamId\":1,\"heros\":[{\"petId\":2001,\"level\":12,\"star\":3}]}]}");
+            _host.Frames(2);
             foreach (string button in new[] { "3/manageBtn", "2/manageBtn", "3/assignmentBtn" })
             {
                 GuildTests.Reply("30027", "{\"id\":9,\"nickname\":\"Bo\",\"office\":" + button.Split('/')[0] + ",\"teams\":[]}");
                 _host.Frames(2);
+                // Bo has no team: Cy's hero shows no more
+                Assert.False(UnityEngine.GameObject.Find("GUI_GuildMemberInfo/team1/hero0").GetComponent<GuildFightHeroItem>().pngHeroIcon.gameObject.activeInHierarchy);
                 _host.Tap("GUI_GuildMemberInfo/" + button.Split('/')[1]);
                 _host.Frames(2);
             }
