@@ -4,7 +4,8 @@ public class UILabel : UIWidget
     public enum Effect { None, Shadow }
     public enum Overflow { ShrinkContent }
 
-    private string _text = "";
+    // serialized as NGUI's own field, so a prefab gives a label its text and a copy keeps it
+    [UnityEngine.SerializeField] private string mText = "";
 
     public int fontSize = 16;
     public NGUIText.Alignment alignment;
@@ -15,7 +16,7 @@ public class UILabel : UIWidget
 
     public string text
     {
-        get { return _text; }
-        set { _text = value ?? ""; }
+        get { return mText; }
+        set { mText = value ?? ""; }
     }
 }
