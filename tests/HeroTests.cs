@@ -321,6 +321,9 @@ namespace Tests
                 host.Frames(100);
                 Assert.Contains("txtCurrentHealth \"", host.Show("GUI_AdvanceSuccessPanel"));
                 Assert.False(UICamera.disableTouch);
+                // nothing worn now: refused, saying why
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAdvance");
+                Assert.Contains("装备未穿齐或品阶低于英雄", host.Show("GUI_Hint"));
                 _Stop();
             }
         }
