@@ -48,6 +48,8 @@ namespace Tests
         {
             using (GameHost host = _Start())
             {
+                // the mage raised to grade 6 by the server: its grade row gives 1000 health, and 18 for each of its 45 strength (40 from the row)
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2002,\"tone\":6,\"star_level\":1,\"level\":3,\"exprience\":0}]");
                 ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = (int)FormationModuleType.PVP });
                 host.Frames(10);
                 Assert.Contains("imgPhoto [2001]", host.Show("GUI_FormationPanel/firstPhalanx/item0"));
@@ -66,7 +68,8 @@ namespace Tests
                 Assert.Equal(new[] { 2002 }, proxy.team.Select(h => h.tplID));
 
                 host.Tap("GUI_FormationPanel/btnFight");
-                Assert.Equal("<- Update_teamCmd {\"team_power\":375,\"hero_id\":[2002]}", host.LastSent("Update_teamCmd"));
+                Assert.Equal("<- Update_teamCmd {\"team_power\":875,\"hero_id\":[2002]}", host.LastSent("Update_teamCmd"));
+                Assert.Equal(1810, HeroManager.instance.GetHeroByPetid(2002).maxHealth);
                 Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(FormationModule)));
                 Assert.Equal(new[] { 2002 }, HeroManager.instance.GetTeamIDsFromPlayerPrefs(2, 0));
                 _Stop();
