@@ -28,6 +28,7 @@ namespace Tests
             ShopGoodsManager.instance.Init();
             ShopBossSpeakManager.Instance.Init();
             ShopProductIdManager.instance.Init();
+            VipIntroductionManager.Instance.Init();
             PaySdk.answerPaidForTest = false;
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerLevel\":20,\"playerCoin\":1000,\"playerDiamond\":500}"));
         }
@@ -171,28 +172,30 @@ namespace Tests
             _Reply("Get_recharge_order_idCmd", "{\"commodityId\":901,\"orderId\":\"A-1\"}");
             Assert.Equal("充值未完成，没有扣款", _host.LastHint());
 
-            // a month card still running is not bought again
-            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"vipTime\":" + int.MaxValue + "}"));
+            // a month card still running is not bought again; the VIP pages open on the player's VIP 5
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":5,\"vipTime\":" + int.MaxValue + "}"));
             _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":903,\"count\":1,\"cost\":25,\"buyTimes\":0}]}");
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
             Assert.Equal("月卡还在有效期内，无需重复购买", _host.LastHint());
             Assert.DoesNotContain(_host.server.lines, l => l.Contains("\"commodityId\":903"));
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
-            Assert.Contains("m_labTitle \"VIP1特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));
+            Assert.Contains("m_labInformation \"VIP5 特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));
         }
 
         [Fact]
         public void Diamonds_buy_stamina_from_its_panel_and_coins_from_the_exchange_request()
         {
             ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
+            // a VIP 5 buys his 5th of 7
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerDiamond\":500,\"playerVipLevel\":5,\"playerexchangePs\":4}"));
             Pool.GetUI("GUI_ExchangePhyStrength");
             _host.Frames(2);
-            Assert.Contains("txtContent \"今日已兑换0/2次\"", _host.Show("GUI_ExchangePhyStrength"));
-            Assert.Contains("txtDiamiond \"50\"", _host.Show("GUI_ExchangePhyStrength"));
+            Assert.Contains("txtContent \"今日已兑换4/7次\"", _host.Show("GUI_ExchangePhyStrength"));
+            Assert.Contains("txtDiamiond \"400\"", _host.Show("GUI_ExchangePhyStrength"));
             _host.Tap("GUI_ExchangePhyStrength/btnOK");
             Assert.Equal("<- Phy_strength_exchangeCmd {}", _Next("Phy_strength_exchangeCmd"));
-            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangePs\",\"value\":1}"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangePs\",\"value\":5}"));
             _Reply("Phy_strength_exchangeCmd", "{}");
             Assert.Equal("获得120体力", _host.LastHint());
 
@@ -223,6 +226,7 @@ namespace Tests
         {
             ModuleManager.instance.AddAdditionalModule(typeof(ShopModule));
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangeCoin\",\"value\":3}"));
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerVipLevel\",\"value\":5}"));
             GameObject bar = new GameObject("TownTopBar");
             bar.transform.parent = Scene.Instance.uiLayer2D;
             bar.AddComponent<Layout_TownTopBar>();
@@ -233,7 +237,7 @@ namespace Tests
             string panel = _host.Show("GUI_ExchangeCoin");
             Assert.Contains("txtDiamond \"40\"", panel);
             Assert.Contains("txtCoin \"13000\"", panel);
-            Assert.Contains("txtContent \"今日已兑换3/5次\"", panel);
+            Assert.Contains("txtContent \"今日已兑换3/30次\"", panel);
 
             _host.Tap("GUI_ExchangeCoin/btnOK");
             Assert.Equal("<- Coin_exchangeCmd {}", _Next("Coin_exchangeCmd"));

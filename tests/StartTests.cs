@@ -172,9 +172,12 @@ namespace Tests
                 Assert.Contains("txtPlayerCoin \"1200\"", town);
                 Assert.Contains("txtPlayerDiamond \"35\"", town);
                 Assert.Contains("txtPlayerPhysicalStrength \"50/60\"", town);
-                // the stamina bar's hint shows while the bar is held
+                // the stamina bar's hint shows while the bar is held, with the buys that a VIP 5 has
+                host.Server("Update_player_info_longCmd", "{\"name\":\"playerVipLevel\",\"value\":5}");
+                host.Frames(2);
                 host.Press("GUI_TownUIBar/topBar/imgPhyStrengthBar");
                 Assert.Contains("barPhyStrengthHint\n", host.Show("GUI_TownUIBar/topBar"));
+                Assert.Contains("m_labBuyStrengthNum \"0/7\"", host.Show("GUI_TownUIBar/topBar"));
                 host.Release("GUI_TownUIBar/topBar/imgPhyStrengthBar");
                 Assert.Contains("barPhyStrengthHint (inactive)", host.Show("GUI_TownUIBar/topBar"));
 
