@@ -172,12 +172,13 @@ namespace Tests
             _Reply("Get_recharge_order_idCmd", "{\"commodityId\":901,\"orderId\":\"A-1\"}");
             Assert.Equal("充值未完成，没有扣款", _host.LastHint());
 
-            // a month card still running is not bought again; the VIP pages open on the player's VIP 5
-            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":5,\"vipTime\":" + int.MaxValue + "}"));
+            // a month card still running is not bought again; a VIP 5 of 1400 recharged diamonds needs 600 more for VIP 6, his VIP pages open on VIP 5
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13001", "{\"playerId\":1,\"playerVipLevel\":5,\"playerVIPExp\":1400,\"vipTime\":" + int.MaxValue + "}"));
             _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":903,\"count\":1,\"cost\":25,\"buyTimes\":0}]}");
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
             Assert.Equal("月卡还在有效期内，无需重复购买", _host.LastHint());
             Assert.DoesNotContain(_host.server.lines, l => l.Contains("\"commodityId\":903"));
+            Assert.Contains("m_labNeedDiamondNum \"600\"", _host.Show("GUI_ShopBuyDiamondPanel"));
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
             Assert.Contains("m_labInformation \"VIP5 特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));

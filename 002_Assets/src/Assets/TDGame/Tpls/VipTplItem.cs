@@ -13,4 +13,5 @@ public class VipTplItem
     public int max_buy_pvp_times;
     public int can_cancel_pvp_cd_time;
     public int max_skill_pots;
+    public int need_diamond;    // the VIP exp (diamonds recharged) that reaches this level
 }

@@ -166,6 +166,7 @@ public class ShopMediator : Mediator
         _diamondPanel.m_labNowVipLevel.text = vip.ToString();
         _diamondPanel.m_labNextVipLevel.text = hasNext ? (vip + 1).ToString() : string.Empty;
         _diamondPanel.m_labVipExp.text = PlayerManager.me.playerVIPExp.ToString();
+        _diamondPanel.m_labNeedDiamondNum.text = hasNext ? (System.Array.Find(TPLManager.instance.vipTplItems, it => it.vip_level == vip + 1).need_diamond - PlayerManager.me.playerVIPExp).ToString() : string.Empty;
         _diamondPanel.m_labVipFull.gameObject.SetActive(!hasNext);
         _diamondPanel.m_objNeedInfor.SetActive(hasNext);
     }
