@@ -254,7 +254,7 @@ namespace Tests
             Assert.Equal("获得13000铜钱", _host.LastHint());
             ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerexchangeCoin\",\"value\":4}"));
             panel = _host.Show("GUI_ExchangeCoin");
-            Assert.Contains("txtContent \"今日已兑换4/5次\"", panel);
+            Assert.Contains("txtContent \"今日已兑换4/30次\"", panel);
             Assert.Contains("txtCoinNum \"13000\"", panel);
 
             _host.Tap("GUI_ExchangeCoin/btnCancel");
