@@ -169,11 +169,12 @@ public class ShopMediator : Mediator
         }
 
         int vip = PlayerManager.me.playerVipLevel;
-        bool hasNext = System.Array.Exists(TPLManager.instance.vipTplItems ?? new VipTplItem[0], it => it.vip_level == vip + 1);
+        VipTplItem next = System.Array.Find(TPLManager.instance.vipTplItems ?? new VipTplItem[0], it => it.vip_level == vip + 1);
+        bool hasNext = next != null;
         _diamondPanel.m_labNowVipLevel.text = vip.ToString();
         _diamondPanel.m_labNextVipLevel.text = hasNext ? (vip + 1).ToString() : string.Empty;
         _diamondPanel.m_labVipExp.text = PlayerManager.me.playerVIPExp.ToString();
-        _diamondPanel.m_labNeedDiamondNum.text = hasNext ? (System.Array.Find(TPLManager.instance.vipTplItems, it => it.vip_level == vip + 1).need_diamond - PlayerManager.me.playerVIPExp).ToString() : string.Empty;
+        _diamondPanel.m_labNeedDiamondNum.text = hasNext ? (next.need_diamond - PlayerManager.me.playerVIPExp).ToString() : string.Empty;
         _diamondPanel.m_labVipFull.gameObject.SetActive(!hasNext);
         _diamondPanel.m_objNeedInfor.SetActive(hasNext);
     }
