@@ -95,6 +95,8 @@ namespace Tests
             _host.Server("22003", "{}");
             _host.Frames(5);
             Assert.NotNull(UnityEngine.GameObject.Find("GUI_CopyReward"));
+            _host.Frames(10);
+            Assert.Contains("labelExpFull (inactive)", _host.Show("GUI_CopyReward/phalanxHero/item0")); // no exp given
         }
 
         // The arena asks its ranks and rewards (21007, 17001) as it starts; the arena panel's rank button asks the

@@ -266,12 +266,13 @@ namespace Tests
                 host.Frames(10);
                 host.Tap("GUI_SelectHeroPanel/phalanx/item0");
                 host.Frames(10);
+                Assert.False(UIUtil.GetPanel<EnchantingPanel>().btnQuickEnchant.gameObject.activeInHierarchy); // not tappable before an item is chosen
                 host.Tap("GUI_EnchantingPanel/equip0");
                 host.Frames(10);
                 string panel = host.Show("GUI_EnchantingPanel");
                 Assert.Contains("txtEquipName \"装备2-1\"", panel);
                 Assert.Contains("txtDiamondCost \"15000\"", panel);
-                host.Tap("GUI_EnchantingPanel/btnQuickEnchant");
+                host.Tap("GUI_EnchantingPanel/goQuickEnchantParent/btnQuickEnchant");
                 Assert.Equal("<- Equip_enchantingCmd {\"type\":2,\"heroTplId\":2001,\"equipPos\":0,\"materials\":[]}", host.LastSent("Equip_enchantingCmd"));
                 host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":2,\"star_level\":2,\"level\":5,\"exprience\":0,\"equipment_sum\":[{\"pos\":1,\"id\":30021,\"enchantExp\":1500}]}]");
                 host.Server("Equip_enchantingCmd", "null");

@@ -301,6 +301,12 @@ namespace Tests
                 host.Frames(1);
                 Assert.NotNull(_Sent(host, "CloseChatCmd"));
                 Assert.DoesNotContain(Panel.allPanels, p => p is ChatPanel);
+                // reopened on the guild channel: no world buy hint
+                Facade.Instance.SendNotification(com.BelleNix.Chat.ChatNotes.SHOW_CHAT_PANEL);
+                host.Frames(30);
+                Assert.Contains("buyshow (inactive)", host.Show("GUI_ChatPanel"));
+                host.Tap("GUI_ChatPanel/close");
+                host.Frames(1);
 
                 // The shared record's replay (28003's reply) is watched.
                 MatchData match = new MatchData { atkerID = 1, atkerName = "Me", dfserName = "Bob", random = new byte[0], bgs = new string[0],
