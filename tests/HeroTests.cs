@@ -346,6 +346,34 @@ namespace Tests
         }
 
         [Fact]
+        public void Advance_from_grade_three_with_its_six_items_worn_then_grade_four_shows_its_six_items()
+        {
+            const string WORN = "\"equipment_sum\":[{\"pos\":1,\"id\":30031},{\"pos\":2,\"id\":30032},{\"pos\":3,\"id\":30033},{\"pos\":4,\"id\":30034},{\"pos\":5,\"id\":30035},{\"pos\":6,\"id\":30036}]}]";
+            using (GameHost host = _Start("[{\"player_id\":1,\"pet_id\":2001,\"tone\":3,\"star_level\":2,\"level\":20,\"exprience\":0," + WORN))
+            {
+                _Detail(host);
+                string detail = host.Show("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem");
+                Assert.Contains("txtHeroName \"剑士", detail);
+                Assert.Contains("txtLevel \"20\"", detail);
+                Assert.DoesNotContain("txtFightPower \"\"", detail);
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }.Select(i => "  equip" + (i - 1) + " [3003" + i + "]"), detail.Split('\n').Where(l => l.StartsWith("  equip")));
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnAdvance");
+                Assert.Equal("<- Advance_Good_InfoCmd {\"id\":2001}", host.LastSent("Advance_Good_InfoCmd"));
+                host.Frames(30);
+                host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2001,\"tone\":4,\"star_level\":2,\"level\":20,\"exprience\":0," + WORN);
+                host.Server("Advance_Good_InfoCmd", "{\"id\":2001,\"good_info\":[]}");
+                host.Frames(100);
+                detail = host.Show("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem");
+                Assert.Equal(new[] { 1, 2, 3, 4, 5, 6 }.Select(i => "  equip" + (i - 1) + " [3004" + i + "]"), detail.Split('\n').Where(l => l.StartsWith("  equip")));
+                // the grade-3 item worn: its forging shows the next, 30041
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/equip0");
+                host.Frames(10);
+                Assert.Contains("equipmentNameLable \"装备4-1(0)\"", host.Show("GUI_ForgingPanel"));
+                _Stop();
+            }
+        }
+
+        [Fact]
         public void Evolve_asks_after_the_coin_alert()
         {
             using (GameHost host = _Start())
