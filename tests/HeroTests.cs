@@ -34,6 +34,17 @@ namespace Tests
             return host;
         }
 
+        // What the game logs as it quits.
+        private static string _QuitLog(GameHost host)
+        {
+            TextWriter err = System.Console.Error;
+            StringWriter log = new StringWriter();
+            System.Console.SetError(log);
+            host.Dispose();
+            System.Console.SetError(err);
+            return log.ToString();
+        }
+
         private static void _Stop()
         {
             EnchantingManager.instance.Clear();
@@ -280,12 +291,7 @@ namespace Tests
                 Assert.Contains("txtEquipLevel \"附魔5级\"", host.Show("GUI_EnchantingPanel"));
                 _Stop();
                 // the game quits with the panel open: it disposes while its module stands
-                TextWriter err = System.Console.Error;
-                StringWriter log = new StringWriter();
-                System.Console.SetError(log);
-                host.Dispose();
-                System.Console.SetError(err);
-                Assert.DoesNotContain("Exception", log.ToString());
+                Assert.DoesNotContain("Exception", _QuitLog(host));
             }
         }
 
@@ -479,6 +485,8 @@ namespace Tests
                 host.Server("Get_heroCmd", "{\"id\":[2002]}");
                 host.Frames(10);
                 Assert.Contains("txtInfo \"获得新英雄法师\"", host.Show("GUI_GetNewHeroPanel"));
+                // quitting with it open: its close opens the hero's animation, as at any time
+                Assert.DoesNotContain("Exception", _QuitLog(host));
                 _Stop();
             }
         }

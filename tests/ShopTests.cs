@@ -174,6 +174,7 @@ namespace Tests
             _Reply("Get_shop_commodityCmd", "{\"shopType\":9,\"commodities\":[{\"commodityId\":901,\"count\":1,\"cost\":6,\"buyTimes\":0}]}");
             Assert.Contains("m_labDiamondName \"60钻石\"", _host.Show("GUI_ShopBuyDiamondPanel"));
             Assert.Contains("m_labPrice \"6\"\n        m_labIntro \"额外赠送60钻石", _host.Show("GUI_ShopBuyDiamondPanel"));
+            Assert.Contains("m_labChangeBtn \"查看VIP\"", _host.Show("GUI_ShopBuyDiamondPanel"));
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_UIBuy/m_PhalanxBox/item0/m_btnBuy");
             Assert.Equal("<- Get_recharge_order_idCmd {\"commodityId\":901}", _Next("Get_recharge_order_idCmd"));
@@ -187,6 +188,10 @@ namespace Tests
             Assert.Equal("月卡还在有效期内，无需重复购买", _host.LastHint());
             Assert.DoesNotContain(_host.server.lines, l => l.Contains("\"commodityId\":903"));
             Assert.Contains("m_labNeedDiamondNum \"600\"", _host.Show("GUI_ShopBuyDiamondPanel"));
+            // the open page follows the player's updates: 1700 of VIP 5's 1000 to VIP 6's 2000
+            ProtocolManager.instance.Receive(ProtocolCodec.BuildReply("13018", "{\"name\":\"playerVIPExp\",\"value\":1700}"));
+            Assert.Contains("m_labNeedDiamondNum \"300\"", _host.Show("GUI_ShopBuyDiamondPanel"));
+            Assert.Equal(0.7f, GameObject.Find("GUI_ShopBuyDiamondPanel/m_VipSlider").GetComponent<UISlider>().value, 3);
 
             _host.Tap("GUI_ShopBuyDiamondPanel/m_btnChange");
             Assert.Contains("m_labInformation \"VIP5 特权\"", _host.Show("GUI_ShopBuyDiamondPanel/m_UIInformation"));

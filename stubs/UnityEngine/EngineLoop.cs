@@ -75,11 +75,16 @@ namespace UnityEngine
 
         static bool Live(MonoBehaviour b) { return !b._destroyed && b._enabled && b._gameObject._activeInHierarchy; }
 
-        // Unity's quit: every object is disabled (OnDisable) before any is destroyed.
+        // Unity's quit: every behaviour gets OnDisable before any is destroyed; the objects stay active, so what
+        // OnDisable opens (a panel opened by a closing one) is made as at any time, and goes with the rest.
         public static void DisableAll()
         {
-            foreach (GameObject go in _objects.ToArray())
-                if (!go._destroyed && go._transform._parent == null) go.SetActive(false);
+            foreach (MonoBehaviour b in _behaviours.ToArray())
+            {
+                if (!Live(b)) continue;
+                b._enabled = false;
+                Messages.Call(b, "OnDisable");
+            }
         }
 
         // Destroys every object and clears the engine's state (time, PlayerPrefs, random numbers, loaded resources).

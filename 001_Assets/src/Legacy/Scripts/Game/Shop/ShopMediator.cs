@@ -66,6 +66,7 @@ public class ShopMediator : Mediator
                 {
                     _shopPanel.UpdateShop();
                 }
+                _UpdateDiamondShop();
                 break;
             case "REGET_SHOP_COMMODITY_DATA":
                 _proxy.RegetShopCommodityData((byte)notification.Body);
@@ -137,15 +138,19 @@ public class ShopMediator : Mediator
             Pool.GetComponent<UIEventListener>(_diamondPanel.m_btnClose).onClick = go => SendNotification(HIDE_DIAMONDSHOP);
             Pool.GetComponent<UIEventListener>(_diamondPanel.m_btnChange).onClick = go => _SwitchDiamondShopPage();
         }
-        _diamondPanel.m_UIBuy.SetActive(true);
-        _diamondPanel.m_UIInformation.SetActive(false);
+        _ShowDiamondShopPage(false);
         _proxy.RegetShopCommodityData((byte)ShopCommodity.ShopType.DIAMOND);
         _UpdateDiamondShop();
     }
 
     private void _SwitchDiamondShopPage()
     {
-        bool showInfo = _diamondPanel.m_UIBuy.activeSelf;
+        _ShowDiamondShopPage(_diamondPanel.m_UIBuy.activeSelf);
+    }
+
+    // The buy page's button leads to the VIP page, the VIP page's back to buying.
+    private void _ShowDiamondShopPage(bool showInfo)
+    {
         _diamondPanel.m_UIBuy.SetActive(!showInfo);
         _diamondPanel.m_UIInformation.SetActive(showInfo);
         _diamondPanel.m_labChangeBtn.text = OTManager.Get(showInfo ? "shop_goto_recharge" : "shop_check_vip_privilege");
@@ -169,8 +174,12 @@ public class ShopMediator : Mediator
         }
 
         int vip = PlayerManager.me.playerVipLevel;
-        VipTplItem next = System.Array.Find(TPLManager.instance.vipTplItems ?? new VipTplItem[0], it => it.vip_level == vip + 1);
+        VipTplItem[] vips = TPLManager.instance.vipTplItems ?? new VipTplItem[0];
+        VipTplItem now = System.Array.Find(vips, it => it.vip_level == vip);
+        VipTplItem next = System.Array.Find(vips, it => it.vip_level == vip + 1);
         bool hasNext = next != null;
+        int from = now != null ? now.need_diamond : 0;
+        _diamondPanel.m_VipSlider.value = hasNext ? Mathf.Clamp01((float)(PlayerManager.me.playerVIPExp - from) / (next.need_diamond - from)) : 1f;
         _diamondPanel.m_labNowVipLevel.text = vip.ToString();
         _diamondPanel.m_labNextVipLevel.text = hasNext ? (vip + 1).ToString() : string.Empty;
         _diamondPanel.m_labVipExp.text = PlayerManager.me.playerVIPExp.ToString();
