@@ -1,5 +1,6 @@
 // Stand-in for NGUI 3.x (the UI kit, which can't be had here) with the project's additions (onMoveFinished, CenterOnCustom):
-// centres the scroll view on a child, then reports it on the next frame as NGUI's spring does when it arrives.
+// centres the scroll view on a child, then reports it on the next frame as NGUI's spring does when it arrives;
+// at its start and when a drag of its scroll view ends, on the child nearest to the panel's centre.
 using UnityEngine;
 
 public class UICenterOnChild : MonoBehaviour
@@ -11,10 +12,53 @@ public class UICenterOnChild : MonoBehaviour
 
     private GameObject _centered;
     private bool _moved;
+    private UIScrollView _scrollView;
 
     public GameObject centeredObject
     {
         get { return _centered; }
+    }
+
+    private void Start()
+    {
+        Recenter();
+    }
+
+    private void OnDragFinished()
+    {
+        if (enabled) Recenter();
+    }
+
+    // Centres on the active child nearest to the centre of the scroll view's panel; the first time, joins the view's drags.
+    public void Recenter()
+    {
+        if (_scrollView == null)
+        {
+            _scrollView = NGUITools.FindInParents<UIScrollView>(gameObject);
+            if (_scrollView == null)
+            {
+                return;
+            }
+            _scrollView.onDragFinished += OnDragFinished;
+        }
+        Vector3[] corners = _scrollView.GetComponent<UIPanel>().worldCorners;
+        Vector3 centre = Vector3.Lerp(corners[0], corners[2], 0.5f);
+        Transform closest = null;
+        float min = float.MaxValue;
+        for (int i = 0; i < transform.childCount; ++i)
+        {
+            Transform t = transform.GetChild(i);
+            float distance = (t.position - centre).sqrMagnitude;
+            if (t.gameObject.activeInHierarchy && distance < min)
+            {
+                min = distance;
+                closest = t;
+            }
+        }
+        if (closest != null)
+        {
+            CenterOn(closest);
+        }
     }
 
     public void CenterOn(Transform target)

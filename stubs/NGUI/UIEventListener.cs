@@ -18,6 +18,11 @@ public class UIEventListener : MonoBehaviour
         if (onClick != null) onClick(gameObject);
     }
 
+    private void OnDrag(Vector2 delta)
+    {
+        if (onDrag != null) onDrag(gameObject, delta);
+    }
+
     private void OnSubmit()
     {
         if (onSubmit != null) onSubmit(gameObject);

@@ -1,4 +1,5 @@
-// Stand-in for NGUI 3.x (the UI kit, which can't be had here): a scroll view moves its panel over its content.
+// Stand-in for NGUI 3.x (the UI kit, which can't be had here): a scroll view moves its panel over its content, as a drag
+// that UIDragScrollView passes on moves it.
 using UnityEngine;
 
 [RequireComponent(typeof(UIPanel))]
@@ -6,16 +7,49 @@ public class UIScrollView : MonoBehaviour
 {
     public delegate void OnDragNotification();
 
+    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+
+    public Movement movement = Movement.Horizontal;
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
     public Vector2 customMovement;
     public bool restrictWithinPanel = true;
     public UIProgressBar verticalScrollBar;
     public OnDragNotification onDragFinished;
 
-    // No drag reaches it here: touches are taps.
+    private bool _pressed;
+    private bool _dragStarted;
+
     public bool isDragging
     {
-        get { return false; }
+        get { return _pressed && _dragStarted; }
+    }
+
+    // A touch on the view (UIDragScrollView passes it on); released after a drag, the drag is finished.
+    public void Press(bool pressed)
+    {
+        if (pressed)
+        {
+            _pressed = true;
+            _dragStarted = false;
+        }
+        else if (_pressed)
+        {
+            _pressed = false;
+            if (_dragStarted && onDragFinished != null) onDragFinished();
+        }
+    }
+
+    // Moves the view by the touch's move along its movement (NGUI reads the move from the touch; here it is given).
+    public void Drag(Vector2 delta)
+    {
+        if (!_pressed)
+        {
+            return;
+        }
+        _dragStarted = true;
+        Vector2 axis = movement == Movement.Horizontal ? new Vector2(1f, 0f) : movement == Movement.Vertical ? new Vector2(0f, 1f)
+            : movement == Movement.Custom ? customMovement : new Vector2(1f, 1f);
+        MoveRelative(new Vector3(delta.x * axis.x, delta.y * axis.y, 0f));
     }
 
     public void MoveRelative(Vector3 relative)
