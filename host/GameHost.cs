@@ -68,6 +68,16 @@ namespace Host
             _Release(_Require(path));
         }
 
+        /// <summary>A finger's drag over the GameObject at PATH by (DX, DY) pixels, as NGUI sends it: OnPress(true), OnDrag, OnPress(false); a touch that moved clicks nothing.</summary>
+        public void Drag(string path, float dx, float dy)
+        {
+            GameObject go = _Require(path);
+            UICamera.Notify(go, "OnPress", true);
+            UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
+            Input.Release(Scene.Instance.uiCamera2D.WorldToScreenPoint(go.transform.position) + new Vector3(dx, dy, 0f));
+            UICamera.Notify(go, "OnPress", false);
+        }
+
         private void _Release(GameObject go)
         {
             Input.Release(Scene.Instance.uiCamera2D.WorldToScreenPoint(go.transform.position));
@@ -147,6 +157,12 @@ namespace Host
                 case "submit": Submit(rest); break;
                 case "frames": Frames(int.Parse(rest)); break;
                 case "show": output.Write(Show(rest)); break;
+                case "drag":
+                    {
+                        string[] args = rest.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+                        Drag(args[0], int.Parse(args[1]), int.Parse(args[2]));
+                        break;
+                    }
                 case "type":
                     {
                         string[] args = rest.Split(new[] { ' ' }, 2);
