@@ -299,6 +299,29 @@ namespace Tests
             File.Delete(pic);
         }
 
+        // On the QTE page a drag centres the nearest QTE: dragged to the second (unlocked), it shows and its button sets it; a drag back shows the first.
+        [Fact]
+        public void A_drag_on_the_qte_page_chooses_the_second_qte_and_back_the_first()
+        {
+            using (GameHost host = _Town())
+            {
+                host.Server("Get_qte_skillCmd", "{\"usingQte\":0,\"qteIds\":\"Ag==\"}");
+                host.Tap("GUI_TownUIBar/btnFlashCard");
+                Assert.True(_Shown(host, "GUI_Hollyskill"));
+                host.Frames(2);
+                host.Drag("GUI_Hollyskill/Holly/drag", -200, 0);
+                host.Frames(2);
+                string page = host.Show("GUI_Hollyskill/Holly");
+                Assert.Contains("_qteName \"冰封之怒\"", page);
+                Assert.Contains("_qteDesc \"战斗中有几率触发，冰冻敌方全体\"", page);
+                host.Tap("GUI_Hollyskill/Holly/btnRule");
+                Assert.Equal("<- Set_qte_skillCmd {\"usingQte\":2}", host.LastSent("Set_qte_skillCmd"));
+                host.Drag("GUI_Hollyskill/Holly/drag", 120, 0);
+                host.Frames(2);
+                Assert.Contains("_qteName \"雷霆一击\"", host.Show("GUI_Hollyskill/Holly"));
+            }
+        }
+
         // With the tutorial on, the loading asks the progress (33001), whose reply the test gives.
         private static void _Tutorial(string process, Action<GameHost> test)
         {
