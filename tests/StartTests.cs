@@ -180,6 +180,15 @@ namespace Tests
                 Assert.Contains("m_labBuyStrengthNum \"0/7\"", host.Show("GUI_TownUIBar/topBar"));
                 host.Release("GUI_TownUIBar/topBar/imgPhyStrengthBar");
                 Assert.Contains("barPhyStrengthHint (inactive)", host.Show("GUI_TownUIBar/topBar"));
+                // at full, no countdowns
+                host.Server("UpdatePhysicalStrengthCmd", "{\"physicalStrength\":60}");
+                host.Frames(1);
+                host.Press("GUI_TownUIBar/topBar/imgPhyStrengthBar");
+                host.Frames(70);
+                Layout_PhyStrengthHintControl hint = GameObject.Find("GUI_TownUIBar/topBar/barPhyStrengthHint").GetComponent<Layout_PhyStrengthHintControl>();
+                Assert.True(hint.m_labFullStrength.gameObject.activeInHierarchy);
+                Assert.False(hint.m_labNextStrengthTime.gameObject.activeInHierarchy);
+                host.Release("GUI_TownUIBar/topBar/imgPhyStrengthBar");
 
                 host.Tap("GUI_TownUIBar/pngPlayerIcon");
                 Assert.True(_Shown(host, "GUI_PlayerPanel"));
