@@ -66,7 +66,7 @@ public class ShopMediator : Mediator
                 {
                     _shopPanel.UpdateShop();
                 }
-                _UpdateDiamondShop();
+                _UpdateDiamondVip();
                 break;
             case "REGET_SHOP_COMMODITY_DATA":
                 _proxy.RegetShopCommodityData((byte)notification.Body);
@@ -172,7 +172,16 @@ public class ShopMediator : Mediator
         {
             Pool.GetComponent<DiamondItem>(_diamondPanel.m_PhalanxBox.items[i]).ItemData = list[i];
         }
+        _UpdateDiamondVip();
+    }
 
+    // The page's VIP level, bar and diamonds to the next level, which each player update may change.
+    private void _UpdateDiamondVip()
+    {
+        if (_diamondPanel == null)
+        {
+            return;
+        }
         int vip = PlayerManager.me.playerVipLevel;
         VipTplItem[] vips = TPLManager.instance.vipTplItems ?? new VipTplItem[0];
         VipTplItem now = System.Array.Find(vips, it => it.vip_level == vip);
