@@ -7,7 +7,7 @@ public class UIScrollView : MonoBehaviour
 {
     public delegate void OnDragNotification();
 
-    public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
+    public enum Movement { Horizontal, Vertical }
 
     public Movement movement = Movement.Horizontal;
     public UIWidget.Pivot contentPivot = UIWidget.Pivot.TopLeft;
@@ -47,9 +47,7 @@ public class UIScrollView : MonoBehaviour
             return;
         }
         _dragStarted = true;
-        Vector2 axis = movement == Movement.Horizontal ? new Vector2(1f, 0f) : movement == Movement.Vertical ? new Vector2(0f, 1f)
-            : movement == Movement.Custom ? customMovement : new Vector2(1f, 1f);
-        MoveRelative(new Vector3(delta.x * axis.x, delta.y * axis.y, 0f));
+        MoveRelative(movement == Movement.Horizontal ? new Vector3(delta.x, 0f, 0f) : new Vector3(0f, delta.y, 0f));
     }
 
     public void MoveRelative(Vector3 relative)
