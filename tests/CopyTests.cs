@@ -154,7 +154,7 @@ namespace Tests
         // A turn chosen in the book (BookModule): its level panel's fight button, the formation's, the copy
         // asked (12902) and fought to its end, whose stars are sent (12903) and the reply shows the reward
         // panel when won, the fail panel when lost.
-        private static void _FightTurn(int heroLevel, string panel)
+        private static void _FightTurn(int heroLevel, int heroExp, string panel, System.Action<GameHost> check = null)
         {
             using (GameHost host = new GameHost(TextWriter.Null))
             {
@@ -170,8 +170,8 @@ namespace Tests
                 try
                 {
                     host.Server("13001", "{\"playerId\":7,\"playerLevel\":30,\"playerPhysicalStrength\":100}");
-                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "},"
-                        + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + "}]");
+                    host.Server("Update_heroCmd", "[{\"player_id\":7,\"pet_id\":2001,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + ",\"exprience\":" + heroExp + "},"
+                        + "{\"player_id\":7,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":" + heroLevel + ",\"exprience\":" + heroExp + "}]");
                     host.Frames(2);
                     ModuleManager.instance.AddAdditionalModule(typeof(BookModule));
                     Facade.Instance.SendNotification(BookNotes.SHOW_BATTLE_LEVEL_PANEL, BookManager.instance.GetBookTurn(10101));
@@ -201,6 +201,7 @@ namespace Tests
                     host.Server("12903", "{}");
                     host.Frames(60);
                     Assert.NotNull(UnityEngine.GameObject.Find(panel));
+                    if (check != null) check(host);
                 }
                 finally
                 {
@@ -214,13 +215,21 @@ namespace Tests
         [Fact]
         public void A_turn_chosen_is_entered_fought_and_won_to_the_reward_panel()
         {
-            _FightTurn(30, "GUI_CopyReward/phalanxItem/item0");
+            // the heroes are 10 exp short of level 21 (40000), the turn gives 30: a row shows the level-up mark
+            _FightTurn(20, 39990, "GUI_CopyReward/phalanxItem/item0", host =>
+            {
+                host.Frames(60);
+                UILabel lvup = UnityEngine.GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLvup").GetComponent<UILabel>();
+                Assert.Equal("升级", lvup.text);
+                Assert.Equal(1f, lvup.alpha);
+                Assert.Equal("21", UnityEngine.GameObject.Find("GUI_CopyReward/phalanxHero/item0/txtLv").GetComponent<UILabel>().text);
+            });
         }
 
         [Fact]
         public void A_turn_lost_shows_the_fail_panel()
         {
-            _FightTurn(1, "GUI_CopyFail");
+            _FightTurn(1, 0, "GUI_CopyFail");
         }
 
         // A level-30 player with a hero on day 3 (27004); choose opens a copy's turn panel, whose fight button opens the

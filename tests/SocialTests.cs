@@ -271,9 +271,12 @@ namespace Tests
                 host.Frames(1);
                 host.Tap("GUI_ChatPanel/send");
                 Assert.Contains("\"type\":2,\"subtype\":1,\"targetPlayerId\":0,\"content\":\"hello\"", _Sent(host, "Send_msg"));
+                host.Server("Send_msg_updateCmd", "{\"chatTimes\":0}"); // no free world message left: the buy hint, on the world channel only
+                System.Func<bool> buyHint = () => Panel.allPanels.OfType<ChatPanel>().First().GetComponent<Layout_ChatPanel>().buyshow.activeInHierarchy;
                 host.Server("28004", "[{\"type\":2,\"subtype\":2,\"fromPlayerId\":1,\"name\":\"Me\",\"nametwo\":\"Bob\",\"content\":\"1\",\"fightId\":44,\"time\":5}]");
                 host.Frames(2);
                 Assert.Contains("content \"Me VS Bob，点击观看战斗录像\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.True(buyHint());
                 host.Tap("GUI_ChatPanel/ph/item0");
                 Assert.Equal("<- Share_fight_dataCmd {\"fight_data_id\":44}", _Sent(host, "Share_fight_data"));
 
@@ -290,11 +293,17 @@ namespace Tests
                 host.Frames(1);
                 Assert.Equal("<- Get_msgCmd {\"type\":3}", _Sent(host, "Get_msgCmd {\"type\":3"));
                 Assert.Contains("textPrivateChatTarget \"Ann\"", host.Show("GUI_ChatPanel"));
+                Assert.False(buyHint());
                 Assert.Contains("objHasNewPirvateChat (inactive)", host.Show("GUI_ChatPanel"));
                 host.Server("30000", "{\"guildId\":5}");
                 host.Frames(1);
                 host.Tap("GUI_ChatPanel/btnGuild");
                 Assert.Equal("<- Get_msgCmd {\"type\":1}", _Sent(host, "Get_msgCmd {\"type\":1"));
+                Assert.False(buyHint());
+                host.Tap("GUI_ChatPanel/btnWorld");
+                host.Server("28002", "{\"chatTimes\":0,\"chatList\":[]}");
+                host.Frames(2);
+                Assert.True(buyHint());
                 host.Server("30000", "{\"guildId\":0}");
 
                 host.Tap("GUI_ChatPanel/close");
