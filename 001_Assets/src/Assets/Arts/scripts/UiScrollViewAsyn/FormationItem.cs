@@ -137,7 +137,7 @@ public class FormationItem : MonoBehaviour, IAsynPhalanxItem<HeroData>
             }
             else
             {
-                if (HeroManager.instance.usedHeroData[data.tplID].heroHp <= 0)
+                if (HeroManager.instance.usedHeroData[data.tplID].heroHp <= 0 && HeroManager.instance.usedHeroData[data.tplID].heroHp != -1)
                 {
                     gameObject.GetComponent<BoxCollider>().enabled = false;
                     barState.SetActive(false);
@@ -226,7 +226,7 @@ public class FormationItem : MonoBehaviour, IAsynPhalanxItem<HeroData>
                 head.imgFrame.color = Color.white;
                 head.imgPhoto.color = Color.white;
                 imgChcker.enabled = false;
-                if (proxy.type == 3 && HeroManager.instance.usedHeroData.ContainsKey(data.tplID) && HeroManager.instance.usedHeroData[data.tplID].heroHp <= 0)
+                if (proxy.type == 3 && HeroManager.instance.usedHeroData.ContainsKey(data.tplID) && HeroManager.instance.usedHeroData[data.tplID].heroHp <= 0 && HeroManager.instance.usedHeroData[data.tplID].heroHp != -1)
                 {
                     head.imgFrame.color = darkColor;
                     head.imgPhoto.color = darkColor;
