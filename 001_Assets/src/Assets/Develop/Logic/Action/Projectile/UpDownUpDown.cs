@@ -50,8 +50,8 @@ public class UpDown : MoveEffect
         _passed = 0;
         _homePostion = matchObject.position;
 
-        _h = _floatPos.y - _homePostion.y;
-        _a = _h / Mathf.Pow(_up, 2) / 2;
+        _h = _floatPos.y;
+        _a = (_floatPos.y - _homePostion.y) / Mathf.Pow(_up, 2);
         _pos = matchObject.position;
 
         _target = GetComponent<Hero>();
