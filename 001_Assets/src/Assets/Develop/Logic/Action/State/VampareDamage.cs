@@ -40,6 +40,6 @@ public class VampareDamage : Damage
                 MatchManager.instance.PushFrameData(new FFloatText(mHero, FloatTextType.HealthUp, -deltaAttacker, false));
             }
         }
-        return base._ApplyDamage(attacker, target, deltaHealth);
+        return deltaHealth;
     }
 }
