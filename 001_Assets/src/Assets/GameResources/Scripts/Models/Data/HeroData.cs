@@ -1198,27 +1198,27 @@ public class SkillData
 
 	private void _CalcStrength()
 	{
-		_maxhealth += _strength * 18;
-		_attack += (int)(_strength * 1 + _agility * 0.4f);
-		_magic += (int)(_intelligence * 2.4f);
-		_defense += _agility / 14 + _strength / 7;
+		_maxhealth = _strength * 18;
+		_attack = (int)(_strength * 1 + _agility * 0.4f);
+		_magic = (int)(_intelligence * 2.4f);
+		_defense = _agility / 14 + _strength / 7;
 		_anti_magic = (int)(_intelligence * 0.1f);
 		_phy_crit = (int)(_agility * 0.4f);
 	}
 
 	private void _CalcIntelligence()
 	{
-		_maxhealth += _strength * 18;
-		_attack += (int)(_intelligence * 1 + _agility * 0.4f);
+		_maxhealth = _strength * 18;
+		_attack = (int)(_intelligence * 1 + _agility * 0.4f);
 		_magic = (int)(_intelligence * 2.4f);
-		_defense += _agility / 14 + _strength / 7;
-		_anti_magic += (int)(_intelligence * 0.1f);
+		_defense = _agility / 14 + _strength / 7;
+		_anti_magic = (int)(_intelligence * 0.1f);
 		_phy_crit = (int)(_agility * 0.4f);
 	}
 
 	private void _CalcAgility()
 	{
-		_maxhealth += _strength * 18;
+		_maxhealth = _strength * 18;
 		_attack = (int)(_agility * 1.4f);
 		_magic = (int)(_intelligence * 2.4f);
 		_defense = _agility / 14 + _strength / 7;
