@@ -172,7 +172,8 @@ public class DotaModule : BaseModule
 
     protected override void _Dispose()
     {
-        _dotaProxy.PreRemove();
+        if (_dotaProxy != null)
+            _dotaProxy.PreRemove();
         _dotaProxy = null;
         facade.RemoveCommand("COPY_DOTA_OVER");
         facade.RemoveCommand("EXPEDITION_DOTA_OVER");
