@@ -270,6 +270,7 @@ public class ItemRewardDroper : MonoBehaviour {
         }
 
         _isPicking = false;
+        _allDroper.Remove(this);
         var proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
 
         switch (this.type) {
