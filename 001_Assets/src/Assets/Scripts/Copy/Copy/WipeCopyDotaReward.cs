@@ -39,6 +39,7 @@ public class WipeCopyDotaReward : Panel
 	private Vector3 _phalanxWipeLocalpositionInit;
 	private float _uiScrollViewLocalPosition_Init_Y;
 	private bool _initFinish;
+	private int _otherBackgroundHeightInit = -1;
 
 	protected override void _Init()
 	{
@@ -123,7 +124,11 @@ public class WipeCopyDotaReward : Panel
 
 		otherContainer.gameObject.SetActive(false);
 		phalanxItem.Reset(Mathf.CeilToInt(allOtherReward.Count / (float)MAX_COLUMN_NUM),MAX_COLUMN_NUM,allOtherReward.Count);
-		otherBackgroundSprite.height += (Mathf.CeilToInt(allOtherReward.Count / (float)MAX_COLUMN_NUM) -1)*100;
+		if(_otherBackgroundHeightInit < 0)
+		{
+			_otherBackgroundHeightInit = otherBackgroundSprite.height;
+		}
+		otherBackgroundSprite.height = _otherBackgroundHeightInit + (Mathf.CeilToInt(allOtherReward.Count / (float)MAX_COLUMN_NUM) -1)*100;
 
 		for(i = 0; i < allOtherReward.Count; i ++)
 		{

@@ -26,6 +26,8 @@ public class WipeItem : MonoBehaviour
 	public UILabel txtCoin{get{return _layout.txtCoin;}}
 	public GameObject goNoRewardNotice{get{return _layout.goNoRewardNotice;}}
 
+	private int _backgroundHeightInit = -1;
+
 	public void UpdateContent(List<Wipe_reward> reward,int index)
 	{
 		txtTitle.text = OTManager.Get("copy_wipe_item_title", index.ToString());
@@ -58,6 +60,10 @@ public class WipeItem : MonoBehaviour
 			goNoRewardNotice.SetActive(true);
 		}
 		
-		backgroundSprite.height += Mathf.Max((column -1),0)*100;
+		if(_backgroundHeightInit < 0)
+		{
+			_backgroundHeightInit = backgroundSprite.height;
+		}
+		backgroundSprite.height = _backgroundHeightInit + Mathf.Max((column -1),0)*100;
 	}
 }
