@@ -88,7 +88,7 @@ public class FreezeSlowly : HitEffect
             }
         }
 
-        if (target.state != HeroState.DEAD && !IsImunityArmor(target, ImunityTypeExt.Freeze))
+        if (target.state != HeroState.DEAD)
         {
             MatchBehavior.Destroy(atkSpdEffect);
             MatchBehavior.Destroy(moveSpdEffect);
@@ -98,7 +98,10 @@ public class FreezeSlowly : HitEffect
                 MatchManager.instance.PushFrameData(new FFXDie(fxID));
             }
 
-            _Frozen(target);
+            if (!IsImunityArmor(target, ImunityTypeExt.Freeze))
+            {
+                _Frozen(target);
+            }
         }
     }
 
