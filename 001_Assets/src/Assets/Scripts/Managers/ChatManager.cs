@@ -44,6 +44,7 @@ public class ChatManager : IManager {
 	public void Init() {
 		_newsGuild = new List<Get_msgDown>();
 		_newsWorld = new List<Get_msgDown>();
+		_newsPrivate = new List<Get_msgDown>();
 		_iChatTimes = 0;
         ProtocolManager.AddListener<PtAction<Get_msg_list>>(28002, _OnGetNews);
         ProtocolManager.AddListener<PtAction<Get_msgDown[]>>(28004, _UpdateNews);
@@ -105,8 +106,8 @@ public class ChatManager : IManager {
 	                }
 	            });
 
-				for (int i = 0; i < down.Length; i++) {
-	                switch(down[0].type) {
+				for (int i = down.Length - 1; i >= 0; i--) {
+	                switch(down[i].type) {
 	                case GUILD_CHAT :
 	                    if(_newsGuild.Count >= MAX_CHAT_COUNT) {
 	        				_newsGuild.RemoveAt(_newsGuild.Count-1);
