@@ -152,20 +152,11 @@ public class ExpeditionProxy : Proxy {
                     return 1;
                 }
                 else if(d1.type == d2.type) {
-                    if(d1.itemTplId == 0 || d2.itemTplId == 0) {
-                        return 0;
-                    }
-                    GoodsEntity entity1 = ItemManager.instance.GetGoodsEntity(d1.itemTplId);
-                    GoodsEntity entity2 = ItemManager.instance.GetGoodsEntity(d2.itemTplId);
-                    if(entity1.type == ExpeditionProxy.CURRENCY_TYPE) {
-                        return 1;
-                    }
-                    else if(entity2.type == ExpeditionProxy.CURRENCY_TYPE) {
-                        return -1;
-                    }
-                    else {
-                        return 0;
-                    }
+                    GoodsEntity entity1 = d1.itemTplId == 0 ? null : ItemManager.instance.GetGoodsEntity(d1.itemTplId);
+                    GoodsEntity entity2 = d2.itemTplId == 0 ? null : ItemManager.instance.GetGoodsEntity(d2.itemTplId);
+                    int rank1 = (entity1 != null && entity1.type == ExpeditionProxy.CURRENCY_TYPE) ? 1 : 0;
+                    int rank2 = (entity2 != null && entity2.type == ExpeditionProxy.CURRENCY_TYPE) ? 1 : 0;
+                    return rank1.CompareTo(rank2);
                 }
                 return -1;
             });
