@@ -401,16 +401,17 @@ public class EnchantingPanel : Panel
 
     private void _OnClickEquip(GameObject go)
     {
-        this._selectEquipIndex = this.equips.IndexOf(this.equips.Find(match: delegate (EquipDetail item)
+        int index = this.equips.IndexOf(this.equips.Find(match: delegate (EquipDetail item)
 	        {
 	            return item.btnParent.gameObject == go;
 	        }));
-        EquipTplItem equipTpl = HeroManager.instance.GetEquipTpl(this._heroData.equips[this._selectEquipIndex].baseEquipID[(int)this._heroData.dynamicData.gradeIndex]);
+        EquipTplItem equipTpl = HeroManager.instance.GetEquipTpl(this._heroData.equips[index].baseEquipID[(int)this._heroData.dynamicData.gradeIndex]);
         if ((int)equipTpl.gradeColor < 2)
         {
             this.UpdateEnchantingPanel(EnchantingPanel.EnchantState.Select_Mismatch_Condition_Equip, this._selectHeroId);
             return;
         }
+        this._selectEquipIndex = index;
         Facade.Instance.SendNotification("UPDATE_ENCHANTING_PANEL", new object[]
 	    {
 	        EnchantingPanel.EnchantState.Select_Equip,
