@@ -13,7 +13,7 @@ public class LeechHurtArmor : DefendEffect
     List<LeechHurtArmor> armors = new List<LeechHurtArmor>(GetComponents<LeechHurtArmor>());
     foreach( var armor in armors)
     {
-      if( armor != this && !IsSameWith(armor))
+      if( armor != this && IsSameWith(armor))
       {
         armor.armor += this.armor;
         Destroy(this);

@@ -13,7 +13,7 @@ public class NormalArmor : DefendEffect
     List<NormalArmor> armors = new List<NormalArmor>(GetComponents<NormalArmor>());
     foreach( var armor in armors)
     {
-      if( armor != this && !IsSameWith(armor))
+      if( armor != this && IsSameWith(armor))
       {
         armor.armor += this.armor;
         Destroy(this);
