@@ -18,7 +18,7 @@ public class RateArmor : DefendEffect
       if( armor != this && !IsSameWith(armor))
       {
         Destroy(armor);
-        return;
+        break;
       }
     }
     AddPersistentFX(armorFX);
