@@ -25,7 +25,7 @@ public class RushDamage : Damage
         if (useMaxHealthy)
         {
             subHealth = (int)((baseRate - rateDesByLv * mHeroAction.levelIndex) / 10000f * mHero.maxHealth);
-            if (subHealth > mHero.health)
+            if (subHealth >= mHero.health)
             {
                 subHealth = mHero.health - 1;  // HP至少有1
             }

@@ -4,7 +4,7 @@ public class OnDieLeechHurtArmor : LeechHurtArmor
 {
   public override int Change(int deltaHealth, Hero attacker = null, bool isMagic = false)
   {
-    if( deltaHealth < 0 && -deltaHealth > mHero.health )
+    if( deltaHealth < 0 && -deltaHealth >= mHero.health )
     {
       int addHealth = 1 - mHero.health;
       deltaHealth -= addHealth;
