@@ -112,7 +112,11 @@ public class BallisticProjectile : MoveEffect
             {
                 Hero hero = Hero.allHeros.Find(
                     h => IsLegalAttack(h) &&
-                    targetBount.Contains(_toPosition));
+                    new Bounds(h.matchObject.position + Vector3.up * 10, size).Contains(_toPosition));
+                if (hero != null)
+                {
+                    ApplyEffect(hero);
+                }
             }
         }
         // 伤害的目标
