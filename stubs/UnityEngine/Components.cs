@@ -275,6 +275,10 @@ namespace UnityEngine
         {
             return new RenderTexture(width, height, depthBuffer, format);
         }
+
+        public static void ReleaseTemporary(RenderTexture temp)
+        {
+        }
     }
 
     public enum TextAnchor { MiddleLeft = 3, MiddleCenter, MiddleRight }

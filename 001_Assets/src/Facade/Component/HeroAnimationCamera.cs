@@ -45,6 +45,8 @@ public class HeroAnimationCamera : MonoBehaviour
 
     private string _animationPlayName;
 
+    private RenderTexture _tempTexture;
+
     void Awake()
     {
         if (heroCamera.targetTexture == null)
@@ -53,6 +55,7 @@ public class HeroAnimationCamera : MonoBehaviour
             rt.anisoLevel = 0;
             rt.filterMode = FilterMode.Bilinear;
             heroCamera.targetTexture = rt;
+            _tempTexture = rt;
             heroCamera.pixelRect = new Rect(0, 0, 512, 512);
         }
 
@@ -68,6 +71,12 @@ public class HeroAnimationCamera : MonoBehaviour
     void OnDestroy()
     {
         _RecyleHero();
+        if (_tempTexture != null)
+        {
+            if (_heroCamera != null && _heroCamera.targetTexture == _tempTexture) _heroCamera.targetTexture = null;
+            RenderTexture.ReleaseTemporary(_tempTexture);
+            _tempTexture = null;
+        }
     }
 
     private void _RecyleHero()
