@@ -229,6 +229,7 @@ public class GetHeroItem : MonoBehaviour, IAsynPhalanxItem<HeroData>
                 imgItem.color = Color.gray;
                 selecticon.color = Color.gray;
                 herokind.color = Color.gray;
+                isCan.gameObject.SetActive(false);
                 for (int i = 0; i < equip.Count; i++)
                 {
                     equip[i].gameObject.SetActive(false);
