@@ -6,7 +6,7 @@ public class Polymorphed : StateEffect
 {
 	public GameObject fx;
 	public float lifeTime;
-	private bool isActive = false;
+	private bool isActive = true;
 	public SkeletonDataAsset PolymorphedAnimation;
 	
 	protected override void _Start ()
