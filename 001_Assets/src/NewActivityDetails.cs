@@ -60,9 +60,13 @@ public class NewActivityDetails : MonoBehaviour
         private set { _currentEntity = value; } 
     }
 
-    void OnEnable()
+    void Awake()
     {
         _InitPosition();
+    }
+
+    void OnEnable()
+    {
         StartCoroutine("_CountDown");
     }
     
