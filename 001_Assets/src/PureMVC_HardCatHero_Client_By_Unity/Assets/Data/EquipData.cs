@@ -63,8 +63,8 @@ public class EquipData
 	//rebuild data when property data changed
 	private void _ResetBaseData()
 	{
-		//calc enchanting property
-		_enchLv = EnchantingManager.instance.GetEnchantingLevel(_dynamicData.enchantExp, tpl.gradeColor); 
+		//base attributes are calculated without enchanting
+		_enchLv = 0;
 		//add basic base attribute growing
 		switch (type)
 		{
@@ -83,6 +83,8 @@ public class EquipData
 		}
 
         //强化属性修改
+		//calc enchanting property
+		_enchLv = EnchantingManager.instance.GetEnchantingLevel(_dynamicData.enchantExp, tpl.gradeColor); 
 		_CalcEnch();
 	}
 
