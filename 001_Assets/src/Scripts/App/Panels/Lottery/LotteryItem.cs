@@ -258,6 +258,7 @@ public class LotteryItem : MonoBehaviour
             if(_lotteryHeroShow != null)
             {
                 Pool.Recycle(_lotteryHeroShow.gameObject);
+                _lotteryHeroShow = null;
             }
         }
     }
