@@ -109,7 +109,7 @@ public class FormationProxy : Proxy
                         guildTeam[i + 1] = new List<HeroData>();
                     }
                 }
-                _currentTeamNum = defaultTeamNum;
+                _currentTeamNum = defaultTeamNum > 0 ? defaultTeamNum : 1;
             }            
             _team = new List<HeroData>(guildTeam[_currentTeamNum]);
         }
