@@ -23,7 +23,7 @@ public class ShootLiner : HeroAction {
 	private void _OnFX(Hero target) {
 		int flag = 1;
 		if (!mHero.isFacingRight) flag = -1;
-		Vector3 startPos = mHero.position + flag * from;
+		Vector3 startPos = mHero.position + new Vector3(flag * from.x, from.y, from.z);
 		Vector3 endPos = startPos;
 		endPos.x += flag * _distance;
 		
