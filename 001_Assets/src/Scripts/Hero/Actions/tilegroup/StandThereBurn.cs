@@ -45,7 +45,7 @@ public class StandThereBurn : StandThere {
 		if (_layout.baseBurn <= 0 && _layout.burnByLv <= 0) Log.Error(mHero.baseData.tplID + " 的 StandThereBurn 中的 baseBurn 和 burnByLv 不能全小于 0");
 		_times = (mHero.health + _burn - 1) / _burn;
 		mHero.SetAnimation(_layout.hitAnimation, true);
-		float CD = _times * _applyInterval * 100f;
+		float CD = _times * _applyInterval;
 		yield return StartCoroutine(WaitForSuperAction(CD, true));
 	}
 }
