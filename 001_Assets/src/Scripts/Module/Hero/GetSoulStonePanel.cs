@@ -79,7 +79,7 @@ public class GetSoulStonePanel : Panel
             _heroData = HeroManager.instance.GetAllHeroByPetid(HeroMediator.currentHeroTplID);
         }
         txtHeroName.text = _heroData.name;
-        int needNum= _heroData.dynamicData == null ? _heroData.birthSoulStone : _heroData.needSoulStone[_heroData.dynamicData.star - 1];
+        int needNum= _heroData.dynamicData == null ? _heroData.birthSoulStone : (_heroData.dynamicData.star < 5 ? _heroData.needSoulStone[_heroData.dynamicData.star] : 0);
         int haveNum=  ItemManager.instance.GetGoodsNum(_heroData.soulStoneTplID);
         string haveNumColor=(needNum >haveNum) ?   "[FF0000]" : "[72ff00]";
        
