@@ -51,7 +51,7 @@ public class SignInManager
     }
     private void _OnDailySignUpdateDown(int errCode,NetProtocol.Daily_sign_Update_Down down = null) 
     {
-        if(errCode == 0)
+        if(errCode == 0 && _dailySignData != null)
         {
              _dailySignData.month              = down.month;
             _dailySignData.today_get_reward_count = down.today_get_reward_count;
@@ -63,6 +63,7 @@ public class SignInManager
 
     private void _UpdateMark()
     {
+          if(_dailySignData == null) return;
           int tempCount = _dailySignData.get_times;
           
 

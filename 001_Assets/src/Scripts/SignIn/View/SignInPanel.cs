@@ -94,6 +94,11 @@ public class SignInPanel : Panel
 
         protected override void _Inited()
         {
+            if (proxy.dailySignData == null)
+            {
+                proxy.GetDailySignTpl();
+                return;
+            }
             txtSignTimeCount.text = proxy.dailySignData.get_times.ToString();
             txtCurrentMounth.text = proxy.dailySignData.month.ToString();
             UpdateSignInPanel();
