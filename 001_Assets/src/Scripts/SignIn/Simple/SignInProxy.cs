@@ -43,6 +43,11 @@ public class SignInProxy : Proxy
         if(errCode == 0)
         {
            
+            if(dailySignData == null)
+            {
+                GetDailySignTpl();
+                return;
+            }
             if(down.month !=dailySignData.month)
             {
                 GetDailySignTpl();
