@@ -205,9 +205,10 @@ public class GuideMediator : Mediator
     void _ShowToturial(ToturialType type, int step = 0)
     {
         Debug.Log("ToturialType" + type + ":step" + step);
-        if (_IsToturialPassed(type) && _toturial != null && !_canRepeatToturials.Contains(type))
+        if (_IsToturialPassed(type) && !_canRepeatToturials.Contains(type))
         {
-            _toturial.gameObject.SetActive(false);
+            if (_toturial != null)
+                _toturial.gameObject.SetActive(false);
             return;
         }
         if (_toturial == null)
