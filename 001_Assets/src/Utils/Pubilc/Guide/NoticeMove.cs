@@ -18,6 +18,7 @@ public class NoticeMove : MonoBehaviour {
         if (_shouldReset)
         {
             _initPos = transform.localPosition;
+            _shouldReset = false;
         }
         _degree++;
         transform.localPosition = new Vector3(_initPos.x + Mathf.Sin(_degree * speed * Mathf.Deg2Rad) * width, _initPos.y - Mathf.Sin(_degree * speed * Mathf.Deg2Rad) * height, 0);
