@@ -47,6 +47,7 @@ public class ChainTarget : ActionTarget {
         collaterals.Add(find);
         last = find;
         bestDis = float.MaxValue;
+        find = null;
       }
       else {
         break;
