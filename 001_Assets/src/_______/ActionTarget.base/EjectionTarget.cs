@@ -59,6 +59,8 @@ public class EjectionTarget : ActionTarget {
         }
         if(find != null) {
           collaterals.Add(find);
+          last = find;
+          find = null;
         }
         else {
           Debug.LogError("Find ejection target error !!!!!");
