@@ -258,7 +258,10 @@ public class GuildMediator : Mediator
 			break;
 		
 		case "FIGHT_STATISTICS_DATA":
-			guildMainView.UpdateFightStatisticsContent(notification.Body as NetProtocol.Guild_fight_statistics[]);
+			if (guildMainView != null)
+			{
+				guildMainView.UpdateFightStatisticsContent(notification.Body as NetProtocol.Guild_fight_statistics[]);
+			}
 			break;
 		
         case "HIDE_GUILD_MAIN_VIEW":
