@@ -211,7 +211,7 @@ public class LoginPrepareProgressPanel : MonoBehaviour
 
     private void _OnBundleError()
     {
-        VersionBundle[] bundles = Array.FindAll(Engine.Instance.versionManager.shouldLoadBundles, (it) => { return (it.level > 0 && it.level < PlayerManager.me.playerLevel) || it.id == "MAIN"; });
+        VersionBundle[] bundles = Array.FindAll(Engine.Instance.versionManager.shouldLoadBundles, (it) => { return (it.level > 0 && it.level <= PlayerManager.me.playerLevel) || it.id == "MAIN"; });
         if (bundles.Length > 0)
         {
             Engine.Instance.bundleManger.Loads(new List<VersionBundle>(bundles), _OnBundleComplete, _OnBundleError);
@@ -273,14 +273,14 @@ public class LoginPrepareProgressPanel : MonoBehaviour
 
         while (!_IsAllLoaded())
         {
-            SDKHelper.instance.SendUserInfoToLJ(SDKHelper.MessageType.enterServer);
-        }
-        if (GameConfig.instance.hasToturial)
-        {
             progress = _GetProcess();
             _UpdateContent(progress);
             _txtLoading.text = update_level_resources + " " + string.Format("{0:P1}", progress);
             yield return new WaitForSeconds(0.2f);
+        }
+        if (GameConfig.instance.hasToturial)
+        {
+            SDKHelper.instance.SendUserInfoToLJ(SDKHelper.MessageType.enterServer);
         }
         _txtLoading.text = update_level_resources + "100.0%";
 
