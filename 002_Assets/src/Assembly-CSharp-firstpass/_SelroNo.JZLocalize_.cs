@@ -86,7 +86,7 @@ public class JZLocalize : MonoBehaviour
 	public void UpdateContent()
 	{
 		_InitComponents();
-		_UpdateContent(null);
+		OnLocalize();
 	}
 
 	private void _UpdateContent(string value)
@@ -114,6 +114,8 @@ public class JZLocalize : MonoBehaviour
 		}
 		if (_tm != null)
 		{
+			_tm.text = value;
+			_tm.Commit();
 			imgBackground = null;
 		}
 		_AlignmentFont();
