@@ -45,6 +45,6 @@ public class CameraData
 		None,
 		Dota,
 		DotaPos = Dota, Normal = Town, Copy = Town, StageViewAll = Town, TOWN = Town, CITY_BACKGROUND = Town, Info = Town,
-		Login
+		Login = Dota + 1
 	}
 }
