@@ -285,6 +285,17 @@ namespace Tests
                 host.Server("13109", "{\"playerId\":9,\"playerName\":\"Ann\",\"level\":12,\"guildName\":\"Owls\"}");
                 host.Frames(2);
                 Assert.Contains("textGuildName \"Owls\"", host.Show("GUI_PrivateChatPlayerInfoPanel"));
+                // A pushed batch lands newest first, and each message under its own channel.
+                host.Server("28004", "[{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"content\":\"w6\",\"time\":6},"
+                    + "{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"content\":\"w7\",\"time\":7}]");
+                host.Frames(2);
+                Assert.Contains("content \"w7\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.Contains("content \"w6\"", host.Show("GUI_ChatPanel/ph/item1"));
+                host.Server("28004", "[{\"type\":1,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"content\":\"g9\",\"time\":9},"
+                    + "{\"type\":2,\"subtype\":1,\"fromPlayerId\":9,\"name\":\"Ann\",\"content\":\"w8\",\"time\":8}]");
+                host.Frames(2);
+                Assert.Contains("content \"w8\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.DoesNotContain("\"g9\"", host.Show("GUI_ChatPanel/ph"));
 
                 host.Server("28006", "{\"haveNewPrivateChat\":1}");
                 host.Frames(1);
@@ -300,6 +311,10 @@ namespace Tests
                 host.Tap("GUI_ChatPanel/btnGuild");
                 Assert.Equal("<- Get_msgCmd {\"type\":1}", _Sent(host, "Get_msgCmd {\"type\":1"));
                 Assert.False(buyHint());
+                host.Server("28002", "{\"chatTimes\":0,\"chatList\":[]}");
+                host.Frames(2);
+                Assert.Contains("content \"g9\"", host.Show("GUI_ChatPanel/ph/item0"));
+                Assert.DoesNotContain("\"w8\"", host.Show("GUI_ChatPanel/ph"));
                 host.Tap("GUI_ChatPanel/btnWorld");
                 host.Server("28002", "{\"chatTimes\":0,\"chatList\":[]}");
                 host.Frames(2);
