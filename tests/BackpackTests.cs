@@ -186,6 +186,14 @@ namespace Tests
             Facade.Instance.SendNotification("SHOW_LOTTERY");
             _Reply("RequestLotteryDataCmd", "{\"weeklyHeroId\":2001,\"freeCount\":0}");
             Assert.Contains("m_labName \"钻石十连抽\"", _host.Show("GUI_Lottery_Panel_Soul/item2"));
+            // The weekly hero's preview shows while pressed, each time it is pressed.
+            _host.Press("GUI_Lottery_Panel_Soul/item2/weeklyHero");
+            Assert.NotNull(GameObject.Find("GUI_Lottery_Hero_Show"));
+            _host.Release("GUI_Lottery_Panel_Soul/item2/weeklyHero");
+            Assert.Null(GameObject.Find("GUI_Lottery_Hero_Show"));
+            _host.Press("GUI_Lottery_Panel_Soul/item2/weeklyHero");
+            Assert.NotNull(GameObject.Find("GUI_Lottery_Hero_Show"));
+            _host.Release("GUI_Lottery_Panel_Soul/item2/weeklyHero");
             _host.Tap("GUI_Lottery_Panel_Soul/item2");
             _host.Frames(2);
             _host.Tap("GUI_Lottery_Panel_Soul/item2/m_BuyBtn");
