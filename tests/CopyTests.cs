@@ -141,6 +141,18 @@ namespace Tests
                     host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9},{\"type\":3,\"item_id\":4001,\"count\":1}],\"wipe_other_reward\":[]}]");
                     host.Frames(5);
                     Assert.Contains("50", host.Show("GUI_CopyWipeReward/phalanxWipe/item0"));
+
+                    // Swept again with two taps before the reply: six goods take a second row, once.
+                    host.Frames(30);
+                    host.Tap("GUI_CopyWipeReward/btnClose");
+                    host.Tap("GUI_BattleLevelPanel/btnWipe");
+                    host.Tap("GUI_BattleLevelPanel/btnWipe");
+                    string six = string.Join(",", Enumerable.Range(30011, 6).Select(id => "{\"type\":3,\"item_id\":" + id + ",\"count\":1}"));
+                    host.Server("12904", "[{\"wipe_reward\":[{\"type\":1,\"count\":50},{\"type\":2,\"count\":9}," + six + "],\"wipe_other_reward\":[" + six + "]}]");
+                    host.Frames(5);
+                    UnityEngine.GameObject reward = UnityEngine.GameObject.Find("GUI_CopyWipeReward");
+                    Assert.Equal(200, reward.GetComponent<WipeCopyDotaReward>().otherBackgroundSprite.height);
+                    Assert.Equal(200, reward.transform.Find("phalanxWipe/item0").GetComponent<WipeItem>().backgroundSprite.height);
                 }
                 finally
                 {
