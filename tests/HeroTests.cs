@@ -131,6 +131,21 @@ namespace Tests
                 Assert.Equal(0.25f, UnityEngine.GameObject.Find("GUI_FormationPanel/firstPhalanx/item0/imgHP").GetComponent<UISprite>().fillAmount);
                 Assert.Null(UnityEngine.GameObject.Find("GUI_FormationPanel/thirdPhalanx/item0"));
                 host.Tap("GUI_FormationPanel/btnClose");
+
+                // the server's expedition data gives -1 for a used hero at full health: his bar shows, not dead, and a tap picks him
+                ModuleManager.instance.AddAdditionalModule(typeof(ExpeditionModule));
+                host.Server("26000", "{\"difficulty\":1,\"currentLevel\":1,\"usedHeroList\":[{\"heroTplId\":2001,\"heroHp\":-1,\"heroMp\":0,\"maxHp\":120}],\"levelRewardMoney\":[]}");
+                host.Frames(1);
+                ModuleManager.instance.AddAdditionalModule(typeof(FormationModule), new MutualFormation { type = (int)FormationType.Mirror });
+                host.Frames(10);
+                Assert.Contains("\n  barState\n", host.Show("GUI_FormationPanel/firstPhalanx/item0"));
+                Assert.False(UnityEngine.GameObject.Find("GUI_FormationPanel/firstPhalanx/item0/txtDead").GetComponent<UILabel>().enabled);
+                host.Tap("GUI_FormationPanel/firstPhalanx/item0");
+                host.Frames(10);
+                proxy = (FormationProxy)Facade.Instance.RetrieveProxy(FormationProxy.NAME);
+                Assert.Equal(new[] { 2001 }, proxy.team.Select(h => h.tplID));
+                host.Tap("GUI_FormationPanel/btnClose");
+                ModuleManager.instance.RemoveAdditionalModule(typeof(ExpeditionModule));
                 HeroManager.instance.usedHeroData.Clear();
                 _Stop();
             }
@@ -289,6 +304,9 @@ namespace Tests
                 host.Server("Equip_enchantingCmd", "null");
                 host.Frames(30);
                 Assert.Contains("txtEquipLevel \"附魔5级\"", host.Show("GUI_EnchantingPanel"));
+                // level 5 doubles the item's stats once: health (100 + 4 strength * 18) * 2, attack (10 + 4 strength + 4 agility * 0.4) * 2
+                EquipData enchanted = HeroManager.instance.GetHeroByPetid(2001).equips[0];
+                Assert.Equal(new[] { 344, 30 }, new[] { enchanted.maxHealth, enchanted.attack });
                 _Stop();
                 // the game quits with the panel open: it disposes while its module stands
                 Assert.DoesNotContain("Exception", _QuitLog(host));
@@ -468,6 +486,13 @@ namespace Tests
                 host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnGetTheSoulTone");
                 host.Frames(10);
                 Assert.Contains("txtSoulStoneNum \"([FF0000]7[-]/50)\"", host.Show("GUI_GetSoulStone"));
+                // 30 stones: more than star 2 took (20), still short of star 3's 50, so still red
+                host.Tap("GUI_GetSoulStone/btnClose");
+                host.Server("15140", "[{\"goodsId\":2001,\"goodsNum\":30}]");
+                host.Frames(2);
+                host.Tap("GUI_HeroDetailedInfoPanel/heroDetailedInfoItem/btnGetTheSoulTone");
+                host.Frames(10);
+                Assert.Contains("txtSoulStoneNum \"([FF0000]30[-]/50)\"", host.Show("GUI_GetSoulStone"));
                 _Stop();
             }
         }
@@ -477,8 +502,18 @@ namespace Tests
         {
             using (GameHost host = _Start("[{\"player_id\":1,\"pet_id\":2001,\"tone\":1,\"star_level\":2,\"level\":5,\"exprience\":0}]"))
             {
-                _Heroes(host, "[{\"goodsId\":2002,\"goodsNum\":10}]");
+                _Heroes(host, "[{\"goodsId\":2002,\"goodsNum\":10},{\"goodsId\":30011,\"goodsNum\":1}]");
                 Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                // the can-forge mark: on the swordsman, who has his item in the bag, alone in the front row; not on the grey
+                // mage to call, who takes his place in the list again
+                host.Tap("GUI_HeroPanel/btnFront");
+                host.Frames(5);
+                Assert.Contains("imgItem [2001]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                Assert.Contains("\n  isCan\n", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                host.Tap("GUI_HeroPanel/btnAll");
+                host.Frames(5);
+                Assert.Contains("imgItem [2002]", host.Show("GUI_HeroPanel/getPhalanx/item0"));
+                Assert.Contains("\n  isCan (inactive)\n", host.Show("GUI_HeroPanel/getPhalanx/item0"));
                 host.Tap("GUI_HeroPanel/getPhalanx/item0");
                 Assert.Equal("<- Get_heroCmd {\"id\":2002}", host.LastSent("Get_heroCmd"));
                 host.Server("Update_heroCmd", "[{\"player_id\":1,\"pet_id\":2002,\"tone\":1,\"star_level\":1,\"level\":1,\"exprience\":0}]");
