@@ -137,8 +137,8 @@ namespace Tests
             }
         }
 
-        // The loading's table check and its requests answered, as host/example.txt does.
-        private static void _Loading(GameHost host, int level = 3)
+        // The loading's table check and its requests answered, as host/example.txt does; the sign-in table refused with signInError if given.
+        private static void _Loading(GameHost host, int level = 3, int signInError = 0)
         {
             Assert.True(_Sent(host, "16000"));
             host.Server("16000", "[]");
@@ -153,7 +153,8 @@ namespace Tests
             host.Server("Get_copy_dataCmd", "{\"type\":1,\"left_wipe_times\":3,\"turn_data\":[]}");
             host.Server("Get_copy_dataCmd", "{\"type\":2,\"left_wipe_times\":3,\"turn_data\":[]}");
             host.Server("Update_teamCmd", "{}");
-            host.Server("Daily_sign_tplCmd", "{\"month\":12,\"daily_sign_tpl_list\":[]}");
+            if (signInError == 0) host.Server("Daily_sign_tplCmd", "{\"month\":12,\"daily_sign_tpl_list\":[]}");
+            else host.Server("Daily_sign_tplCmd", "", signInError);
             host.Server("HaveNewPrivateChatCmd", "{\"haveNewPrivateChat\":0}");
             host.Server("Player_rankCmd", "{\"rank_player_list\":[]}");
             host.Server("Pvp_reward_tplCmd", "{}");
@@ -293,6 +294,34 @@ namespace Tests
             }
         }
 
+        // The loading's sign-in table (17002) refused: the town comes up, and the next sign-in push (64018) and the sign-in
+        // button each ask the table again; its reply fills the open panel.
+        [Fact]
+        public void A_sign_in_table_refused_at_the_loading_is_asked_again_by_the_next_push_and_by_the_panel()
+        {
+            using (GameHost host = new GameHost(TextWriter.Null))
+            {
+                _EnterGame(host);
+                _Loading(host, signInError: 3);
+                Assert.True(_Shown(host, "GUI_TownUIBar"));
+                Assert.Null(EngineLoop.lastException);
+                int read = host.server.lines.Length;
+                host.Server("Daily_sign_updateCmd", "{\"month\":4,\"today_get_reward_count\":0,\"get_times\":0}");
+                host.Frames(2);
+                Assert.Null(EngineLoop.lastException);
+                host.NextSent(ref read, "Daily_sign_tplCmd");
+                host.Tap("GUI_TownUIBar/btnSignIn");
+                Assert.True(_Shown(host, "GUI_SignInPanel"));
+                host.Frames(2);
+                Assert.Null(EngineLoop.lastException);
+                host.NextSent(ref read, "Daily_sign_tplCmd");
+                host.Server("Daily_sign_tplCmd", "{\"month\":4,\"today_get_reward_count\":0,\"get_times\":0,\"daily_sign_tpl_list\":[{\"id\":1,\"good_id\":77,\"num\":300}]}");
+                host.Frames(2);
+                Assert.Contains("txtItemCount \"x300\"", host.Show("GUI_SignInPanel"));
+                Assert.Null(EngineLoop.lastException);
+            }
+        }
+
         // With no panel open over the town, the carousel of the notices that the server opened shows once they load.
         [Fact]
         public void The_town_shows_the_notices_carousel()
@@ -400,6 +429,34 @@ namespace Tests
                 Assert.Equal(new[] { (int)ToturialType.Guide_1004, 1 }, new[] { step.type, step.step });
                 Assert.True(_Sent(host, "GetFlashCardInfoCmd"));
                 Assert.Null(GameObject.Find("GUI_LoginPrepareProgressPanel"));
+                // the step's pointing hand bobs around its place: within its 10 px swing, and back after a full bob (72 frames at speed 5)
+                Transform hand = GameObject.Find("GUI_Toturial/imgHand").transform;
+                Vector3 home = hand.localPosition;
+                for (int i = 0; i < 72; i++)
+                {
+                    host.Frames(1);
+                    Assert.InRange((hand.localPosition - home).magnitude, 0f, 30f);
+                }
+                Assert.InRange((hand.localPosition - home).magnitude, 0f, 1f);
+            });
+        }
+
+        // The opponent step (62) passed but not the learning fight: the fight plays again without that step shown again.
+        [Fact]
+        public void With_the_tutorial_a_passed_opponent_step_is_not_shown_again_in_the_learning_fight()
+        {
+            _Tutorial("[62]", host =>
+            {
+                DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                for (int i = 0; i < 300 && (proxy == null || proxy.type != DotaType.Toturial); i++)
+                {
+                    host.Frames(1);
+                    proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
+                }
+                Assert.Equal(DotaType.Toturial, proxy.type);
+                host.Frames(30);
+                GameObject guide = GameObject.Find("GUI_Toturial");
+                Assert.True(guide == null || guide.GetComponent<Toturial>().CurrentData.type != (int)ToturialType.ToturialOpp, "the passed opponent step is shown again");
             });
         }
 
