@@ -169,6 +169,9 @@ namespace Tests
                 host.Frames(1);
                 MutualDotaData data = _Data(DotaType.Normal, 30, 30);
                 data.id = 101;
+                // the weak front enemy falls first and drops its half of the coins; my supers wait until they are picked
+                data.dotaOppData[0][0].dynamicData.level = 1;
+                data.rewards.Add(new MutualDotaData.DotaReward { type = (byte)RewardType.Coin, count = 100 });
                 VersionHelper.instance.LoadFlightHero(data, () => ModuleManager.instance.AddAdditionalModule(typeof(DotaModule), data));
                 DotaProxy proxy = Facade.Instance.RetrieveProxy(DotaProxy.NAME) as DotaProxy;
                 Assert.Equal(300, proxy.qteHurt);
@@ -177,7 +180,7 @@ namespace Tests
                     host.Frames(1);
                     foreach (Hero hero in MatchManager.instance.myHeroes)
                     {
-                        if (hero.energy >= hero.maxEnergy && hero.CanDoSuperAction())
+                        if (hero.energy >= hero.maxEnergy && hero.CanDoSuperAction() && proxy.pickupedCoin > 0)
                         {
                             Facade.Instance.SendNotification("DOTA_SUPER_SKILL", hero);
                         }
@@ -185,6 +188,9 @@ namespace Tests
                 }
                 Assert.NotNull(UIUtil.GetPanel<QtePanel>());
                 Assert.True(MatchManager.instance.match.isQtePause);
+                // the qte's pause counts no coin already picked again
+                Assert.Equal(50, proxy.pickupedCoin);
+                Assert.Equal("50", (Facade.Instance.RetrieveMediator(DotaMediator.NAME) as DotaMediator).dotaUI.txtCoin.text);
                 host.Frames(2);
                 List<Hero> enemies = Hero.allHeros.FindAll(h => !h.isRealMine && h.health > 0);
                 int[] before = enemies.ConvertAll(h => h.health).ToArray();
@@ -442,7 +448,7 @@ namespace Tests
                     host.Frames(3);
                     host.Tap("GUI_GuildMainView/guildFightBtn");
                     host.Frames(2);
-                    host.Server("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":77,\"nickname\":\"Foe\",\"canFight\":2,"
+                    host.Server("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[{\"playerId\":78,\"nickname\":\"Bare\",\"canFight\":2,\"teams\":[]},{\"playerId\":77,\"nickname\":\"Foe\",\"canFight\":2,"
                         + "\"teams\":[{\"teamId\":1,\"heros\":[{\"cfg_id\":2001,\"hp\":50}]},{\"teamId\":2,\"heros\":[{\"cfg_id\":2002,\"hp\":50}]}]}]}]}");
                     host.Frames(2);
                     host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_1/offeniveBtn");
@@ -480,6 +486,22 @@ namespace Tests
                     host.Frames(30);
                     Assert.Equal("30", GameObject.Find("GUI_GuildFightRewardPanel/resourcePointsLabel").GetComponent<UILabel>().text);
                     Assert.True(GameObject.Find("GUI_GuildFightRewardPanel/goLight").activeSelf);
+
+                    // an enemy with no team left: his attack formation opens on my first team, and a reply with no rounds ends the fight cleanly
+                    host.Tap("GUI_GuildFightRewardPanel/btnOK");
+                    host.Frames(10);
+                    EngineLoop.lastException = null;
+                    host.Tap("GUI_GuildFightPanel/GH/GuildFightPanelPages/Draggable/common/Panel_2/offeniveBtn");
+                    host.Server("30031", "{}");
+                    host.Frames(10);
+                    Assert.Null(EngineLoop.lastException);
+                    Assert.Equal(OTManager.Get("guild_team_1"), GameObject.Find("GUI_GuildAttackFormationPanel/txtTeamNum").GetComponent<UILabel>().text);
+                    host.Tap("GUI_GuildAttackFormationPanel/btnFight");
+                    Assert.StartsWith("<- Guild_fight_cmd {\"playerId\":78,\"rounds\":[{\"round\":1,\"heroIds\":[2001]}", host.NextSent(ref read, "Guild_fight_cmd"));
+                    host.Server("30035", "{\"factor\":1000,\"rounds\":[]}");
+                    host.Frames(5);
+                    Assert.Null(EngineLoop.lastException);
+                    Assert.False(ModuleManager.instance.ExistAdditionalModule(typeof(DotaModule)));
                 }
                 finally
                 {
