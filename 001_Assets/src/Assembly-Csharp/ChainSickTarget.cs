@@ -34,36 +34,36 @@ public class ChainSickTarget : ActionTarget
 
     protected override List<Hero> _GetCollaterals(Hero target)
     {
-        List<Hero> list = new List<Hero>();
-        list.Add(target);
-        Hero item = target;
-        Hero hero = null;
-        int num = 0x7fffffff;
-        List<Hero> list2 = Hero.allHeros.FindAll((Hero h) => base.IsConfirmTarget(target, h) && h != target);
+        List<Hero> chain = new List<Hero>();
+        chain.Add(target);
+        Hero last = target;
+        Hero sickest = null;
+        int lowestHealth = 0x7fffffff;
+        List<Hero> candidates = Hero.allHeros.FindAll((Hero h) => base.IsConfirmTarget(target, h) && h != target);
         for (int i = 1; i < this.chainedNumber; i++)
         {
-            foreach (Hero hero3 in list2)
+            foreach (Hero candidate in candidates)
             {
-                if (hero3.health < num)
+                if (candidate.health < lowestHealth)
                 {
-                    hero = hero3;
-                    num = hero3.health;
+                    sickest = candidate;
+                    lowestHealth = candidate.health;
                 }
             }
-            if (hero == null)
+            if (sickest == null)
             {
                 break;
             }
-            list2.Remove(hero);
+            candidates.Remove(sickest);
             if (this.canBack)
             {
-                list2.Add(item);
+                candidates.Add(last);
             }
-            list.Add(hero);
-            item = hero;
-            num = 0x7fffffff;
-            hero = null;
+            chain.Add(sickest);
+            last = sickest;
+            lowestHealth = 0x7fffffff;
+            sickest = null;
         }
-        return list;
+        return chain;
     }
 }

@@ -20,13 +20,13 @@ public class FarthestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = 0f;
+        float maxDistance = 0f;
         foreach (Hero target in legalTargets)
         {
-            float num2 = Vector3.Distance(target.position, this.mHero.position);
-            if (num2 > num)
+            float distance = Vector3.Distance(target.position, this.mHero.position);
+            if (distance > maxDistance)
             {
-                num = num2;
+                maxDistance = distance;
                 hero = target;
             }
         }

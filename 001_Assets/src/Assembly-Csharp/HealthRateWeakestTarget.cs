@@ -6,15 +6,15 @@ public class HealthRateWeakestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = 1f;
+        float lowestHealthRate = 1f;
         List<Hero> list = new List<Hero>();
-        foreach (Hero hero2 in legalTargets)
+        foreach (Hero candidate in legalTargets)
         {
-            list.Add(hero2);
-            if ((((float)hero2.health) / ((float)hero2.maxHealth)) < num)
+            list.Add(candidate);
+            if ((((float)candidate.health) / ((float)candidate.maxHealth)) < lowestHealthRate)
             {
-                hero = hero2;
-                num = ((float)hero2.health) / ((float)hero2.maxHealth);
+                hero = candidate;
+                lowestHealthRate = ((float)candidate.health) / ((float)candidate.maxHealth);
             }
         }
         if ((hero == null) && (list.Count > 0))

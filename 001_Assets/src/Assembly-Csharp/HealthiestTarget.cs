@@ -19,13 +19,13 @@ public class HealthiestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = -1f;
-        foreach (Hero hero2 in legalTargets)
+        float highestHealth = -1f;
+        foreach (Hero candidate in legalTargets)
         {
-            if (hero2.health > num)
+            if (candidate.health > highestHealth)
             {
-                num = hero2.health;
-                hero = hero2;
+                highestHealth = candidate.health;
+                hero = candidate;
             }
         }
         return hero;

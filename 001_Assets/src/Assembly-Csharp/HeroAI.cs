@@ -123,23 +123,23 @@ public class HeroAI : MatchBehavior
             this._WaitOut();
             return;
         }
-        bool flag = false;
+        bool shouldTurn = false;
         if (this.mHero.isFacingRight)
         {
-            flag = (this.mHero.matchObject.position.x > nearOpp.matchObject.position.x + this._turnFaceDelta);
+            shouldTurn = (this.mHero.matchObject.position.x > nearOpp.matchObject.position.x + this._turnFaceDelta);
         }
         else
         {
-            flag = (this.mHero.matchObject.position.x < nearOpp.matchObject.position.x - this._turnFaceDelta);
+            shouldTurn = (this.mHero.matchObject.position.x < nearOpp.matchObject.position.x - this._turnFaceDelta);
         }
-        if (flag)
+        if (shouldTurn)
         {
             this.mHero.TurnFace(true);
         }
-        Hero hero = this._CheckNearTeamer();
-        if (hero != null)
+        Hero nearTeamer = this._CheckNearTeamer();
+        if (nearTeamer != null)
         {
-            this._StaggerTeamer(hero);
+            this._StaggerTeamer(nearTeamer);
         }
         if (this.mHero.CanDoSuperAction())
         {
@@ -150,18 +150,18 @@ public class HeroAI : MatchBehavior
             this._ReadyForBattle();
             return;
         }
-        int num = Mathf.Max(this._actionAI.GetActionRange(), this.mHero.attackDistance);
-        bool flag2 = Mathf.Abs(this.mHero.matchObject.position.x - nearOpp.matchObject.position.x) * 100f < (float)num;
-        bool flag3 = this.mHero.position.x > -17.5f && this.mHero.position.x < 17.5f;
-        if (flag2 && flag3 && this.mHero.isSuperMove)
+        int actionRange = Mathf.Max(this._actionAI.GetActionRange(), this.mHero.attackDistance);
+        bool inRange = Mathf.Abs(this.mHero.matchObject.position.x - nearOpp.matchObject.position.x) * 100f < (float)actionRange;
+        bool onField = this.mHero.position.x > -17.5f && this.mHero.position.x < 17.5f;
+        if (inRange && onField && this.mHero.isSuperMove)
         {
             this.mHero.isSuperMove = false;
         }
-        if (!flag2 || !flag3)
+        if (!inRange || !onField)
         {
             this._WalkToBattle(nearOpp);
         }
-        else if (hero == null)
+        else if (nearTeamer == null)
         {
             this._ReadyForBattle();
         }
@@ -231,8 +231,8 @@ public class HeroAI : MatchBehavior
                 this.walkToBattle();
             }
         }
-        float num = (this.mHero.moveSpeed * 1.3f) * this.mHero.baseData.moveDistance;
-        float d = num * MatchManager.instance.deltaTime;
+        float speed = (this.mHero.moveSpeed * 1.3f) * this.mHero.baseData.moveDistance;
+        float d = speed * MatchManager.instance.deltaTime;
         Vector3 position = this.matchObject.position;
         if (this.mHero.isFacingRight)
         {
@@ -247,20 +247,20 @@ public class HeroAI : MatchBehavior
 
     private Hero _CheckNearTeamer()
     {
-        Hero hero2 = null;
+        Hero nearTeamer = null;
         if (this._bandQueue <= 0)
         {
-            hero2 = Hero.allHeros.Find(delegate (Hero h) {
+            nearTeamer = Hero.allHeros.Find(delegate (Hero h) {
                 return ((((h.realTeamID == this.mHero.realTeamID) && (h != this.mHero)) && (h.state != HeroState.Dying)) && ((h.queue > this.mHero.queue) && (Vector3.Distance(h.matchObject.position, this.mHero.matchObject.position) < this._teamerSpaceMagnitude)));
             });
         }
         else
         {
-            hero2 = Hero.allHeros.Find(delegate (Hero h) {
+            nearTeamer = Hero.allHeros.Find(delegate (Hero h) {
                 return ((((h.realTeamID == this.mHero.realTeamID) && (h != this.mHero)) && (h.state != HeroState.Dying)) && ((h.queue < this.mHero.queue) && (Vector3.Distance(h.matchObject.position, this.mHero.matchObject.position) < this._teamerSpaceMagnitude)));
             });
         }
-        return hero2;
+        return nearTeamer;
     }
 
     private void _StaggerTeamer(Hero nearTeamer)
@@ -297,8 +297,8 @@ public class HeroAI : MatchBehavior
         }
         else
         {
-            Vector3 vector2 = this.mHero.matchObject.position;
-            if ((vector2.z + this._teamerSpace.z) > this._bandlineZ)
+            Vector3 pos = this.mHero.matchObject.position;
+            if ((pos.z + this._teamerSpace.z) > this._bandlineZ)
             {
                 this._bandDirect *= -1;
             }
@@ -306,16 +306,16 @@ public class HeroAI : MatchBehavior
             {
                 if (this.mHero.isFacingRight)
                 {
-                    vector2.x += this._teamerSpace.x;
+                    pos.x += this._teamerSpace.x;
                 }
                 else
                 {
-                    vector2.x -= this._teamerSpace.x;
+                    pos.x -= this._teamerSpace.x;
                 }
-                vector2.y += this._teamerSpace.y;
-                vector2.z += this._teamerSpace.z;
+                pos.y += this._teamerSpace.y;
+                pos.z += this._teamerSpace.z;
             }
-            this.mHero.matchObject.position = vector2;
+            this.mHero.matchObject.position = pos;
         }
     }
 
@@ -338,9 +338,9 @@ public class HeroAI : MatchBehavior
         while (this.mHero.matchObject.position.x < (GameConfig.BATTLE_WIDTH / 2))
         {
             yield return null;
-            Vector3 vector = matchObject.position;
-            vector.x += (this.mHero.moveOutSpeed * 1.4f) * this.mHero.baseData.moveDistance * MatchManager.instance.deltaTime;
-            matchObject.position = vector;
+            Vector3 pos = matchObject.position;
+            pos.x += (this.mHero.moveOutSpeed * 1.4f) * this.mHero.baseData.moveDistance * MatchManager.instance.deltaTime;
+            matchObject.position = pos;
         }
         this.mHero.isSuperMove = true;
         this.mHero.SetAnimationTimeScale(this.mHero.moveTimeScale);

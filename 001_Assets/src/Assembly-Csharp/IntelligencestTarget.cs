@@ -19,13 +19,13 @@ public class IntelligencestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = -1f;
-        foreach (Hero hero2 in legalTargets)
+        float highestIntelligence = -1f;
+        foreach (Hero candidate in legalTargets)
         {
-            if (hero2.baseIntelligence > num)
+            if (candidate.baseIntelligence > highestIntelligence)
             {
-                num = hero2.baseIntelligence;
-                hero = hero2;
+                highestIntelligence = candidate.baseIntelligence;
+                hero = candidate;
             }
         }
         return hero;

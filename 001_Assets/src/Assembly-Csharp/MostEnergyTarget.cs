@@ -19,13 +19,13 @@ public class MostEnergyTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = -1f;
-        foreach (Hero hero2 in legalTargets)
+        float mostEnergy = -1f;
+        foreach (Hero candidate in legalTargets)
         {
-            if (hero2.energy > num)
+            if (candidate.energy > mostEnergy)
             {
-                num = hero2.energy;
-                hero = hero2;
+                mostEnergy = candidate.energy;
+                hero = candidate;
             }
         }
         return hero;

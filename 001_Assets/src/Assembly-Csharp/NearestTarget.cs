@@ -21,7 +21,7 @@ public class NearestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero result = null;
-        float num = float.PositiveInfinity;
+        float minDistance = float.PositiveInfinity;
         List<Hero> list = new List<Hero>();
         foreach (Hero hero in legalTargets)
         {
@@ -31,10 +31,10 @@ public class NearestTarget : TargetAI
             }
             else
             {
-                float num2 = Vector3.Distance(hero.position, this.mHero.position);
-                if (num2 < num)
+                float distance = Vector3.Distance(hero.position, this.mHero.position);
+                if (distance < minDistance)
                 {
-                    num = num2;
+                    minDistance = distance;
                     result = hero;
                 }
             }

@@ -27,13 +27,13 @@ public class NoRecommendTarget : ActionTarget
 
     protected override List<Hero> _GetCollaterals(Hero target)
     {
-        List<Hero> list = new List<Hero>();
-        List<Hero> list2 = Hero.allHeros.FindAll((Hero h) => base.IsConfirmTarget(target, h) && h != target);
+        List<Hero> collaterals = new List<Hero>();
+        List<Hero> others = Hero.allHeros.FindAll((Hero h) => base.IsConfirmTarget(target, h) && h != target);
         if (!this._recommendTarget.Contains(target.baseData.tplID))
         {
-            list.Add(target);
+            collaterals.Add(target);
         }
-        list.AddRange(list2.FindAll((Hero it) => !this._recommendTarget.Contains(it.baseData.tplID)));
-        return list;
+        collaterals.AddRange(others.FindAll((Hero it) => !this._recommendTarget.Contains(it.baseData.tplID)));
+        return collaterals;
     }
 }

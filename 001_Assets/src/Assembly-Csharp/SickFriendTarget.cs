@@ -20,12 +20,12 @@ public class SickFriendTarget : TargetAI
     {
         Hero mHero = this.mHeroAction.mHero;
         Hero result = null;
-        float num = float.PositiveInfinity;
+        float lowestHealth = float.PositiveInfinity;
         foreach (Hero hero in legalTargets)
         {
-            if (mHero.teamID == hero.teamID && hero.health < num)
+            if (mHero.teamID == hero.teamID && hero.health < lowestHealth)
             {
-                num = hero.health;
+                lowestHealth = hero.health;
                 result = hero;
             }
         }

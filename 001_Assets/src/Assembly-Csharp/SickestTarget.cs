@@ -19,12 +19,12 @@ public class SickestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero result = null;
-        float num = float.PositiveInfinity;
+        float lowestHealth = float.PositiveInfinity;
         foreach (Hero hero in legalTargets)
         {
-            if (hero.health < num)
+            if (hero.health < lowestHealth)
             {
-                num = hero.health;
+                lowestHealth = hero.health;
                 result = hero;
             }
         }

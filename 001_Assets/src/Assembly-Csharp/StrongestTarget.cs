@@ -19,13 +19,13 @@ public class StrongestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = -1f;
-        foreach (Hero hero2 in legalTargets)
+        float highestAttack = -1f;
+        foreach (Hero candidate in legalTargets)
         {
-            if (hero2.attack > num)
+            if (candidate.attack > highestAttack)
             {
-                num = hero2.attack;
-                hero = hero2;
+                highestAttack = candidate.attack;
+                hero = candidate;
             }
         }
         return hero;

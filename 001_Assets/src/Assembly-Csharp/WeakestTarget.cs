@@ -6,18 +6,18 @@ public class WeakestTarget : TargetAI
     protected override Hero GetPreferredTarget(List<Hero> legalTargets)
     {
         Hero hero = null;
-        float num = float.PositiveInfinity;
+        float lowestAttack = float.PositiveInfinity;
         List<Hero> list = new List<Hero>();
-        foreach (Hero hero2 in legalTargets)
+        foreach (Hero candidate in legalTargets)
         {
-            if (hero2.attack == 0f)
+            if (candidate.attack == 0f)
             {
-                list.Add(hero2);
+                list.Add(candidate);
             }
-            else if (hero2.attack < num)
+            else if (candidate.attack < lowestAttack)
             {
-                num = hero2.attack;
-                hero = hero2;
+                lowestAttack = candidate.attack;
+                hero = candidate;
             }
         }
         if (hero == null && list.Count > 0)

@@ -541,13 +541,13 @@ public class EnchantingPanel : Panel
 	            });
                 this._materialList.Sort(delegate (ItemGoods l,ItemGoods r)
 	            {
-	                bool flag = l.goodsType == ItemGoods.GoodsType.CONSUMABLE && l.goodsEntity.subtype == 2;
-	                bool flag2 = r.goodsType == ItemGoods.GoodsType.CONSUMABLE && r.goodsEntity.subtype == 2;
-	                if (flag && !flag2)
+	                bool lFirst = l.goodsType == ItemGoods.GoodsType.CONSUMABLE && l.goodsEntity.subtype == 2;
+	                bool rFirst = r.goodsType == ItemGoods.GoodsType.CONSUMABLE && r.goodsEntity.subtype == 2;
+	                if (lFirst && !rFirst)
 	                {
 	                    return -1;
 	                }
-	                if (!flag && flag2)
+	                if (!lFirst && rFirst)
 	                {
 	                    return 1;
 	                }
