@@ -38,7 +38,7 @@ public class ChainSickTarget : ActionTarget
         chain.Add(target);
         Hero last = target;
         Hero sickest = null;
-        int lowestHealth = 0x7fffffff;
+        int lowestHealth = int.MaxValue;
         List<Hero> candidates = Hero.allHeros.FindAll((Hero h) => base.IsConfirmTarget(target, h) && h != target);
         for (int i = 1; i < this.chainedNumber; i++)
         {
@@ -61,7 +61,7 @@ public class ChainSickTarget : ActionTarget
             }
             chain.Add(sickest);
             last = sickest;
-            lowestHealth = 0x7fffffff;
+            lowestHealth = int.MaxValue;
             sickest = null;
         }
         return chain;
