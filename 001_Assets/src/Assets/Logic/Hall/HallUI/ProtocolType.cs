@@ -1,8 +1,10 @@
+using NetProtocol;
+
 // Protocol codes that the hall names by their request or reply.
 public enum ProtocolType
 {
-    UpdatePlayerDate_L = 13018,
-    RequestShopTime = 15514,
-    Guild_fight_infoUp = 30030,
-    Guild_fight_infoDown = 30030
+    UpdatePlayerDate_L = PackageType.UPDATE_PLAYER_INFO_LONG,
+    RequestShopTime = PackageType.GET_SHOP_TIME,
+    Guild_fight_infoUp = PackageType.GUILD_FIGHT_INFO,
+    Guild_fight_infoDown = PackageType.GUILD_FIGHT_INFO
 }
