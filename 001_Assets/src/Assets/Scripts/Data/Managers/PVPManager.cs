@@ -1,4 +1,5 @@
 using Basic.Managers;
+using NetProtocol;
 
 // Whether the arena has something new for the player (someone attacked him: 21008), shown on the town's arena button.
 public class PVPManager : IManager
@@ -11,12 +12,12 @@ public class PVPManager : IManager
     public void Init()
     {
         isOperate = false;
-        ProtocolManager.AddListener(21008, _OnPVPNotice);
+        ProtocolManager.AddListener(PackageType.PVP_FIGHT_NOTICE, _OnPVPNotice);
     }
 
     public void Clear()
     {
-        ProtocolManager.RemoveListener(21008, _OnPVPNotice);
+        ProtocolManager.RemoveListener(PackageType.PVP_FIGHT_NOTICE, _OnPVPNotice);
         isOperate = false;
     }
 

@@ -24,30 +24,30 @@ public class SuperLotteryProxy : Proxy
 
     public override void OnRegister()
     {
-        ProtocolManager.AddListener<PtAction<Send_superlottery_is_closeDown>>(37005, _OnIsClose);
-        ProtocolManager.AddListener<PtAction<Send_superlottery_stateDown>>(37000, _OnState);
-        ProtocolManager.AddListener<PtAction<Get_superlottery_infoDown>>(37001, _OnInfo);
-        ProtocolManager.AddListener<PtAction<Get_superlottery_bonusDown>>(37002, _OnBonus);
-        ProtocolManager.AddListener<PtAction<Send_superlottery_betDown>>(37003, _OnBet);
-        ProtocolManager.AddListener<PtAction<Get_superlottery_resultDown>>(37006, _OnResult);
-        ProtocolManager.AddListener<PtAction<Get_superlottery_rewardDown>>(37007, _OnReward);
+        ProtocolManager.AddListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnIsClose);
+        ProtocolManager.AddListener<PtAction<Send_superlottery_stateDown>>(PackageType.GET_SUPERLOTTERY_STATE, _OnState);
+        ProtocolManager.AddListener<PtAction<Get_superlottery_infoDown>>(PackageType.GET_SUPERLOTTERY_INFO, _OnInfo);
+        ProtocolManager.AddListener<PtAction<Get_superlottery_bonusDown>>(PackageType.GET_SUPERLOTTERY_BONUS, _OnBonus);
+        ProtocolManager.AddListener<PtAction<Send_superlottery_betDown>>(PackageType.SEND_SUPERLOTTERY_BET, _OnBet);
+        ProtocolManager.AddListener<PtAction<Get_superlottery_resultDown>>(PackageType.GET_SUPERLOTTERY_RESULT, _OnResult);
+        ProtocolManager.AddListener<PtAction<Get_superlottery_rewardDown>>(PackageType.GET_SUPERLOTTERY_REWARD, _OnReward);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.RemoveListener<PtAction<Send_superlottery_is_closeDown>>(37005, _OnIsClose);
-        ProtocolManager.RemoveListener<PtAction<Send_superlottery_stateDown>>(37000, _OnState);
-        ProtocolManager.RemoveListener<PtAction<Get_superlottery_infoDown>>(37001, _OnInfo);
-        ProtocolManager.RemoveListener<PtAction<Get_superlottery_bonusDown>>(37002, _OnBonus);
-        ProtocolManager.RemoveListener<PtAction<Send_superlottery_betDown>>(37003, _OnBet);
-        ProtocolManager.RemoveListener<PtAction<Get_superlottery_resultDown>>(37006, _OnResult);
-        ProtocolManager.RemoveListener<PtAction<Get_superlottery_rewardDown>>(37007, _OnReward);
+        ProtocolManager.RemoveListener<PtAction<Send_superlottery_is_closeDown>>(PackageType.GET_SUPERLOTTERY_IS_CLOSE, _OnIsClose);
+        ProtocolManager.RemoveListener<PtAction<Send_superlottery_stateDown>>(PackageType.GET_SUPERLOTTERY_STATE, _OnState);
+        ProtocolManager.RemoveListener<PtAction<Get_superlottery_infoDown>>(PackageType.GET_SUPERLOTTERY_INFO, _OnInfo);
+        ProtocolManager.RemoveListener<PtAction<Get_superlottery_bonusDown>>(PackageType.GET_SUPERLOTTERY_BONUS, _OnBonus);
+        ProtocolManager.RemoveListener<PtAction<Send_superlottery_betDown>>(PackageType.SEND_SUPERLOTTERY_BET, _OnBet);
+        ProtocolManager.RemoveListener<PtAction<Get_superlottery_resultDown>>(PackageType.GET_SUPERLOTTERY_RESULT, _OnResult);
+        ProtocolManager.RemoveListener<PtAction<Get_superlottery_rewardDown>>(PackageType.GET_SUPERLOTTERY_REWARD, _OnReward);
     }
 
     // The pool's total is pushed only while the panel is open.
     public void OpenBonusPush(bool open)
     {
-        ProtocolManager.Send(37004, new Open_superlotteryUp { isOpen = (byte)(open ? 1 : 0) });
+        ProtocolManager.Send(PackageType.OPEN_SUPERLOTTERY, new Open_superlotteryUp { isOpen = (byte)(open ? 1 : 0) });
     }
 
     // Picks or unpicks a number of the bet being made; a full bet takes no more.
@@ -77,12 +77,12 @@ public class SuperLotteryProxy : Proxy
             Hint.Show(OTManager.Get("super_lottery_pick_numbers", BET_SIZE.ToString()));
             return;
         }
-        ProtocolManager.Send(37003, new Send_superlottery_betUp { current_bet_list = currentBet.ToArray() });
+        ProtocolManager.Send(PackageType.SEND_SUPERLOTTERY_BET, new Send_superlottery_betUp { current_bet_list = currentBet.ToArray() });
     }
 
     public void GetReward()
     {
-        ProtocolManager.Send(37007, null);
+        ProtocolManager.Send(PackageType.GET_SUPERLOTTERY_REWARD, null);
     }
 
     private void _OnIsClose(int errCode, Send_superlottery_is_closeDown down)
@@ -105,12 +105,12 @@ public class SuperLotteryProxy : Proxy
         {
             currentBet.Clear();
             SendNotification(SuperLotteryNotes.SHOW_SUPER_LOTTERY_PANEL);
-            ProtocolManager.Send(37001, null);
+            ProtocolManager.Send(PackageType.GET_SUPERLOTTERY_INFO, null);
             OpenBonusPush(true);
         }
         else
         {
-            ProtocolManager.Send(37006, null);
+            ProtocolManager.Send(PackageType.GET_SUPERLOTTERY_RESULT, null);
         }
     }
 

@@ -32,203 +32,203 @@ public partial class GuildProxy : Proxy
 
     public override void OnRegister()
     {
-        ProtocolManager.AddListener<PtAction<Search_guildDown[]>>(30004, _OnSearchGuild);
-        ProtocolManager.AddListener<PtAction<Get_applied_guildsDown[]>>(30024, _OnAppliedGuilds);
-        ProtocolManager.AddListener<PtAction<Guild_createDown>>(30001, _OnCreateGuild);
-        ProtocolManager.AddListener(30002, _OnJoinGuild);
-        ProtocolManager.AddListener(30003, _OnCancelJoinGuild);
-        ProtocolManager.AddListener(30007, _OnQuitGuild);
-        ProtocolManager.AddListener<PtAction<GuildBeRemovedDown>>(30038, _OnBeRemoved);
-        ProtocolManager.AddListener<PtAction<GuildUpdatePowreDown>>(30037, _OnPowerUpdated);
-        ProtocolManager.AddListener(30012, _OnNoticePublished);
-        ProtocolManager.AddListener<PtAction<Get_applied_memberDowm>>(30025, _OnAppliedMember);
-        ProtocolManager.AddListener(30015, _OnApplierAccepted);
-        ProtocolManager.AddListener(30026, _OnApplierRefused);
-        ProtocolManager.AddListener(30014, _OnMembersChanged);
-        ProtocolManager.AddListener(30016, _OnMembersChanged);
-        ProtocolManager.AddListener(30017, _OnMembersChanged);
-        ProtocolManager.AddListener<PtAction<Guild_player_infoDown>>(30027, _OnPlayerInfo);
-        ProtocolManager.AddListener<PtAction<Guild_fight_infoDown>>(30030, _OnFightInfo);
-        ProtocolManager.AddListener(30031, _OnOffensive);
-        ProtocolManager.AddListener<PtAction<Guild_FightDown>>(30035, _OnFight);
-        ProtocolManager.AddListener<PtAction<Guild_fight_statistics[]>>(30034, _OnFightStatistics);
-        ProtocolManager.AddListener<PtAction<GuildFightVideoDown>>(30036, _OnFightVideo);
-        ProtocolManager.AddListener<PtAction<GetGuildApplyModeDown>>(30043, _OnApplyModeSet);
-        ProtocolManager.AddListener<PtAction<Guild_rankDown>>(21002, _OnGuildRank);
-        ProtocolManager.AddListener<PtAction<Guild_player_rankDown>>(21003, _OnGuildPlayerRank);
-        ProtocolManager.AddListener<PtAction<GetGuildTeamDown>>(30100, _OnGuildTeam);
-        ProtocolManager.AddListener(30101, _OnGuildTeamChanged);
-        ProtocolManager.AddListener(30102, _OnGuildTeamChanged);
+        ProtocolManager.AddListener<PtAction<Search_guildDown[]>>(PackageType.SEARCH_GUILD, _OnSearchGuild);
+        ProtocolManager.AddListener<PtAction<Get_applied_guildsDown[]>>(PackageType.GET_APPLIED_GUILDS, _OnAppliedGuilds);
+        ProtocolManager.AddListener<PtAction<Guild_createDown>>(PackageType.GUILD_CREATE, _OnCreateGuild);
+        ProtocolManager.AddListener(PackageType.GUILD_APPLY_JOIN, _OnJoinGuild);
+        ProtocolManager.AddListener(PackageType.GUILD_CANCEL_JOIN, _OnCancelJoinGuild);
+        ProtocolManager.AddListener(PackageType.QUIT_GUILD, _OnQuitGuild);
+        ProtocolManager.AddListener<PtAction<GuildBeRemovedDown>>(PackageType.GUILD_BE_REMOVED, _OnBeRemoved);
+        ProtocolManager.AddListener<PtAction<GuildUpdatePowreDown>>(PackageType.GUILD_UPDATE_POWER, _OnPowerUpdated);
+        ProtocolManager.AddListener(PackageType.PUBLISH_GUILD_NOTICE, _OnNoticePublished);
+        ProtocolManager.AddListener<PtAction<Get_applied_memberDowm>>(PackageType.GET_APPLIED_MEMBER, _OnAppliedMember);
+        ProtocolManager.AddListener(PackageType.ADD_GUILD_MEMBER, _OnApplierAccepted);
+        ProtocolManager.AddListener(PackageType.REFUSAL_GUILD_MEMBER, _OnApplierRefused);
+        ProtocolManager.AddListener(PackageType.DELETE_GUILD_MEMBER, _OnMembersChanged);
+        ProtocolManager.AddListener(PackageType.SET_GUILD_MANAGER, _OnMembersChanged);
+        ProtocolManager.AddListener(PackageType.CANCEL_GUILD_MANAGER, _OnMembersChanged);
+        ProtocolManager.AddListener<PtAction<Guild_player_infoDown>>(PackageType.GUILD_PLAYER_INFO, _OnPlayerInfo);
+        ProtocolManager.AddListener<PtAction<Guild_fight_infoDown>>(PackageType.GUILD_FIGHT_INFO, _OnFightInfo);
+        ProtocolManager.AddListener(PackageType.GUILD_FIGHT_OFFENSIVE, _OnOffensive);
+        ProtocolManager.AddListener<PtAction<Guild_FightDown>>(PackageType.GUILD_FIGHT, _OnFight);
+        ProtocolManager.AddListener<PtAction<Guild_fight_statistics[]>>(PackageType.GUILD_FIGHT_STATISTICS, _OnFightStatistics);
+        ProtocolManager.AddListener<PtAction<GuildFightVideoDown>>(PackageType.GUILD_FIGHT_VIDEO, _OnFightVideo);
+        ProtocolManager.AddListener<PtAction<GetGuildApplyModeDown>>(PackageType.GUILD_SET_GUILD_APPLY_MODE, _OnApplyModeSet);
+        ProtocolManager.AddListener<PtAction<Guild_rankDown>>(PackageType.GUILD_RANK, _OnGuildRank);
+        ProtocolManager.AddListener<PtAction<Guild_player_rankDown>>(PackageType.GUILD_PLAYER_RANK, _OnGuildPlayerRank);
+        ProtocolManager.AddListener<PtAction<GetGuildTeamDown>>(PackageType.GUILD_GET_GUILD_TEAMS, _OnGuildTeam);
+        ProtocolManager.AddListener(PackageType.GUILD_EDITOR_GUILD_TEAMS, _OnGuildTeamChanged);
+        ProtocolManager.AddListener(PackageType.GUILD_CHANGE_GUILD_TEAMS, _OnGuildTeamChanged);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.RemoveListener<PtAction<Search_guildDown[]>>(30004, _OnSearchGuild);
-        ProtocolManager.RemoveListener<PtAction<Get_applied_guildsDown[]>>(30024, _OnAppliedGuilds);
-        ProtocolManager.RemoveListener<PtAction<Guild_createDown>>(30001, _OnCreateGuild);
-        ProtocolManager.RemoveListener(30002, _OnJoinGuild);
-        ProtocolManager.RemoveListener(30003, _OnCancelJoinGuild);
-        ProtocolManager.RemoveListener(30007, _OnQuitGuild);
-        ProtocolManager.RemoveListener<PtAction<GuildBeRemovedDown>>(30038, _OnBeRemoved);
-        ProtocolManager.RemoveListener<PtAction<GuildUpdatePowreDown>>(30037, _OnPowerUpdated);
-        ProtocolManager.RemoveListener(30012, _OnNoticePublished);
-        ProtocolManager.RemoveListener<PtAction<Get_applied_memberDowm>>(30025, _OnAppliedMember);
-        ProtocolManager.RemoveListener(30015, _OnApplierAccepted);
-        ProtocolManager.RemoveListener(30026, _OnApplierRefused);
-        ProtocolManager.RemoveListener(30014, _OnMembersChanged);
-        ProtocolManager.RemoveListener(30016, _OnMembersChanged);
-        ProtocolManager.RemoveListener(30017, _OnMembersChanged);
-        ProtocolManager.RemoveListener<PtAction<Guild_player_infoDown>>(30027, _OnPlayerInfo);
-        ProtocolManager.RemoveListener<PtAction<Guild_fight_infoDown>>(30030, _OnFightInfo);
-        ProtocolManager.RemoveListener(30031, _OnOffensive);
-        ProtocolManager.RemoveListener<PtAction<Guild_FightDown>>(30035, _OnFight);
-        ProtocolManager.RemoveListener<PtAction<Guild_fight_statistics[]>>(30034, _OnFightStatistics);
-        ProtocolManager.RemoveListener<PtAction<GuildFightVideoDown>>(30036, _OnFightVideo);
-        ProtocolManager.RemoveListener<PtAction<GetGuildApplyModeDown>>(30043, _OnApplyModeSet);
-        ProtocolManager.RemoveListener<PtAction<Guild_rankDown>>(21002, _OnGuildRank);
-        ProtocolManager.RemoveListener<PtAction<Guild_player_rankDown>>(21003, _OnGuildPlayerRank);
-        ProtocolManager.RemoveListener<PtAction<GetGuildTeamDown>>(30100, _OnGuildTeam);
-        ProtocolManager.RemoveListener(30101, _OnGuildTeamChanged);
-        ProtocolManager.RemoveListener(30102, _OnGuildTeamChanged);
+        ProtocolManager.RemoveListener<PtAction<Search_guildDown[]>>(PackageType.SEARCH_GUILD, _OnSearchGuild);
+        ProtocolManager.RemoveListener<PtAction<Get_applied_guildsDown[]>>(PackageType.GET_APPLIED_GUILDS, _OnAppliedGuilds);
+        ProtocolManager.RemoveListener<PtAction<Guild_createDown>>(PackageType.GUILD_CREATE, _OnCreateGuild);
+        ProtocolManager.RemoveListener(PackageType.GUILD_APPLY_JOIN, _OnJoinGuild);
+        ProtocolManager.RemoveListener(PackageType.GUILD_CANCEL_JOIN, _OnCancelJoinGuild);
+        ProtocolManager.RemoveListener(PackageType.QUIT_GUILD, _OnQuitGuild);
+        ProtocolManager.RemoveListener<PtAction<GuildBeRemovedDown>>(PackageType.GUILD_BE_REMOVED, _OnBeRemoved);
+        ProtocolManager.RemoveListener<PtAction<GuildUpdatePowreDown>>(PackageType.GUILD_UPDATE_POWER, _OnPowerUpdated);
+        ProtocolManager.RemoveListener(PackageType.PUBLISH_GUILD_NOTICE, _OnNoticePublished);
+        ProtocolManager.RemoveListener<PtAction<Get_applied_memberDowm>>(PackageType.GET_APPLIED_MEMBER, _OnAppliedMember);
+        ProtocolManager.RemoveListener(PackageType.ADD_GUILD_MEMBER, _OnApplierAccepted);
+        ProtocolManager.RemoveListener(PackageType.REFUSAL_GUILD_MEMBER, _OnApplierRefused);
+        ProtocolManager.RemoveListener(PackageType.DELETE_GUILD_MEMBER, _OnMembersChanged);
+        ProtocolManager.RemoveListener(PackageType.SET_GUILD_MANAGER, _OnMembersChanged);
+        ProtocolManager.RemoveListener(PackageType.CANCEL_GUILD_MANAGER, _OnMembersChanged);
+        ProtocolManager.RemoveListener<PtAction<Guild_player_infoDown>>(PackageType.GUILD_PLAYER_INFO, _OnPlayerInfo);
+        ProtocolManager.RemoveListener<PtAction<Guild_fight_infoDown>>(PackageType.GUILD_FIGHT_INFO, _OnFightInfo);
+        ProtocolManager.RemoveListener(PackageType.GUILD_FIGHT_OFFENSIVE, _OnOffensive);
+        ProtocolManager.RemoveListener<PtAction<Guild_FightDown>>(PackageType.GUILD_FIGHT, _OnFight);
+        ProtocolManager.RemoveListener<PtAction<Guild_fight_statistics[]>>(PackageType.GUILD_FIGHT_STATISTICS, _OnFightStatistics);
+        ProtocolManager.RemoveListener<PtAction<GuildFightVideoDown>>(PackageType.GUILD_FIGHT_VIDEO, _OnFightVideo);
+        ProtocolManager.RemoveListener<PtAction<GetGuildApplyModeDown>>(PackageType.GUILD_SET_GUILD_APPLY_MODE, _OnApplyModeSet);
+        ProtocolManager.RemoveListener<PtAction<Guild_rankDown>>(PackageType.GUILD_RANK, _OnGuildRank);
+        ProtocolManager.RemoveListener<PtAction<Guild_player_rankDown>>(PackageType.GUILD_PLAYER_RANK, _OnGuildPlayerRank);
+        ProtocolManager.RemoveListener<PtAction<GetGuildTeamDown>>(PackageType.GUILD_GET_GUILD_TEAMS, _OnGuildTeam);
+        ProtocolManager.RemoveListener(PackageType.GUILD_EDITOR_GUILD_TEAMS, _OnGuildTeamChanged);
+        ProtocolManager.RemoveListener(PackageType.GUILD_CHANGE_GUILD_TEAMS, _OnGuildTeamChanged);
     }
 
     #region Requests
     public void GetAllGuildList()
     {
-        ProtocolManager.Send(30004, null);
-        ProtocolManager.Send(30024, null);
+        ProtocolManager.Send(PackageType.SEARCH_GUILD, null);
+        ProtocolManager.Send(PackageType.GET_APPLIED_GUILDS, null);
     }
 
     public void GetGuildInfo(long guildId)
     {
-        ProtocolManager.Send(30010, new Get_guildUp(guildId));
+        ProtocolManager.Send(PackageType.GET_GUILD, new Get_guildUp(guildId));
     }
 
     public void GuildOneselfInfo()
     {
-        ProtocolManager.Send(30000, null);
+        ProtocolManager.Send(PackageType.GUILD_ONESELF_INFO, null);
     }
 
     public void CreatGuild(string name)
     {
-        ProtocolManager.Send(30001, new Guild_createUp { guild_name = name });
+        ProtocolManager.Send(PackageType.GUILD_CREATE, new Guild_createUp { guild_name = name });
     }
 
     public void JoinGuild(long guildId)
     {
-        ProtocolManager.Send(30002, new Guild_apply_joinUp { guild_id = guildId });
+        ProtocolManager.Send(PackageType.GUILD_APPLY_JOIN, new Guild_apply_joinUp { guild_id = guildId });
     }
 
     public void CancelJoinGuild(long guildId)
     {
-        ProtocolManager.Send(30003, new Guild_cancel_joinUp { guild_id = guildId });
+        ProtocolManager.Send(PackageType.GUILD_CANCEL_JOIN, new Guild_cancel_joinUp { guild_id = guildId });
     }
 
     public void GuildMembers(long guildId)
     {
-        ProtocolManager.Send(30013, new Get_guild_memberUp { guild_id = guildId });
+        ProtocolManager.Send(PackageType.GET_GUILD_MEMBER, new Get_guild_memberUp { guild_id = guildId });
     }
 
     public void QuitGuild()
     {
-        ProtocolManager.Send(30007, null);
+        ProtocolManager.Send(PackageType.QUIT_GUILD, null);
     }
 
     public void PulibshNotice(string notice)
     {
-        ProtocolManager.Send(30012, new Publish_guild_noticeUp { notice = notice });
+        ProtocolManager.Send(PackageType.PUBLISH_GUILD_NOTICE, new Publish_guild_noticeUp { notice = notice });
     }
 
     public void GetAppliedMember()
     {
-        ProtocolManager.Send(30025, null);
+        ProtocolManager.Send(PackageType.GET_APPLIED_MEMBER, null);
     }
 
     public void AddGuildMember(long playerId)
     {
-        ProtocolManager.Send(30015, new Add_guild_memberUp { player_id = playerId });
+        ProtocolManager.Send(PackageType.ADD_GUILD_MEMBER, new Add_guild_memberUp { player_id = playerId });
     }
 
     public void RefusalGuildMember(long playerId)
     {
-        ProtocolManager.Send(30026, new Refusal_guild_memberUp { player_id = new long[] { playerId } });
+        ProtocolManager.Send(PackageType.REFUSAL_GUILD_MEMBER, new Refusal_guild_memberUp { player_id = new long[] { playerId } });
     }
 
     public void DeleteGuildMember(long playerId)
     {
-        ProtocolManager.Send(30014, new Delete_guild_memberUp { player_id = playerId });
+        ProtocolManager.Send(PackageType.DELETE_GUILD_MEMBER, new Delete_guild_memberUp { player_id = playerId });
     }
 
     public void SetGuildManager(long playerId)
     {
-        ProtocolManager.Send(30016, new Set_guild_managerUp { player_id = playerId });
+        ProtocolManager.Send(PackageType.SET_GUILD_MANAGER, new Set_guild_managerUp { player_id = playerId });
     }
 
     public void CancelGuildManager(long playerId)
     {
-        ProtocolManager.Send(30017, new Cancel_guild_managerUp { player_id = playerId });
+        ProtocolManager.Send(PackageType.CANCEL_GUILD_MANAGER, new Cancel_guild_managerUp { player_id = playerId });
     }
 
     public void TransferOwer(long playerId)
     {
-        ProtocolManager.Send(30008, new Trans_guild_ownerUp { player_id = playerId });
+        ProtocolManager.Send(PackageType.TRANS_GUILD_OWNER, new Trans_guild_ownerUp { player_id = playerId });
     }
 
     public void GuildPlayerInfo(long playerId, byte type)
     {
-        ProtocolManager.Send(30027, new Guild_player_infoUp { player_id = playerId, type = type });
+        ProtocolManager.Send(PackageType.GUILD_PLAYER_INFO, new Guild_player_infoUp { player_id = playerId, type = type });
     }
 
     public void SetGuildApplyMode(byte autoAgree)
     {
-        ProtocolManager.Send(30043, new SetGuildApplyModeUp { autoAgree = autoAgree });
+        ProtocolManager.Send(PackageType.GUILD_SET_GUILD_APPLY_MODE, new SetGuildApplyModeUp { autoAgree = autoAgree });
     }
 
     public void GuildFightInfo(byte page)
     {
-        ProtocolManager.Send(30030, new Guild_fight_infoUp { page = page });
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_INFO, new Guild_fight_infoUp { page = page });
     }
 
     public void GetGuildFightTime()
     {
-        ProtocolManager.Send(30039, null);
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_TIME, null);
     }
 
     // Locks the enemy member (30031); the formation opens once the server agrees.
     public void GuildFightOffenive(long playerId, short icon, EnemyPlayerInfo enemy)
     {
         _attackedEnemy = enemy;
-        ProtocolManager.Send(30031, new Guild_fight_offensiveUp { playerId = playerId });
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_OFFENSIVE, new Guild_fight_offensiveUp { playerId = playerId });
     }
 
     public void CancelLocking(long playerId)
     {
-        ProtocolManager.Send(30033, new Guild_fight_cancel_locking { playerId = playerId });
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_CANCEL_LOCKING, new Guild_fight_cancel_locking { playerId = playerId });
     }
 
     public void FightStatistics()
     {
-        ProtocolManager.Send(30034, null);
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_STATISTICS, null);
     }
 
     public void GuildFightVideo(long videoTimeStamp)
     {
-        ProtocolManager.Send(30036, new GuildFightVideoUp { videoTimeStamp = videoTimeStamp });
+        ProtocolManager.Send(PackageType.GUILD_FIGHT_VIDEO, new GuildFightVideoUp { videoTimeStamp = videoTimeStamp });
     }
 
     public void GetGuildRank()
     {
-        ProtocolManager.Send(21002, null);
+        ProtocolManager.Send(PackageType.GUILD_RANK, null);
     }
 
     public void GetGuildPlayerRank()
     {
-        ProtocolManager.Send(21003, null);
+        ProtocolManager.Send(PackageType.GUILD_PLAYER_RANK, null);
     }
 
     public void GetGuildActivityRank()
     {
-        ProtocolManager.Send(21013, null);
+        ProtocolManager.Send(PackageType.GUILD_ACTIVITY_RANK, null);
     }
 
     // Sends the fight teams made in the formation (30101).
@@ -236,7 +236,7 @@ public partial class GuildProxy : Proxy
     {
         List<EditorGuildTeamUp> teams = new List<EditorGuildTeamUp>();
         _ReadEditedTeams(teams);
-        ProtocolManager.Send(30101, teams.ToArray());
+        ProtocolManager.Send(PackageType.GUILD_EDITOR_GUILD_TEAMS, teams.ToArray());
     }
 
     // Two teams chosen in turn swap places (30102).
@@ -248,7 +248,7 @@ public partial class GuildProxy : Proxy
         }
         if (editorTeamList.Count >= 2)
         {
-            ProtocolManager.Send(30102, new ChangeGuildTeamUp { from = editorTeamList[0], to = editorTeamList[1] });
+            ProtocolManager.Send(PackageType.GUILD_CHANGE_GUILD_TEAMS, new ChangeGuildTeamUp { from = editorTeamList[0], to = editorTeamList[1] });
             editorTeamList.Clear();
         }
     }
@@ -475,7 +475,7 @@ public partial class GuildProxy : Proxy
     {
         if (errCode == 0)
         {
-            ProtocolManager.Send(30100, null);
+            ProtocolManager.Send(PackageType.GUILD_GET_GUILD_TEAMS, null);
         }
     }
     #endregion
@@ -515,7 +515,7 @@ public partial class GuildProxy : Proxy
                 rounds.Add(new Guild_FightRoundItem { round = (byte)i, heroIds = ids.ToArray() });
             }
         }
-        ProtocolManager.Send(30035, new Guild_FightUp { playerId = _attackedEnemy.playerId, rounds = rounds.ToArray() });
+        ProtocolManager.Send(PackageType.GUILD_FIGHT, new Guild_FightUp { playerId = _attackedEnemy.playerId, rounds = rounds.ToArray() });
     }
 
     // In GuildProxy.Fight.cs: the battle and the video (DotaModule).

@@ -20,12 +20,12 @@ public class EquipmentStrengthenMediator : Mediator
 
     public override void OnRegister()
     {
-        ProtocolManager.AddListener<PtAction>(15535, _OnForgeDown);
+        ProtocolManager.AddListener<PtAction>(PackageType.STRENGTHEN_EQUIPMENT, _OnForgeDown);
     }
 
     public override void OnRemove()
     {
-        ProtocolManager.RemoveListener<PtAction>(15535, _OnForgeDown);
+        ProtocolManager.RemoveListener<PtAction>(PackageType.STRENGTHEN_EQUIPMENT, _OnForgeDown);
     }
 
     public override IList<string> ListNotificationInterests()
@@ -97,10 +97,10 @@ public class EquipmentStrengthenMediator : Mediator
                 }
                 break;
             case "STRENGTHEN_EQUIP":
-                ProtocolManager.Send(15536, new Wear_equipUp { heroTplId = (int)args[0], equipPos = (byte)args[1] });
+                ProtocolManager.Send(PackageType.WEAR_EQUIP, new Wear_equipUp { heroTplId = (int)args[0], equipPos = (byte)args[1] });
                 break;
             case "STRENGTHEN_FORGE":
-                ProtocolManager.Send(15535, new Strengthen_equipmentUp { goodsId = (int)notification.Body });
+                ProtocolManager.Send(PackageType.STRENGTHEN_EQUIPMENT, new Strengthen_equipmentUp { goodsId = (int)notification.Body });
                 break;
         }
     }

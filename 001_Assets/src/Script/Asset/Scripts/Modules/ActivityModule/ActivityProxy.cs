@@ -14,7 +14,7 @@ public class ActivityProxy : Proxy
 
     public void SendToGetActivityLevelData(byte type)
     {
-        ProtocolManager.Send(27000, new Get_copy_active_dataUp { type_id = type });
+        ProtocolManager.Send(PackageType.GET_COPY_ACTIVE_DATA, new Get_copy_active_dataUp { type_id = type });
     }
 
     // The goods that the activity chapter of that name drops.

@@ -25,13 +25,13 @@ public class EnterActivityFightCmd : SimpleCommand
             Log.Debug("Error: Enter activity copy error!");
             return;
         }
-        ProtocolManager.AddListener<PtAction<Copy_active_fight_startDown>>(27002, _OnStart);
-        ProtocolManager.Send(27002, new Copy_active_fight_startUp { copy_id = _turn.id, heros = _heroIds.ToArray() });
+        ProtocolManager.AddListener<PtAction<Copy_active_fight_startDown>>(PackageType.COPY_ACTIVE_FIGHT_START, _OnStart);
+        ProtocolManager.Send(PackageType.COPY_ACTIVE_FIGHT_START, new Copy_active_fight_startUp { copy_id = _turn.id, heros = _heroIds.ToArray() });
     }
 
     private void _OnStart(int errCode, Copy_active_fight_startDown down = null)
     {
-        ProtocolManager.RemoveListener<PtAction<Copy_active_fight_startDown>>(27002, _OnStart);
+        ProtocolManager.RemoveListener<PtAction<Copy_active_fight_startDown>>(PackageType.COPY_ACTIVE_FIGHT_START, _OnStart);
         if (errCode != 0)
         {
             return;
