@@ -8,8 +8,7 @@ namespace Basic
         // An address as it is, or the first IPv4 address that DNS gives for a host name.
         public static string GetIPByDns(string host)
         {
-            IPAddress address;
-            if (IPAddress.TryParse(host, out address))
+            if (IPAddress.TryParse(host, out _))
             {
                 return host;
             }
