@@ -82,7 +82,7 @@ namespace UnityEngine
             if (typeof(AudioClip).IsAssignableFrom(type) && (file = FindFile(full, AudioExts)) != null)
                 return Named(new AudioClip(), AssetName(file, full));
             if (typeof(Material).IsAssignableFrom(type) && (file = FindFile(full, new[] { ".mat" })) != null)
-                return Named(new Material((Shader)null), AssetName(file, full));
+                return Named(new Material(null), AssetName(file, full));
             if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract && (file = FindFile(full, new[] { ".asset.json" })) != null)
                 return Named(LoadAsset(file, type), AssetName(file, full));
             return null;

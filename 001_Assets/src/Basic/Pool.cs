@@ -12,12 +12,12 @@ public static class Pool
 
     public static GameObject Get(string name)
     {
-        return Get(name, (Transform)null, (string)null);
+        return Get(name, null, null);
     }
 
     public static GameObject Get(string name, Transform parent)
     {
-        return Get(name, parent, (string)null);
+        return Get(name, parent, null);
     }
 
     public static GameObject Get(string name, string bundle)

@@ -26,7 +26,7 @@ public class FFloatText : FDataItem
         this.notOT = notOT;
     }
 
-    public FFloatText(Hero hero, FloatTextType ftType, int intContent, bool isMagic) : this(hero, ftType, (string)null)
+    public FFloatText(Hero hero, FloatTextType ftType, int intContent, bool isMagic) : this(hero, ftType, null)
     {
         this.intContent = intContent;
         this.isMagic = isMagic;

@@ -20,7 +20,7 @@ public partial class GuildProxy
         data.oppDatas = new List<List<HeroData>>();
         foreach (Guild_FightOppRound round in down.rounds)
         {
-            data.myDatas.Add(HeroManager.instance.GetTeamIDsFromPlayerPrefs((byte)6, round.round).ConvertAll(id => HeroManager.instance.GetHeroByPetid(id)));
+            data.myDatas.Add(HeroManager.instance.GetTeamIDsFromPlayerPrefs(6, round.round).ConvertAll(id => HeroManager.instance.GetHeroByPetid(id)));
             List<HeroData> opp = new List<HeroData>();
             foreach (Opp_heroes hero in round.opp_heroes)
             {

@@ -509,7 +509,7 @@ public partial class GuildProxy : Proxy
         List<Guild_FightRoundItem> rounds = new List<Guild_FightRoundItem>();
         for (int i = 1; i <= FormationProxy.MAX_GUILD_TEAM_COUNT; i++)
         {
-            List<int> ids = HeroManager.instance.GetTeamIDsFromPlayerPrefs((byte)6, i);
+            List<int> ids = HeroManager.instance.GetTeamIDsFromPlayerPrefs(6, i);
             if (ids.Count > 0)
             {
                 rounds.Add(new Guild_FightRoundItem { round = (byte)i, heroIds = ids.ToArray() });
