@@ -1,4 +1,4 @@
-// Namespaces that files of the first commit name in using lines and take nothing from.
+// Namespaces that some files name in using lines and take nothing from.
 namespace Basic.Adaptive { }
 namespace Basic.Configs { }
 namespace Basic.Connection { }

@@ -1,4 +1,4 @@
-// The framework's managers and PureMVC are used across the game; a few files of the first commit name them without the using line.
+// The framework's managers and PureMVC are used across the game; a few files name them without the using line.
 global using Basic.Managers;
 global using PureMVC.Interfaces;
 global using PureMVC.Patterns;
