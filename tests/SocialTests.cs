@@ -13,7 +13,7 @@ namespace Tests
     public class SocialTests
     {
         // The game started, connected, its texts and shipped tables read, as InitializeModule and the loading
-        // panel (not built yet) leave it.
+        // panel leave it.
         private static GameHost _Start()
         {
             GameHost host = new GameHost(TextWriter.Null);
