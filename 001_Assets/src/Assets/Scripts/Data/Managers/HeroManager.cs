@@ -285,7 +285,7 @@ public class HeroManager : IManager
         {
             return true;
         }
-        string key = "ZSZB_TOTURIAL_" + AccountManager.instance.gameServer.serverNo + "_" + PlayerManager.me.playerId;
+        string key = GuideMediator.KEY_PREFIX + AccountManager.instance.gameServer.serverNo + "_" + PlayerManager.me.playerId;
         string[] over = PlayerPrefs.GetString(key, "").Split(',');
         return Array.IndexOf(over, ((int)ToturialType.CopyDotaAnimation).ToString()) >= 0;
     }
