@@ -188,11 +188,11 @@ namespace Tests
             Assert.Contains("m_labName \"钻石十连抽\"", _host.Show("GUI_Lottery_Panel_Soul/item2"));
             // The weekly hero's preview shows while pressed, each time it is pressed.
             _host.Press("GUI_Lottery_Panel_Soul/item2/weeklyHero");
-            Assert.NotNull(GameObject.Find("GUI_Lottery_Hero_Show"));
+            Assert.Contains("heroName \"" + ItemManager.instance.GetGoodsEntity(2001).goods_name + "\"", _host.Show("GUI_Lottery_Hero_Show"));
             _host.Release("GUI_Lottery_Panel_Soul/item2/weeklyHero");
             Assert.Null(GameObject.Find("GUI_Lottery_Hero_Show"));
             _host.Press("GUI_Lottery_Panel_Soul/item2/weeklyHero");
-            Assert.NotNull(GameObject.Find("GUI_Lottery_Hero_Show"));
+            Assert.Contains("heroName \"" + ItemManager.instance.GetGoodsEntity(2001).goods_name + "\"", _host.Show("GUI_Lottery_Hero_Show"));
             _host.Release("GUI_Lottery_Panel_Soul/item2/weeklyHero");
             _host.Tap("GUI_Lottery_Panel_Soul/item2");
             _host.Frames(2);
