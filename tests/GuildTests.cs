@@ -299,7 +299,9 @@ namespace Tests
             _host.Tap("GUI_AllRankPanel/btn2GuildMonthScoreRank");
             GuildTests.Reply("21002", "{\"isRead\":1,\"myInfo\":{\"guildId\":5,\"rank_index\":1,\"guild_name\":\"Oaks\"},\"others\":[{\"guildId\":5,\"rank_index\":1,\"guild_name\":\"Oaks\"}]}");
             _host.Tap("GUI_AllRankPanel/btn3PersionalRank");
-            GuildTests.Reply("21003", "{\"myInfo\":{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\"},\"others\":[{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\"}]}");
+            GuildTests.Reply("21003", "{\"myInfo\":{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\",\"snatch_res\":20},\"others\":[{\"player_id\":42,\"rank_index\":3,\"nickname\":\"Ann\",\"snatch_res\":20},{\"player_id\":9,\"rank_index\":1,\"snatch_res\":80}]}");
+            // my bar is my robbed resources against the first's of this reply
+            Assert.Equal(0.25f, UnityEngine.GameObject.Find("GUI_AllRankPanel/con3PersonalRank/mySlider").GetComponent<UISlider>().value);
             _host.Tap("GUI_AllRankPanel/btn5ActiveRank");
             GuildTests.Reply("21013", "{\"myInfo\":{\"guildId\":5,\"rank_index\":4,\"guild_name\":\"Oaks\"},\"others\":[{\"guildId\":5,\"rank_index\":4,\"guild_name\":\"Oaks\",\"others\":77}]}");
             string shown = _host.Show("GUI_AllRankPanel");
@@ -412,9 +414,13 @@ namespace Tests
             _OpenMyGuild();
             _host.Tap("GUI_GuildMainView/guildFightBtn");
             _host.Frames(2);
-            GuildTests.Reply("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":3,\"enemyPlayerInfo\":[]},{\"type\":3,\"enemyPlayerInfo\":[]}]}");
+            GuildTests.Reply("30030", "{\"type\":3,\"enemyPlayerInfo\":[{\"type\":1,\"enemyPlayerInfo\":[{\"nickname\":\"Cy\",\"office\":1,\"power\":500}]},"
+                + "{\"type\":3,\"enemyPlayerInfo\":[{\"nickname\":\"Di\",\"office\":3,\"power\":300},{\"nickname\":\"Ed\",\"office\":3,\"power\":200}]}]}");
             _host.Tap("GUI_GuildFightPanel/enemyGuildInfoBtn");
-            Assert.Contains("guildMemberNumLabel \"2\"", _host.Show("GUI_EnemyGuildInfo"));
+            string info = _host.Show("GUI_EnemyGuildInfo");
+            Assert.Contains("guildOwnerNameLabel \"Cy\"", info);
+            Assert.Contains("guildMemberNumLabel \"3\"", info);
+            Assert.Contains("guildPowerLabel \"1000\"", info);
             _host.Tap("GUI_GuildFightPanel/rankBtn");
             Assert.Equal(21003, _Last());
             _host.Tap("GUI_GuildFightPanel/ruleBtn");

@@ -714,7 +714,20 @@ public class GuildFightPanel : Panel
 
             if (data.enemyPlayerInfo != null)
             {
-                _enemyGuildMemberNum = data.enemyPlayerInfo.Length;
+                _enemyGuildMemberNum = 0;
+                _enemyGuildPower = 0;
+                foreach (var group in data.enemyPlayerInfo)
+                {
+                    foreach (var enemy in group.enemyPlayerInfo)
+                    {
+                        _enemyGuildMemberNum++;
+                        _enemyGuildPower += enemy.power;
+                        if (enemy.office == (byte)OfficeType.President)
+                        {
+                            _enemyGuildOwnerName = enemy.nickname;
+                        }
+                    }
+                }
             }
             else
             {

@@ -77,11 +77,11 @@ public class AllRankContainer3PersionalRank : MonoBehaviour
     {
         if (data != null)
         {
-            _UpdateMyInfo(data);
-
             GuildPlayerRankItemInfo firstRecord = Array.Find(data.others, (a) => a.rank_index == 1);
 
             GuildManager.instance.playerRankMaxRobbedRes = firstRecord == null ? 0 : firstRecord.snatch_res;
+
+            _UpdateMyInfo(data);
 
             Array.Sort(data.others, (a, b) => a.rank_index.CompareTo(b.rank_index));
 
