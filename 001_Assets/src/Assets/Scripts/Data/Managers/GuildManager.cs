@@ -456,7 +456,7 @@ public class GuildManager : IManager {
     }
 
     public ShopCommodity GetCommodityById(long commodityId) {
-        foreach (ShopCommodity commodity in shopCommodityTpl.tpls) {
+        foreach (ShopCommodity commodity in TPLManager.instance.shopCommodityTplItems) {
             if (commodity.commodity_id == commodityId) {
                 return commodity;
             }
