@@ -20,7 +20,7 @@ public class TaskGotoPve : SimpleCommand
         switch ((Type)ids[0])
         {
             case Type.Turn:
-                bookProxy.GotoChapterFirstTurn(notification.Body as BookChapter);
+                bookProxy.GotoChapterFirstTurn(BookManager.instance.GetBookTurn(ids[1]).chapter);
 
                 break;
 
