@@ -716,6 +716,7 @@ public class GuildFightPanel : Panel
             {
                 _enemyGuildMemberNum = 0;
                 _enemyGuildPower = 0;
+                _enemyGuildOwnerName = null;
                 foreach (var group in data.enemyPlayerInfo)
                 {
                     foreach (var enemy in group.enemyPlayerInfo)
